@@ -1,0 +1,11 @@
+/// <summary>
+/// Callback shapes for zero to three arguments. The overloads differ only in their number of type
+/// parameters.
+/// </summary>
+public delegate void Callback();
+
+public delegate void Callback<T>(T arg1);
+
+public delegate void Callback<T, U>(T arg1, U arg2);
+
+public delegate void Callback<T, U, V>(T arg1, U arg2, V arg3);

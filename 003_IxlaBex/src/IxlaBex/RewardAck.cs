@@ -1,0 +1,31 @@
+namespace IxlaBex
+{
+  /// <summary>
+  /// Reward notice. Its leading 64-bit field is read last instead of first.
+  /// </summary>
+  public class RewardAck : PacketBase
+  {
+    public RewardAck() : base()
+    {
+      type = 10214;
+    }
+
+    public void ByteToPacket(byte[] data)
+    {
+      ByteStream stream = new ByteStream(data);
+      Deserialize(ref stream);
+      reward_time = (byte)Deserialize(ref stream, reward_time);
+      reward_type = (byte)Deserialize(ref stream, reward_type);
+      // reward_value and reward_bonus are read as separate ints.
+      reward_value = (int)Deserialize(ref stream, reward_value);
+      reward_bonus = (int)Deserialize(ref stream, reward_bonus);
+      tmp1 = (long)Deserialize(ref stream, tmp1);
+    }
+
+    public byte reward_time;
+    public byte reward_type;
+    public int reward_value;
+    public int reward_bonus;
+    public long tmp1;
+  }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace IxlaBex
+{
+	/// <summary>
+	/// Reply to an early finish: the updated slot and the carat balances that result.
+	/// </summary>
+	public class SetExpeditionCompleteAck : PacketBase
+	{
+		public ulong			account_no;
+		public ExpeditionInfo	expedition_info = new ExpeditionInfo();
+        public int              _result_carat_paid;
+        public int              _result_carat_reward;
+		
+		public SetExpeditionCompleteAck()
+		{
+			type = 0x2F52;	// 12114
+		}
+		
+		/// <summary>
+		/// Reads the slot info, then paid carats, then reward carats.
+		/// </summary>
+		public void ByteToPacket(byte[] data)
+		{
+			ByteStream			stream = new ByteStream(data);
+			
+			Deserialize(ref stream);
+			account_no = (ulong) Deserialize(ref stream, account_no);
+			expedition_info.Deserialize(ref stream);
+			_result_carat_paid = (int) Deserialize(ref stream, _result_carat_paid);
+            _result_carat_reward = (int)Deserialize(ref stream, _result_carat_reward);
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+namespace IxlaBex
+{
+	/// <summary>
+	/// 방명록 등록 요청
+	/// </summary>
+	public class SignGuestBookReq : PacketBase
+	{
+        public ulong tmp1 = 0L;
+		public ushort tmp2 = (ushort)0;
+		public byte secret = (byte)0;
+		public char[] name = new char[13];
+		public char[] message = new char[65];
+		
+		public SignGuestBookReq()
+            : base()
+		{
+			type = PacketType.SIGN_GUEST_BOOK_REQ;
+		}
+
+		public byte[] PacketToByte()
+		{
+			ByteStream bs = new ByteStream();
+			
+			this.Serialize(ref bs);
+			
+            this.Serialize(ref bs, tmp1);
+			this.Serialize(ref bs, tmp2);
+			// secret is declared before name but written after the message; the wire order, not
+			// the declaration order, is what counts.
+			this.Serialize(ref bs, name);
+			this.Serialize(ref bs, message);
+			this.Serialize(ref bs, secret);
+			
+			return bs.Data;
+		}
+	}
+}

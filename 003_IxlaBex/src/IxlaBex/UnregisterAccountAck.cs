@@ -1,0 +1,36 @@
+namespace IxlaBex
+{
+    /// <summary>
+    /// 유저의 계정 삭제를 응답한다.
+    /// </summary>
+    public class UnregisterAccountAck : PacketBase
+    {
+        public ulong account_no;                // 대상 유저의 계정 번호.
+		/// <summary>
+		/// The field is a byte, so a -1 failure value arrives as 255.
+		/// </summary>
+		public byte result;						// 요청 처리에 실패했다면 -1로 세팅됨.
+
+        /// <summary>
+        /// constructor.
+        /// </summary>
+        public UnregisterAccountAck()
+        {
+            type    = 10106;
+        }
+        /// <summary>
+        /// deserialization.
+        /// </summary>
+        /// <param name="data"></param>
+        public void ByteToPacket(byte[] data)
+        {
+            ByteStream byteStream = new ByteStream(data);
+
+            // The account number is read after the header, then the result.
+            this.Deserialize(ref byteStream);
+
+            account_no          = (ulong)Deserialize(ref byteStream, account_no);
+            result				= (byte)Deserialize(ref byteStream, result);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class fcPushMessageAndroid : fcSingleton<fcPushMessageAndroid>
+{
+    
+	public AndroidJavaClass cls_UnityPlayer;
+    AndroidJavaObject obj_Activity;
+    private AndroidJavaClass _curClass;
+	public fcPushMessageAndroid()
+	{
+	}
+    public AndroidJavaClass p_curClass { get { return _curClass; } }
+
+	public void Init()
+	{
+		// The Java handles are disposed when these blocks end, yet remain in the fields for
+		// GetRegID to use later.
+		using (cls_UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
+		{
+            using (obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                string strSenderID = "YOUR_GCM_SENDER_ID";
+
+                object[] _objs = new object[2];
+                _objs[0] = strSenderID;
+                _objs[1] = obj_Activity;
+		
+                using (_curClass = new AndroidJavaClass("com.valrelio.GCM.GCMActive"))
+                {
+                    _curClass.CallStatic("registGCM", _objs);
+                }
+            }
+		}
+	}
+        /// <summary>
+        /// Relies on Init having stored the class and activity handles.
+        /// </summary>
+        public string GetRegID()
+        {
+            return p_curClass.CallStatic<string>("GetRegID", obj_Activity);
+        }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Prev/next arrow for stepping between mission planets; any type other than _Prev means next.
+/// </summary>
+public class fcUIM_Mission_Mission_SelectButton : MonoBehaviour
+{
+    public fcE_UIMISSION_SELECT m_eType = fcE_UIMISSION_SELECT._Prev;
+//////////////////////////////////////////////////////////////////////////
+
+    void OnClick()
+    {
+        if (fcE_UIMISSION_SELECT. _Prev == m_eType)
+        {
+			fcUIManager.m_MissionUI.p_MissionPanel.PrevMissionPlanet();
+        }
+        else
+        {
+			fcUIManager.m_MissionUI.p_MissionPanel.NextMissionPlanet();
+        }
+        fcSingleton<fcSoundManager>.Instance.PlaySound("ButtonSound");
+    }
+}
