@@ -1,23 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-/// <summary>
-/// none = 0 means no tab is selected, so the real tabs start at 1.
-/// </summary>
-public enum fcE_GUILD_PART
-{
-    none = 0,
-    Create,       // 길드 생성
-    Search,       // 길드 검색
-    Info,         // 길드 정보
-    Option,       // 길드 설정
-    Managment,    // 길드 관리
-    Request,      // 가입신청
-    History,      // 길드 활동기록
-    Ranking,      // 길드 랭킹
-    Shop,
-}
-
 public enum fcE_PVP_PART
 {
     Ranking = 0,
@@ -93,6 +76,9 @@ public enum fcE_HEROUI_STATE
     DarkRaid,
     LevelUp,
     Promotion,
+    Dead,
+    Invalid,
+    NONE = None,
 }
 
 public enum fcE_HERO_PART
@@ -287,6 +273,7 @@ public enum fcE_INVENTORY_STATE
     CreateAccessory,
     TradedItem,
     TradedItem_Expiration,
+    EquipItem, EquipAccessory,
 }
 
 public enum fcE_ITEM_PIECE_TYPE
@@ -524,6 +511,7 @@ public enum fcE_OTHER_TYPE
     DarkDungeonHP,
     IceQueenItemDropCount,
     CollectionBuyHero,
+    ContinentInfo,
     Count,
 }
 
@@ -600,13 +588,6 @@ public enum fcE_PVP_GRADE
     GM1 = 100,
     GM2,
     None = 255,
-}
-
-public enum fcE_PartyMode
-{
-    None = 0,
-    Normal,
-    Arena,
 }
 
 public enum fcE_QUEST_TYPE

@@ -217,9 +217,7 @@ public class fcGM_Net_TranscendItemHeroAck : fcGameMessage
 	//==========================================
 	public override bool Update()
 	{
-		// The success value is taken from TranscendByItemAck, while the packet parsed above is
-		// TranscendItemHeroAck.
-		if (_result != (int)IxlaBex.TranscendByItemAck.TRANSCEND_RESULT_SUCCESS)
+		if (_result != (int)IxlaBex.TranscendItemHeroAck.TRANSCEND_RESULT_SUCCESS)
 		{
 			fcSingleton<fcUIManager>.Instance.ShowMessageBox(fcSingleton<fcGameText>.Instance.GetText("FailedMessage")+ "(" + _result.ToString() + ")", fcE_MESSAGEBOX_TYPE.OK);
 			fcUIManager.m_HeroUI.p_scUpgradeShowPanel.ClosePanel();

@@ -53,7 +53,7 @@ public class fcBattleManagerBase
     public bool m_bWorldRaidRewardCanReceive = false;
 
 	// 배틀 종료 정보
-	private fcE_BATTLE_FINISH_TYPE _eBattleFinishType = fcE_BATTLE_FINISH_TYPE.None;
+	private fcE_BATTLE_FINISH_TYPE _eBattleFinishType = fcE_BATTLE_FINISH_TYPE.Normal;
 
 	// wanted
 	private fcEffectObject _wantedAurora = null;
@@ -783,7 +783,7 @@ public class fcBattleManagerBase
             return;
         }
 
-		if (targetInfo.m_eApplyType != fcABNORMAL_APPLY_TYPE.ValidTurn &&
+		if (targetInfo.m_eApplyType != fcABNORMAL_APPLY_TYPE.First &&
 		    targetInfo.m_eApplyType != fcABNORMAL_APPLY_TYPE.End &&
 		    targetInfo.m_eApplyType != fcABNORMAL_APPLY_TYPE.TermApply)
 		{
@@ -796,10 +796,10 @@ public class fcBattleManagerBase
 			{
 				targetObject.p_AbnormalList.Remove(targetInfo.m_iSkillKey);
 			}
-			else if (targetInfo.m_eApplyType == fcABNORMAL_APPLY_TYPE.ValidTurn || 
+			else if (targetInfo.m_eApplyType == fcABNORMAL_APPLY_TYPE.First || 
 			         targetInfo.m_eApplyType == fcABNORMAL_APPLY_TYPE.End)
 			{
-				bool bValidTurn = (targetInfo.m_eApplyType == fcABNORMAL_APPLY_TYPE.ValidTurn) ? true : false;
+				bool bValidTurn = (targetInfo.m_eApplyType == fcABNORMAL_APPLY_TYPE.First) ? true : false;
 				targetObject.p_AbnormalList.Add(targetInfo.m_iSkillKey, targetObject, bValidTurn);
 			}
 			
@@ -1209,7 +1209,7 @@ public class fcBattleManagerBase
 				continue;
 			}
 
-			for (int j = 0; j < (int)fcE_ITEM_TYPE.MAX; j++)
+			for (int j = 0; j < (int)fcE_ITEM_TYPE.Max; j++)
 			{
 				characterObject.SetItem( (fcE_ITEM_TYPE)j, characterData.m_ItemKey[j] );
 			}
@@ -1683,7 +1683,7 @@ public class fcBattleManagerBase
 
 	private void ConfirmItemPieceNextMission( fcE_MESSAGEBOX_CONFIRM_TYPE eType )
 	{
-		if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.Yes)
+		if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
 		{
 			fcNetManager.Instance.m_PacketHandler_Battle.Packet_FinishBattleReq(false, fcE_BATTLE_FINISH_TYPE.Next);
 		}
@@ -1691,7 +1691,7 @@ public class fcBattleManagerBase
 	
 	private void ConfirmItemPieceRestartMission( fcE_MESSAGEBOX_CONFIRM_TYPE eType )
 	{
-		if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.Yes)
+		if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
 		{
 			fcNetManager.Instance.m_PacketHandler_Battle.Packet_FinishBattleReq(false, fcE_BATTLE_FINISH_TYPE.Restart);
 		}

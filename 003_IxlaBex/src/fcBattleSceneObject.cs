@@ -126,7 +126,7 @@ public class fcBattleSceneObject : MonoBehaviour
 	{
 		// On both pause and resume during play the battle menu is queued as a message rather than
 		// shown directly.
-		if (fcBattleManager.Instance.p_eBattleStatus == fcE_BATTLE_STATUS.Play)
+		if (fcBattleManager.Instance.p_eBattleStatus == fcE_BATTLE_STATUS.Run)
 		{
 			fcSingleton<fcGameMessageManager>.Instance.AddMessage(new fcGM_ShowBattleMenu(), false);
 		}

@@ -68,7 +68,7 @@ public class fcCharacterObject
 	
 	public int m_iDpDamageCount = 0;
 	
-	public fcDataInfoItem[] m_Item = new fcDataInfoItem[(int)fcE_ITEM_TYPE.END];
+	public fcDataInfoItem[] m_Item = new fcDataInfoItem[(int)fcE_ITEM_TYPE.Max];
 	public int m_iMaxTranscendence = 0;
 	
 	public double[] m_DarkDungeonStatRateArray = new double[4] {1f, 1f, 1f, 1f};
@@ -136,6 +136,9 @@ public class fcCharacterObject
 	public int					p_iMaxExp			{ get {	return _iMaxExp; } }
 	
 	public fcE_HERO_STATE		p_eHeroState		{ get {	return _Data.m_eHeroState; } }
+	public fcE_HERO_ALIVE_STATE	p_eAliveState		{ get {	return _Data.m_eAliveState; } }
+	public int					m_iReviveTime;
+	public float				p_fReviveRemainTime	{ get {	return m_iReviveTime; } }
 	
 	public bool					p_bLive				{ get {	return _iHP > 0; } }
 	public int					p_iHP 				
@@ -187,16 +190,16 @@ public class fcCharacterObject
 	/// Example: 37 of 120 HP gives 30.
 	/// </summary>
 	public int					p_iHPRate					{ get {	return p_iHP * 100 / p_iMaxHP; } }
-	public int					p_iAttack			{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.ATTACK]; } }
-	public int					p_iDefense			{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.DEFENSE]; } }
-	public int					p_iAttackSpeed		{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.ATTACKSPEED]; } }
-	public int					p_iConcentration	{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.CONCENTRATION]; } }
-	public int					p_iEvade				{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.EVADE]; } }		
-	public int					p_iCounterAttack		{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.COUNTERATTACK]; } }
-	public int					p_iCritical			{ get { return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.CRITICAL]; } }
+	public int					p_iAttack			{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.Attack]; } }
+	public int					p_iDefense			{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.Defense]; } }
+	public int					p_iAttackSpeed		{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.AttackSpeed]; } }
+	public int					p_iConcentration	{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.Concentration]; } }
+	public int					p_iEvade				{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.Evade]; } }		
+	public int					p_iCounterAttack		{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.CounterAttack]; } }
+	public int					p_iCritical			{ get { return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.Critical]; } }
 	
-	public bool p_IsInvincible		{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Uninjury] > 0;  } }
-	public bool p_IsProvoke		{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.TargetOne] > 0 || m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.TargetMulti] > 0;  } }
+	public bool p_IsInvincible		{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Invincible] > 0;  } }
+	public bool p_IsProvoke		{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Provoke] > 0 || m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Target] > 0;  } }
 	
 	// 추가 상태들..	=========================
 	public bool p_IsStun			{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Stun] > 0;  } }
@@ -339,7 +342,7 @@ public class fcCharacterObject
 	{	
 		// Item Stat	
 		m_ItemStates.Reset();
-		for(int i = 0 ; i != (int)fcE_ITEM_TYPE.END ; ++i)
+		for(int i = 0 ; i != (int)fcE_ITEM_TYPE.Max ; ++i)
 		{
 			if(m_Item[i] == null)
 				continue;
@@ -403,7 +406,7 @@ public class fcCharacterObject
 					
 					switch(raidBuffType)
 					{
-						case fcE_GuildRaidBuffType.DamagePlus:
+						case fcE_GuildRaidBuffType.GRBT_ATTACK:
 							{	
 								// Each step adds a configured percent. Example: 2 steps at 5 gives
 								// (100+10)*0.01 = 1.1x attack.
@@ -464,25 +467,25 @@ public class fcCharacterObject
 			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.HP] += (int)(m_BaseStates.p_iHP * fRate);
 			break;
 		case fcE_ABNORMAL_TYPE.Attack:
-			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.ATTACK] += (int)(m_BaseStates.p_iAttack * fRate);
+			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.Attack] += (int)(m_BaseStates.p_iAttack * fRate);
 			break;
 		case fcE_ABNORMAL_TYPE.Defense:
-			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.DEFENSE] += (int)(m_BaseStates.p_iDefense * fRate);
+			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.Defense] += (int)(m_BaseStates.p_iDefense * fRate);
 			break;
 		case fcE_ABNORMAL_TYPE.AttackSpeed:	
-			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.ATTACKSPEED] += skill.m_iVal_Rate;
+			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.AttackSpeed] += skill.m_iVal_Rate;
 			break;
 		case fcE_ABNORMAL_TYPE.Concentration:
-			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.CONCENTRATION] += skill.m_iVal_Rate;
+			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.Concentration] += skill.m_iVal_Rate;
 			break;
 		case fcE_ABNORMAL_TYPE.CounterAttack:	
-			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.COUNTERATTACK] += skill.m_iVal_Rate;
+			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.CounterAttack] += skill.m_iVal_Rate;
 			break;	
 		case fcE_ABNORMAL_TYPE.Evade:		
-			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.EVADE] += skill.m_iVal_Rate;
+			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.Evade] += skill.m_iVal_Rate;
 			break;		
 		case fcE_ABNORMAL_TYPE.Critical:	
-			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.CRITICAL] += skill.m_iVal_Rate;
+			m_AwakenigStates.m_StatList[(int)fcE_STAT_TYPE.Critical] += skill.m_iVal_Rate;
 			break;
 		}	
 	}
@@ -557,9 +560,9 @@ public class fcCharacterObject
 		int iUpgradeLevel = p_iUpgradeLevel + 1;
 		int iGrade = (int)p_eGrade + 1;
 		
-		int iItem1Grade = m_Item[(int)fcE_ITEM_TYPE.ARMOR]==null?0:(int)m_Item[(int)fcE_ITEM_TYPE.ARMOR].m_eGradeType + 1;
-		int iItem2Grade = m_Item[(int)fcE_ITEM_TYPE.WEAPON]==null?0:(int)m_Item[(int)fcE_ITEM_TYPE.WEAPON].m_eGradeType + 1;
-		int iItem3Grade = m_Item[(int)fcE_ITEM_TYPE.FIGURINE]==null?0:(int)m_Item[(int)fcE_ITEM_TYPE.FIGURINE].m_eGradeType + 1;
+		int iItem1Grade = m_Item[(int)fcE_ITEM_TYPE.Armor]==null?0:(int)m_Item[(int)fcE_ITEM_TYPE.Armor].m_eGradeType + 1;
+		int iItem2Grade = m_Item[(int)fcE_ITEM_TYPE.Weapon]==null?0:(int)m_Item[(int)fcE_ITEM_TYPE.Weapon].m_eGradeType + 1;
+		int iItem3Grade = m_Item[(int)fcE_ITEM_TYPE.Accessory]==null?0:(int)m_Item[(int)fcE_ITEM_TYPE.Accessory].m_eGradeType + 1;
 		
 		int iTotalPoint = iGrade*iGrade*iGrade*iUpgradeLevel + iGrade*(iLevel*iLevel) + (iItem1Grade*iItem1Grade + iItem2Grade*iItem2Grade+ iItem3Grade*iItem3Grade);
 		return iTotalPoint;
@@ -1008,7 +1011,7 @@ public class fcCharacterObject
 	// 리더버프
 	public string GetLeaderBuffString()
 	{
-		if(p_CharacterData.m_CharacterData.m_eGradeType == fcE_GRADE_TYPE.E_BOX)	
+		if(p_CharacterData.m_CharacterData.m_eGradeType == fcE_GRADE_TYPE.Normal)	
 		{	
 			return fcSingleton<fcGameText>.Instance.GetText("Leader_NoBuff");
 		}	

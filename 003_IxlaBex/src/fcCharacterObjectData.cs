@@ -27,6 +27,7 @@ public class fcCharacterObjectData
     public int m_iDarkDungeonResurrectCount = 0;
     public int m_iDarkDungeonRecoveryCount  = 0;
     public int m_iDarkRaidAttendCount       = 0;
+    public fcE_HERO_ALIVE_STATE m_eAliveState;
 
     public fcCharacterObjectData()
 	{

@@ -136,7 +136,7 @@ public class fcCharacterStates
     /// </summary>
     public void         SetLeaderStat(fcDataInfoCharacter dataCharacter)
     {
-        if (dataCharacter.m_eGradeType == fcE_GRADE_TYPE.None)
+        if (dataCharacter.m_eGradeType == fcE_GRADE_TYPE.Normal)
             return;
     
         // First real grade maps to index 0, e.g. the third grade gives Attacker +50+2*10 = +70

@@ -167,6 +167,7 @@ public enum fcE_FRIEND_PART
 		RecommendFriendList = 4,
 		ExternFriendList = 5,
         CaratPresentFriendList = 6,
+		HonorFriendList = 7,
 		Count,
 }
     
@@ -307,13 +308,6 @@ public enum fcE_GRADE_TYPE{
     Count
 }
 
-
-public enum fcE_DARKRAID_PART
-{
-	Reward                     = 0,
-	Ranking                    = 1,
-	DarkShop                   = 2,
-}
 
 /// <summary>
 /// Same order as DarkDungeon_Attack through DarkDungeon_AttackSpeed in fcE_EVENTBUFF_TYPE, offset
@@ -568,6 +562,12 @@ public enum fcE_GAME_EVENT_CONDITION_TYPE
     HERO_GRADE_EQUAL    =5,   
     RANDOM_CHANCE       =6,
     PRODUCT_KEY         =7, 
+    Value_Map           = MAP_KEY,
+    Value_Stage_Start   = BEGIN_MISSION_INDEX,
+    Value_Stage_End     = END_MISSION_INDEX,
+    Value_HeroGrade     = HERO_GRADE_LESS_EQUAL,
+    Value_Grade         = HERO_GRADE_EQUAL,
+    Cash                = PRODUCT_KEY,
 }
 
 public enum fcE_GAME_EVENT_REWARD_TYPE

@@ -26,6 +26,8 @@ public class fcDataInfoPlanet : fcDataInfoBase {
 	public int m_iRewardKey;
 	
 	public static int MISSION_STAGE_COUNT = 10;
+	public static int MISSION_CONTINENT_COUNT = 10;
+	public static int MISSION_LEVEL_COUNT = (int)fcE_MISSION_GRADE_TYPE.Count;
 	
 	public fcE_GRADE_TYPE m_eStartGrade = fcE_GRADE_TYPE.Count;
 
@@ -99,25 +101,25 @@ public class fcDataInfoPlanet : fcDataInfoBase {
 	/// </summary>
 	public bool p_IsMissionGradeBasic {
 		get {
-			return this.m_eMissionGrade >= fcE_MISSION_GRADE_TYPE.First && this.m_eMissionGrade <= fcE_MISSION_GRADE_TYPE.Third;
+			return this.m_eMissionGrade >= fcE_MISSION_GRADE_TYPE.fcEMG_NORMAL && this.m_eMissionGrade <= fcE_MISSION_GRADE_TYPE.fcEMG_FROZEN;
 		}
 	}
 
 	public bool p_IsMissionGradeNightmare {
 		get {
-			return this.m_eMissionGrade >= fcE_MISSION_GRADE_TYPE.Fourth && this.m_eMissionGrade <= fcE_MISSION_GRADE_TYPE.Sixth;
+			return this.m_eMissionGrade >= fcE_MISSION_GRADE_TYPE.fcEMG_NIGHTMARE_NORMAL && this.m_eMissionGrade <= fcE_MISSION_GRADE_TYPE.fcEMG_NIGHTMARE_FROZEN;
 		}
 	}
 
 	public bool p_IsMissionGradeHell {
 		get {
-			return this.m_eMissionGrade >= fcE_MISSION_GRADE_TYPE.Seventh && this.m_eMissionGrade <= fcE_MISSION_GRADE_TYPE.Ninth;
+			return this.m_eMissionGrade >= fcE_MISSION_GRADE_TYPE.fcEMG_HELL_NORMAL && this.m_eMissionGrade <= fcE_MISSION_GRADE_TYPE.fcEMG_HELL_FROZEN;
 		}
 	}
 
 	public bool p_IsMissionGradeGod {
 		get {
-			return this.m_eMissionGrade >= fcE_MISSION_GRADE_TYPE.Tenth && this.m_eMissionGrade <= fcE_MISSION_GRADE_TYPE.TwelveithGod;
+			return this.m_eMissionGrade >= fcE_MISSION_GRADE_TYPE.fcEMG_GOD_NORMAL && this.m_eMissionGrade <= fcE_MISSION_GRADE_TYPE.fcEMG_GOD_FROZEN;
 		}
 	}
 
@@ -489,7 +491,7 @@ public class fcDataInfoPlanet : fcDataInfoBase {
 	/// match, Param1 is the boss key and Param2 the position. The first match wins.
 	/// </summary>
 	public bool GetWorldBossKey(ref int iWorldBossKey, ref int iPosIndex) {
-		foreach (var keyValue in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcDataManager.fcE_DATA_TYPE.OtherType]) {
+		foreach (var keyValue in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcE_DATAINFO_TYPE.OtherType]) {
 			fcDataInfoOtherType data = keyValue.Value as fcDataInfoOtherType;
 			if (data.m_eType == fcE_OTHER_TYPE.WorldBossInfo) {
 				if (this.m_iKey == data.m_Param3) {
@@ -508,7 +510,7 @@ public class fcDataInfoPlanet : fcDataInfoBase {
 	/// Reverse lookup by boss key, using the same rows. Returns 0 when nothing matches.
 	/// </summary>
 	public static int GetWorldBossMapKey(int iWorldBossKey) {
-		foreach (var keyValue in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcDataManager.fcE_DATA_TYPE.OtherType]) {
+		foreach (var keyValue in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcE_DATAINFO_TYPE.OtherType]) {
 			fcDataInfoOtherType data = keyValue.Value as fcDataInfoOtherType;
 			if (data.m_eType == fcE_OTHER_TYPE.WorldBossInfo) {
 				if (iWorldBossKey == data.m_Param1) {
@@ -524,7 +526,7 @@ public class fcDataInfoPlanet : fcDataInfoBase {
 	/// Works the same way as the world boss lookup, but over WorldDarkBossInfo rows.
 	/// </summary>
 	public bool GetDarkRaidBossKey(ref int iDarkRaidBossKey, ref int iPosIndex) {
-		foreach (var keyValue in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcDataManager.fcE_DATA_TYPE.OtherType]) {
+		foreach (var keyValue in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcE_DATAINFO_TYPE.OtherType]) {
 			fcDataInfoOtherType data = keyValue.Value as fcDataInfoOtherType;
 			if (data.m_eType == fcE_OTHER_TYPE.WorldDarkBossInfo) {
 				if (this.m_iKey == data.m_Param3) {
@@ -543,7 +545,7 @@ public class fcDataInfoPlanet : fcDataInfoBase {
 	/// Returns 0 when no dark boss row has the given key.
 	/// </summary>
 	public static int GetDarkRaidMapKey(int iBossKey) {
-		foreach (var keyValue in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcDataManager.fcE_DATA_TYPE.OtherType]) {
+		foreach (var keyValue in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcE_DATAINFO_TYPE.OtherType]) {
 			fcDataInfoOtherType data = keyValue.Value as fcDataInfoOtherType;
 			if (data.m_eType == fcE_OTHER_TYPE.WorldDarkBossInfo) {
 				if (iBossKey == data.m_Param1) {

@@ -222,18 +222,18 @@ public class fcDataInfoSkill : fcDataInfoBase
         
         if (!dataSheet.GetData<string>("Icon", ref m_strIconName)) return fcE_DATA_LOAD_RESULT.Fail;
 
-        // Relies on the abnormal enum listing Str..Crt in the same order as the stat enum, so the
-        // offset from Str is the stat index; reordering either enum breaks this mapping.
-        if( m_eAbnormalType >= fcE_ABNORMAL_TYPE.Str && m_eAbnormalType <= fcE_ABNORMAL_TYPE.Crt )
+        // Relies on the abnormal enum listing HP..Critical in the same order as the stat enum, so the
+        // offset from HP is the stat index; reordering either enum breaks this mapping.
+        if( m_eAbnormalType >= fcE_ABNORMAL_TYPE.HP && m_eAbnormalType <= fcE_ABNORMAL_TYPE.Critical )
         {
-            m_eStatType = (fcE_STAT_TYPE)(m_eAbnormalType - fcE_ABNORMAL_TYPE.Str);
+            m_eStatType = (fcE_STAT_TYPE)(m_eAbnormalType - fcE_ABNORMAL_TYPE.HP);
             m_bStatAbnormal = true;
         }
 
-        // Also relies on enum order: every abnormal type declared between ImmunityDamage and
-        // Unlock counts as a battle status.
-        if ( m_eAbnormalType >= fcE_ABNORMAL_TYPE.ImmunityDamage &&
-             m_eAbnormalType <= fcE_ABNORMAL_TYPE.Unlock )
+        // Also relies on enum order: every abnormal type declared between Provoke and
+        // Ice counts as a battle status.
+        if ( m_eAbnormalType >= fcE_ABNORMAL_TYPE.Provoke &&
+             m_eAbnormalType <= fcE_ABNORMAL_TYPE.Ice )
         {
             m_bBattleStatusAbnormal = true;
         }

@@ -135,7 +135,7 @@ public class fcDataManager : fcSingleton<fcDataManager>
 	public void AddRewardItemGrade(fcDataInfoItem item)
 	{
 		// Only items with no special type join the random reward pool.
-		if (item.m_eSpecialType == fcE_ItemSpecialType.fcEIST_NONE)
+		if (item.m_eSpecialType == fcE_ITEM_SPECIAL_TYPE.Normal)
 		{
 			this._DataRewardItemGrade[(int)item.m_eGradeType].Add(item);
 		}
@@ -597,7 +597,7 @@ public class fcDataManager : fcSingleton<fcDataManager>
 				}
 				// A Global row never replaces a row already stored under its key, so a
 				// service-specific row wins whichever order they appear in the sheet.
-				if (dataInfo.m_eServiceType == fcE_ServiceType.Global)
+				if (dataInfo.m_eServiceType == fcE_SERVICE_TYPE.GLOBAL)
 				{
 					continue;
 				}

@@ -13,7 +13,7 @@ public static class fcDataType
     /// </summary>
     public static fcE_SERVICE_TYPE GetServiceType(string strType)
     {
-        for (int i = 0; i < (int)fcE_SERVICE_TYPE.Count; i++)
+        for (int i = 0; i < (int)fcE_SERVICE_TYPE.None; i++)
         {
             fcE_SERVICE_TYPE tmpType = (fcE_SERVICE_TYPE)i;
             if (tmpType.ToString() == strType)
@@ -120,7 +120,7 @@ public static class fcDataType
     /// </summary>
     public static fcE_GRADE_TYPE GetGradeType(string strType)
     {
-        for (int i = 0; i < (int)fcE_GRADE_TYPE.Max; i++)
+        for (int i = 0; i < (int)fcE_GRADE_TYPE.Count; i++)
         {
             fcE_GRADE_TYPE tmpType = (fcE_GRADE_TYPE)i;
             if (tmpType.ToString() == strType)
@@ -154,7 +154,7 @@ public static class fcDataType
     /// </summary>
     public static fcE_MISSION_STAGE_TYPE GetMissionStageType(string strType)
     {
-        for (int i = 0; i < (int)fcE_MISSION_STAGE_TYPE.Max; i++)
+        for (int i = 0; i < (int)fcE_MISSION_STAGE_TYPE.Count; i++)
         {
             fcE_MISSION_STAGE_TYPE missionStage = (fcE_MISSION_STAGE_TYPE)i;
             if (missionStage.ToString() == strType)
@@ -186,7 +186,7 @@ public static class fcDataType
     #region mission info type string to fcE_MISSION_MODE_TYPE enum
     public static fcE_MISSION_MODE_TYPE GetMissionType(string strType)
     {
-        for (int i = 0; i < (int)fcE_MISSION_MODE_TYPE.Max; i++)
+        for (int i = 0; i < (int)fcE_MISSION_MODE_TYPE.Count; i++)
         {
             fcE_MISSION_MODE_TYPE missionModeType = (fcE_MISSION_MODE_TYPE)i;
             if (missionModeType.ToString() == strType)
@@ -386,7 +386,7 @@ public static class fcDataType
     #region Carat Event Type
     public static fcE_Carat_Event_Type GetCaratEventType(string strType)
     {
-        for (int i = 0; i < (int)fcE_Carat_Event_Type.Max; i++)
+        for (int i = 0; i < (int)fcE_Carat_Event_Type.Count; i++)
         {
             fcE_Carat_Event_Type tmpType = (fcE_Carat_Event_Type)i;
             if (tmpType.ToString() == strType)

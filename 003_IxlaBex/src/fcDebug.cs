@@ -33,6 +33,21 @@ public static class fcDebug
 	{
 	}
 
+	static public void Log( System.String strLog, object[] args )
+	{
+		Log( strLog );
+	}
+
+	static public void LogError( System.String strLog, object[] args )
+	{
+		LogError( strLog );
+	}
+
+	static public void LogError( System.String strLog, fcE_DebugDetailLevel eLevel )
+	{
+		LogError( strLog );
+	}
+
 
 	//--------------------------------------------------------------
 	//--------------------------------------------------------------

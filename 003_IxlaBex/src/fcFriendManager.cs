@@ -10,7 +10,7 @@ public class fcFriendManager : fcSingleton<fcFriendManager>
 	/// One list per friend part; the lists are null until Init runs, so Init must come before any
 	/// other call.
 	/// </summary>
-	private List<fcUIM_Friend_FriendInfoData>[] _listFriend = new List<fcUIM_Friend_FriendInfoData>[(int)fcE_FRIEND_PART.none];
+	private List<fcUIM_Friend_FriendInfoData>[] _listFriend = new List<fcUIM_Friend_FriendInfoData>[(int)fcE_FRIEND_PART.Count];
 	/// <summary>
 	/// Tracks account numbers of entries in the friend list so the same account is never added
 	/// twice.
@@ -43,7 +43,7 @@ public class fcFriendManager : fcSingleton<fcFriendManager>
 
 	public void Init()
 	{
-		for(int i=0;i<(int)fcE_FRIEND_PART.none;++i)
+		for(int i=0;i<(int)fcE_FRIEND_PART.Count;++i)
 			_listFriend[i] = new List<fcUIM_Friend_FriendInfoData>();
 
 		m_RemoveRecommendFriendList.Clear();

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using P31RestKit;
-using miterixCommon;
 
 /// <summary>
 /// Shared constants and lookup tables that turn game enums into colours, sprite names and localized
@@ -25,6 +23,21 @@ public static class fcGAME_TYPE
 	public const int EventScene 			= 6;
 	public const int TutorialBattleLoadingScene = 7;
 	public const int TutorialBattleScene = 8;
+	/// <summary>
+	/// Level names some screens compare Application.loadedLevel with; the mission screens live in
+	/// the main scene.
+	/// </summary>
+	public const int GAME_MAIN 				= MainScene;
+	public const int GAME_MISSION 			= MainScene;
+	public const int GAME_BATTLE 			= BattleScene;
+
+	/// <summary>
+	/// fcUIManager.ChangeScene screen indices.
+	/// </summary>
+	public static class SCENE_TYPE
+	{
+		public const int TOWN0MAIN = (int)fcE_UI_TYPE.Main;
+	}
 	
 	/// <summary>
 	/// UI 그리기에 연관된 Layer 번호

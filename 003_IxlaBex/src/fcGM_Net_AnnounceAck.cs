@@ -1,4 +1,3 @@
-using fastBuffer;
 
 public class fcGM_Net_AnnounceAck : fcGameMessage
 {

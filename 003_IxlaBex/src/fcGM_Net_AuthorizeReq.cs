@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using fastBuffer;
 
 public class fcGM_Net_AuthorizeReq : fcGameMessage
 {

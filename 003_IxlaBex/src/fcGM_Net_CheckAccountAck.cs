@@ -1,5 +1,4 @@
 using System;
-using fastBuffer;
 
 public class fcGM_Net_CheckAccountAck : fcGameMessage
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using fastBuffer;
 
 public class fcGM_Net_GetGatewayInfoAck : fcGameMessage
 {

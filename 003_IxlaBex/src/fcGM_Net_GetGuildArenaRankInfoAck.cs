@@ -49,7 +49,7 @@ public class fcGM_Net_GetGuildArenaRankInfoAck : fcGameMessage {
 		switch (_iResult)
 		{
 		case 0:
-			if (fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UIID.Guild) {
+			if (fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_TYPE.Guild) {
 				fcUIManager.m_GuildUI.p_scGuildRanking.UpdatePVPRanking();
 			} else {
 				fcUIManager.m_MissionUI.p_PVPPanel.SetData();

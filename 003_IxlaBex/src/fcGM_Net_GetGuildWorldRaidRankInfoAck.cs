@@ -53,7 +53,7 @@ public class fcGM_Net_GetGuildWorldRaidRankInfoAck : fcGameMessage
 			case 0:
                 // When the guild screen is open its own ranking view is refreshed instead of the
                 // mission raid panel.
-                if (fcUIManager.Instance.m_iCurUI == (int)fcE_UI_ID.UI_GUILD)
+                if (fcUIManager.Instance.m_iCurUI == (int)fcE_UI_TYPE.Guild)
                 {
                     fcUIManager.m_GuildUI.p_scGuildRanking.UpdateRaidRanking();
                 }

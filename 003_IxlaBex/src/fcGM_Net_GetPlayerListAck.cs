@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using fastBuffer;
 
 public class fcGM_Net_GetPlayerListAck : fcGameMessage
 {

@@ -129,7 +129,7 @@ public class fcGM_Net_Packet_OpenPresentAck : fcGameMessage
                 case fcE_PRESENT_TYPE.RandomBox:
                     fcSingleton<fcUIManager>.Instance.ShowMessageBox(fcSingleton<fcGameText>.Instance.GetText("Msg_Gift_Receive"), fcE_MESSAGEBOX_TYPE.OK);
                     // Random boxes send the player to the hero scene after the message.
-                    fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SCENE_TYPE.HERO, 1);
+                    fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE_TYPE.HERO, 1);
                     break;
 				case fcE_PRESENT_TYPE.HardniumDark:
 					{
@@ -199,7 +199,7 @@ public class fcGM_Net_Packet_OpenPresentAck : fcGameMessage
 						fcSingleton<fcUIManager>.Instance.ShowMessageBox(strMsg, fcE_MESSAGEBOX_TYPE.OK);
 						// Legend and unique pieces share one returned total and differ only by the
 						// target slot.
-						fcSingleton<fcPlayerInfo>.Instance.m_ItemPiece[(int)fcE_ITEMPIECE_TYPE.LEGEND] = _result_item_piece_value;
+						fcSingleton<fcPlayerInfo>.Instance.m_ItemPiece[(int)fcE_ITEM_PIECE_TYPE.Legend] = _result_item_piece_value;
 					}
 					break;
 				case fcE_PRESENT_TYPE.MissionUniqueItemPiece:
@@ -209,7 +209,7 @@ public class fcGM_Net_Packet_OpenPresentAck : fcGameMessage
 						strMsg = strMsg.Replace("{ItemPiece}", fcSingleton<fcGameText>.Instance.GetText("RewardType_UniqueItemPiece"));
 						strMsg = strMsg.Replace("{Value}", giftinfo.p_info.m_iValue.ToString());
 						fcSingleton<fcUIManager>.Instance.ShowMessageBox(strMsg, fcE_MESSAGEBOX_TYPE.OK);
-						fcSingleton<fcPlayerInfo>.Instance.m_ItemPiece[(int)fcE_ITEMPIECE_TYPE.UNIQUE] = _result_item_piece_value;
+						fcSingleton<fcPlayerInfo>.Instance.m_ItemPiece[(int)fcE_ITEM_PIECE_TYPE.Unique] = _result_item_piece_value;
 					}
 					break;
             }

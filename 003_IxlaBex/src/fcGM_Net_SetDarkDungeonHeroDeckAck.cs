@@ -1,5 +1,4 @@
 using IxlaBex;
-using HOGBase;
 
 /// <summary>
 /// Applies an attack or defence deck the server has accepted.

@@ -1,5 +1,4 @@
 using IxlaBex;
-using HOGBase;
 
 /// <summary>
 /// Applies the raid deck the server accepted; hero number 0 means an empty slot.

@@ -506,7 +506,7 @@ public class fcGameManager : fcSingleton<fcGameManager>
 			{
 				// 처리가 헤비하므로 메인에서 레이드 활성화 상태일때만 갱신.
 				if (Application.loadedLevel == (int)fcE_LOADED_LEVEL.Main &&
-					fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UIPART.Menu &&
+					fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_TYPE.SelectMission &&
 					fcSingleton<fcUIManager>.Instance.p_iPart == (int)fcE_MENU_LIST.World_Raid)
 				{
 					fcUIManager.m_MissionUI.p_RaidPanel.p_scRewardPanel.Refresh();
@@ -570,7 +570,7 @@ public class fcGameManager : fcSingleton<fcGameManager>
 			fcSingleton<fcPlayerInfo>.Instance.SetRequestUpdateEnergyStamina(fcE_TIME_OPTION.uObjectReqWaitTime);
 			fcSingleton<fcPlayerInfo>.Instance.m_isRequestUpdateEnergyStamina = true;
 
-			fcPacketHandlerSystem packetHandlerSystem = fcSingleton<fcNetManager>.Instance.m_PacketHandler_System;
+			fcPacketHandler_System packetHandlerSystem = fcSingleton<fcNetManager>.Instance.m_PacketHandler_System;
 			packetHandlerSystem.UpdateEnergyStaminaReq();
 		}
 
@@ -583,7 +583,7 @@ public class fcGameManager : fcSingleton<fcGameManager>
 			fcSingleton<fcPlayerInfo>.Instance.SetRequestUpdateEnergyStamina(fcE_TIME_OPTION.uObjectReqWaitTime);
 			fcSingleton<fcPlayerInfo>.Instance.m_isRequestUpdateEnergyStamina = true;
 
-			fcPacketHandlerSystem packetHandlerSystem = fcSingleton<fcNetManager>.Instance.m_PacketHandler_System;
+			fcPacketHandler_System packetHandlerSystem = fcSingleton<fcNetManager>.Instance.m_PacketHandler_System;
 			packetHandlerSystem.UpdateEnergyStaminaReq();
 		}
 		#endregion
@@ -604,7 +604,7 @@ public class fcGameManager : fcSingleton<fcGameManager>
                     fcUIManager.m_ShopUI.SetEventLabel();
 
                 //UI트리거
-                if (Application.loadedLevel == (int)fcE_LOADED_LEVEL.Main && fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UIPART.Main)
+                if (Application.loadedLevel == (int)fcE_LOADED_LEVEL.Main && fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_TYPE.Main)
                 {
                     fcSingleton<fcPlayerInfo>.Instance.SetNotify(fcE_NOTIFYUI.Shop_New, fcSingleton<fcGameEventManager>.Instance.IsSpecialNewShopItem());
                     fcUIManager.m_MainUI.NotifyUI();
@@ -630,7 +630,7 @@ public class fcGameManager : fcSingleton<fcGameManager>
 			return;
 
 		// Only the timer of the menu part currently shown is updated.
-		if (fcUIManager.m_MissionUI != null && fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UIPART.Menu )
+		if (fcUIManager.m_MissionUI != null && fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_TYPE.SelectMission )
 		{
 			if( fcSingleton<fcUIManager>.Instance.p_iPart == ( int )fcE_MENU_LIST.World_Raid )
 				fcUIManager.m_MissionUI.p_RaidPanel.UpdateTime();
@@ -642,7 +642,7 @@ public class fcGameManager : fcSingleton<fcGameManager>
 				fcUIManager.m_MissionUI.p_DarkRaidPanel.UpdateTimer();
 		}
 
-		if (fcUIManager.m_MainUI != null && fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UIPART.Main)
+		if (fcUIManager.m_MainUI != null && fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_TYPE.Main)
 		{
 			fcUIManager.m_MainUI.UpdateTime();
 		}

@@ -261,7 +261,7 @@ public class fcGM_Net_BattleUsePlayerSkillAck : fcGameMessage
 		switch( _eAckType )
 		{
 			case fcE_ACK_TYPE.SkillWait:
-				fcUIManager.m_BattleUI.SetSkillButtonState(_iUseIndex, (int)fcUIM_Battle.fcE_BATTLE_SKILL_BUTTON_STATE.Wait);
+				fcUIManager.m_BattleUI.SetSkillButtonState(_iUseIndex, (int)fcUIB_Battle.fcE_BATTLE_SKILL_BUTTON_STATE.Wait);
 				fcDataInfoSkill useSkill = SkillManager.p_PlayerSkillInfo.GetUseSkill(_iUseIndex);
 				if( useSkill != null )
 					fcUIManager.m_BattleUI.RunningSkill(useSkill.m_strIconName, _iUseIndex, true);
@@ -275,7 +275,7 @@ public class fcGM_Net_BattleUsePlayerSkillAck : fcGameMessage
 					fcUIManager.m_BattleUI.RunningSkill(pSkill.m_strIconName, _iUseIndex, false);
 					fcUIManager.m_BattleUI.SetAttackCry(pCharacter, pSkill.m_strName);
 				}
-				fcUIManager.m_BattleUI.SetSkillButtonState(_iUseIndex, (int)fcUIM_Battle.fcE_BATTLE_SKILL_BUTTON_STATE.Running);
+				fcUIManager.m_BattleUI.SetSkillButtonState(_iUseIndex, (int)fcUIB_Battle.fcE_BATTLE_SKILL_BUTTON_STATE.Running);
 				break;
 			case fcE_ACK_TYPE.UseSkillAI:
 				// For AI skills, _iSkillKey is a skill data key and _iUseIndex is a battle uid,
@@ -295,7 +295,7 @@ public class fcGM_Net_BattleUsePlayerSkillAck : fcGameMessage
 				// The button is made clickable again for every reason except AlreadySkill, so a
 				// skill that is already running keeps its button state.
 				if( nakType != fcE_USESKILL_NAK_TYPE.AlreadySkill)
-					fcUIManager.m_BattleUI.SetSkillButtonState(_iUseIndex, (int)fcUIM_Battle.fcE_BATTLE_SKILL_BUTTON_STATE.ClickState);
+					fcUIManager.m_BattleUI.SetSkillButtonState(_iUseIndex, (int)fcUIB_Battle.fcE_BATTLE_SKILL_BUTTON_STATE.ClickState);
 				SkillManager.SetUseSkillNak(nakType);
 				break;
 		}

@@ -116,9 +116,9 @@ public class fcGM_Net_ChangeHeroDeckAck : fcGameMessage
 		}
 		
 		//ui가 열려있으면 갱신(메인이랑 배틀시작메시지)
-		if (Application.loadedLevel == (int)fcE_SCENE_INFO.MAIN && fcUIManager.m_HeroUI != null)
+		if (Application.loadedLevel == (int)fcGAME_TYPE.MainScene && fcUIManager.m_HeroUI != null)
 		{
-			if (fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_INFO.MAIN_HERO)
+			if (fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_TYPE.Hero)
 			{
 				fcUIManager.m_HeroUI.p_scDeckPanel.ChangeDeckInfo();
 				fcUIManager.m_HeroUI.RefreshUI();
@@ -507,9 +507,9 @@ public class fcGM_Net_RefreshMessageAck : fcGameMessage
 		fcSingleton<fcPlayerInfo>.Instance.SetNotify((cPacket.new_requests_to_join_guild>0) ? fcE_NOTIFYUI.UI_GUILD_REQUESTS_TO_JOIN_GUILD : 0, true);
 		
 		//메인에서 UI갱신
-		if (Application.loadedLevel == (int)fcE_SCENE_INFO.MAIN)
+		if (Application.loadedLevel == (int)fcGAME_TYPE.MainScene)
 		{
-			if (fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_INFO.MAIN)
+			if (fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_TYPE.Main)
 				fcUIManager.m_MainUI.NotifyUI();
 		}
 	}
@@ -574,9 +574,9 @@ public class fcGM_Net_ReviewAck : fcGameMessage
 		}
 		fcDebug.Log("_NET_RECV_ : fcGM_Net_ReviewAck - update", "None");
 		
-		// Players who have not finished TUTORIAL_INFO_10 never see the prompt, and the message is
+		// Players who have not finished CHECK_USER_LEVEL2 never see the prompt, and the message is
 		// dropped without retrying.
-		if( fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_TUTORIAL_INFO.TUTORIAL_INFO_10 ) == false)
+		if( fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_GAME_TUTORIAL_TYPE.CHECK_USER_LEVEL2 ) == false)
 			return false;
 		
 		// 메시지 박스 띄우기
@@ -606,7 +606,7 @@ public class fcGM_Net_ReviewAck : fcGameMessage
 		if(fcSingleton<fcUIManager>.Instance.p_scOptionUI.p_IsShow == true				||
 		   fcSingleton<fcUIManager>.Instance.p_bShowMessageBox	== true					||
 		   fcSingleton<fcUIManager>.Instance.p_bShowEffectNofityMessage == true			||
-		   fcSingleton<fcUIManager>.Instance.p_iCurScene != (int)fcE_SCENE_INFO.MAIN	||
+		   fcSingleton<fcUIManager>.Instance.p_iCurScene != (int)fcGAME_TYPE.MainScene	||
 		  (fcUIManager.m_MainUI.p_scDailyPanel != null && fcUIManager.m_MainUI.p_scDailyPanel.gameObject.activeInHierarchy == true) || 
 		  (fcUIManager.m_MainUI.p_scNoticePanel != null && fcUIManager.m_MainUI.p_scNoticePanel.gameObject.activeInHierarchy == true) ||
 		   fcSingleton<fcTutorialManager>.Instance.IsRun() == true )

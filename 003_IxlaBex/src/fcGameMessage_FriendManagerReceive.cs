@@ -31,15 +31,15 @@ public class fcGM_Net_GetFriendListAck : fcGameMessage
             string strImage = fcSingleton<fcUIManager>.Instance.GetHeroIcon(pBuddyList.buddy_data[i].image);
             System.DateTime last_logout_time = fcGlobalObject.ConvertDateTime(pBuddyList.buddy_data[i].last_logout_time);
 
-            fcUIM_Friend_FriendInfoData pData = new fcUIM_Friend_FriendInfoData(nLv, strName,
+            fcUIM_Friend_FriendInfoData pFriendData = new fcUIM_Friend_FriendInfoData(nLv, strName,
                 pBuddyList.buddy_data[i].account_no, pBuddyList.buddy_data[i].can_help == 0x01, pBuddyList.buddy_data[i].can_get_honor == 0x01,
                 strImage, (int)pBuddyList.buddy_data[i].image, pBuddyList.buddy_data[i].is_login == 0x01,
                 pBuddyList.buddy_data[i].guild_info.guild_no, fcE_FRIEND_PART.FriendList, pBuddyList.buddy_data[i].publisher_no.ToString(),
                 last_logout_time, (fcE_GRADE_TYPE)pBuddyList.buddy_data[i].dark_raid_reward_grade);
 
-            pData.m_strGuildName = fcNetManager.ConvertString(pBuddyList.buddy_data[i].guild_info.guild_name);
-            pData.m_iGuildRanking = pBuddyList.buddy_data[i].guild_info.guild_ranking;
-            _listFriendData.Add(pData);
+            pFriendData.m_strGuildName = fcNetManager.ConvertString(pBuddyList.buddy_data[i].guild_info.guild_name);
+            pFriendData.m_iGuildRanking = pBuddyList.buddy_data[i].guild_info.guild_ranking;
+            _listFriendData.Add(pFriendData);
 
         }
 

@@ -278,7 +278,7 @@ public class fcGM_Net_FinishBattleAck : fcGameMessage
 				battleManager = fcBattleManager.Instance;
 			}
 			
-			if( battleManager.p_eBattleFinishType == fcE_BATTLE_FINISH_TYPE.Exit )
+			if( battleManager.p_eBattleFinishType == fcE_BATTLE_FINISH_TYPE.Normal )
 			{
                 fcUserConfig.Instance.SaveBattleOption();
 

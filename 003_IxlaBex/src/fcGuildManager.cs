@@ -13,6 +13,12 @@ public class fcGuildManager : fcSingleton<fcGuildManager>
     public ulong _ulGuildNo = 0;
     public long m_VisitGuildNo = 0;
     public int m_iMyGrade;
+    // m_iMyGrade values (fcE_GUILD_MEMBER_GRADE): r4 staff, r5 master
+    public enum EGuildGrade
+    {
+        EGUILD_GRADE_r4 = (int)fcE_GUILD_MEMBER_GRADE.Staff,
+        EGUILD_GRADE_r5 = (int)fcE_GUILD_MEMBER_GRADE.Master,
+    }
 
     public bool _bMyGuildInfo = false;
     public bool _JoinGuild = false;

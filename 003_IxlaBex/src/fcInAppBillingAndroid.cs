@@ -42,7 +42,7 @@ public class fcInAppBillingAndroid : fcInAppBillingBase
 
         GoogleIAB.init(strPublicKey);   
         
-        _iSKUCount = fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcE_STATICDATA_TYPE.CASH_SHOP_ITEM].Count;
+        _iSKUCount = fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcE_DATAINFO_TYPE.CaratShopItem].Count;
         _iCheckCheck = new int[_iSKUCount]; 
 
         try
@@ -136,7 +136,7 @@ public class fcInAppBillingAndroid : fcInAppBillingBase
         if(!_bCanBilling)
             return;
 
-        if(eCheckType == fcE_Billing_CheckType.None)
+        if(eCheckType == fcE_Billing_CheckType.Click_Cash)
         {
             if((Time.realtimeSinceStartup - _fLastCheckTime) < 3.0f)
                 return;

@@ -72,7 +72,7 @@ public class fcKakaoAndroid : fcKakaoBase
 					// valrelio_comma name" with two fields.
 					if(arrFriendInfo.Length != 4) continue;
 
-					friendsList.Add(new fcUIM_Friend_FriendInfoData(0, arrFriendInfo[1], 0, false, false, arrFriendInfo[2], true, fcE_FRIEND_PART.ExternFriendList, arrFriendInfo[0], System.DateTime.Now, true, arrFriendInfo[3] == "true" ? true : false));
+					friendsList.Add(new fcUIM_Friend_FriendInfoData(0, arrFriendInfo[1], 0, false, false, arrFriendInfo[2], 0, true, 0, fcE_FRIEND_PART.ExternFriendList, arrFriendInfo[0], System.DateTime.Now, fcE_GRADE_TYPE.Normal, true, arrFriendInfo[3] == "true" ? true : false));
 				}
 			}
 
@@ -104,7 +104,7 @@ public class fcKakaoAndroid : fcKakaoBase
 					// here unlike in GetAppFriends.
 					if(arrFriendInfo.Length != 5) continue;
 
-					friendsList.Add(new fcUIM_Friend_FriendInfoData(0, arrFriendInfo[1], 0, false, false, arrFriendInfo[2], false, fcE_FRIEND_PART.ExternFriendList, arrFriendInfo[0], System.DateTime.Now, arrFriendInfo[4] == "true" ? true : false, arrFriendInfo[3] == "true" ? true : false));
+					friendsList.Add(new fcUIM_Friend_FriendInfoData(0, arrFriendInfo[1], 0, false, false, arrFriendInfo[2], 0, false, 0, fcE_FRIEND_PART.ExternFriendList, arrFriendInfo[0], System.DateTime.Now, fcE_GRADE_TYPE.Normal, arrFriendInfo[4] == "true" ? true : false, arrFriendInfo[3] == "true" ? true : false));
 				}
 			}
 

@@ -25,7 +25,7 @@ public class fcKakaoObject : MonoBehaviour
         if(fcUIManager.m_LoginUI == null)
             return;
 
-        if(Application.loadedLevel == (int)fcE_Level.Dungeon && fcSingleton<fcKakaoManager>.Instance.p_bLoginExe == true)
+        if(Application.loadedLevel == (int)fcE_LEVEL.Dungeon && fcSingleton<fcKakaoManager>.Instance.p_bLoginExe == true)
         {
             fcSingleton<fcKakaoManager>.Instance.p_bLoginExe = false;
             fcUIManager.m_LoginUI.SendLogin(fcSingleton<fcPlayerInfo>.Instance.m_strPublisherID, "a", true, false);

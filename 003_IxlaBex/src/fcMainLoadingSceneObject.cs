@@ -1,4 +1,3 @@
-using fcLibrary;
 using System;
 using System.Collections;
 using System.IO;

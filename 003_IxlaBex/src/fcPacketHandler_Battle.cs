@@ -301,7 +301,7 @@ public class fcPacketHandler_Battle : fcPacketHandler
 		{
 			fcTutorialBattleManager.Instance.GoToMainScene();
 		}
-		else if( fcBattleManager.Instance.p_eBattleFinishType == fcE_BATTLE_FINISH_TYPE.None )
+		else if( fcBattleManager.Instance.p_eBattleFinishType == fcE_BATTLE_FINISH_TYPE.Normal )
 		{
 			// The finish type is set before sending so that repeated taps cannot send a second
 			// request.

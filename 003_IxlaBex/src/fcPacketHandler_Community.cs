@@ -34,7 +34,7 @@ public class fcPacketHandler_Community : fcPacketHandler
 		return pkMessage;
 	}
 
-	public void Packet_SignGuestBookReq( string strOwener, string strMessage, bool bSecret )
+	public void Packet_SignGuestBookReq( string strOwener, string strMessage, bool bSecret = false )
 	{
 		fcDebug.Log("_NET_SEND_ : Packet_SignGuestBookReq");
 		SignGuestBookReq		packet = new SignGuestBookReq();
@@ -52,7 +52,7 @@ public class fcPacketHandler_Community : fcPacketHandler
 	/// ullastItem is passed on as last_guestbook_no with the page number; the page is cast to a
 	/// byte.
 	/// </summary>
-	public void Packet_GetGuestBookReq( string strOwner, int iPage, ulong ullastItem )
+	public void Packet_GetGuestBookReq( string strOwner, int iPage, ulong ullastItem = 0 )
 	{
 		fcDebug.Log("_NET_SEND_ : Packet_GetGuestBookReq");
 		GetGuestBookReq		packet = new GetGuestBookReq();
@@ -71,7 +71,7 @@ public class fcPacketHandler_Community : fcPacketHandler
 		fcSingleton<fcNetManager>.Instance.Send( packet.PacketToByte(), true );
 	}
 
-	public void Packet_GetPresentListReq( int iPage, ulong ulLastItem )
+	public void Packet_GetPresentListReq( int iPage, ulong ulLastItem = 0 )
 	{
 		fcDebug.Log("_NET_SEND_ : Packet_GetPresentListReq");
 		GetPresentListReq		packet = new GetPresentListReq();

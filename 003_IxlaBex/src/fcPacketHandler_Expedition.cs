@@ -147,7 +147,7 @@ public class fcPacketHandler_Expedition : fcPacketHandler
     /// <summary>
     /// costCarat is the client's figure for the cost and is sent as given.
     /// </summary>
-    public void SetExpeditionCompleteReq(short slotNo, int costCarat)
+    public void SetExpeditionCompleteReq(short slotNo, int costCarat = 0)
     {
         fcDebug.Log("_NET_SEND_ : SetExpeditionCompleteReq");
 
@@ -161,7 +161,7 @@ public class fcPacketHandler_Expedition : fcPacketHandler
     /// <summary>
     /// costGold is sent as given; nothing here compares it with the player's gold.
     /// </summary>
-    public void ResetExpeditionCoolTimeReq(short slotNo, int costGold)
+    public void ResetExpeditionCoolTimeReq(short slotNo, int costGold = 0)
     {
         fcDebug.Log("_NET_SEND_ : ResetExpeditionCoolTimeReq");
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Net.Security;
 using System.Net.Sockets;
-using fastCSharp;
 using IxlaBex;
-using hc;
 
 /// <summary>
 /// Handles the reply to a friend invitation: on success it sends the invitation text through the

@@ -2,9 +2,7 @@ using System;
 using System.Net.Security;
 using System.Net.Sockets;
 using UnityEngine;
-using fastCSharp;
 using IxlaBex;
-using hc;
 
 
 /// <summary>

@@ -1,4 +1,3 @@
-using SimpleJSON;
 /// <summary>
 /// Maps hero-related server replies to game messages and builds the hero requests sent to the
 /// server.
@@ -195,7 +194,7 @@ public class fcPacketHandler_Hero : fcPacketHandler
 		}
 		fcSingleton<fcNetManager>.Instance.Send(setPvpHeroDeckReq.PacketToByte(), true);
 	}
-	public void Packet_CombineHeroReq(ulong uID1, ulong uID2, int selectHeroKey)
+	public void Packet_CombineHeroReq(ulong uID1, ulong uID2, int selectHeroKey = 0)
 	{
 		fcDebug.Log("_NET_SEND_ : Packet_CombineHeroReq", "None");
 		IxlaBex.CombineHeroReq combineHeroReq = new IxlaBex.CombineHeroReq();
@@ -213,7 +212,7 @@ public class fcPacketHandler_Hero : fcPacketHandler
 		transcendHeroReq.material_hero_no = iSubID;
 		fcSingleton<fcNetManager>.Instance.Send(transcendHeroReq.PacketToByte(), true);
 	}
-	public void Packet_ChangeHeroReq(ulong ID, int gold, int carat)
+	public void Packet_ChangeHeroReq(ulong ID, int gold, int carat = 0)
 	{
 		fcDebug.Log("_NET_SEND_ : Packet_ChangeHeroReq", "None");
 		IxlaBex.ChangeHeroReq changeHeroReq = new IxlaBex.ChangeHeroReq();
@@ -227,7 +226,7 @@ public class fcPacketHandler_Hero : fcPacketHandler
 		// Only heroes whose data entry exists and whose grade is LEGEND or higher trigger a notify
 		// packet; any other key sends nothing.
 		fcDataInfoCharacter dataInfo = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoCharacter>(iKey, fcE_DATAINFO_TYPE.Character);
-		if (dataInfo != null && dataInfo.m_eGradeType >= fcE_CHARACTER_GRADE_TYPE.LEGEND)
+		if (dataInfo != null && dataInfo.m_eGradeType >= fcE_GRADE_TYPE.Legend)
 		{
 			fcDebug.Log("_NET_SEND_ : Packet_NotifyHeroReq", "None");
 			IxlaBex.NotifyHeroReq notifyHeroReq = new IxlaBex.NotifyHeroReq();

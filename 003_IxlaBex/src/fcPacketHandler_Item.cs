@@ -1,4 +1,3 @@
-using SimpleJSON;
 /// <summary>
 /// Maps item, equipment and trade replies to game messages and builds the matching requests.
 /// </summary>

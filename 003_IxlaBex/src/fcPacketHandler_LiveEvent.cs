@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using hc;
 using IxlaBex;
 
 /// <summary>

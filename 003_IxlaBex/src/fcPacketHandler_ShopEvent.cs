@@ -1,4 +1,3 @@
-using SimpleJSON;
 using UnityEngine;
 /// <summary>
 /// Handles the two shop event replies; neither one closes the message box.

@@ -298,6 +298,14 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
     // 카카오 톡 게스트 로그인 여부
     public int m_iKakaoGuestLogin = 0;
     public bool p_bKakaoGuestLogin { get { return m_iKakaoGuestLogin != 0; } }
+    // Guest login, Global or Kakao
+    public bool p_IsGuest { get { return m_bGlobalGuestLogin || p_bKakaoGuestLogin; } }
+
+    // Deck numbers: the PvP deck is deck 99
+    public enum DECK_TYPE
+    {
+        PVP = 99,
+    }
 
     /*******************
      * 일일 퀘스트 

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// </summary>
 public class fcServerCharacterObject : fcCharacterObject
 {
-	public fcServerCharacterObject(fcDataInfoCharacter dataCharacter, ulong iUid, int iLevel, fcE_HERO_STATE eHeroState, int iUpgradeLevel, int iTranscendence) 
+	public fcServerCharacterObject(fcDataInfoCharacter dataCharacter, ulong iUid, int iLevel, fcE_HERO_STATE eHeroState = fcE_HERO_STATE.None, int iUpgradeLevel = 0, int iTranscendence = 0) 
 		: base(dataCharacter, iUid, iLevel, eHeroState, iUpgradeLevel, iTranscendence)
 	{
 		_iAttackValue = 0;   

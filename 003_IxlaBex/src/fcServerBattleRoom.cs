@@ -923,7 +923,7 @@ public class fcServerBattleRoom
 					fcDataInfoPlanet	data = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoPlanet>( _CurrentDataPlanet.m_iNextPlanetKey, fcE_DATAINFO_TYPE.Planet );
 					if ( (int)data.m_eMissionGrade > (int)_GameDB.m_BattleClearInfo.p_eClearPlanetGrade )
 					{
-						if ( (int)data.m_eMissionGrade < (int)fcE_MISSION_GRADE_TYPE.Max )
+						if ( (int)data.m_eMissionGrade < (int)fcE_MISSION_GRADE_TYPE.Count )
 						{
 							_GameDB.m_BattleClearInfo.p_eClearPlanetGrade	= data.m_eMissionGrade;
 						}
@@ -1520,7 +1520,7 @@ public class fcServerBattleRoom
 
 				team.m_SkillControl.SetSkillWait( false, false );
 				fcSingleton<fcGameMessageManager>.Instance.AddMessage(
-					new fcGM_Net_BattleUsePlayerSkillAck( fcGM_Net_BattleUsePlayerSkillAck.fcE_ACK_TYPE.Nak, iIndex, (int)fcE_USESKILL_NAK_TYPE.UserCancel ) );
+					new fcGM_Net_BattleUsePlayerSkillAck( fcGM_Net_BattleUsePlayerSkillAck.fcE_ACK_TYPE.Nak, iIndex, (int)fcE_USESKILL_NAK_TYPE.Cancel ) );
 				break;
 			}
 		}

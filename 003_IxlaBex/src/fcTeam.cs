@@ -24,7 +24,7 @@ public class fcTeam
 
     //===================================================//
     
-    public fcTeam(int iTeamID)
+    public fcTeam(int iTeamID = 0)
     {
         this._iTeamID = iTeamID;
         // A new team treats its skill controller as the player's side until Init sets the real
@@ -127,6 +127,18 @@ public class fcTeam
 
         return iList;
     }
+
+    public bool     IsResurrectionHero()
+    {
+        for (int i=0;i<5;++i)
+        {
+            fcCharacterObject co    = this.m_CharacterObjectList[i];
+            if ((co != null) && (co.p_eAliveState != fcE_HERO_ALIVE_STATE.Alive))
+                return true;
+        }
+
+        return false;
+    }
     
     public void     SetAnimation(string strAniName, string strNextAniName = "", bool bDieObjectPlay = false)
     {
@@ -228,7 +240,7 @@ public class fcTeam
     public bool     CheckGradeHero(fcE_GRADE_TYPE grade)
     {
         // Grade None or lower means no requirement.
-        if ((int)grade <= (int)fcE_GRADE_TYPE.None)
+        if ((int)grade <= (int)fcE_GRADE_TYPE.Normal)
             return true;
 
         for (int i=0;i<5;++i)

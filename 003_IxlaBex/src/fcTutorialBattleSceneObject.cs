@@ -121,7 +121,7 @@ public class fcTutorialBattleSceneObject : MonoBehaviour {
     void OnApplicationPause(bool bPause) {
         // If the battle is in BEGIN status, pausing queues the battle menu. Otherwise the menu is
         // hidden, but only when no message or tutorial box is open and the battle UI exists.
-        if ( fcTutorialBattleManager.Instance.p_eBattleStatus == BATTLE_STATUS.BEGIN )
+        if ( fcTutorialBattleManager.Instance.p_eBattleStatus == fcE_BATTLE_STATUS.Run )
             fcGameMessageManager.Instance.AddMessage(new fcGM_ShowBattleMenu(), false);
         else if ( !fcUIManager.Instance.p_bShowMessageBox && !fcUIManager.Instance.p_bShowTutorialBox && fcUIManager.m_BattleUI != null ) {
             fcUIManager.m_BattleUI.ShowMenu( false );

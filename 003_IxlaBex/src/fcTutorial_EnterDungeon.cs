@@ -72,7 +72,7 @@ public class fcTutorial_EnterDungeon : fcTutorial
 		   iPart == (int)fcE_SCENE_PART.Default)
 		{
 			SetRun(false);
-			fcSingleton<fcUIManager>.Instance.m_eMissionType = fcE_MISSION_MODE_TYPE.None;
+			fcSingleton<fcUIManager>.Instance.p_eMissionType = fcE_MISSION_MODE_TYPE.None;
 		}
 	}
 }

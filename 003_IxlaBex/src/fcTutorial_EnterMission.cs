@@ -78,7 +78,7 @@ public class fcTutorial_EnterMission : fcTutorial
 		   iSceneType == (int)fcE_SCENE_TYPE.Mission && 
 		   iPart == (int)fcE_SCENE_PART.Default)
 		{
-			fcSingleton<fcUIManager>.Instance.m_eMissionType = fcE_MISSION_MODE_TYPE.None;
+			fcSingleton<fcUIManager>.Instance.p_eMissionType = fcE_MISSION_MODE_TYPE.None;
 		}
 	}
 }

@@ -114,8 +114,8 @@ public class fcTutorial_FirstHeroCollection : fcTutorial
 			{
 				if( fcSingleton<fcTutorialManager>.Instance.m_iLoadedLevel == (int)fcE_LOAD_LEVEL.UI )
 				{		
-					if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MAIN || 
-						fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MISSION )
+					if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.Main || 
+						fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.SelectMission )
 					{
 						if( fcTutorial.CheckRunCommon() )
 						{
@@ -157,7 +157,7 @@ public class fcTutorial_FirstHeroCollection : fcTutorial
 				{
 					// Waits until the main UI is actually active; until then the player keeps
 					// input to get there.
-					if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MAIN && 
+					if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.Main && 
 						fcUIManager.m_MainUI.gameObject.activeInHierarchy == true )
 					{
 						_bFocusBtnCollection	= true;
@@ -333,11 +333,11 @@ public class fcTutorial_FirstHeroCollection : fcTutorial
 
 			// From the mission screen the home button is focused first; on the main screen step 2
 			// is entered directly.
-			if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MISSION )
+			if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.SelectMission )
 			{
 				FocusTutorialButton( fcUIManager.m_MissionUI.gameObject, "HomeButton", m_iTutorialStep + 1, false, false );
 			}
-			else if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MAIN )
+			else if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.Main )
 			{
 				m_iTutorialStep				= 2;
 			}
@@ -424,8 +424,8 @@ public class fcTutorial_FirstHeroCollection : fcTutorial
 		if( iLoadedLevel == (int)fcE_LOAD_LEVEL.UI )
 		{
 			// && binds tighter than ||, so each scene type is paired with its own step.
-			if( iSceneType == (int)fcE_UI_TYPE.MAIN && m_iTutorialStep == 2 || 
-				iSceneType == (int)fcE_UI_TYPE.MINIGAME && m_iTutorialStep == 3 )
+			if( iSceneType == (int)fcE_UI_TYPE.Main && m_iTutorialStep == 2 || 
+				iSceneType == (int)fcE_UI_TYPE.Collection && m_iTutorialStep == 3 )
 			{
 				UICamera.useInput				= false;
 

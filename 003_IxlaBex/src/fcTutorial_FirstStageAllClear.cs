@@ -42,8 +42,8 @@ public class fcTutorial_FirstStageAllClear : fcTutorial
 			{
 				if( fcSingleton<fcTutorialManager>.Instance.m_iLoadedLevel == (int)fcE_LOAD_LEVEL.UI )
 				{		
-					if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MAIN || 
-						fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MISSION )
+					if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.Main || 
+						fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.SelectMission )
 					{
 						if( fcTutorial.CheckRunCommon() )
 						{
@@ -73,11 +73,11 @@ public class fcTutorial_FirstStageAllClear : fcTutorial
 			case 2:															
 			{
 				// Still on the mission screen, so the player is given input to press home.
-				if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MISSION )
+				if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.SelectMission )
 				{
 					UICamera.useInput		= true;
 				}
-				else if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MAIN && 
+				else if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.Main && 
 						 fcUIManager.m_MainUI.gameObject.activeInHierarchy == true )
 				{
 					if( _bFocusBtnPost == true )
@@ -96,7 +96,7 @@ public class fcTutorial_FirstStageAllClear : fcTutorial
 
 			case 3:															
 			{
-				if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.POST && 
+				if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.Mail && 
 					fcUIManager.m_MailUI.p_scDragGiftPanel.gameObject.activeInHierarchy == true )
 				{
 					// The request is skipped if completion already arrived, so it is not sent
@@ -152,11 +152,11 @@ public class fcTutorial_FirstStageAllClear : fcTutorial
 
 			fcSingleton<fcTutorialManager>.Instance.ResetDelayTime();
 
-			if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MAIN )
+			if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.Main )
 			{
 				m_iTutorialStep		= 2;
 			}
-			else if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MISSION )
+			else if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.SelectMission )
 			{
 				_bFocusBtnHome		= true;
 

@@ -87,8 +87,8 @@ public class fcTutorial_FirstUserLevelUp : fcTutorial
 		{
 			if( fcSingleton<fcTutorialManager>.Instance.m_iLoadedLevel == (int)fcE_LOAD_LEVEL.UI )
 			{		
-				if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MAIN || 
-					fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MISSION )
+				if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.Main || 
+					fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.SelectMission )
 				{
 					if( fcTutorial.CheckRunCommon() )
 					{

@@ -33,8 +33,8 @@ public class fcTutorial_FirstWanted : fcTutorial
 			fcSingleton<fcTutorialManager>.Instance.m_iLoadedLevel == (int)fcE_LOAD_LEVEL.UI && 
 			fcTutorial.CheckRunCommon() )
 		{
-			if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MAIN ||
-				fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.MISSION ) 
+			if( fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.Main ||
+				fcSingleton<fcTutorialManager>.Instance.m_iSceneType == (int)fcE_UI_TYPE.SelectMission ) 
 			{
 				if( fcSingleton<fcTutorialManager>.Instance.m_iScenePart == 0 )
 				{

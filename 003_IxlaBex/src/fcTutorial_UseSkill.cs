@@ -22,10 +22,10 @@ public class fcTutorial_UseSkill : fcTutorial
     {
         if (m_iTutorialStep == 0)
         {
-            // In Ready or Wait the battle is stopped and the skill buttons are disabled so the
+            // In Move or Wait the battle is stopped and the skill buttons are disabled so the
             // player reads the boxes first; if the battle is already Run it jumps to step 4.
             if (fcSingleton<fcBattleManager>.Instance.p_eBattleStatus ==
-                fcE_BATTLE_STATUS.Ready ||
+                fcE_BATTLE_STATUS.Move ||
                 fcSingleton<fcBattleManager>.Instance.p_eBattleStatus ==
                 fcE_BATTLE_STATUS.Wait)
             {

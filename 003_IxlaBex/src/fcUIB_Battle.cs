@@ -1,8 +1,9 @@
 using UnityEngine;
-using SBGameScene;
 using System;
 public class fcUIB_Battle : fcUIScene
 {
+	// Skill button states, the values of fcGM_Net_BattleUsePlayerSkillAck.fcE_ACK_TYPE that SetState reads (Nak, SkillWait, UseSkill)
+	public enum fcE_BATTLE_SKILL_BUTTON_STATE { ClickState = 0, Wait, Running }
 	fcUIB_Battle_InGameGaugeInfo[] _scPlayerTeamGaugeInfo;
 	fcUIB_Battle_InGameGaugeInfo[] _scEnemyTeamGaugeInfo;
 
@@ -994,7 +995,7 @@ public class fcUIB_Battle : fcUIScene
 					{
 						// bGameOver wins over bReward: a game over is always Mission_GameOver
 						// whatever bReward says.
-						eResultType = bReward==false? fcE_RESULT_TYPE.Mission_GiveUp : fcE_RESULT_TYPE.Mission_Clear;
+						eResultType = bReward==false? fcE_RESULT_TYPE.Mission_Victory : fcE_RESULT_TYPE.Mission_Win;
 					}
 					else
 					{
@@ -1011,7 +1012,7 @@ public class fcUIB_Battle : fcUIScene
 						eResultType = bReward == false ? fcE_RESULT_TYPE.PVP_Win : fcE_RESULT_TYPE.PVP_Lose;
 					}
 					else if( fcBattleManager.Instance.m_dtPVPEndTime < DateTime.Now )
-						eResultType = bReward == false ? fcE_RESULT_TYPE.PVP_Window_End_GiveUp : fcE_RESULT_TYPE.PVP_Window_End_Reward;
+						eResultType = bReward == false ? fcE_RESULT_TYPE.PVP_SeasonEnd_Win : fcE_RESULT_TYPE.PVP_SeasonEnd_Lose;
 					else if( _bPVPDrawReq == true )
 						eResultType = fcE_RESULT_TYPE.PVP_Draw;
 					else
@@ -1027,7 +1028,7 @@ public class fcUIB_Battle : fcUIScene
 					eResultType = fcE_RESULT_TYPE.Raid_End;
 					break;
 				case fcE_MISSION_MODE_TYPE.Dungeon:	// Dungeon 종료 or 보상 화면
-					eResultType = bReward==false? fcE_RESULT_TYPE.Dungeon_FailEnd : fcE_RESULT_TYPE.Dungeon_Clear;
+					eResultType = bReward==false? fcE_RESULT_TYPE.Dungeon_Success : fcE_RESULT_TYPE.Dungeon_Failed;
 					break;
 				case fcE_MISSION_MODE_TYPE.TimeAttack:	// TimeAttack종료
 					eResultType = fcE_RESULT_TYPE.TimeAttack_End;
@@ -1035,7 +1036,7 @@ public class fcUIB_Battle : fcUIScene
 				case fcE_MISSION_MODE_TYPE.GuildBossRaid: 
 					if( bGameOver == false )
 					{
-						eResultType = bReward==false? fcE_RESULT_TYPE.GuildRaid_GiveUp : fcE_RESULT_TYPE.GuildRaid_End;
+						eResultType = bReward==false? fcE_RESULT_TYPE.GuildRaid_Victory : fcE_RESULT_TYPE.GuildRaid_End;
 					}
 					else
 					{

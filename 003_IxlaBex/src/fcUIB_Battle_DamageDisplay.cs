@@ -26,7 +26,7 @@ public class fcUIB_Battle_DamageDisplay : MonoBehaviour {
         fcSingleton<fcUIManager>.Instance.FindComponent<fcUIShowNumber>(gameObject, "Damage", ref _ShowNum);
         fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "MissText", ref _scTypeText);
         
-        _uiCam = NGUITools.FindCameraForLayer((int)fcE_LAYER.UI);
+        _uiCam = NGUITools.FindCameraForLayer(fcGAME_TYPE.Layer_UI);
 
         _goCritical = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, "Critical");
         _goMiss = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, "Miss");

@@ -47,7 +47,7 @@ public class fcUIB_Battle_InGameGaugeInfo : MonoBehaviour {
 	/// stamina.
 	/// </summary>
 	void _UpdateBossIcon() {
-        fcSingleton<fcUIManager>.Instance.SetActive(_goBossIcon, _co != null && _co.p_bPlayerTeam == false && _co.p_eGrade >= fcE_CHARACTER_GRADE.Boss && fcBattleManager.Instance.p_DataPlanet != null && fcBattleManager.Instance.p_DataPlanet.m_bUseStamina);
+        fcSingleton<fcUIManager>.Instance.SetActive(_goBossIcon, _co != null && _co.p_bPlayerTeam == false && _co.p_eGrade >= fcE_GRADE_TYPE.Legend && fcBattleManager.Instance.p_DataPlanet != null && fcBattleManager.Instance.p_DataPlanet.m_bUseStamina);
 	}
 
     private void Start() {
@@ -62,7 +62,7 @@ public class fcUIB_Battle_InGameGaugeInfo : MonoBehaviour {
             _originalHPBarBGLocalPosition = new Vector3(_scHPBG.transform.localPosition.x, _scHPBG.transform.localPosition.y, _scHPBG.transform.localPosition.z);
         }
         ResetCamera();
-        _UICam = NGUITools.FindCameraForLayer((int)fcE_LAYER.UI);
+        _UICam = NGUITools.FindCameraForLayer(fcGAME_TYPE.Layer_UI);
         SetShow(false);
     }
 

@@ -236,7 +236,7 @@ public class fcUIB_Battle_Notify : MonoBehaviour
         _spBackground.gameObject.SetActive(active);
     }
 
-    public void AddBattleNotify(NotifyType eType, int data)
+    public void AddBattleNotify(NotifyType eType, int data = 0)
     {
         if (eType == NotifyType.HeroMaster)
         {

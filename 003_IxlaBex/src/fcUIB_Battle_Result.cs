@@ -218,7 +218,7 @@ public class fcUIB_Battle_Result : MonoBehaviour
         // The next-mission hint is enabled only for a player who finished the first story
         // tutorial, is at normal step 2 of the first planet and has no planet grade or planet
         // clears yet.
-        if (fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_FTUE_TYPE.FTUE_Story_Stage_1) &&
+        if (fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_GAME_TUTORIAL_TYPE.PROLOGUE_BATTLE) &&
             fcSingleton<fcPlayerInfo>.Instance.m_BattleClearInfo.GetClearedStageStep(fcE_MISSION_GRADE_TYPE.fcEMG_NORMAL, 0) == 2 &&
             fcSingleton<fcPlayerInfo>.Instance.m_BattleClearInfo.p_eClearPlanetGrade <= 0 &&
             fcSingleton<fcPlayerInfo>.Instance.m_BattleClearInfo.p_iClearPlanetCount <= 0)
@@ -245,7 +245,7 @@ public class fcUIB_Battle_Result : MonoBehaviour
     /// replayed one by one when the close button is pressed. Only the result type, reward type and
     /// iParam are queued; fShowTime and iParamBonus are dropped for queued entries.
     /// </summary>
-    public void Run(fcE_RESULT_TYPE eType, fcE_REWARD_TYPE eReWardType, int iParam, float fShowTime = 0.0f, int iParamBonus = 0)
+    public void Run(fcE_RESULT_TYPE eType, fcE_REWARD_TYPE eReWardType = fcE_REWARD_TYPE.None, int iParam = 0, float fShowTime = 0.0f, int iParamBonus = 0)
     {
         // The chat window stays visible only for Mission_Win. Every other result hides it before
         // the screen appears.
@@ -1125,7 +1125,7 @@ public class fcUIB_Battle_Result : MonoBehaviour
 
                     // Resource counters are filled for end results even when the top-right panel
                     // stays hidden before the main HUD tutorial is done.
-                    if (fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_FTUE_TYPE.FTUE_Main_HUD))
+                    if (fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_GAME_TUTORIAL_TYPE.INTRO_SCENE))
                     {
                         fcSingleton<fcUIManager>.Instance.SetActive(_goTopRight, true);
                     }
@@ -1391,7 +1391,7 @@ public class fcUIB_Battle_Result : MonoBehaviour
             // Shortcuts to hero menus need the hero menu unlocked and that menu's tutorial done.
             // Summon has no such gate.
             if (fcSingleton<fcPlayerInfo>.Instance.p_IsUsingHeroManagerMenu == false ||
-                fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_FTUE_TYPE.FTUE_Main_HeroUpgrade_01) == false)
+                fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_GAME_TUTORIAL_TYPE.ACTION_TRAIN_COMBINE) == false)
             {
                 string msg = fcSingleton<fcGameText>.Instance.GetText("UI_Label_BattleResult_HeroUpgradeError").Replace("{Level}", fcSingleton<fcDataManager>.Instance.m_OtherData.m_iEnableHeroManagerLevel.ToString());
                 fcSingleton<fcUIManager>.Instance.ShowMessageBox(msg, fcE_MESSAGEBOX_TYPE.OK);
@@ -1408,7 +1408,7 @@ public class fcUIB_Battle_Result : MonoBehaviour
         else if (goName == _HeroLevelUpButton)
         {
             if (fcSingleton<fcPlayerInfo>.Instance.p_IsUsingHeroManagerMenu == false ||
-                fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_FTUE_TYPE.FTUE_Main_HeroLevelUp_01) == false)
+                fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_GAME_TUTORIAL_TYPE.ACTION_TRAIN_LEVELUP) == false)
             {
                 string msg = fcSingleton<fcGameText>.Instance.GetText("UI_Label_BattleResult_HeroLevelUpError").Replace("{Level}", fcSingleton<fcDataManager>.Instance.m_OtherData.m_iEnableHeroManagerLevel.ToString());
                 fcSingleton<fcUIManager>.Instance.ShowMessageBox(msg, fcE_MESSAGEBOX_TYPE.OK);
@@ -1715,7 +1715,7 @@ public class fcUIB_Battle_Result : MonoBehaviour
     /// </summary>
     void _UpdateEnableHeroMenu()
     {
-        fcSingleton<fcUIManager>.Instance.EnableButtonColor(_goButtonHeroUpgrade, fcSingleton<fcPlayerInfo>.Instance.p_IsUsingHeroManagerMenu && fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_FTUE_TYPE.FTUE_Main_HeroUpgrade_01));
-        fcSingleton<fcUIManager>.Instance.EnableButtonColor(_goButtonHeroLevelUp, fcSingleton<fcPlayerInfo>.Instance.p_IsUsingHeroManagerMenu && fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_FTUE_TYPE.FTUE_Main_HeroLevelUp_01));
+        fcSingleton<fcUIManager>.Instance.EnableButtonColor(_goButtonHeroUpgrade, fcSingleton<fcPlayerInfo>.Instance.p_IsUsingHeroManagerMenu && fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_GAME_TUTORIAL_TYPE.ACTION_TRAIN_COMBINE));
+        fcSingleton<fcUIManager>.Instance.EnableButtonColor(_goButtonHeroLevelUp, fcSingleton<fcPlayerInfo>.Instance.p_IsUsingHeroManagerMenu && fcSingleton<fcPlayerInfo>.Instance.IsCompletedTutorial((int)fcE_GAME_TUTORIAL_TYPE.ACTION_TRAIN_LEVELUP));
     }
 }

@@ -174,7 +174,7 @@ public class fcUIB_Battle_Scenario : MonoBehaviour
 		// playback order.
 		_listScenario.Clear();
 
-		int iKeyType = (int)fcE_DATA_TYPE.ScenarioData;
+		int iKeyType = (int)fcE_DATAINFO_TYPE.Scenario;
 
 		//테이블 데이터 검색
 		foreach (var Info in fcSingleton<fcDataManager>.Instance.m_DataList[iKeyType])

@@ -13,8 +13,8 @@ public class fcUIB_Battle_Skill_Desc : MonoBehaviour
 
     void Awake()
     {
-		fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Desc", out _scDesc);
-		fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "BG", out _scBG);
+		fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Desc", ref _scDesc);
+		fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "BG", ref _scBG);
 
 	    SetText(string.Empty, string.Empty, false);
 	}

@@ -1,4 +1,3 @@
-using Ghost;
 using UnityEngine;
 
 /// <summary>

@@ -30,17 +30,17 @@ public class fcUIB_Battle_TimeAttackBuff : MonoBehaviour
 	void Awake()
 	{
 		_goPrevGroup								= fcUIManager.Instance.FindChild(gameObject, "Buff1");
-		fcUIManager.Instance.FindComponent(_goPrevGroup, "Label_Title", out _scPrevName);
-		fcUIManager.Instance.FindComponent(_goPrevGroup, "Label_Desc", out _scPrevDesc);
-		fcUIManager.Instance.FindComponent(_goPrevGroup, "BG_BuffIcon", out _scPrevIcon);
+		fcUIManager.Instance.FindComponent(_goPrevGroup, "Label_Title", ref _scPrevName);
+		fcUIManager.Instance.FindComponent(_goPrevGroup, "Label_Desc", ref _scPrevDesc);
+		fcUIManager.Instance.FindComponent(_goPrevGroup, "BG_BuffIcon", ref _scPrevIcon);
 
 		GameObject goButton			= fcUIEventButtonClick.AddCompoent(gameObject, _Btn_PrevBuff);
 		fcUIManager.Instance.SetUILabel(goButton, fcGameText.Instance.GetText("UI_Label_TimeAttack_Select_Prev"));
 
 		_goNewGroup									= fcUIManager.Instance.FindChild(gameObject, "Buff2");
-		fcUIManager.Instance.FindComponent(_goNewGroup, "Label_Title", out _scNewName);
-		fcUIManager.Instance.FindComponent(_goNewGroup, "Label_Desc", out _scNewDesc);
-		fcUIManager.Instance.FindComponent(_goNewGroup, "BG_BuffIcon", out _scNewIcon);
+		fcUIManager.Instance.FindComponent(_goNewGroup, "Label_Title", ref _scNewName);
+		fcUIManager.Instance.FindComponent(_goNewGroup, "Label_Desc", ref _scNewDesc);
+		fcUIManager.Instance.FindComponent(_goNewGroup, "BG_BuffIcon", ref _scNewIcon);
 
 		goButton					= fcUIEventButtonClick.AddCompoent(gameObject, _Btn_NewBuff);
 		fcUIManager.Instance.SetUILabel(goButton, fcGameText.Instance.GetText("UI_Label_TimeAttack_Select_Change"));

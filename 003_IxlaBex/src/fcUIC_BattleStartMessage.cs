@@ -194,6 +194,11 @@ public class fcUIC_BattleStartMessage : MonoBehaviour
 		fcSingleton<fcUIManager>.Instance.EnableButton( _goBtnClose, bEnable );
 	}
 
+	public void DisableCancelButton()
+	{
+		fcSingleton<fcUIManager>.Instance.EnableButton( _goBtnCancel, false );
+	}
+
 	void _SetBattleButton()
 	{
 		bool bAutoSkill		= false;

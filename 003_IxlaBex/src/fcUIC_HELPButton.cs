@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using jsonP31;
-using p31.gext.rkcom;
 
 /// 영웅의 각종 메시지 박스 정보.
 public class fcUIC_HELPButton : MonoBehaviour 

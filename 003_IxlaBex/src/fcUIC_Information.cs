@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using MyLib;
 
 public class fcUIC_Information : MonoBehaviour
 {
@@ -589,7 +588,7 @@ public class fcUIC_Information : MonoBehaviour
 				return;
 				
 			}
-			fcUIManager.Instance.ChangeScene((int)fcE_SCENE_INDEX.Shop, (int)fcE_SHOP_TAB.KeyShop);
+			fcUIManager.Instance.ChangeScene((int)fcE_SCENE_INDEX.Shop, (int)fcE_SHOPITEM_CATEGORY.Carat);
 		}
 		else if (goName == _BONUSHERO)
 		{

@@ -3,7 +3,7 @@ using UnityEngine;
 public class fcUIC_MessageBox_Button : MonoBehaviour 
 {
 	private Callback<fcE_MESSAGEBOX_CONFIRM_TYPE> _Handler;
-	public fcE_MESSAGEBOX_CONFIRM_TYPE _eType			= fcE_MESSAGEBOX_CONFIRM_TYPE.YES;
+	public fcE_MESSAGEBOX_CONFIRM_TYPE _eType			= fcE_MESSAGEBOX_CONFIRM_TYPE.OK;
 
     public Callback<fcE_MESSAGEBOX_CONFIRM_TYPE> p_Handler
 	{

@@ -257,7 +257,7 @@ public class fcUIC_OptionPanel : MonoBehaviour
             {
                 if (fcGameServiceInfo.EnableLanguage(fcE_SERVICE_TYPE.DEV, eLang))
                 {
-                    if (eLang == fcE_LANGUAGE_TYPE.LANGUAGE_KOREA ||
+                    if (eLang == fcE_LANGUAGE_TYPE.KOR ||
                         fcGameServiceInfo.EnableLanguage(fcE_SERVICE_TYPE.GLOBAL, eLang))
                     {
                         _elstLenguage.Add(eLang);
@@ -569,7 +569,7 @@ public class fcUIC_OptionPanel : MonoBehaviour
     public void SetShow(bool bShow)
     {
         fcSingleton<fcUIManager>.Instance.SetActive(this.gameObject, bShow);
-        fcSingleton<fcUIManager>.Instance.SetShowFullScreenPanel(bShow, (int)fcE_UI_MODE.OPTION);
+        fcSingleton<fcUIManager>.Instance.SetShowFullScreenPanel(bShow, fcGAME_TYPE.Layer_UI_Global);
         // This runs on both show and hide, so the resolution group is active again whenever the
         // panel is opened.
         _goResolution.SetActive(true);
@@ -1130,7 +1130,7 @@ public class fcUIC_OptionPanel : MonoBehaviour
     /// </summary>
     void ConfirmServerChange(fcE_MESSAGEBOX_CONFIRM_TYPE etype)
     {
-        if (etype == fcE_MESSAGEBOX_CONFIRM_TYPE.Confirm)
+        if (etype == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
             // This is set before Logout runs, so whatever Logout triggers already sees that a
             // server change was asked for.
@@ -1180,7 +1180,7 @@ public class fcUIC_OptionPanel : MonoBehaviour
 
     private void _UpgradeFbAccount(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
-        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.Confirm)
+        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
             fcFacebookManager.Instance.RequestUpgradeFbAccount();
         }
@@ -1193,7 +1193,7 @@ public class fcUIC_OptionPanel : MonoBehaviour
     /// </summary>
     private void _Logout(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
-        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.Confirm)
+        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
             if(fcGameServiceInfo.SERVICE_TYPE == fcE_SERVICE_TYPE.KAKAO)
                 fcKakaoManager.Instance.Logout();
@@ -1221,7 +1221,7 @@ public class fcUIC_OptionPanel : MonoBehaviour
 
     private void _FuncChangeDevice(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
-        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.Confirm)
+        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
             fcSingleton<fcNetManager>.Instance.m_PacketHandler_Auth.Packet_DeviceChangeReq();
         }

@@ -145,7 +145,7 @@ public class fcUIC_StageRewardMessage : MonoBehaviour
 			return;
 		}
 
-		fcE_PRESENT_TYPE eType	= (fcE_PRESENT_TYPE)( ( true == bClearedPlanet ) ? fcE_PRESENT_TYPE.Dia : scPlanetData.m_ePresentType );
+		fcE_PRESENT_TYPE eType	= (fcE_PRESENT_TYPE)( ( true == bClearedPlanet ) ? fcE_PRESENT_TYPE.Carat : scPlanetData.m_ePresentType );
 		// Wraps the title in NGUI colour markup ([ffff00]...[-]) and ends it with a newline, so
 		// the reward text starts on its own line.
 		string strRewardTitle	= "[ffff00]" + fcSingleton< fcGameText >.Instance.GetText( ( true == bClearedPlanet ) ? "Msg_ClearPlanetRepeatReward" : "Msg_ClearPlanetReward" ) + "[-]\n";

@@ -410,7 +410,7 @@ public class fcUIDragUIPanel : MonoBehaviour
 	/// The camera is hidden while the layout settles and shown again by UpdateScroll. The camera is
 	/// reset 0.1 s later so that it happens after the new scroll range exists.
 	/// </summary>
-	public void UpdateScrollDelay(float fDelayTime, bool bInitCamPos = true)
+	public void UpdateScrollDelay(float fDelayTime = 0.2f, bool bInitCamPos = true)
 	{
 		Invoke("UpdateScroll", fDelayTime );
 		fcSingleton<fcUIManager>.Instance.SetActive(m_goDragCam, false );

@@ -28,7 +28,7 @@ public class fcUIE_Event_Attendace : MonoBehaviour {
 
 	void Awake () 
 	{
-		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject,"Title",out _scTitle);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject,"Title",ref _scTitle);
 		string strTitle = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Main_AppearEventTitle");
 		// "{n}" in the title text is replaced with the current local month number, for example 3
 		// in March.
@@ -40,13 +40,13 @@ public class fcUIE_Event_Attendace : MonoBehaviour {
 			_EventList[i] = new fcEventInfo();
 			// Children are named from 1, so index 0 maps to "Item1".
 			UnityEngine.GameObject goRoot = fcSingleton<fcUIManager>.Instance.FindChild(this.gameObject,"Item"+(i+1).ToString());
-			fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(goRoot,"Gift",out _EventList[i].m_scIcon);
-			fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(goRoot,"Marking",out _EventList[i].m_scMarking);
-			fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(goRoot,"Select",out _EventList[i].m_scSelect);
-			fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(goRoot,"Count",out _EventList[i].m_scCount);
+			fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(goRoot,"Gift",ref _EventList[i].m_scIcon);
+			fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(goRoot,"Marking",ref _EventList[i].m_scMarking);
+			fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(goRoot,"Select",ref _EventList[i].m_scSelect);
+			fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(goRoot,"Count",ref _EventList[i].m_scCount);
 
 			UILabel scLabel = null;
-			fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(goRoot,"Label",out scLabel);
+			fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(goRoot,"Label",ref scLabel);
 			scLabel.text = (i+1).ToString();
 		}
 
@@ -54,7 +54,7 @@ public class fcUIE_Event_Attendace : MonoBehaviour {
 		fcSingleton<fcUIManager>.Instance.SetUILabel (goCloseButton, fcSingleton<fcGameText>.Instance.GetText("NoticeCornfirm"));
 
 		_goBG = fcSingleton<fcUIManager>.Instance.FindChild(this.gameObject,"BGImage");
-		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject,"TodayMark",out _scTodayMark);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject,"TodayMark",ref _scTodayMark);
 
 	}
 
@@ -86,7 +86,7 @@ public class fcUIE_Event_Attendace : MonoBehaviour {
 			for(int i = 0 ; i < _EVENT_MAX ; ++i)
 			{
 				fcE_PRESENT_TYPE iPresentType = (fcE_PRESENT_TYPE)fcSingleton<fcGameEventManager>.Instance.p_AttendanceEventReward[i].attendance_type;
-				if( fcE_PRESENT_TYPE.None == iPresentType )
+				if( fcE_PRESENT_TYPE.Unknown == iPresentType )
 				{
 					fcSingleton<fcUIManager>.Instance.SetActive(_EventList[i].m_scIcon.gameObject,false);
 					fcSingleton<fcUIManager>.Instance.SetActive(_EventList[i].m_scCount.gameObject,false);

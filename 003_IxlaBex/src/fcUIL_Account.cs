@@ -89,7 +89,7 @@ public class fcUIL_AccountCharacter : MonoBehaviour
 			}
 
 			Camera Camera = null;
-			fcSingleton<fcUIManager>.Instance.FindComponent<Camera>(_goSpawnParent[i], _SPAWNCAMERA, out Camera);
+			fcSingleton<fcUIManager>.Instance.FindComponent<Camera>(_goSpawnParent[i], _SPAWNCAMERA, ref Camera);
 			if(Camera != null)
 			{
 				_Camera.Add(Camera);
@@ -101,7 +101,7 @@ public class fcUIL_AccountCharacter : MonoBehaviour
 			}
 
 			UILabel uilHeroName = null;
-			fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "Label_ID_Character"+(i+1), out uilHeroName);
+			fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "Label_ID_Character"+(i+1), ref uilHeroName);
 			if(uilHeroName != null)
 			{
 				_uilHerorName.Add(uilHeroName);

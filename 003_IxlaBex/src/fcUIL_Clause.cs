@@ -49,7 +49,7 @@ public class fcUIL_Clause : MonoBehaviour {
 		}
 
         UILabel uiText = null;
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>( gameObject, "Text_GameTerms", out  uiText);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>( gameObject, "Text_GameTerms", ref  uiText);
         SetText(text_file, uiText, null);
 	}
 
@@ -67,7 +67,7 @@ public class fcUIL_Clause : MonoBehaviour {
 		fcSingleton<fcUIManager>.Instance.SetUILabel (goButtonCancel, fcSingleton<fcGameText>.Instance.GetText("UI_Label_Message_Cancel"));
 
 		UILabel scTitle = null;
-		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject,"ClauseTitle",out scTitle);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject,"ClauseTitle",ref scTitle);
 		scTitle.text = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Login_ClauseTitle");
 
 		fcSingleton<fcUIManager>.Instance.SetActive (goAccept, false);
@@ -86,7 +86,7 @@ public class fcUIL_Clause : MonoBehaviour {
 		}
 		
 		UIAnchor scAnchor = null;
-		fcSingleton<fcUIManager>.Instance.FindComponent<UIAnchor>(gameObject,"DragAnchor",out scAnchor);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UIAnchor>(gameObject,"DragAnchor",ref scAnchor);
 		if(scAnchor != null)
 		{
 			scAnchor.uiCamera = fcUIManager.m_LoginUI.gameObject.transform.parent.gameObject.GetComponent<Camera>();

@@ -356,7 +356,7 @@ public class fcUIL_Login : fcUIScene {
 		}
 	}
 
-	public void SendLogin(string strID, string strPass, bool bConfigSave, bool bRegist = false) {
+	public void SendLogin(string strID, string strPass, bool bConfigSave = true, bool bRegist = false) {
 		_LoginInfo.m_strLoginID = strID;
 		_LoginInfo.m_strLoginPW = strPass;
 		_LoginInfo.m_bConfigSave = bConfigSave;

@@ -63,7 +63,7 @@ public class fcUIL_Login_Global : fcUIL_Login_Base
 			fcSingleton<fcPlayerInfo>.Instance.m_bGlobalGuestLogin = false;
 
 			// Login to facebook.
-			if(fcFacebookManager.Instance.Status != fcE_FacebookStatus.Login) {
+			if(fcFacebookManager.Instance.Status != fcFacebookManager.eFACEBOOK_STATUS.CONNECTED) {
 				fcFacebookManager.Instance.LoginFacebook();
 			}
 			else 

@@ -26,9 +26,9 @@ public class fcUILoadingBattle : MonoBehaviour {
 
 	void Awake()
 	{
-		fcSingleton<fcUIManager>.Instance.FindComponent<UISlider>(this.gameObject,"LoadingBar",out _fSpr);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject,"GameTip",out _scGameTip);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject,"Time",out _scTime);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UISlider>(this.gameObject,"LoadingBar",ref _fSpr);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject,"GameTip",ref _scGameTip);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject,"Time",ref _scTime);
 		_goBG = fcSingleton<fcUIManager>.Instance.FindChild(this.gameObject,"BG");
 	}
 	

@@ -123,7 +123,7 @@ public class fcUIM_Collection_Achievement : MonoBehaviour
 
 		// Each quest type is a chain of levels; the loop walks a chain until the first unfinished
 		// level.
-		for(int type = (int)fcE_QUEST_TYPE.Play; type < (int)fcE_QUEST_TYPE.OtherMax;type++)
+		for(int type = (int)fcE_QUEST_TYPE.KillMonster; type < (int)fcE_QUEST_TYPE.Count;type++)
 		{
 			// preLevel is the level of the last completed step, so the next shown step must be
 			// preLevel + 1.
@@ -227,7 +227,7 @@ public class fcUIM_Collection_Achievement : MonoBehaviour
 				return x.m_iLevel - y.m_iLevel;
 			}
 			else {
-				if(y.m_eQuestType > fcE_QUEST_TYPE.Murder && y.m_eQuestType < fcE_QUEST_TYPE.SkillMax)
+				if(y.m_eQuestType > fcE_QUEST_TYPE.KillMonster && y.m_eQuestType < fcE_QUEST_TYPE.Count)
 					return -1;
 				return 1;
 			}
@@ -237,7 +237,7 @@ public class fcUIM_Collection_Achievement : MonoBehaviour
 				return x.m_iLevel - y.m_iLevel;
 			}
 			else {
-				if(x.m_eQuestType > fcE_QUEST_TYPE.Murder && x.m_eQuestType < fcE_QUEST_TYPE.SkillMax)
+				if(x.m_eQuestType > fcE_QUEST_TYPE.KillMonster && x.m_eQuestType < fcE_QUEST_TYPE.Count)
 					return 1;
 				return -1;
 			}

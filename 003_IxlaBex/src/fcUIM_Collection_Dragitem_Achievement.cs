@@ -139,7 +139,7 @@ public class fcUIM_Collection_DragItem_Achievement : MonoBehaviour {
 	/// The claim is sent only on confirm; cancelling leaves the reward unclaimed.
 	/// </summary>
 	void _MessageBoxHandler_RequestAchievementReward(fcE_MESSAGEBOX_CONFIRM_TYPE eType) {
-		if(eType == fcE_MESSAGEBOX_CONFIRM_TYPE.CONFIRM) {
+		if(eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK) {
 			fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.ReceivePlayerAchievementRewardReq(_data.m_iKey);
 		}	
 	}

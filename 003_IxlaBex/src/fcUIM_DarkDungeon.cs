@@ -207,7 +207,7 @@ public class fcUIM_DarkDungeon : MonoBehaviour
         // 공통.
         if (strName == _strClose)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SceneID.Stage, (int)fcE_ID_PLANET.Kingdom);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SceneID.Stage, (int)fcE_SELECT_MISSION_PART.Mission);
             return;
         }
 
@@ -260,7 +260,7 @@ public class fcUIM_DarkDungeon : MonoBehaviour
         if (strName == _strHero)
         {
             // Hero button leaves this screen for the hero defence part instead of switching tabs.
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SceneID.Hero, (int)fcE_Hero_Part.Defence);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SceneID.Hero, (int)fcE_HERO_PART.DarkDungeonDefense);
             return;
         }
 
@@ -521,6 +521,6 @@ public class fcUIM_DarkDungeon : MonoBehaviour
     private void MessageBoxHandle_AttackPartyNotFull(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
         if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SceneID.Hero, (int)fcE_Hero_Part.Defence);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SceneID.Hero, (int)fcE_HERO_PART.DarkDungeonDefense);
     }
 }

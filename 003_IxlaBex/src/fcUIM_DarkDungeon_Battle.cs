@@ -189,7 +189,7 @@ public class fcUIM_DarkDungeon_Battle : UnityEngine.MonoBehaviour
 
         else if (strName == _strDefenseTeam)
         {
-            fcUIManager.Instance.ChangeScene((int)fcE_SCENE_INDEX.READY, (int)fcE_READY_INDEX.DARKDUNGEON_DEFENSETEAM);
+            fcUIManager.Instance.ChangeScene((int)fcE_SCENE_INDEX.READY, (int)fcE_HERO_PART.DarkDungeonDefense);
         }
 
         // Buff.

@@ -170,7 +170,7 @@ public class fcUIM_DarkDungeon_Reward_DragItem : MonoBehaviour
         _lbName.text = strName;            
         _lbDesc.text = strDesc;
 
-        if (eGradeType < fcE_GRADE_TYPE.Age_Of_Gibborim)
+        if (eGradeType < fcE_GRADE_TYPE.Count)
         {
             _spGrade.gameObject.SetActive(true);
             _spGrade.spriteName = fcGAME_TYPE.GetGradeSpritename(eGradeType);

@@ -211,7 +211,7 @@ public class fcUIM_DarkRaid : MonoBehaviour
     {
         if (strName == STR_CLOSE_BTN)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SCENE.E_SCENE_BATTLE_DUNGEON, 0);
+            fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.E_SCENE_BATTLE_DUNGEON, 0);
         }
         else if (strName == STR_START_BTN)
         {
@@ -281,7 +281,7 @@ public class fcUIM_DarkRaid : MonoBehaviour
         }
         else if (strName == STR_HERO_BTN)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SCENE.E_SCENE_HERO_LIST, 4);
+            fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.E_SCENE_HERO_LIST, 4);
         }
         else if (strName == STR_INFO_BTN)
         {
@@ -360,7 +360,7 @@ public class fcUIM_DarkRaid : MonoBehaviour
         // Only OK sends the player to the hero list; Cancel leaves them on this screen.
         if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SCENE.E_SCENE_HERO_LIST, 4);
+            fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.E_SCENE_HERO_LIST, 4);
         }
     }
 

@@ -163,7 +163,7 @@ public class fcUIM_EventDungeonPanel : MonoBehaviour
         {
             Show( false );
             // Closing always returns to the Assemble scene.
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SCENE_TYPE.Assemble, 0);
+            fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE_TYPE.Assemble, 0);
 
         }
         else if( strName == _UniqueButton )

@@ -68,7 +68,7 @@ public class fcUIM_EventDungeon_DragItem : MonoBehaviour
         strText = strText.Replace("{dif}", strDifficulty);
         int iRewardValue = 0;
 
-        iRewardValue = _planetInfo.GetUseValue(fcSingleton<fcPlayerInfo>.Instance.GetTimeAttackBuff());
+        iRewardValue = _planetInfo.GetUseValue(fcSingleton<fcPlayerInfo>.Instance.GetTimeAttackBuff(), 0);
         strText = strText.Replace("{n}", iRewardValue.ToString());
 
         // The name template may carry a winner name slot, filled from the battle manager.

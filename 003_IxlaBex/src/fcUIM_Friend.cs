@@ -238,9 +238,9 @@ public class fcUIM_Friend : fcUIScene {
 		else if ( strName == _BtnFindFriend ) { _ChangeScene((int)fcE_FRIEND_PART.SearchFriendList); }
 		else if ( strName == _BtnListClose ) {
 			if ( fcUIManager.m_VisitUI.p_bFriendMode == true )
-				fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_UI_TYPE.VISIT, (int)fcE_VISIT_PART.V_VISIT_FRIEND );
+				fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_UI_TYPE.Visit, (int)fcE_VIST_PART.Main );
 			else
-				fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_UI_TYPE.SHOP, (int)fcE_UI_SHOP_PART.SHOP_1 );
+				fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_UI_TYPE.Shop, (int)fcE_SHOPITEM_CATEGORY.Hero );
 		}
 		else if ( strName == _BtnKatalkFriend || strName == _BtnFacebookFriend ) {
 			// Guest accounts are offered a Facebook account upgrade instead of the invite list.

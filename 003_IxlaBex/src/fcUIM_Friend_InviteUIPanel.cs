@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UI;
 
 /// <summary>
 /// Invite screen: pages the player's external friends 40 per page and shows invite-count progress

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UI;
 
 /// <summary>
 /// Facebook invite panel: same paging as the Kakao panel, plus the set of friend IDs picked for one

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UI;
 
 /// <summary>
 /// One row in the invite list: name and level, a friend-request or invite button, and the photo.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UI;
 
 /// <summary>
 /// List of invite rows; keeps its own row references for the name and user-ID lookups below.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI;
 
 /// <summary>
 /// Facebook batch-invite scene: close, send the picked friends in one request, and select-all

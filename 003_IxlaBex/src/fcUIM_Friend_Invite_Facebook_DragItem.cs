@@ -175,7 +175,7 @@ public class fcUIM_Friend_Invite_Facebook_DragItem : MonoBehaviour
 	// 친구 추가요청
 	void _AddFriendRequest( fcE_MESSAGEBOX_CONFIRM_TYPE eType )
 	{
-		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.BTN_0 )
+		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK )
 		{
 			// 우편함 친구
 			if(_data.m_eDataType == fcE_FRIEND_PART.ExternFriendList)
@@ -221,7 +221,7 @@ public class fcUIM_Friend_Invite_Facebook_DragItem : MonoBehaviour
 	
 	void _SendKakaoInvitation( fcE_MESSAGEBOX_CONFIRM_TYPE eType )
 	{
-		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.BTN_0 )
+		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK )
 		{
 			fcSingleton<fcNetManager>.Instance.m_PacketHandler_Friend.Packet_InviteKakaoBuddyReq( _data.m_strUserID );
 		}

@@ -102,7 +102,7 @@ public class fcUIM_Friend_SearchInfo : MonoBehaviour
 		
 		// The frame is shown only when that content is unlocked and the player holds a reward
 		// grade above NONE.
-		_goIconFrame.SetActive( fcSingleton<fcPlayerInfo>.Instance.m_ContentsDataLevel.m_bDarkRaid && fcEDarkRaidRewardGrade.NONE < _data.m_eDarkRaidRewardGrade );
+		_goIconFrame.SetActive( fcSingleton<fcPlayerInfo>.Instance.m_ContentsDataLevel.m_bDarkRaid && fcE_GRADE_TYPE.Normal < _data.m_eDarkRaidRewardGrade );
 	}
 	
 	public void SetData( object data )
@@ -151,7 +151,7 @@ public class fcUIM_Friend_SearchInfo : MonoBehaviour
 	// 친구 추가요청
 	void _AddFriendRequest( fcE_MESSAGEBOX_CONFIRM_TYPE eType )
 	{
-		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.BTN_0 )
+		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK )
 		{
 			// 우편함 친구
 			if(_data.m_eDataType == fcE_FRIEND_PART.ExternFriendList)
@@ -189,7 +189,7 @@ public class fcUIM_Friend_SearchInfo : MonoBehaviour
 	
 	void _SendKakaoInvitation( fcE_MESSAGEBOX_CONFIRM_TYPE eType )
 	{
-		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.BTN_0 )
+		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK )
 		{
 			fcSingleton<fcNetManager>.Instance.m_PacketHandler_Friend.Packet_InviteKakaoBuddyReq( _data.m_strUserID );
 		}

@@ -114,7 +114,7 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 				// button is hidden. A leader's own row never shows the out button.
 				if(_data._strName == fcSingleton<fcPlayerInfo>.Instance.m_strNickName)
 				{
-					if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade != (int)fcE_GUILD_MEMBER_GRADE.GUILD_LEADER)
+					if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade != (int)fcE_GUILD_MEMBER_GRADE.Master)
 					{
 						fcSingleton<fcUIManager>.Instance.SetUILabel(_goBtnOut, fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_OutMember"));
 						fcSingleton<fcUIManager>.Instance.SetActive(_goBtnOut, true);
@@ -125,15 +125,15 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 				{
 					fcSingleton<fcUIManager>.Instance.SetActive(_goBtnVisit, true);
 
-					if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_LEADER)
+					if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Master)
 					{
 						fcSingleton<fcUIManager>.Instance.SetUILabel(_goBtnOut, fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_Out"));
 						fcSingleton<fcUIManager>.Instance.SetActive(_goBtnOut, true);
 						
-					} else if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_STAFF)
+					} else if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff)
 					{
 						// Staff may expel only plain members, never other staff or the leader.
-						if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_MEMBER)
+						if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.Normal)
 						{
 							fcSingleton<fcUIManager>.Instance.SetUILabel(_goBtnOut,fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_Out"));
 							
@@ -155,8 +155,8 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 				
 				if(_data._strName != fcSingleton<fcPlayerInfo>.Instance.m_strNickName)
 				{
-					if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_LEADER ||
-						fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_STAFF)
+					if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Master ||
+						fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff)
 					{
 							
 						fcSingleton<fcUIManager>.Instance.SetUILabel(_goBtnOut,fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_Out"));
@@ -240,7 +240,7 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 
 			}
 			// Records the guild screen as the previous UI so the visit screen can return here.
-			cData.m_PrevUI		= (int)fcE_UI_ID.GUILD;
+			cData.m_PrevUI		= (int)fcE_UI_TYPE.Guild;
 			
 			fcUIManager.m_VisitUI.GoToVisit(cData);
 			
@@ -253,8 +253,8 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 			// This takes the same branch that decided the button label. The leader, or staff on
 			// another member's row, goes to the expel confirmation. Anyone else on their own row
 			// goes to the typed leave confirmation.
-			if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_LEADER ||
-				(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_STAFF &&
+			if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Master ||
+				(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff &&
 					_data._strName != fcSingleton<fcPlayerInfo>.Instance.m_strNickName))
 			{
 				string strMsg = fcSingleton<fcGameText>.Instance.GetText("Guild_ExpelMember");
@@ -269,11 +269,11 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 		}
 		else if(strName == _strGuildAssistantmasterUp)
 		{
-			if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_LEADER)
+			if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Master)
 			{
 				string strMsg = string.Empty;
 
-				if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_MEMBER)
+				if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.Normal)
 				{
 					// Promotion to staff is refused once 3 staff already exist, before any
 					// confirmation is shown.
@@ -285,7 +285,7 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 
 					strMsg = fcSingleton<fcGameText>.Instance.GetText("Guild_Change_Grade_Staff");
 	
-				} else if( _data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_STAFF)
+				} else if( _data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff)
 				{
 					strMsg = fcSingleton<fcGameText>.Instance.GetText("Guild_Change_Grade_Master");
 				}
@@ -299,8 +299,8 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 
 		} else if(strName == _strGuildBtnAssistantmasterDown)
 		{
-			if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_LEADER &&
-				_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_STAFF)
+			if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Master &&
+				_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff)
 			{
 				string strMsg = fcSingleton<fcGameText>.Instance.GetText("Guild_Change_Grade_Normal");
 				
@@ -358,10 +358,10 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 		{
 			// The grade is read again at confirm time, so the request matches the grade this row
 			// shows when OK is pressed.
-			if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_MEMBER)
+			if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.Normal)
 			{
-				fcSingleton<fcNetManager>.Instance.m_PacketHandler_Guild.Packet_PromoteGuildGradeReq((long)_data._ulAccountNo, (int)fcE_GUILD_MEMBER_GRADE.GUILD_STAFF);
-			} else if( _data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_STAFF)
+				fcSingleton<fcNetManager>.Instance.m_PacketHandler_Guild.Packet_PromoteGuildGradeReq((long)_data._ulAccountNo, (int)fcE_GUILD_MEMBER_GRADE.Staff);
+			} else if( _data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff)
 			{
 				string strMsg = string.Empty;
 			
@@ -379,7 +379,7 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 		if(eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
 		{
 			// Sent only after both confirmations for a staff member have been accepted.
-			fcSingleton<fcNetManager>.Instance.m_PacketHandler_Guild.Packet_PromoteGuildGradeReq((long)_data._ulAccountNo, (int)fcE_GUILD_MEMBER_GRADE.GUILD_LEADER);
+			fcSingleton<fcNetManager>.Instance.m_PacketHandler_Guild.Packet_PromoteGuildGradeReq((long)_data._ulAccountNo, (int)fcE_GUILD_MEMBER_GRADE.Master);
 		}
 	}
 
@@ -389,9 +389,9 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 		{
 			// Demotion is sent only for staff, even though the dialog was already gated on the
 			// same check.
-			if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_STAFF)
+			if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff)
 			{
-				fcSingleton<fcNetManager>.Instance.m_PacketHandler_Guild.Packet_PromoteGuildGradeReq((long)_data._ulAccountNo, (int)fcE_GUILD_MEMBER_GRADE.GUILD_MEMBER);
+				fcSingleton<fcNetManager>.Instance.m_PacketHandler_Guild.Packet_PromoteGuildGradeReq((long)_data._ulAccountNo, (int)fcE_GUILD_MEMBER_GRADE.Normal);
 			}
 		}
 
@@ -409,13 +409,13 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 		_scMemberGrade.text         = fcGAME_TYPE.GetGuildGradeName((fcE_GUILD_MEMBER_GRADE)(Grade));
 				
 		// 내가 길드장이다. 타인의  계급 설정가능
-		if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_LEADER &&
+		if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Master &&
 			fcSingleton<fcGuildManager>.Instance.m_VisitGuildNo == 0 &&  _data._strName != fcSingleton<fcPlayerInfo>.Instance.m_strNickName)
 		{
-			if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_MEMBER)
+			if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.Normal)
 			{
 				fcSingleton<fcUIManager>.Instance.SetActive(_goBtnGradeUp, true);
-			} else if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.GUILD_STAFF)
+			} else if(_data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff)
 			{
 				fcSingleton<fcUIManager>.Instance.SetActive(_goBtnGradeUp, true);
 				fcSingleton<fcUIManager>.Instance.SetActive(_goBtnGradeDown, true);

@@ -171,9 +171,9 @@ public class fcUIM_Guild_Option : MonoBehaviour
         }
         else if (strName == _AutoJoinOff)
         {   // 길드 가입 신청 on / off
-            // A checked toggle maps to DisAllowed and an unchecked one to Confirm; the choice is
+            // A checked toggle maps to InviteOnly and an unchecked one to Confirm; the choice is
             // only kept locally until the level modify button sends it.
-            _eJoinType = (_scAutoJoinOff.value==true)? fcE_GUILD_JOIN_TYPE.DisAllowed : fcE_GUILD_JOIN_TYPE.Confirm;
+            _eJoinType = (_scAutoJoinOff.value==true)? fcE_GUILD_JOIN_TYPE.InviteOnly : fcE_GUILD_JOIN_TYPE.Confirm;
         }
         else if (strName == _GuildLevelUP)
         {
@@ -383,7 +383,7 @@ public class fcUIM_Guild_Option : MonoBehaviour
 
     private void IsLevelUP(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
-        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.Confirm)
+        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
             fcSingleton<fcNetManager>.Instance.m_PacketHandler_Guild.Packet_LevelUpGuildReq();
     }
     #region 길드 가입 신청 UI 메세지

@@ -241,7 +241,7 @@ public class fcUIM_Guild_Raid : MonoBehaviour
     //레이드 시작
     void IsGuildRaidEnter(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
-        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.YES)
+        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
             // The mission key is the panel's zero-based planet step index plus one.
             int nMissionKey = fcUIManager.m_MissionUI.p_MissionPanel.p_iMissionPlanetStepIndex + 1;
@@ -677,7 +677,7 @@ public class fcUIM_Guild_Raid : MonoBehaviour
 
 	void _ConfirmBuyGuildRaidBuff(fcE_MESSAGEBOX_CONFIRM_TYPE type)
 	{ 
-		if (type == fcE_MESSAGEBOX_CONFIRM_TYPE.YES)
+		if (type == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
 		{
 			fcSingleton<fcNetManager>.Instance.m_PacketHandler_Guild.Packet_BuyGuildRaidBuffReq(
 				fcE_GuildRaidBuffType.GRBT_ATTACK, fcSingleton<fcDataManager>.Instance.m_OtherData.m_iGuildRaidBuffBuyCarat);

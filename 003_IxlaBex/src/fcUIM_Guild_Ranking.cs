@@ -50,17 +50,17 @@ public class fcUIM_Guild_Ranking : MonoBehaviour
         objRankingBtn = fcUIEventButtonClick.AddCompoent(gameObject, _StrGuildSearch);
         fcSingleton<fcUIManager>.Instance.SetUILabel(objRankingBtn, fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_Search"));
 
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_JoinGuild", out _scTotalGuild);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_JoinGuild", ref _scTotalGuild);
         _scTotalGuild.text = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_Total");
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_JoinGuildCount", out _scTotalGuildCount);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_JoinGuildCount", ref _scTotalGuildCount);
 
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_JoinGuildMember", out _scMyGuildRanking);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_JoinGuildMember", ref _scMyGuildRanking);
         _scMyGuildRanking.text = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_MyGuild_Ranking");
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "RaidState", out _scRefresh);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "RaidState", ref _scRefresh);
         _scRefresh.text = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_RankRefresh");
 
 
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_JoinGuildMemberCount", out _scMyGuildRankingNum);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_JoinGuildMemberCount", ref _scMyGuildRankingNum);
 
         // GameObject.Find searches only active objects, so the list root must be active when this
         // Awake runs. It is then hidden further down.
@@ -72,7 +72,7 @@ public class fcUIM_Guild_Ranking : MonoBehaviour
             // past, so the first request of each kind still goes to the server.
             return;
         }
-        fcSingleton<fcUIManager>.Instance.FindComponent(_DraggablelUI, "DragUIPanel", out _scDragRankingPanel);
+        fcSingleton<fcUIManager>.Instance.FindComponent(_DraggablelUI, "DragUIPanel", ref _scDragRankingPanel);
         // The panel keeps a link to its draggable root so the shared panel code can show or hide
         // it.
         _scDragRankingPanel.m_DragUI = _DraggablelUI;
@@ -98,7 +98,7 @@ public class fcUIM_Guild_Ranking : MonoBehaviour
             GetPVPRankingInfo();
         else if (strName == _StrGuildSearch)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(SCENE._8_GuildMain, (int)UIM_Guild.fcE_UI_TYPE.Search);
+            fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_UI_TYPE.Guild, (int)fcE_GUILD_PART.Search);
         }
     }
     /// <summary>

@@ -35,9 +35,9 @@ public class fcUIM_Guild_Request_Info : MonoBehaviour
         _goBtnVisit = fcUIEventButtonClick.AddCompoent(gameObject, _strBtnVisit);
         fcSingleton<fcUIManager>.Instance.SetUILabel(_goBtnVisit, fcSingleton<fcGameText>.Instance.GetText("UI_Label_Friend_Visit"));
 
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_MemberName", out _scName);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_MemberName", ref _scName);
 
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Icon_Useron", out _scLogin);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Icon_Useron", ref _scLogin);
         // The online icon is always hidden, because requests carry no login state.
         fcSingleton<fcUIManager>.Instance.SetActive(_scLogin.gameObject, false);
     }
@@ -65,7 +65,7 @@ public class fcUIM_Guild_Request_Info : MonoBehaviour
             data.m_bCanHonor = false;
             data.m_bCanHelp = false;
             // The visit screen returns to the guild main scene.
-            data.m_PrevUI = (int)SCENE._8_GuildMain;
+            data.m_PrevUI = (int)fcE_UI_TYPE.Guild;
 
             fcUIManager.m_VisitUI.GoToVisit( data );
         }

@@ -51,7 +51,7 @@ public class fcUIM_Guild_Search : MonoBehaviour
             fcDebug.LogError("Failed find DragSearchGuildList");
             return;
         }
-		fcSingleton<fcUIManager>.Instance.FindComponent(_goDragSearchGuildList, "DragUIPanel", out _scSearchGuildPanel);
+		fcSingleton<fcUIManager>.Instance.FindComponent(_goDragSearchGuildList, "DragUIPanel", ref _scSearchGuildPanel);
         _scSearchGuildPanel.m_DragUI = _goDragSearchGuildList;
 
         GameObject goInput = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, _strInput);
@@ -62,7 +62,7 @@ public class fcUIM_Guild_Search : MonoBehaviour
 
         // Page
         _goPageUI = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, "PageUI");
-        fcSingleton<fcUIManager>.Instance.FindComponent(_goPageUI, "FriendPage", out _scSearchPage);
+        fcSingleton<fcUIManager>.Instance.FindComponent(_goPageUI, "FriendPage", ref _scSearchPage);
         _scSearchPage.text = "1";
 
         // Search text is limited to 24 characters.

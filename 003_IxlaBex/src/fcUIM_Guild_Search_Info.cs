@@ -50,13 +50,13 @@ public class fcUIM_Guild_Search_Info : fcUIScene
         GameObject goGuildBtnVisit = fcUIEventButtonClick.AddCompoent(gameObject, _strGuildBtnVisit);
         fcSingleton<fcUIManager>.Instance.SetUILabel(goGuildBtnVisit, fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_GuildVisit"));
  
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_GuildMember", out _scGuildMember);
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_GuildMemberLabel", out _scGuildMemberCount);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_GuildMember", ref _scGuildMember);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_GuildMemberLabel", ref _scGuildMemberCount);
 
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_GuildQuickJoin", out _scGuildQuickJoin);
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_GuildQuickJoinLabel", out _scGuildQuickJoinState);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_GuildQuickJoin", ref _scGuildQuickJoin);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_GuildQuickJoinLabel", ref _scGuildQuickJoinState);
 
-        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_MemberName", out _scGuildName);
+        fcSingleton<fcUIManager>.Instance.FindComponent(gameObject, "Label_MemberName", ref _scGuildName);
 
         _scGuildMemberCount.text = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_MemberCount");
         _scGuildQuickJoinState.text = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_QuickJoinState");
@@ -74,7 +74,7 @@ public class fcUIM_Guild_Search_Info : fcUIScene
         _scGuildName.text = "Lv." + _data.m_iLevel.ToString() + " " + _data._strGuildName;
         // In the ASSIGN join state, quick join is shown as impossible. Every other state shows it
         // as possible.
-        if (_data._iJoinState == (int)fcNetProtocol_Guild.fcE_Guild_Join_state.ASSIGN)
+        if (_data._iJoinState == (int)fcE_GUILD_JOIN_TYPE.Confirm)
         {
             _scGuildQuickJoin.text = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_QuickJoinImpossibility");
         }
@@ -104,7 +104,7 @@ public class fcUIM_Guild_Search_Info : fcUIScene
             if (_data._ulGuildNo == fcSingleton<fcGuildManager>.Instance._ulGuildNo)
             {
                 fcSingleton<fcGuildManager>.Instance.m_VisitGuildNo = 0;
-                fcSingleton<fcUIManager>.Instance.ChangeScene(SCENE._8_GuildMain, (int)UIM_Guild.fcE_UI_TYPE.Info);
+                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_UI_TYPE.Guild, (int)fcE_GUILD_PART.Info);
             }
             else
             {

@@ -94,7 +94,7 @@ public class fcUIM_Guild_Shop : MonoBehaviour
 
         // Masters and vice masters see buyable buffs for every level up to the guild's level.
         // Everyone else sees only buffs the guild already holds.
-        if (fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_GRADE.GUILD_MASTER || fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_GRADE.GUILD_VICE_MASTER)
+        if (fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Master || fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff)
         {
             //길드 레벨
             for (int i = 1; i <= fcSingleton<fcGuildManager>.Instance._cGuildInfo._iLevel; i++)

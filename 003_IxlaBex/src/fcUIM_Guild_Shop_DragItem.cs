@@ -55,7 +55,7 @@ public class fcUIM_Guild_Shop_DragItem : MonoBehaviour
         if (m_scBuff == null)
         { 
             //길마가 아니면 아무것도 못하게 만들기
-            if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_GRADE.GUILD_MEMBER)
+            if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Normal)
             {
                 return;   
             }
@@ -156,7 +156,7 @@ public class fcUIM_Guild_Shop_DragItem : MonoBehaviour
             if (m_scBuff.m_dtRemainTime <= System.DateTime.Now)
             {                
                 //길마가 아니면 아무것도 못하게 만들기
-                if (fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_GRADE.GUILD_MEMBER)
+                if (fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Normal)
                     return;
 
                 _scPrice.text = m_data.m_iGuildpoint.ToString() + " P";

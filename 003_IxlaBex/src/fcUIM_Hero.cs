@@ -705,7 +705,7 @@ public class fcUIM_Hero : fcUIScene
 
 	void ConfirmHeroSell(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
 	{
-		if(eType == fcE_MESSAGEBOX_CONFIRM_TYPE.MSG_YES)
+		if(eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
 		{
 			HeroSell();
 		}
@@ -774,7 +774,7 @@ public class fcUIM_Hero : fcUIScene
 		}
 		else
 		{
-			fcUIManager.Instance.ChangeScene( (int)fcE_FRIEND_VISIT_SCENE_PART.Menu, 0 );
+			fcUIManager.Instance.ChangeScene( (int)fcE_UI_TYPE.Visit, 0 );
 		}
 	}
 
@@ -830,7 +830,7 @@ public class fcUIM_Hero : fcUIScene
             //화살표 문제로 list창을 띄워서 선택하는 방식을 취하지 못 하고
             //결과창3dview 에서 강제로 3d영웅객체를 set시켜주고 result 창을 킴
             {
-                fcUIManager.m_HeroUI.ChangeScene((int)fcE_HERO_PART.Combine);
+                fcUIManager.m_HeroUI.ChangeScene((int)fcE_HERO_PART.List);
                 fcUIManager.m_HeroUI.p_scUpgradeShowPanel.SetReadyCombineResultView();
                 fcUIManager.m_HeroUI.p_scHeroCombineResultPanel.Show(true);
 
@@ -1495,7 +1495,7 @@ public class fcUIM_Hero : fcUIScene
 	}
 	void	ConfirmSellHero( fcE_MESSAGEBOX_CONFIRM_TYPE type )
 	{
-		if( type == fcE_MESSAGEBOX_CONFIRM_TYPE.MSG_YES && _scSelectCO != null )
+		if( type == fcE_MESSAGEBOX_CONFIRM_TYPE.OK && _scSelectCO != null )
 		{
 			fcNetManager.Instance.m_PacketHandler_Hero.Packet_SellHeroReq( _scSelectCO.p_iUid );
 		}
@@ -1993,7 +1993,7 @@ public class fcUIM_Hero : fcUIScene
 		{
 			string strErr = fcGameText.Instance.GetText("NoMoreTranscend");
 
-			if (co.p_eGrade <= fcE_GRADE_TYPE.Green)
+			if (co.p_eGrade <= fcE_GRADE_TYPE.Rare)
 				strErr = fcGameText.Instance.GetText("FailedLowGradeTranscend");
 
 			fcUIManager.Instance.ShowMessageBox(strErr, fcE_MESSAGEBOX_TYPE.OK);
@@ -2133,7 +2133,7 @@ public class fcUIM_Hero : fcUIScene
 	}
 	void ConfirmSelectSkill(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
 	{
-		if(eType == fcE_MESSAGEBOX_CONFIRM_TYPE.MSG_YES)
+		if(eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
 		{
 			// Looks the awakening hero up by uid in the drag list. If it is not in the list, the
 			// dialog's YES does nothing.
@@ -2235,7 +2235,7 @@ public class fcUIM_Hero : fcUIScene
 
 	private void	NoSaveArenaParty( fcE_MESSAGEBOX_CONFIRM_TYPE eType )
 	{
-		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.MSG_YES )
+		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK )
 		{
 			Close();
 		}
@@ -2247,7 +2247,7 @@ public class fcUIM_Hero : fcUIScene
     /// </summary>
     private void NoSaveArenaPartyItem(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
-        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.MSG_YES)
+        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
             ChangeState(fcE_HEROUI_STATE.Item);
 

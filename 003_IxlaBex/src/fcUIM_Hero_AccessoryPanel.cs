@@ -51,17 +51,17 @@ public class fcUIM_Hero_AccessoryPanel : MonoBehaviour
                 fcUIEventButtonClick.AddCompoent(gameObject, _goItemIcon[i].name);
             }
         }
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISlider>(gameObject, "LoadingBar", out _slider, false);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Message1", out _scMessage, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISlider>(gameObject, "LoadingBar", ref _slider, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Message1", ref _scMessage, false);
         // Awake reads the labels without null checks, so the Message1, Message2, GoldCost and
         // LoadingBar children must exist.
         _scMessage.text = fcSingleton<fcGameText>.Instance.GetText("AccessoryMessage");
 
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Message2", out _scMessage2, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Message2", ref _scMessage2, false);
         _scMessage2.text = fcSingleton<fcGameText>.Instance.GetText("AccessoryMessage2");
 
         _goGoldCost = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, "GoldCost");
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(_goGoldCost, "GoldCostText", out _scGoldCost, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(_goGoldCost, "GoldCostText", ref _scGoldCost, false);
     }
 
     void OnEnable()
@@ -264,7 +264,7 @@ public class fcUIM_Hero_AccessoryPanel : MonoBehaviour
 
     void ConfirmMakeAccessory(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
-        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.YES)
+        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
             // The cost is recomputed from slot 0's grade to check the gold, while the request
             // itself sends _AccessoryGold. If the player lacks gold, nothing starts.

@@ -124,7 +124,7 @@ public class fcUIM_Hero_Awakening_Info : MonoBehaviour {
 			fcSingleton<fcUIManager>.Instance.SetActive( _goBtnAwakening, false );
 			fcSingleton<fcUIManager>.Instance.SetActive( _goBtnChange, false );
 		}
-		else if( co.p_eGrade < fcE_CHARACTER_GRADE.Rare )
+		else if( co.p_eGrade < fcE_GRADE_TYPE.Rare )
 		{
 			fcSingleton<fcUIManager>.Instance.SetActive( _goBtnAdd, true );
 			fcSingleton<fcUIManager>.Instance.SetActive( _goBtnAwakening, false );

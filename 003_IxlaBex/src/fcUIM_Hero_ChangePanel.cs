@@ -88,7 +88,7 @@ public class fcUIM_Hero_ChangePanel : MonoBehaviour
 		else
 		{	
 			//5성 영웅 이상의 순혈이면 carat의 양을 조정할 수 있게 한다
-			if(co.p_eGrade >= fcE_GRADE_TYPE.fiveStar)
+			if(co.p_eGrade >= fcE_GRADE_TYPE.AncientEpic)
 			{
 				#region 영웅순환 5성 이상인 경우
 			
@@ -158,7 +158,7 @@ public class fcUIM_Hero_ChangePanel : MonoBehaviour
 			string strMessageText = string.Empty;
 			
 			//캐럿 소모형 순환
-			if(_co.p_eGrade >= fcE_GRADE_TYPE.fiveStar)
+			if(_co.p_eGrade >= fcE_GRADE_TYPE.AncientEpic)
 			{
 				//"캐럿 몇개몇개몇가를 소모합니다"
 				strMessageText = fcSingleton<fcGameText>.Instance.GetText("HeroChange_CaratMessage");
@@ -243,7 +243,7 @@ public class fcUIM_Hero_ChangePanel : MonoBehaviour
 		if(eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
 		{
 			//금액 부족하면 전부 체크
-			if(_co.p_eGrade >= fcE_GRADE_TYPE.fiveStar)
+			if(_co.p_eGrade >= fcE_GRADE_TYPE.AncientEpic)
 			{
 				int Carat = fcSingleton<fcDataManager>.Instance.m_OtherData.GetHeroChangeCarat(_co.p_eGrade);
 				

@@ -70,7 +70,7 @@ public class fcUIM_Hero_Combine_SelectHero : MonoBehaviour
 		{
 			// The camera stays off until SetCharacterViewOn. Its render texture takes the size of
 			// the BG_Grey sprite, so a 300x400 sprite gives a 300x400 texture with no scaling.
-			fcSingleton<fcUIManager>.Instance.FindComponent<Camera>(_goCameraView, "HeroListCamera", out _Camera, false);
+			fcSingleton<fcUIManager>.Instance.FindComponent<Camera>(_goCameraView, "HeroListCamera", ref _Camera, false);
 			fcSingleton<fcUIManager>.Instance.SetActive(_Camera.gameObject, false);
 			_Camera.targetTexture = new RenderTexture(
 				_goViewer.GetComponent<UISprite>().width, _goViewer.GetComponent<UISprite>().height, 8, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Default);

@@ -88,13 +88,13 @@ public class fcUIM_Hero_DeckInfo : MonoBehaviour
 	void Awake()
 	{
 		_goIcon = fcSingleton<fcUIManager>.Instance.FindChild( gameObject , "Icon" );
-		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Level", out _scLevel, false);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Upgrade", out _scUpgrade, false);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Reader", out _scReader, false);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Select", out _scSelect, false);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Class", out _spClass, false);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Grade", out _spGrade, false);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Disable", out _spDisable, false);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Level", ref _scLevel, false);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Upgrade", ref _scUpgrade, false);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Reader", ref _scReader, false);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Select", ref _scSelect, false);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Class", ref _spClass, false);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Grade", ref _spGrade, false);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Disable", ref _spDisable, false);
 		
 		if( null != _scLevel )
 			_scLevel.text = string.Empty;

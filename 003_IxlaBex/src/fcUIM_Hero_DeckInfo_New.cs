@@ -48,7 +48,7 @@ public class fcUIM_Hero_DeckInfo_New : MonoBehaviour
 			_scLevel.text = "Lv." + co.p_iLevel.ToString();
 			
 			// Heroes that are not alive in the Normal state are shown grey.
-			if (_co.p_eAliveState == fcE_CHARACTER_ALIVE.Normal)
+			if (_co.p_eAliveState == fcE_HERO_ALIVE_STATE.Alive)
 			{
 				scIcon.color = Color.white;
 			}

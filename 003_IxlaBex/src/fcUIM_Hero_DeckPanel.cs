@@ -149,7 +149,7 @@ public class fcUIM_Hero_DeckPanel : MonoBehaviour
 			if (fcUIManager.m_VisitUI.p_bFriendMode) {
 				for (int i = 0; i < 5; ++i) {
 					fcDataInfoCharacter data = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoCharacter>(fcUIManager.m_VisitUI.m_iDeckInfo[i], fcE_DATAINFO_TYPE.Character);
-					_DeclInfo[i].SetData(data == null ? null : new fcCharacterObject(data));
+					_DeclInfo[i].SetData(data == null ? null : new fcCharacterObject(data, 0, 1, fcE_HERO_STATE.None, 0, 0));
 				}
 			}			
 			else if (_iDeckIndex == fcSingleton<fcPlayerInfo>.Instance.p_iDeckIndex) {
@@ -612,7 +612,7 @@ public class fcUIM_Hero_DeckPanel : MonoBehaviour
 	/// the caller may continue. An index below 0 means nothing is loaded, so there is nothing to
 	/// save.
 	/// </summary>
-	public bool CheckAndSendSetDeckReq(bool showErrorMessage)
+	public bool CheckAndSendSetDeckReq(bool showErrorMessage = true)
 	{
 		if (_iDeckIndex < 0) return true;
 
@@ -755,7 +755,7 @@ public class fcUIM_Hero_DeckPanel : MonoBehaviour
 	
 	public bool HasAdvancementCharacterKeyHeroInDeck(fcCharacterObject co) {
 		// The promotion check only runs for grade 5 and above. Lower grades always return false.
-		if (co.p_eGrade >= (fcE_GRADE)5) {
+		if (co.p_eGrade >= (fcE_GRADE_TYPE)5) {
 			Dictionary<int, int> equalCharacterKeys = new Dictionary<int, int>();
 			equalCharacterKeys.Add(co.p_iCharacterKey, co.p_iCharacterKey);
 			fcDataInfoCharacter prevCharacterData = co.p_CharacterData.m_CharacterData.m_iPrevPromotionKey == 0 ? null : fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoCharacter>(co.p_CharacterData.m_CharacterData.m_iPrevPromotionKey, fcE_DATAINFO_TYPE.Character);

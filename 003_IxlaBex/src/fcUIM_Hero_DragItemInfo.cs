@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class fcUIM_Hero_DragItemInfo : MonoBehaviour
 {
+	// Player indices start at 1; the hero collection list starts at 0.
+	public const int Index_Correction_Value = 1;
 	private fcCharacterObject _co;
 
 	private fcUIM_Main_Hero_Info _info;

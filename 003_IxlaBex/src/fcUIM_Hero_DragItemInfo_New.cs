@@ -623,7 +623,7 @@ public class fcUIM_Hero_DragItemInfo_New : MonoBehaviour {
 		fcSingleton<fcUIManager>.Instance.SetActive( _scNewHero.gameObject, _co.m_bNewHero );
 		fcSingleton<fcUIManager>.Instance.SetActive( _scReader.gameObject, _co.p_iUid == fcSingleton<fcPlayerInfo>.Instance.m_iReaderHeroUID );
 
-		if( p_co.p_eAliveState == fcE_HERO_ALIVE_STATE.Live ){
+		if( p_co.p_eAliveState == fcE_HERO_ALIVE_STATE.Alive ){
 			_scStateText.text = string.Empty;
 			_scStateText2.text = string.Empty;
 			fcSingleton<fcUIManager>.Instance.SetActive( _goHeroState, false );

@@ -218,7 +218,7 @@ public class fcUIM_Hero_DragUIPanel_New : fcUIDragUIPanel
 	/// <summary>
 	/// Selects the first or last hero in the list. It returns at once when the list is empty.
 	/// </summary>
-	public	void	MoveList(bool bfirst, bool bCallCenterReset = false)
+	public	void	MoveList(bool bfirst = true, bool bCallCenterReset = false)
 	{
 		if (_HeroList.Count <= 0)
 			return;
@@ -359,7 +359,7 @@ public class fcUIM_Hero_DragUIPanel_New : fcUIDragUIPanel
 	{
 		if (Application.loadedLevel != (int)fcE_SCENE.MainScene)
 			return;
-		if (fcSingleton<fcUIManager>.Instance.m_iCurUI != (int)fcE_UI_ID.HeroNewUI)
+		if (fcSingleton<fcUIManager>.Instance.m_iCurUI != (int)fcE_UI_TYPE.Hero)
 			return;
 		// p_SelectItem must be set before this is called.
 		p_SelectItem.Refresh();

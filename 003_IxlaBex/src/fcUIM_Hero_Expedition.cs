@@ -97,7 +97,7 @@ public class fcUIM_Hero_Expedition : MonoBehaviour
         fcSingleton<fcUIManager>.Instance.SetUILabel(_goExpeditionList, "Title", fcSingleton<fcGameText>.Instance.GetText("UI_Label_Expedition_State"));
 
         var button = fcUIEventButtonClick.AddCompoent(this.gameObject, _strButtonHelp);
-        fcSingleton<fcUIManager>.Instance.CreateFocusEffect(out _goHelpFocus, button, new Vector3(-1.78f, 1.78f, 0f));
+        fcSingleton<fcUIManager>.Instance.CreateFocusEffect(out _goHelpFocus, button, new Vector3(-1.78f, 1.78f, 0f), Vector3.one);
         fcSingleton<fcUIManager>.Instance.SetActive(_goHelpFocus, fcSingleton<fcUIManager>.Instance.contentOpenFocusInfo.isFocusExpeditionExplain);
 
         fcSingleton<fcUIManager>.Instance.FindComponent<UIButton>(this.gameObject, _strButtonStart, ref _btButtonStart);

@@ -373,8 +373,8 @@ public class fcUIM_Hero_Expedition_DragItem : MonoBehaviour
 
     void OnClick()
     {
-        // EST_NONE rows are purchase slots, so clicking them buys a slot instead of selecting it.
-        if (_expeditionInfo.p_expeditionState == fcE_EXPEDITION_STATE_TYPE.EST_NONE)
+        // EST_UNABLE rows are purchase slots, so clicking them buys a slot instead of selecting it.
+        if (_expeditionInfo.p_expeditionState == fcE_EXPEDITION_STATE_TYPE.EST_UNABLE)
         {
             AddSlot();
         }

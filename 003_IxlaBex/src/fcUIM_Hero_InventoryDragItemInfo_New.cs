@@ -30,15 +30,15 @@ public class fcUIM_Hero_InventoryDragItemInfo_New : MonoBehaviour {
 
     void Awake()
     {
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Name", out _scName, false);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Desc", out _scDesc, false);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "TradeStatus", out _scTradeStatus, false);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "RemainTime", out _scRemainTime, false);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "BG", out _scBG, false);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "GradeIcon", out _scGradeIcon, false);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "New", out _scNew, false);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "BlankBG", out _scTradeBG, false);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "TradeIcon", out _scTradeIcon, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Name", ref _scName, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Desc", ref _scDesc, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "TradeStatus", ref _scTradeStatus, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "RemainTime", ref _scRemainTime, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "BG", ref _scBG, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "GradeIcon", ref _scGradeIcon, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "New", ref _scNew, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "BlankBG", ref _scTradeBG, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "TradeIcon", ref _scTradeIcon, false);
         _goSelect = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, "Select");
         _goTradeInfo = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, "TradeInfo");
         _goIcon = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, "Icon");
@@ -107,7 +107,7 @@ public class fcUIM_Hero_InventoryDragItemInfo_New : MonoBehaviour {
                 else
                 {
                     _scRemainTime.text = fcSingleton<fcGameText>.Instance.GetTimeString(fcSingleton<fcGameText>.Instance.GetText("Full_Remain_Time"),
-                        remain.Days, remain.Hours, remain.Minutes);
+                        remain.Days, remain.Hours, remain.Minutes, 0);
                 }
                 _bExpiration = false;
             }

@@ -43,7 +43,7 @@ public class fcUIM_Hero_InventoryDragUIPanel_New : fcUIDragUIPanel {
         {
             UIViewport ViewPort = m_goDragCam.GetComponent<UIViewport>();
             // The drag view is rendered through the camera of the blur layer.
-            ViewPort.sourceCamera = NGUITools.FindCameraForLayer((int)fcE_LAYER.Blur_Layer);
+            ViewPort.sourceCamera = NGUITools.FindCameraForLayer(fcGAME_TYPE.Layer_UI_Front);
         }
     }
 

@@ -198,7 +198,7 @@ public class fcUIM_Hero_InventoryPanel : MonoBehaviour
 
 			// Only Legendary and higher grades may be traded; lower grades stop here with a
 			// message.
-			if (fcUIManager.m_HeroUI.p_scDragInventoryPanel.p_SelectItem.p_eGrade < fcE_GRADE_TYPE.Legendary)
+			if (fcUIManager.m_HeroUI.p_scDragInventoryPanel.p_SelectItem.p_eGrade < fcE_GRADE_TYPE.Legend)
 			{
 				fcSingleton<fcUIManager>.Instance.ShowMessageBox( fcSingleton<fcGameText>.Instance.GetText("TradeItem_Grade"), fcE_MESSAGEBOX_TYPE.OK, null);
 				return;
@@ -326,7 +326,7 @@ public class fcUIM_Hero_InventoryPanel : MonoBehaviour
 		}
 		
 		// 만약 장착하려는 아이템의 등급이 유니크 이상이면 묵시 죽 질문
-		if (ItemData.m_eGradeType >= fcE_GRADE_TYPE.Legendary && ItemData.m_eGradeType >= co_Hero.p_eGrade + 2 || (bUp && other.m_eGradeType >= fcE_GRADE_TYPE.Legendary))
+		if (ItemData.m_eGradeType >= fcE_GRADE_TYPE.Legend && ItemData.m_eGradeType >= co_Hero.p_eGrade + 2 || (bUp && other.m_eGradeType >= fcE_GRADE_TYPE.Legend))
 		{
 			fcSingleton<fcUIManager>.Instance.ShowInputUI( strMsg, _ConfirmEquipmentItem_UpperGrade, fcSingleton<fcGameText>.Instance.GetText("Keyward_Confirm"), null );
 		}
@@ -363,7 +363,7 @@ public class fcUIM_Hero_InventoryPanel : MonoBehaviour
 		_selectItemID = fcUIManager.m_HeroUI.p_scDragInventoryPanel.p_SelectItem.p_ID;
 		
 		// Legendary or higher needs the typed keyword instead of a plain OK/Cancel box.
-		if (ItemData.m_eGradeType >= fcE_GRADE_TYPE.Legendary)
+		if (ItemData.m_eGradeType >= fcE_GRADE_TYPE.Legend)
 		{
 			fcSingleton<fcUIManager>.Instance.ShowInputUI( strMsg, ConfirmSellItemHighGrade, fcSingleton<fcGameText>.Instance.GetText("Keyward_Confirm"), null );
 		}

@@ -112,11 +112,11 @@ public class fcUIM_Hero_ListPanel_New : MonoBehaviour
 				return -1;
 			else if (y.m_bNewHero)
 				return 1;
-			else if (x.p_eAliveState != fcE_HERO_STATE.Default && y.p_eAliveState != fcE_HERO_STATE.Default)
+			else if (x.p_eAliveState != fcE_HERO_ALIVE_STATE.Alive && y.p_eAliveState != fcE_HERO_ALIVE_STATE.Alive)
 				return fcCharacterObject.GetHeroOrder(x, y);
-			else if (x.p_eAliveState != fcE_HERO_STATE.Default)
+			else if (x.p_eAliveState != fcE_HERO_ALIVE_STATE.Alive)
 				return -1;
-			else if (y.p_eAliveState != fcE_HERO_STATE.Default)
+			else if (y.p_eAliveState != fcE_HERO_ALIVE_STATE.Alive)
 				return 1;
 			else if (x.m_iDecType == y.m_iDecType)
 				return fcCharacterObject.GetHeroOrder(x, y);

@@ -69,7 +69,7 @@ public class fcUIM_Hero_List_Align_New : MonoBehaviour
 		}
 		for (num = 0; num < 9; num++)
 		{
-			fcSingleton<fcUIManager>.Instance.FindComponent<UIToggle>(base.gameObject, "Grade" + (num + 1).ToString(), out this._scGrade[num], false);
+			fcSingleton<fcUIManager>.Instance.FindComponent<UIToggle>(base.gameObject, "Grade" + (num + 1).ToString(), ref this._scGrade[num], false);
 			this._bGradeCheck[num] = this._scGrade[num].value;
 			// Toggles 7 to 9 are shown only when the data manager reports heroes of that grade
 			// index; toggles 1 to 6 are always left as authored.

@@ -173,7 +173,7 @@ public class fcUIM_Hero_List_Center : MonoBehaviour
 
 
 
-        fcHeroCameraSettingData cameraData = fcSingleton<fcMainSceneManager>.Instance.GetHeroCameraData(_info.p_co.p_CharacterData.m_CharacterData.m_iKey);
+        fcDataInfoHeroCameraSetting cameraData = fcSingleton<fcMainSceneManager>.Instance.GetHeroCameraData(_info.p_co.p_CharacterData.m_CharacterData.m_iKey);
         // When the hero key has no camera data, the camera keeps its previous position.
         if (cameraData != null)
         {

@@ -29,8 +29,8 @@ public class fcUIM_Hero_Manage_DragMenuInfo : MonoBehaviour
 
 	private void Awake()
 	{
-		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(base.gameObject, "Background", out this._spBackground, false);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(base.gameObject, "HeroManagerLabel", out this._scLabel, false);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(base.gameObject, "Background", ref this._spBackground, false);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(base.gameObject, "HeroManagerLabel", ref this._scLabel, false);
 	}
 
 	public void Start()

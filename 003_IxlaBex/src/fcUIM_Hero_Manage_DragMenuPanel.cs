@@ -53,7 +53,7 @@ public class fcUIM_Hero_Manage_DragMenuPanel : fcUIDragUIPanel
 				break;
 			case fcE_HERO_UPGRADE_STATE.Combination:
 				// Fusion is offered only below MASTER grade.
-				if (co.p_eGrade >= fcE_GRADE_TYPE.MASTER)
+				if (co.p_eGrade >= fcE_GRADE_TYPE.Master)
 				{
 					continue;
 				}

@@ -170,7 +170,7 @@ public class fcUIM_Hero_ManagerPanel : MonoBehaviour
 
     void ConfirmHeroChange(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
-        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.Yes)
+        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
             // The price is worked out again at confirm time because the count may have changed
             // after the message was built.

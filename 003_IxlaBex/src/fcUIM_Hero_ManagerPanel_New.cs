@@ -282,7 +282,7 @@ public class fcUIM_Hero_ManagerPanel_New : MonoBehaviour
 	private void ConfirmHeroChange(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
 	{
 		// Only the gold check runs here; on shortage the panel is hidden.
-		if(eType == fcE_MESSAGEBOX_CONFIRM_TYPE.Yes)
+		if(eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
 		{
 			// The count of previous rebirths affects the price only for Legend grade; every other
 			// grade is priced as if the count were 0.

@@ -224,7 +224,7 @@ public class fcUIM_Hero_New : fcUIScene
 			ButtonsAllHide();
 			UpdateMoneyInfo();
 			// Opening this screen clears the hero notify flag.
-			fcSingleton<fcPlayerInfo>.Instance.SetNotify((int)fcE_NOTIFY.UI_Hero, false);
+			fcSingleton<fcPlayerInfo>.Instance.SetNotify(fcE_NOTIFYUI.Hero, false);
 			Notify();
 		}
 		// 리더 선택으로 들어온 경우
@@ -265,7 +265,7 @@ public class fcUIM_Hero_New : fcUIScene
 	{
 		UISprite uiN = null;
 		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(_goItemBtn, "Notify", ref uiN);
-		uiN.enabled = (fcSingleton<fcPlayerInfo>.Instance.m_iUINotify & (int)fcE_NOTIFY.UI_Inventory) > 0;
+		uiN.enabled = (fcSingleton<fcPlayerInfo>.Instance.p_iUINotify & (int)fcE_NOTIFYUI.Item) > 0;
 	}
 
 	void AddHeroList()
@@ -332,7 +332,7 @@ public class fcUIM_Hero_New : fcUIScene
 				ChangeState(fcE_HEROUI_STATE.Item);
 				ShowInventory(true);
 				
-				fcSingleton<fcPlayerInfo>.Instance.SetNotify((int)fcE_NOTIFY.UI_Inventory, false);
+				fcSingleton<fcPlayerInfo>.Instance.SetNotify(fcE_NOTIFYUI.Item, false);
 				Notify();
 			}
 			else 
@@ -399,7 +399,7 @@ public class fcUIM_Hero_New : fcUIScene
 			str = str.Replace("{Gold}", strGold);
 			// Epic and higher grades need the confirm keyword typed in. Lower grades only need
 			// OK/Cancel.
-			if(_scSelectCO.p_eGrade >= fcE_GRADE.Epic)
+			if(_scSelectCO.p_eGrade >= fcE_GRADE_TYPE.Epic)
 			{
 				fcSingleton<fcUIManager>.Instance.ShowInputUI(str, ConfirmSellHeroHighGrade, fcSingleton<fcGameText>.Instance.GetText("Keyward_Confirm"));
 			}
@@ -521,7 +521,7 @@ public class fcUIM_Hero_New : fcUIScene
 			if(p_scHeroListDragPanel.p_SelectItem != null)
 			{
 				// Only Rare grade and above can become leader.
-				if( (int)p_scHeroListDragPanel.p_SelectItem.p_co.p_CharacterData.m_CharacterData.m_eGradeType < (int)fcE_GRADE.Rare )
+				if( (int)p_scHeroListDragPanel.p_SelectItem.p_co.p_CharacterData.m_CharacterData.m_eGradeType < (int)fcE_GRADE_TYPE.Rare )
 				{
 					fcSingleton<fcUIManager>.Instance.ShowMessageBox(fcSingleton<fcGameText>.Instance.GetText("Leader_RareGrade"), fcE_MESSAGEBOX_TYPE.OK);
 					return;
@@ -615,7 +615,7 @@ public class fcUIM_Hero_New : fcUIScene
 			{
 				string strErrorMore = fcSingleton<fcGameText>.Instance.GetText("NoMoreTranscend");
 
-				if(p_scHeroListDragPanel.p_SelectItem.p_co.p_eGrade <= fcE_GRADE.Rare)
+				if(p_scHeroListDragPanel.p_SelectItem.p_co.p_eGrade <= fcE_GRADE_TYPE.Rare)
 				{
 					strErrorMore = fcSingleton<fcGameText>.Instance.GetText("FailedLowGradeTranscend");
 				}

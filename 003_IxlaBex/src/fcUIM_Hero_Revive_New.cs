@@ -114,7 +114,7 @@ public class fcUIM_Hero_Revive_New : MonoBehaviour
 
     void ConfirmFreeRevive(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
-        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.Yes)
+        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
             
             fcSingleton<fcNetManager>.Instance.m_PacketHandler_Hero.Packet_RevivalHeroReq(p_co.p_iUid, fcE_HERO_REVIVE_MONEY_TYPE.Free);

@@ -149,14 +149,14 @@ public class fcUIM_Hero_UpgradePanel : MonoBehaviour
             if ( bStartUpgrade || _coMainHero == null ) return;
             if ( _coMainHero.p_iUpgradeLevel >= 5 )
             {
-                string strMessage = fcSingleton<fcGameText>.Instance.GetText("NoMoreUpgrade");
-                fcSingleton<fcUIManager>.Instance.ShowMessageBox(strMessage, fcE_MESSAGEBOX_TYPE.OK, null, 0, false, false);
+                string strMsg = fcSingleton<fcGameText>.Instance.GetText("NoMoreUpgrade");
+                fcSingleton<fcUIManager>.Instance.ShowMessageBox(strMsg, fcE_MESSAGEBOX_TYPE.OK, null, 0, false, false);
                 return;
             }
             if ( _iSelectCount <= 0 )
             {
-                string strMessage = fcSingleton<fcGameText>.Instance.GetText("HeroUpgradeNotSelect");
-                fcSingleton<fcUIManager>.Instance.ShowMessageBox( strMessage, fcE_MESSAGEBOX_TYPE.OK, null, 0, false, false );
+                string strMsg = fcSingleton<fcGameText>.Instance.GetText("HeroUpgradeNotSelect");
+                fcSingleton<fcUIManager>.Instance.ShowMessageBox( strMsg, fcE_MESSAGEBOX_TYPE.OK, null, 0, false, false );
                 return;
             }
 
@@ -218,7 +218,7 @@ public class fcUIM_Hero_UpgradePanel : MonoBehaviour
     {
         if ( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK )
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_UISCENE_TYPE.SHOP, (int)fcE_SHOP_TYPE.SHOP_GEM );
+            fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_UI_TYPE.Shop, (int)fcE_SHOPITEM_CATEGORY.Carat );
         }
     }
 
@@ -329,7 +329,7 @@ public class fcUIM_Hero_UpgradePanel : MonoBehaviour
                 else
                 {
                     // 마스터가 아니면 강화할것인지 물음.
-                    if (fcSingleton<fcPlayerInfo>.Instance.p_HeroCollection[hero.p_co.p_CharacterData.m_CharacterData.m_iPlayerIndex - 1].m_collectionFlag != (int)fcE_PLAYER_HeroCollectionFlag.Master)
+                    if (fcSingleton<fcPlayerInfo>.Instance.p_HeroCollection[hero.p_co.p_CharacterData.m_CharacterData.m_iPlayerIndex - 1].m_collectionFlag != (int)IxlaBex.CollectionInfo.COLLECTION_INFO.COLLECTION_INFO_MASTER)
                     {
                         _TempHero = hero;
                         if(null != fcSingleton<fcTutorialManager>.Instance.m_CurrentTutorial && fcSingleton<fcTutorialManager>.Instance.IsRun())

@@ -232,7 +232,7 @@ public class fcUIM_Hero_Upgrade_ShowPanel_New : MonoBehaviour {
         {
             TranscendResult(_bResult);
         }
-        fcSingleton<fcUIManager>.Instance.EnableUI(false, (int)fcGAME_TYPE.iMessageBox_DisableLayer);
+        fcSingleton<fcUIManager>.Instance.EnableUI(false, fcGAME_TYPE.iMessageBox_DisableLayer);
         fcSingleton<fcUIManager>.Instance.CloseMessageBox();
     }
 
@@ -346,7 +346,7 @@ public class fcUIM_Hero_Upgrade_ShowPanel_New : MonoBehaviour {
 
         fcSingleton<fcUIManager>.Instance.ShowPopupUI(gameObject, false, false, fcUIManager.m_HeroUI.gameObject);
         // This re-enables the layer that every result step disables.
-        fcSingleton<fcUIManager>.Instance.EnableUI(true, (int)fcGAME_TYPE.iMessageBox_DisableLayer);
+        fcSingleton<fcUIManager>.Instance.EnableUI(true, fcGAME_TYPE.iMessageBox_DisableLayer);
         fcSingleton<fcUIManager>.Instance.CloseTutorialBox();
 
         fcUIManager.m_HeroUI.p_scHeroAwakening.DestroyEffect();
@@ -432,7 +432,7 @@ public class fcUIM_Hero_Upgrade_ShowPanel_New : MonoBehaviour {
         Temp = Temp.Replace("{Name}", fcGAME_TYPE.GetGradeName(co.p_eGrade) + fcGAME_TYPE.GetColorForString(co.p_eGrade) + co.p_strCharacterName + "[-]");
 
         fcSingleton<fcUIManager>.Instance.ShowTutorialBox(Temp, false, ClosePanel, false, null, null, fcE_Scenario_Image_Align.Right);
-        fcSingleton<fcUIManager>.Instance.EnableUI(false, (int)fcGAME_TYPE.iMessageBox_DisableLayer);
+        fcSingleton<fcUIManager>.Instance.EnableUI(false, fcGAME_TYPE.iMessageBox_DisableLayer);
     }
 
 
@@ -470,7 +470,7 @@ public class fcUIM_Hero_Upgrade_ShowPanel_New : MonoBehaviour {
     {
         // Heroes of grade SSp and above pay in carats, lower grades in gold. The other currency is
         // sent as 0.
-        if (_MainHero.p_eGrade >= fcE_GRADE.Grade_SSp)
+        if (_MainHero.p_eGrade >= fcE_GRADE_TYPE.AncientEpic)
         {
             int iCarat = fcUIManager.m_HeroUI.p_scChangePanel.m_iHeroChangeCarat;
             fcSingleton<fcNetManager>.Instance.m_PacketHandler_Hero.Packet_ChangeHeroReq(_MainHero.p_iUid, 0, iCarat);
@@ -514,7 +514,7 @@ public class fcUIM_Hero_Upgrade_ShowPanel_New : MonoBehaviour {
         
         fcSingleton<fcUIManager>.Instance.ShowTutorialBox(Temp, false, ClosePanel, false, null, null, fcE_Scenario_Image_Align.Right);
         _scEffect = fcSingleton<fcUIManager>.Instance.CreateUIEffect(fcE_BATTLE_EFFECT.ChangeHeroEffect3, gameObject);
-        fcSingleton<fcUIManager>.Instance.EnableUI(false, (int)fcGAME_TYPE.iMessageBox_DisableLayer);
+        fcSingleton<fcUIManager>.Instance.EnableUI(false, fcGAME_TYPE.iMessageBox_DisableLayer);
     }
 
     
@@ -580,7 +580,7 @@ public class fcUIM_Hero_Upgrade_ShowPanel_New : MonoBehaviour {
         }
 
         fcUIManager.m_HeroUI.p_scHeroAwakening.CreateEffect(_iAwakeningStep);
-        fcSingleton<fcUIManager>.Instance.EnableUI(false, (int)fcGAME_TYPE.iMessageBox_DisableLayer);
+        fcSingleton<fcUIManager>.Instance.EnableUI(false, fcGAME_TYPE.iMessageBox_DisableLayer);
 
         // This clears the awakening panel's busy flag so another awakening can start.
         fcUIManager.m_HeroUI.p_scHeroAwakening.p_bStartAwakening = false;
@@ -650,7 +650,7 @@ public class fcUIM_Hero_Upgrade_ShowPanel_New : MonoBehaviour {
         fcUIManager.m_HeroUI.p_scHeroLevelUp.RefreshUI();
 
         _scEffect = fcSingleton<fcUIManager>.Instance.CreateUIEffect(fcE_BATTLE_EFFECT.UIPlayerLevelUP, gameObject);
-        fcSingleton<fcUIManager>.Instance.EnableUI(false, (int)fcGAME_TYPE.iMessageBox_DisableLayer);
+        fcSingleton<fcUIManager>.Instance.EnableUI(false, fcGAME_TYPE.iMessageBox_DisableLayer);
 
         // This pins the effect's world height to 0.52 while keeping its x and z.
         _scEffect.transform.position = new Vector3(_scEffect.transform.position.x, 0.52f, _scEffect.transform.position.z);
@@ -796,7 +796,7 @@ public class fcUIM_Hero_Upgrade_ShowPanel_New : MonoBehaviour {
             // This gives the same fixed 0.52 height as the level-up effect.
             _scEffect.transform.position = new Vector3(_scEffect.transform.position.x, 0.52f, _scEffect.transform.position.z);
         }
-        fcSingleton<fcUIManager>.Instance.EnableUI(false, (int)fcGAME_TYPE.iMessageBox_DisableLayer);
+        fcSingleton<fcUIManager>.Instance.EnableUI(false, fcGAME_TYPE.iMessageBox_DisableLayer);
 
         // This clears the advancement panel's busy flag so another promotion can start.
         fcUIManager.m_HeroUI.p_scHeroAdvancementPanel.p_bStartPromotion = false;
@@ -818,7 +818,7 @@ public class fcUIM_Hero_Upgrade_ShowPanel_New : MonoBehaviour {
     {
         _scEffect = fcSingleton<fcUIManager>.Instance.CreateUIEffect(fcE_BATTLE_EFFECT.UICombination3, gameObject);
 
-        fcSingleton<fcUIManager>.Instance.EnableUI(false, (int)fcGAME_TYPE.iMessageBox_DisableLayer);
+        fcSingleton<fcUIManager>.Instance.EnableUI(false, fcGAME_TYPE.iMessageBox_DisableLayer);
         // This message closes through CloseResultCombineSelectMessage, which leaves the 3D view
         // open, unlike ClosePanel.
         fcSingleton<fcUIManager>.Instance.ShowTutorialBox(fcSingleton<fcGameText>.Instance.GetText("HeroCombineResultMessage"), false, CloseResultCombineSelectMessage, false, null, null, fcE_Scenario_Image_Align.Right);        

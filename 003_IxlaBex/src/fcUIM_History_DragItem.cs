@@ -106,7 +106,7 @@ public class fcUIM_History_DragItem : MonoBehaviour
         {
             // Confirming does not buy anything directly; it opens the shop scene (1) on the carat
             // tab.
-            fcSingleton<fcUIManager>.Instance.ChangeScene(1, (int)fcE_SHOP_TAP_TYPE.Carat);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(1, (int)fcE_SHOPITEM_CATEGORY.Carat);
         }
     }
 }

@@ -533,7 +533,7 @@ public class fcUIM_Mail : fcUIScene
         p_scDragPanel.UpdateScrollDelay(0.2f, false);
     }
 
-    public void DeleteItem(ulong iDeleteNo, bool bMail)
+    public void DeleteItem(ulong iDeleteNo, bool bMail = false)
     {
         fcUIDragUIPanel panel = null;
         // Gifts and trades share one panel, so any false value means that panel.

@@ -21,7 +21,7 @@ public class fcUIM_Mail_DragItemInfo : MonoBehaviour
 	private UILabel		_scPostTime;
 	private fcUIFlexibleSizeBG _scBG;
 	
-	public fcE_MAIL_PART		m_eType 		= fcE_MAIL_PART.E_MAIL;
+	public fcE_MAIL_PART		m_eType 		= fcE_MAIL_PART.Mail;
 	
 	private fcE_MAIL_ITEM_STATUS _eStatus		= fcE_MAIL_ITEM_STATUS.Close;
 	private fcUIM_MailDataInfo	_mailInfo		= new fcUIM_MailDataInfo();
@@ -41,7 +41,7 @@ public class fcUIM_Mail_DragItemInfo : MonoBehaviour
 		
 		// m_eType must be set on the prefab before Awake; changing it later does not rewire the
 		// buttons.
-		if(m_eType == fcE_MAIL_PART.E_MAIL)
+		if(m_eType == fcE_MAIL_PART.Mail)
 		{
 			fcUIEventButtonClick.AddCompoent(gameObject, _strDeleteMessage);
 		}
@@ -159,7 +159,7 @@ public class fcUIM_Mail_DragItemInfo : MonoBehaviour
         // Opening a mail row first closes the others so only one is expanded at a time.
         if(p_Status == fcE_MAIL_ITEM_STATUS.Open) 
 			eChangeStatus = fcE_MAIL_ITEM_STATUS.Close;
-		else if(m_eType == fcE_MAIL_PART.E_MAIL)
+		else if(m_eType == fcE_MAIL_PART.Mail)
 			fcUIManager.m_MailUI.p_scDragPanel.AllItemsClose();
 		
 		// The table is asked to reposition before the resize; UITable applies that on its next
@@ -168,7 +168,7 @@ public class fcUIM_Mail_DragItemInfo : MonoBehaviour
 		
 		ChangeStatus(eChangeStatus);
 		
-		if(m_eType == fcE_MAIL_PART.E_MAIL)
+		if(m_eType == fcE_MAIL_PART.Mail)
 		{
 			fcUIManager.m_MailUI.p_scDragPanel.SetCameraTarget(gameObject.transform.position, false, false, fcUIDragUIPanel.fcE_MOVE_CAMERA_TYPE.y);
 		}
@@ -229,7 +229,7 @@ public class fcUIM_Mail_DragItemInfo : MonoBehaviour
 	{
 		// Own posts get a mirrored layout; this must run before _SetData, which calls ChangeStatus
 		// and sizes the background.
-		if(p_mailInfo.m_bMyPost && m_eType == fcE_MAIL_PART.E_MAIL)
+		if(p_mailInfo.m_bMyPost && m_eType == fcE_MAIL_PART.Mail)
 		{
 			GameObject goPos = null;
 			GameObject goOtherPost = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, "OtherPost");

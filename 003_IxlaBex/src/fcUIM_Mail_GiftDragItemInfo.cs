@@ -16,9 +16,9 @@ public class fcUIM_Mail_GiftDragItemInfo : MonoBehaviour
 
     void Awake()
     {
-		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(this.gameObject, "GiftIcon", out _scGiftIcon);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "Title", out _scTitle);
-		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "Count", out _scCount);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(this.gameObject, "GiftIcon", ref _scGiftIcon);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "Title", ref _scTitle);
+		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "Count", ref _scCount);
 
 		GameObject _goButtonTakeIt = fcUIEventButtonClick.AddCompoent(this.gameObject, _strButtonTakeIt);
 		fcSingleton<fcUIManager>.Instance.SetUILabel(_goButtonTakeIt, fcSingleton<fcGameText>.Instance.GetText("UI_Label_Gift_TakeIt"));

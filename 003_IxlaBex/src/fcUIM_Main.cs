@@ -414,7 +414,7 @@ public class fcUIM_Main :  fcUIScene
             }
             else
             {
-                fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_SCENE_TYPE.POST, (int)fcE_POST_PART.GUEST_BOOK );
+                fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_SCENE_TYPE.POST, (int)fcE_MAIL_PART.Mail );
             }
         }
         else if ( strObjectName == _strMainBtnShop )
@@ -443,7 +443,7 @@ public class fcUIM_Main :  fcUIScene
         }
         else if ( strObjectName == _strMainBtnCollection )
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_SCENE_TYPE.COLLECTIONS, (int)fcE_COLLECTION_PART.COLLECTION );
+            fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_SCENE_TYPE.COLLECTIONS, (int)fcE_COLLECTION_PART.HeroCollection );
         }
         else if ( strObjectName == _strMainBtnAchievement )
         {
@@ -489,11 +489,11 @@ public class fcUIM_Main :  fcUIScene
             // instead of the guild main page.
             if (fcSingleton<fcGuildManager>.Instance._ulGuildNo != 0)
             {
-                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE_TYPE.GUILD, (int)fcE_GUILD_PART.MAIN);
+                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE_TYPE.GUILD, (int)fcE_GUILD_PART.Info);
             }
             else
             {
-                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE_TYPE.GUILD, (int)fcE_GUILD_PART.GUILD_LIST);
+                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE_TYPE.GUILD, (int)fcE_GUILD_PART.Search);
             }
         }
         else if (strObjectName == _strWebBanner)
@@ -521,8 +521,8 @@ public class fcUIM_Main :  fcUIScene
         //      업적 ACHIEVEMENT
         //      보기 FILTER
         //      길드 GUILD_APPLY
-        _NotifyShow( _goBtnFriend,          ( iNotify & (int)(fcE_NOTIFYUI.FRIEND)) > 0, "Notify" );
-        _NotifyShow( _goBtnPost,            ( iNotify & (int)(fcE_NOTIFYUI.BOARD | fcE_NOTIFYUI.JOURNAL)) > 0, "Notify" );
+        _NotifyShow( _goBtnFriend,          ( iNotify & (int)(fcE_NOTIFYUI.Friend)) > 0, "Notify" );
+        _NotifyShow( _goBtnPost,            ( iNotify & (int)(fcE_NOTIFYUI.Message | fcE_NOTIFYUI.Gift)) > 0, "Notify" );
 
         // The "New" badge takes priority over the normal shop badge, and the two are never shown
         // together.
@@ -537,41 +537,41 @@ public class fcUIM_Main :  fcUIScene
             _NotifyShow(_goBtnShop, (iNotify & (int)(fcE_NOTIFYUI.Shop_Hero | fcE_NOTIFYUI.Shop_Equipment)) > 0, "Notify");
         }
 
-        _NotifyShow( _goBtnCollectHero,     ( iNotify & (int)(fcE_NOTIFYUI.COLLECTION)) > 0, "Notify" );
-        _NotifyShow( _goBtnAchievement,     ( iNotify & (int)(fcE_NOTIFYUI.ACHIEVEMENT)) > 0, "Notify" );
-        _NotifyShow( _goBtnHero,            ( iNotify & ((int)fcE_NOTIFYUI.FILTER | (int)fcE_NOTIFYUI.UPGRADE )) > 0, "Notify" );
+        _NotifyShow( _goBtnCollectHero,     ( iNotify & (int)(fcE_NOTIFYUI.CollectHero)) > 0, "Notify" );
+        _NotifyShow( _goBtnAchievement,     ( iNotify & (int)(fcE_NOTIFYUI.Achievement)) > 0, "Notify" );
+        _NotifyShow( _goBtnHero,            ( iNotify & ((int)fcE_NOTIFYUI.Hero | (int)fcE_NOTIFYUI.Item )) > 0, "Notify" );
         _NotifyShow( _goBtnDailyQuest,      ( iNotify & (int)(fcE_NOTIFYUI.DailyQuest)) > 0, "Notify");
-        _NotifyShow( _goBtnGuildUI,         (iNotify & (int) (fcE_NOTIFYUI.GUILD_APPLY | fcE_NOTIFYUI.GUILD_LIST_MEMBER)) > 0, "Notify");
+        _NotifyShow( _goBtnGuildUI,         (iNotify & (int) (fcE_NOTIFYUI.Guild | fcE_NOTIFYUI.GuildRequest)) > 0, "Notify");
 
         {   // 싸움 시작
             // Each available battle mode counts only if its flag is set and the player may enter
             // that mode. If the count is 0, the badge is hidden.
             int     iNotifyCount        =   0;
-            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.START_BATTLE_WORLD_BOSS_SECRET) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterWorldBoss == true )
+            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.Battle_DarkRaid_New) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterWorldBoss == true )
             {
                 ++iNotifyCount;
             }
-            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.START_BATTLE_WORLD_BOSS_NORMAL) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterWorldBoss == true )
+            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.Battle_Raid_New) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterWorldBoss == true )
             {
                 ++iNotifyCount;
             }
-            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.START_BATTLE_DUNGEON_NORMAL) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterDungeon == true )
+            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.Battle_Dungeon_New) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterDungeon == true )
             {
                 ++iNotifyCount;
             }
-            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.START_BATTLE_DUNGEON_HIDDEN) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterDungeon == true )
+            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.Battle_DarkDungeon_New) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterDungeon == true )
             {
                 ++iNotifyCount;
             }
-            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.START_BATTLE_PVP) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterPVP == true )
+            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.Battle_PVP_New) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterPVP == true )
             {
                 ++iNotifyCount;
             }
-            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.START_BATTLE_EVENT_DUNGEON) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterEventDungeon == true )
+            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.Battle_EventDungeon_New) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterEventDungeon == true )
             {
                 ++iNotifyCount;
             }
-            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.START_BATTLE_EXPEDITION) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterExpedition == true )
+            if ( 0 < ( iNotify & (int)(fcE_NOTIFYUI.Battle_Expedition_New) ) && fcSingleton<fcPlayerInfo>.Instance.p_IsEnterExpedition == true )
             {
                 ++iNotifyCount;
             }

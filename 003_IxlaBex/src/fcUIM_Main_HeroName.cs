@@ -21,8 +21,8 @@ public class fcUIM_Main_HeroName : MonoBehaviour
     #region public function
     public void SetData(fcUIM_Main_HeroNameInfo info)
     {
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "BG", out _scBG);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Name", out _scName);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "BG", ref _scBG);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Name", ref _scName);
 
         m_strResName = info.m_strResName;
         _vPos = info.m_vPos;

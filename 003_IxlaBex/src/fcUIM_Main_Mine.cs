@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Pbmo;
 
 /// <summary>
 /// Screen with two currency buttons: a timed reward that unlocks when m_dtNextProvideCarat passes,
@@ -87,38 +86,38 @@ public class fcUIM_Main_Mine : fcUIScene
         fcUIEventButtonClick.AddCompoent(gameObject, strBtnCloseButton);
 
         _goBtnArmonCarat = fcUIEventButtonClick.AddCompoent(gameObject, strBtnArmon_Carats);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(_goBtnArmonCarat, "Background", out _spArmonCarat);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(_goBtnArmonCarat, "Background", ref _spArmonCarat);
 
         // 남은 홀린 땀방울 버튼
         _goBtnRecommendCarat = fcUIEventButtonClick.AddCompoent(gameObject, strBtnRecommend_Carats);
 
         // "각성한 인정" 타이틀
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_ArmonTitle", out _scArmonTitle);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_ArmonTitle", ref _scArmonTitle);
         _scArmonTitle.text = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Mine_ArmonTitle");
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_ArmonDesc", out _scArmonDesc);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_ArmonDesc", ref _scArmonDesc);
         _scArmonDesc.text = string.Empty;
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Armon_Label", out _scArmonTime);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Armon_Label", ref _scArmonTime);
         _scArmonTime.text = string.Empty;
 
         // "남은 홀린 땀방울" 타이틀
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_RecommendTitle", out _scRecommendTitle);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_RecommendTitle", ref _scRecommendTitle);
         _scRecommendTitle.text = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Mine_RecommendTitle");
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_RecommendDesc", out _scRecommendDesc);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_RecommendDesc", ref _scRecommendDesc);
         _scRecommendDesc.text = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Mine_Mining_Message");
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Recommend_Label", out _scRecommendTime);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Recommend_Label", ref _scRecommendTime);
         _scRecommendTime.text = string.Empty;
 
         string strText = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Mine_Desc");
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_Desc", out _scDesc);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_Desc", ref _scDesc);
         _scDesc.text = strText.Replace("{Value}", fcSingleton<fcDataManager>.Instance.m_OtherData.m_iRecommendMineMaxCarat.ToString());
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_Carat", out _scRewardCarat);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_Carat", ref _scRewardCarat);
 
         strText = fcSingleton<fcGameText>.Instance.GetText("UI_Label_Mine_PointDesc");
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_RecommenderDesc", out _scPointDesc);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Label_RecommenderDesc", ref _scPointDesc);
 
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Foreground", out _scPointBar);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(gameObject, "Foreground", ref _scPointBar);
 
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Rate", out _scRate);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Rate", ref _scRate);
 
         // Progress toward the next invite reward is the remainder: with 250 points and 100 per
         // reward this shows "50 / 100". A zero points-per-reward value would throw here.

@@ -43,8 +43,8 @@ public class fcUIM_MissionInfoPanel : MonoBehaviour
 	{
 		for (int i = 0; i < 5; ++i)
 		{
-			GameObject goObj = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, _DeckInfo + (i + 1).ToString());
-			_goMobIcon[i] = fcSingleton<fcUIManager>.Instance.FindChild(goObj, "Icon");
+			GameObject goInfo = fcSingleton<fcUIManager>.Instance.FindChild(gameObject, _DeckInfo + (i + 1).ToString());
+			_goMobIcon[i] = fcSingleton<fcUIManager>.Instance.FindChild(goInfo, "Icon");
 			fcUIEventButtonClick.AddCompoent(gameObject, _DeckInfo + (i + 1).ToString());
 		}
 
@@ -247,7 +247,7 @@ public class fcUIM_MissionInfoPanel : MonoBehaviour
 		fcSingleton<fcUIManager>.Instance.SetActive(_goRegistAbnormal, cd.m_bNoAbnormal);
 		
 		// Grades SA and above get an NGUI green colour tag before the name.
-		_scName.text = (cd.m_eGradeType >= fcE_GRADE_TYPE.SA)? "[00ff00]" : string.Empty;
+		_scName.text = (cd.m_eGradeType >= fcE_GRADE_TYPE.Epic)? "[00ff00]" : string.Empty;
 		_scName.text += "Lv." + iLevel.ToString() + " " + cd.m_strName;
 		
 		fcCharacterStates pStates = new fcCharacterStates();

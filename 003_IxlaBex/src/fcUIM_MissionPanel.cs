@@ -330,7 +330,7 @@ public class fcUIM_MissionPanel : MonoBehaviour
             // The key table is built only from Normal mode planets of the Normal grade that have a
             // 1-based continent index above zero. Harder grades are reached by following
             // m_iNextGradeKey from these roots.
-            if ( dataInfoPlanet.m_eMissionModeType == fcE_MISSION_MODE_TYPE.Normal && dataInfoPlanet.m_eMissionGrade == fcMissionGrade.Normal && 0 < dataInfoPlanet.m_iContinentIndex )
+            if ( dataInfoPlanet.m_eMissionModeType == fcE_MISSION_MODE_TYPE.Normal && dataInfoPlanet.m_eMissionGrade == fcE_MISSION_GRADE_TYPE.fcEMG_NORMAL && 0 < dataInfoPlanet.m_iContinentIndex )
             {
                 int iCalcedIndex = dataInfoPlanet.m_iContinentIndex - 1;
                 fcDataInfoPlanet dataInfoTempPlanet = dataInfoPlanet;
@@ -427,8 +427,8 @@ public class fcUIM_MissionPanel : MonoBehaviour
         GameObject goHeroButton = fcSingleton<fcUIManager>.Instance.FindChild(this.gameObject, "HeroButton");
         int iNotifyData = fcSingleton<fcPlayerInfo>.Instance.p_iUINotify;
         
-        fcSingleton<fcUIManager>.Instance.ShowSpriteUI(goHeroButton, "Notify", (iNotifyData & (int)fcE_UI_Notify.Hero) > 0, string.Empty);
-        fcSingleton<fcUIManager>.Instance.ShowSpriteUI(_goGuildBtn, "Notify", ((iNotifyData & (int)fcE_UI_Notify.GuildJoin) > 0 || (iNotifyData & (int)fcE_UI_Notify.GuildRequest) > 0), string.Empty);
+        fcSingleton<fcUIManager>.Instance.ShowSpriteUI(goHeroButton, "Notify", (iNotifyData & (int)fcE_NOTIFYUI.Hero) > 0, string.Empty);
+        fcSingleton<fcUIManager>.Instance.ShowSpriteUI(_goGuildBtn, "Notify", ((iNotifyData & (int)fcE_NOTIFYUI.Guild) > 0 || (iNotifyData & (int)fcE_NOTIFYUI.GuildRequest) > 0), string.Empty);
 
         if (fcSingleton<fcUIManager>.Instance.m_bFirstInNewContinent && fcSingleton<fcPlayerInfo>.Instance.m_eCurSpace == fcE_SPACE.Planet1)
         {
@@ -908,7 +908,7 @@ public class fcUIM_MissionPanel : MonoBehaviour
 
         if (strGoName == _HomeButton)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.HangarScene, (int)fcE_PART.None);
+            fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.HangarScene, (int)fcUIManager.fcE_UI_PART_TYPE.NONE);
             // Messages are refreshed at most once every 5 seconds when the player returns home.
             if ((System.DateTime.Now - _dtRefreshTime).TotalSeconds > 5.0)
             {
@@ -937,9 +937,9 @@ public class fcUIM_MissionPanel : MonoBehaviour
             } 
             
             if (fcSingleton<fcGuildManager>.Instance._ulGuildNo != 0)
-                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.GuildScene, (int)fcE_GUILD_PART.GuildInfo);
+                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.GuildScene, (int)fcE_GUILD_PART.Info);
             else
-                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.GuildScene, (int)fcE_GUILD_PART.CommunityMain);  
+                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.GuildScene, (int)fcE_GUILD_PART.Search);  
         }
         #endregion [길드]
         #region ["길드 기습"]
@@ -991,12 +991,12 @@ public class fcUIM_MissionPanel : MonoBehaviour
                 // Visiting the player's own guild clears the visit target before the scene
                 // changes. Another guild is loaded through a request instead.
                 fcSingleton<fcGuildManager>.Instance.m_VisitGuildNo = 0;
-                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.GuildScene, (int)fcE_GUILD_PART.GuildInfo);
+                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_SCENE.GuildScene, (int)fcE_GUILD_PART.Info);
                 
             }
             else
             {
-                fcSingleton<fcGuildManager>.Instance.m_PrevUI = (int)fcE_GUILD_PREV.GUILD_PART_NONE;
+                fcSingleton<fcGuildManager>.Instance.m_PrevUI = (int)fcE_GUILD_PART.none;
                 fcUIManager.m_MainUI.p_bShowGuildUI = true;
                 fcSingleton<fcNetManager>.Instance.m_PacketHandler_Guild.GetGuildInfoReq( (long)guildRaidInfo.m_ulGuildNo );
                 fcUIManager.m_GuildUI.p_ePart = fcE_GUILD_PART.none;
@@ -1371,7 +1371,7 @@ public class fcUIM_MissionPanel : MonoBehaviour
 		// The effect is created only on the mission scene with no sub-part open and the raid panel
 		// closed. In any other case it is destroyed.
 		if (bShow && false == fcUIManager.m_MissionUI.p_MissionPanel.p_scGuildRaid.gameObject.activeInHierarchy 
-			&& (int)fcE_SCENE.MissionScene == fcSingleton<fcUIManager>.Instance.m_iCurUI && (int)fcE_PART.None == fcSingleton<fcUIManager>.Instance.p_iPart)
+			&& (int)fcE_SCENE.MissionScene == fcSingleton<fcUIManager>.Instance.m_iCurUI && (int)fcUIManager.fcE_UI_PART_TYPE.NONE == fcSingleton<fcUIManager>.Instance.p_iPart)
 		{
 			// An existing effect is kept, so repeated calls do not stack effects.
 			if (_scGuildRaidEffect != null)

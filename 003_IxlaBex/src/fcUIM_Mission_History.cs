@@ -39,7 +39,7 @@ public class fcUIM_Mission_History : MonoBehaviour
     	// title are not registered twice.
     	if(_scDragPanel == null)
     	{
-            fcSingleton<fcUIManager>.Instance.FindComponent<fcUIM_Mission_History_DragPanel>(_goDrag, "DragUIPanel", out _scDragPanel, true);
+            fcSingleton<fcUIManager>.Instance.FindComponent<fcUIM_Mission_History_DragPanel>(_goDrag, "DragUIPanel", ref _scDragPanel, true);
             _scDragPanel.m_DragUI=_goDrag;
             UIAnchor _Scrolluianchor = fcSingleton<fcUIManager>.Instance.FindChild(_goDrag, "DragAnchor").GetComponent<UIAnchor>();
             UICamera _Widgetuicamera= fcSingleton<fcUIManager>.Instance.FindChild(GameObject.Find("UIMessageBox"), "Camera").GetComponent<UICamera>();

@@ -22,19 +22,19 @@ public class fcUIM_Mission_History_DragItem : MonoBehaviour
 
     void Awake()
     {
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "Name", out _lbName);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(this.gameObject, "GuildIcon", out _spGuildMark);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "GuildName", out _lbGuildName);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "Name", ref _lbName);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(this.gameObject, "GuildIcon", ref _spGuildMark);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "GuildName", ref _lbGuildName);
 
         GameObject goResultIcon = fcSingleton<fcUIManager>.Instance.FindRealChild(this.gameObject, "ResultIcon");
-        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(goResultIcon, "Icon", out _spResultIcon);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(goResultIcon, "Label", out _lbResultLabel);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UISprite>(goResultIcon, "Icon", ref _spResultIcon);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(goResultIcon, "Label", ref _lbResultLabel);
 
         GameObject deckInfo = fcSingleton<fcUIManager>.Instance.FindRealChild(this.gameObject, "DeckInfo");
 
         for (int i = 0; i < Definitions.DUNGEON_MONSTER_MAX_NUM; ++i)
         {
-            fcSingleton<fcUIManager>.Instance.FindComponent<fcUIM_Hero_DeckInfo>(deckInfo, "DeckInfo" + (i + 1), out _scDeckInfoArray[i]);
+            fcSingleton<fcUIManager>.Instance.FindComponent<fcUIM_Hero_DeckInfo>(deckInfo, "DeckInfo" + (i + 1), ref _scDeckInfoArray[i]);
             // Hero info opens on the front UI layer so it is not hidden behind the popup.
             _scDeckInfoArray[i].SetClickMode_ShowCharacterInfoCustomDepth(fcSingleton<fcUIManager>.Instance.p_FrontUI2, true);
         }

@@ -33,7 +33,7 @@ public class fcUIM_NormalDungeon : MonoBehaviour
 
     void Awake()
     {
-        fcSingleton<fcUIManager>.Instance.FindComponent<fcUIM_NormalDungeon_History>(this.gameObject, "Popup_LastClear", out _scHistoryPanel, true);
+        fcSingleton<fcUIManager>.Instance.FindComponent<fcUIM_NormalDungeon_History>(this.gameObject, "Popup_LastClear", ref _scHistoryPanel, true);
         _scHistoryPanel.SetDragPanel();
 
         // The floor shown is the cleared count plus one, e.g. 4 floors cleared shows floor 5.
@@ -55,15 +55,15 @@ public class fcUIM_NormalDungeon : MonoBehaviour
 
         for (int i = 0; i < Definitions.DUNGEON_MONSTER_MAX_NUM; ++i)
         {
-			fcSingleton<fcUIManager>.Instance.FindComponent<fcUIM_Hero_DeckInfo>(deckInfo, "DeckInfo" + (i + 1), out _scDeckInfoArray[i], true);
+			fcSingleton<fcUIManager>.Instance.FindComponent<fcUIM_Hero_DeckInfo>(deckInfo, "DeckInfo" + (i + 1), ref _scDeckInfoArray[i], true);
             _scDeckInfoArray[i].SetClickMode_NormalDungeon();
         }
 
         _goSelectMark = fcSingleton<fcUIManager>.Instance.FindChild(deckInfo, "Select_Hero");
         _goRegistAbnormal = fcUIEventButtonPressUP.AddCompoent(this.gameObject, _strStateTooltip, true);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "PageNumber", out _lbFirstClearName);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "SkillName", out _lbEnemyName);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "SkillDesc", out _lbSkillDesc);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "PageNumber", ref _lbFirstClearName);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "SkillName", ref _lbEnemyName);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(this.gameObject, "SkillDesc", ref _lbSkillDesc);
 
         // Labels start empty until a character is selected or the first-clear reply arrives.
         _lbFirstClearName.text = string.Empty;
@@ -116,7 +116,7 @@ public class fcUIM_NormalDungeon : MonoBehaviour
         {
             _lbEnemyName.text = fcGAME_TYPE.GetColorForString(charater.p_eGrade);
             _lbEnemyName.text += charater.p_strCharacterName;
-            _lbSkillDesc.text = charater.GetSkillDescString();
+            _lbSkillDesc.text = charater.GetSkillDescString(false);
             // The marker is shown only for enemies flagged as immune to abnormal states.
             _goRegistAbnormal.SetActive(charater.p_CharacterData.m_CharacterData.m_bNoAbnormal);
         }
@@ -165,7 +165,7 @@ public class fcUIM_NormalDungeon : MonoBehaviour
         }
 
 		// Uses the same next-floor number as the title label.
-		fcDataInfoMonsterTeam monsterTeam = dataInfo.GetSectorMonsterTeam ((fcSingleton<fcPlayerInfo>.Instance.m_BattleClearInfo.m_iClearDungeon + 1));
+		fcDataInfoMonsterTeam monsterTeam = dataInfo.GetSectorMonsterTeam ((fcSingleton<fcPlayerInfo>.Instance.m_BattleClearInfo.m_iClearDungeon + 1), 0);
 
 		if(monsterTeam == null)
 			return;

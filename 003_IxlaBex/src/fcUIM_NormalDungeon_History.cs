@@ -42,7 +42,7 @@ public class fcUIM_NormalDungeon_History : MonoBehaviour
     	// Bound only once; the guard keeps the button and title from being added again.
     	if(_scDragPanel == null)
     	{
-            fcSingleton<fcUIManager>.Instance.FindComponent<fcUIM_NormalDungeon_History_DragPanel>(_goDrag, "DragUIPanel", out _scDragPanel, true);
+            fcSingleton<fcUIManager>.Instance.FindComponent<fcUIM_NormalDungeon_History_DragPanel>(_goDrag, "DragUIPanel", ref _scDragPanel, true);
             _scDragPanel.m_DragUI=_goDrag;
             UIAnchor _Scrolluianchor = fcSingleton<fcUIManager>.Instance.FindChild(_goDrag, "DragAnchor").GetComponent<UIAnchor>();
             // The scroll list takes its camera from the "Main" object, unlike the mission popup.

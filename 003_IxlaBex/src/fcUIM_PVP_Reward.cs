@@ -107,8 +107,8 @@ public class fcUIM_PVP_Reward : MonoBehaviour
 			// Otherwise nothing is sent and the timestamp is not reset, so the next call tries
 			// again.
 			if( Application.loadedLevel == (int)fcE_SCENE.Main &&
-				fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_MAIN_MENU.MISSION_UI &&
-				fcUIManager.m_MissionUI.m_iPart == (int)fcE_MISSIONUI_PART.MissionBtn_UI )
+				fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_TYPE.SelectMission &&
+				fcUIManager.m_MissionUI.m_iPart == (int)fcE_SELECT_MISSION_PART.Mission )
 			{
 				fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.GetDeckPvpRankInfoReq();
 				_dtUpdateReward = DateTime.Now;
@@ -249,7 +249,7 @@ public class fcUIM_PVP_Reward : MonoBehaviour
 	{
 		if( strName == _HeroBtn )
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_MAIN_MENU.HERO_UI, (int)fcE_HEROUI_PART.MAIN_UI );
+			fcSingleton<fcUIManager>.Instance.ChangeScene( (int)fcE_UI_TYPE.Hero, (int)fcE_HERO_PART.List );
 
 			// Runs after ChangeScene so the hero UI's deck panel shows the PVP team.
 			fcUIManager.m_HeroUI.p_scDeckPanel.SetPVPDeck();

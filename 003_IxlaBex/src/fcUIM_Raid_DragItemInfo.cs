@@ -236,7 +236,7 @@ public class fcUIM_Raid_DragItemInfo : MonoBehaviour
 				data.m_bLogin = false;
 				data.m_bCanHonor = false;
 				data.m_bCanHelp = false;
-				if (_data.m_eRankingType == fcE_RANKINGTYPE.Raid_Friend)
+				if (_data.m_eRankingType == fcE_RANKINGTYPE.Raid)
 				{
 					data.m_PrevUI = (int)fcE_UI_SCENE.Raid;
 					data.m_eVisitType = fce_FRIEND_VISIT_TYPE.Raid;

@@ -129,7 +129,7 @@ public class fcUIM_SelectMission : fcUIScene
                     _PVPPanel.p_scRewardPanel.SendPacket(false);
 
                     fcSingleton<fcUIManager>.Instance.SetActive(_PVPPanel.gameObject, true);
-                    _PVPPanel.ChangeScene((int)fcE_PVP_PART.List);
+                    _PVPPanel.ChangeScene((int)fcE_PVP_PART.Reward);
                     break;
                 }
 
@@ -137,7 +137,7 @@ public class fcUIM_SelectMission : fcUIScene
             case fcE_SELECT_MISSION_PART.Raid:
                 {
                     fcSingleton<fcUIManager>.Instance.SetActive(_RaidPanel.gameObject, true);
-                    _RaidPanel.ChangeScene((int)fcE_Raid_PART.List);
+                    _RaidPanel.ChangeScene((int)fcE_RAID_PART.Reward);
                     break;
                 }
             case fcE_SELECT_MISSION_PART.EventDungeon:
@@ -155,13 +155,13 @@ public class fcUIM_SelectMission : fcUIScene
             case fcE_SELECT_MISSION_PART.DarkDungeon:
                 {
                     fcSingleton<fcUIManager>.Instance.SetActive(_DarkDungeonPanel.gameObject, true);
-                    _DarkDungeonPanel.ChangeScene((int)fcE_DarkDungeon_PART.List);
+                    _DarkDungeonPanel.ChangeScene((int)fcE_DarkDungeon_Part.Battle);
                     break;
                 }
             case fcE_SELECT_MISSION_PART.DarkRaid:
                 {
                     fcSingleton<fcUIManager>.Instance.SetActive(_DarkRaidPanel.gameObject, true);
-                    _DarkRaidPanel.ChangeScene((int)fcE_DarkRaid_PART.List);
+                    _DarkRaidPanel.ChangeScene((int)fcE_DARKRAID_PART.Reward);
                     break;
                 }
 

@@ -536,7 +536,7 @@ public class fcUIM_Shop : fcUIScene
                 _bCol.enabled = true;
         }
     }
-    public void FocusEnableDragItem(string strDragItemName)
+    public void FocusEnableDragItem(string strDragItemName = "")
     {
         // Leaves only the collider whose object name matches clickable in the list. If no name
         // matches, every item is disabled.

@@ -115,7 +115,7 @@ public class fcUIM_Shop_BigSalePanel : MonoBehaviour
         fcMainSceneManager.Instance.p_bReloadMainHero = true;
       }
 
-      fcUIManager.Instance.ChangeScene( fcUIManager.UIType.Shop, fcE_SHOPITEM_CATEGORY.BigEvent);
+      fcUIManager.Instance.ChangeScene( fcUIManager.UIType.Shop, (int)fcE_SHOPITEM_CATEGORY.Carat);
 
       Show(false , false);
     }

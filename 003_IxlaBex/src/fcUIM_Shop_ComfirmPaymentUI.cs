@@ -51,7 +51,7 @@ public class fcUIM_Shop_ComfirmPaymentUI : MonoBehaviour
     }
   }
 
-  public void Show(bool bShow , string strMessage)
+  public void Show(bool bShow , string strMessage = "")
   {
     if(bShow == true)
     {

@@ -725,7 +725,7 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
                     fcSingleton<fcUIManager>.Instance.ShowMessageBox(fcSingleton<fcGameText>.Instance.GetText("ResetLegendHeroRandomError_BuyCountMax"),
                         fcE_MESSAGEBOX_TYPE.OK,
                         null,
-                        windowType: true
+                        isShowShopBuyCountResetTime: true
                         );
                     return;
                 }
@@ -942,7 +942,7 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
                             fcSingleton<fcUIManager>.Instance.ShowMessageBox(fcSingleton<fcGameText>.Instance.GetText("LegendHeroRandomError_BuyHeroMax"),
                                 fcE_MESSAGEBOX_TYPE.OK,
                                 null,
-                                windowType: true
+                                isShowShopBuyCountResetTime: true
                                 );
                             return;
                         }
@@ -1050,7 +1050,7 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
 
 	private void ConfirmBuy( fcE_MESSAGEBOX_CONFIRM_TYPE eType )
 	{
-		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.BUTTON_OK )
+		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK )
 		{
 			fcSingleton<fcUIManager>.Instance.m_ShopItemInfo = _info;
 			// Free eligibility is checked again at confirm time. If it ran out while the dialog
@@ -1064,7 +1064,7 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
 
 	private void _BuyCarat(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
 	{
-		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.BUTTON_OK )
+		if( eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK )
 		{
 			fcUIM_Shop_Carat info = ( fcUIM_Shop_Carat)_info;
 			fcSingleton<fcNetManager>.Instance.m_PacketHandler_Purchase.Packet_PurchaseStoreItemReq(info.m_ItemData);	
@@ -1458,7 +1458,7 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
 
     private void _ResetLegendRandomHeroShopInfo(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
-        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.BUTTON_OK)
+        if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
         {
             //Reset 할수 없는 상태.
             LegendRandomShopInfo shopInfo = fcSingleton<fcPlayerInfo>.Instance.GetLegendRandomShopInfo(_info.m_iKey);
@@ -1472,7 +1472,7 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
                 fcSingleton<fcUIManager>.Instance.ShowMessageBox(fcSingleton<fcGameText>.Instance.GetText("ResetLegendHeroRandomError_BuyCountMax"),
                     fcE_MESSAGEBOX_TYPE.OK,
                     null,
-                    windowType: true
+                    isShowShopBuyCountResetTime: true
                     );
 
                 return;

@@ -176,7 +176,7 @@ fcUIM_Shop_Recommedation : MonoBehaviour
             fcDataInfoShopItem dis = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoShopItem>(votdit.m_iData1, fcE_DATAINFO_TYPE.ShopItem);
             if(dis != null)
             {
-                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_MENU_SCENE_TYPE.SHOP, (int)dis.m_eShopItemCategory);
+                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_UI_TYPE.Shop, (int)dis.m_eShopItemCategory);
                 // The focus key is set after the scene change, so the shop can focus on it once it
                 // opens.
                 fcUIManager.m_ShopUI.p_ReserveFocusProductKey = votdit.m_iData1;
@@ -195,7 +195,7 @@ fcUIM_Shop_Recommedation : MonoBehaviour
             fcDataInfoCaratShopItem dis = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoCaratShopItem>(votdit.m_iData2, fcE_DATAINFO_TYPE.CaratShopItem);
             if(dis != null)
             {
-                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_MENU_SCENE_TYPE.SHOP, (int)fcE_CATEGORY_BUY_TYPE.CARAT);
+                fcSingleton<fcUIManager>.Instance.ChangeScene((int)fcE_UI_TYPE.Shop, (int)fcE_SHOPITEM_CATEGORY.Carat);
                 fcUIManager.m_ShopUI.p_ReserveFocusProductKey = votdit.m_iData2;
             }            
             this.Show(false);

@@ -271,7 +271,7 @@ public class fcUIM_StartMissionButtons : MonoBehaviour
 	
 	public void UpdateNotify()
 	{
-		// The returned code is a bit mask; each badge below tests one fcNotifyType flag.
+		// The returned code is a bit mask; each badge below tests one fcE_NOTIFYUI flag.
 		int iNotifyCode = fcSingleton<fcPlayerInfo>.Instance.UpdateNotify();
 		
 		// event dungeon
@@ -281,11 +281,11 @@ public class fcUIM_StartMissionButtons : MonoBehaviour
 		_goExpeditionBtn.SetActive(fcSingleton<fcPlayerInfo>.Instance.m_ContentsDataLevel.m_bExpedition);
 		
 		// update dungeon drop down menu notify ui
-		bool hadClearNormalDungeon = _IsEnableDungeon() && 0 < (iNotifyCode & (int)(fcNotifyType.HadClearNormalDungeon));
-		bool hadClearDarkDungeon = _IsEnableDungeon() && 0 < (iNotifyCode & (int)(fcNotifyType.HadClearDarkDungeon));
+		bool hadClearNormalDungeon = _IsEnableDungeon() && 0 < (iNotifyCode & (int)(fcE_NOTIFYUI.Battle_Dungeon_New));
+		bool hadClearDarkDungeon = _IsEnableDungeon() && 0 < (iNotifyCode & (int)(fcE_NOTIFYUI.Battle_DarkDungeon_New));
 		// The "can enter" badge is suppressed once the dark dungeon is cleared, so Notify and
 		// Notify2 never show together on the dark button.
-		bool canEnterDarkDungeon = _IsEnableDungeon() && !hadClearDarkDungeon && 0 < (iNotifyCode & (int)(fcNotifyType.CanEnterDarkDungeon));
+		bool canEnterDarkDungeon = _IsEnableDungeon() && !hadClearDarkDungeon && 0 < (iNotifyCode & (int)(fcE_NOTIFYUI.Battle_DarkDungeon_Event));
 		
 		// update dungeon button notify ui
 		bool isDungeonMainActive = hadClearNormalDungeon || hadClearDarkDungeon;
@@ -293,8 +293,8 @@ public class fcUIM_StartMissionButtons : MonoBehaviour
 		bool isNormalDungeonActive = false;
 		
 		// update raid drop down menu notify ui
-		bool hadClearNormalRaid = _IsEnableWorldBoss() && 0 < (iNotifyCode & (int)(fcNotifyType.HadClearNormalWorldBossStage));
-		bool canEnterDarkRaid = _IsEnableWorldBoss() && 0 < (iNotifyCode & (int)(fcNotifyType.CanBattleDarkWorldBossStage));
+		bool hadClearNormalRaid = _IsEnableWorldBoss() && 0 < (iNotifyCode & (int)(fcE_NOTIFYUI.Battle_Raid_New));
+		bool canEnterDarkRaid = _IsEnableWorldBoss() && 0 < (iNotifyCode & (int)(fcE_NOTIFYUI.Battle_DarkRaid_New));
 		
 		// update raid button notify ui
 		bool isRaidMainActive = hadClearNormalRaid || canEnterDarkRaid;
@@ -311,20 +311,20 @@ public class fcUIM_StartMissionButtons : MonoBehaviour
 		fcSingleton<fcUIManager>.Instance.ShowSpriteUI(_goRaidButton, "Notify", hadClearNormalRaid);
 		fcSingleton<fcUIManager>.Instance.ShowSpriteUI(_goDarkRaidButton, "Notify", canEnterDarkRaid);
 		
-		fcSingleton<fcUIManager>.Instance.ShowSpriteUI(_goArenaBtn, "Notify", _IsEnableArena() && 0 < (iNotifyCode & (int)(fcNotifyType.PVP)));
+		fcSingleton<fcUIManager>.Instance.ShowSpriteUI(_goArenaBtn, "Notify", _IsEnableArena() && 0 < (iNotifyCode & (int)(fcE_NOTIFYUI.Battle_PVP_New)));
 		
 		// event dungeon 에 대한 처리
 		bool hadClearEventDungeon = _IsEnableEventDungeon() && 
-			0 < (iNotifyCode & (int)(fcNotifyType.HadClearEventDungeon));
+			0 < (iNotifyCode & (int)(fcE_NOTIFYUI.Battle_EventDungeon_New));
 		bool hadClearEventDungeon_IfYouEnterEvenDungeon = _IsEnableEventDungeon() && 
-			!hadClearEventDungeon && 0 < (iNotifyCode & (int)(fcNotifyType.CanEnterEventDungeon));
+			!hadClearEventDungeon && 0 < (iNotifyCode & (int)(fcE_NOTIFYUI.Battle_EventDungeon_Event));
 		
 		fcSingleton<fcUIManager>.Instance.ShowSpriteUI(_goEventDungeonBtn, "Notify2", hadClearEventDungeon);
 		fcSingleton<fcUIManager>.Instance.ShowSpriteUI(_goEventDungeonBtn, "Notify", hadClearEventDungeon_IfYouEnterEvenDungeon);
 		
 		// expedition 에 대한 처리
 		bool hadClearExpedition = _IsEnableExpedition() && 
-			0 < (iNotifyCode & (int)(fcNotifyType.HadClearExpedition));
+			0 < (iNotifyCode & (int)(fcE_NOTIFYUI.Battle_Expedition_New));
 		
 		fcSingleton<fcUIManager>.Instance.ShowSpriteUI(_goExpeditionBtn, "Notify", hadClearExpedition);
 		

@@ -25,6 +25,10 @@ public class fcUIM_Visit : fcUIScene
 	private fcUIM_Friend_FriendInfoData _dataVisit					= null;
 	
 	private GameObject 		_HeroListDraggableUI					= null;
+	private fcUIM_Hero_DragUIPanel_New	_scHeroListDragPanel			= null;
+	private fcUIM_Vist_HeroPanel	_VistHeroPanel							= null;
+	public fcUIM_Hero_DragUIPanel_New p_scHeroListDragPanel { get { return _scHeroListDragPanel; } }
+	public fcUIM_Vist_HeroPanel p_VistHeroPanel { get { return _VistHeroPanel; } }
 
 	public string 			m_strVisitFriendName					= string.Empty;
 	public int[] 			m_iDeckInfo								= new int[5];
@@ -42,6 +46,10 @@ public class fcUIM_Visit : fcUIScene
 	protected override void _Awake ()
 	{	
 		fcUIManager.m_VisitUI = this;
+		// The visited player's hero list and its page panel
+		_HeroListDraggableUI = GameObject.Find("DragVistHeroList");
+		fcUIManager.Instance.FindComponent<fcUIM_Hero_DragUIPanel_New>(_HeroListDraggableUI, "DragUIPanel", ref _scHeroListDragPanel);
+		fcUIManager.Instance.FindComponent<fcUIM_Vist_HeroPanel>("VistHeroPanel", ref _VistHeroPanel, true);
 		// The button names passed here must match the strings compared in Event_Click, since
 		// clicks are routed by object name.
 		_goBtnBackMain	= fcUIEventButtonClick.AddCompoent(gameObject, _strBackMain, true);

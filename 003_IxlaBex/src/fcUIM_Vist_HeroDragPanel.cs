@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Monster;
 
 /// <summary>
 /// Visit screen's hero list: sorted hero cards between two padding items, with one selected card

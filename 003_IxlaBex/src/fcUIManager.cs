@@ -17,6 +17,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	public static fcUIM_Mail m_MailUI;
 	public static fcUIM_Shop m_ShopUI;
 	public static fcUIM_Hero m_HeroUI;
+	public static fcUIM_Hero_New m_HeroNewUI;
 	public static fcUIM_SelectMission m_MissionUI;
 	public static fcUIM_Visit m_VisitUI;
 	public static fcUIM_VisitPanel m_VisitPanelUI;
@@ -32,11 +33,17 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	public static fcUIC_LevelUpReward m_LevelUpReward;
 	public static fcUIC_StageRewardMessage m_StageRewardMessage;
 
+	// Main scene's screen indices (fcE_UI_TYPE) and parts as the callers name them
+	public static class UIType { public const int Main = (int)global::fcE_UI_TYPE.Main, Shop = (int)global::fcE_UI_TYPE.Shop, Hero = (int)global::fcE_UI_TYPE.Hero, UIHero = Hero; }
+	public const int UNI_Hero = UIType.Hero;
+	public enum fcE_UI_TYPE { MAIN = (int)global::fcE_UI_TYPE.Main, SKILLSET = (int)global::fcE_UI_TYPE.Hero }
+	public enum fcE_UI_PART_TYPE { NONE = 0 }
+
 	// Tutorial 
 	private bool _bShowClauseUI = false;			// 이용약관 처리여부
 
 	// ReserveHeroMenu
-	private fcE_RESERVE_HERO_MENUTYPE _reserveHeroMenu = fcE_RESERVE_HERO_MENUTYPE.NONE;
+	private fcE_RESERVE_HERO_MENUTYPE _reserveHeroMenu = fcE_RESERVE_HERO_MENUTYPE.None;
 
 	// MessageBox
 	private Callback<fcE_MESSAGEBOX_CONFIRM_TYPE> _MsgBoxHandler = null;
@@ -936,7 +943,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 
 	public void ShowMessageBox(
 		string strMsg
-		, fcE_MESSAGEBOX_TYPE eType
+		, fcE_MESSAGEBOX_TYPE eType = fcE_MESSAGEBOX_TYPE.OK
 		, Callback<fcE_MESSAGEBOX_CONFIRM_TYPE> Handler = null
 		, float fCloseTime = 0.0f
 		, bool bNetDisconnect = false
@@ -1107,7 +1114,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 		_scFullScreenBG.SetShow(bShow, goBGUI);
 	}
 
-	public void SetShowFullScreenPanelCustom(bool bShow, bool bAutoOnoff, string strText)
+	public void SetShowFullScreenPanelCustom(bool bShow, bool bAutoOnoff = false, string strText = "Stage01_Kepler22b.png")
 	{
 		if (_scFullScreenBG == null)
 		{
@@ -1136,7 +1143,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	    return _goFrontUI;
 	}
 
-	public void ShowPopupUI(GameObject goUI, bool bShow, bool bFullBG, GameObject goParent = null)
+	public void ShowPopupUI(GameObject goUI, bool bShow, bool bFullBG = true, GameObject goParent = null)
 	{
 		// Popups go to the front panel by default, which is cleared on every level change.
 		ChangeParent(goUI, goParent == null ? _goFrontUI : goParent);
@@ -1638,7 +1645,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 		return _CreateTexture(goTarget, texture, "Unlit/Transparent Colored");
 	}
 
-	public GameObject CreateTexture(GameObject goTarget, string strIcon, bool bAttachParent, bool bTransparent = false, bool bPreLoad = false)
+	public GameObject CreateTexture(GameObject goTarget, string strIcon, bool bAttachParent = true, bool bTransparent = false, bool bPreLoad = false)
 	{
 		Texture2D tex = null;
 		// Only textures loaded with bPreLoad are cached. A failed preload also caches null, and
@@ -1675,7 +1682,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	public void ShowAllUI(bool bShow)
 	{
 		// sprite
-		UISprite[] arrObj = (UISprite[]) FindObjectsOfType(typeof(UISprite));
+		UISprite[] arrObj = (UISprite[]) UnityEngine.Object.FindObjectsOfType(typeof(UISprite));
 		foreach (UISprite sObj in arrObj)
 		{
 			// Layers 11 and 12 are never hidden or shown here.
@@ -1684,7 +1691,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 		}
 		
 		// label
-		UILabel[] arrLabel = (UILabel[]) FindObjectsOfType(typeof(UILabel));
+		UILabel[] arrLabel = (UILabel[]) UnityEngine.Object.FindObjectsOfType(typeof(UILabel));
 		foreach (UILabel sObj in arrLabel)
 		{
 			if(sObj.gameObject.layer != 12 && sObj.gameObject.layer != 11)
@@ -1923,7 +1930,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 
 	#region ToolTip
 	public void ShowTooltip(
-		string strTip, Vector3 vPos, fcE_TOOLTIP_ANCHOR eAnchorH = fcE_TOOLTIP_ANCHOR.None, fcE_TOOLTIP_ANCHOR eAnchorV = fcE_TOOLTIP_ANCHOR.None)
+		string strTip, Vector3 vPos = default(Vector3), fcE_TOOLTIP_ANCHOR eAnchorH = fcE_TOOLTIP_ANCHOR.None, fcE_TOOLTIP_ANCHOR eAnchorV = fcE_TOOLTIP_ANCHOR.None)
 	{
 		// 이모티콘
 		strTip = GetEmoticon(strTip);
@@ -2046,7 +2053,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 		}
 	}
 
-	public void EnableButtonColor(GameObject go, bool bEnable)
+	public void EnableButtonColor(GameObject go, bool bEnable = true)
 	{
 		UISprite[] arrChild = go.GetComponentsInChildren<UISprite>();
 		if (arrChild != null)
@@ -2615,7 +2622,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	public string GetEmoticon(fcE_UI_EMOTICON_LIST eEmoticon)
 	{
 		string unicode = string.Empty;
-		foreach (fcDataInfoEmoticon _dataInfo in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcE_DATAINFO_TYPE.Emoticon].Values)
+		foreach (fcDataInfoEmoticon _dataInfo in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcE_DATAINFO_TYPE.EmoticonList].Values)
 		{
 			if (_dataInfo.m_eEmoticonType == eEmoticon )
 			{
@@ -2632,7 +2639,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	public string GetEmoticon(string targetText)
 	{
 		string emotionText = string.Empty;
-		foreach (fcDataInfoEmoticon _dataInfo in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcE_DATAINFO_TYPE.Emoticon].Values)
+		foreach (fcDataInfoEmoticon _dataInfo in fcSingleton<fcDataManager>.Instance.m_DataList[(int)fcE_DATAINFO_TYPE.EmoticonList].Values)
 		{
 			// Every symbol present in the text is replaced. When symbols overlap, dictionary order
 			// decides which one wins.

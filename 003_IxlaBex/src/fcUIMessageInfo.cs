@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class fcUIMessageInfo
 {
-    public fcE_MESSAGEBOX_TYPE m_eType       = fcE_MESSAGEBOX_TYPE.Confirm;
+    public fcE_MESSAGEBOX_TYPE m_eType       = fcE_MESSAGEBOX_TYPE.OK;
     public Callback<fcE_MESSAGEBOX_CONFIRM_TYPE> m_Handler = null;
     public float m_fCloseTime = 0.0f;
     public string m_strMsg = "";

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Runtime.Remoting.Messaging;
 
 /// <summary>
 /// Scales the slider thumb's x to show a value between 0 and the max; subclasses hook in through

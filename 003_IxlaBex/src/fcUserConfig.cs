@@ -60,6 +60,10 @@ public class fcUserConfig : fcSingleton<fcUserConfig> {
 	/// Graphic Quality 
 	/// </summary>
 	public fcE_GRAPHIC_QUALITY m_eGraphicQuality;
+	public static class GRAPHIC_QUALITY
+	{
+		public const fcE_GRAPHIC_QUALITY GRAPHIC_QUALITY_HIGH = fcE_GRAPHIC_QUALITY.High;
+	}
 
 	/// <summary>
 	/// Zoom let/Right
@@ -71,6 +75,13 @@ public class fcUserConfig : fcSingleton<fcUserConfig> {
 	/// </summary>
 	public bool[] m_bLoadZoom;
 	public float[] m_fCameraZoom;
+	/// <summary>
+	/// m_fCameraZoom index of the battle ground zoom (fcE_Zoom_Type).
+	/// </summary>
+	public enum fcUserConfigBattle
+	{
+		BattleGround = (int)fcE_Zoom_Type.Battle_H,
+	}
 	public fcE_CAMERA_VIEW_TYPE m_eCameraViewType;
 		
 	/// <summary>

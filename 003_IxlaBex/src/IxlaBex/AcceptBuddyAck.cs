@@ -14,7 +14,7 @@ namespace IxlaBex
 		public AcceptBuddyAck()
             : base()
 		{
-			type = PacketType.ACCEPT_BUDDY_ACK;
+			type = (ushort)PacketType.Packet_AcceptBuddyAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

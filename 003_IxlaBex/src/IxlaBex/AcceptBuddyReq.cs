@@ -14,7 +14,7 @@ namespace IxlaBex
         public AcceptBuddyReq()
             : base()
 		{
-			type = PacketType.ACCEPT_BUDDY_REQ;
+			type = (ushort)PacketType.Packet_AcceptBuddyReq;
 		}
 
 		public byte[] PacketToByte()

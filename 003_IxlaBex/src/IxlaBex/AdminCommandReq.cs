@@ -168,9 +168,10 @@ namespace IxlaBex
 			bn6,
 
 			/// <summary>
-			/// NONE must stay the last member.
+			/// NONE must stay the last command, just before MAX.
 			/// </summary>
 			NONE,
+			MAX,
         }
         
         ///////////////////////////////////////////////////////////////////

@@ -16,7 +16,7 @@ namespace IxlaBex
         public AnnounceNotificationAck()
             : base()
 		{
-			type = PacketType.ANNOUNCE_NOTIFICATION_ACK;
+			type = (ushort)PacketType.Packet_AnnounceNotificationAck;
 			
 			// Explicitly zeroes the three parameters, as the reader overwrites every slot anyway.
 			for(int i=0;i<3;++i) this.parameters[i] = 0;

@@ -18,7 +18,7 @@ namespace IxlaBex
 		public BuddyListAck()
             : base()
 		{
-			type = PacketType.BUDDY_LIST_ACK;
+			type = (ushort)PacketType.Packet_BuddyListAck;
 
 			// Each slot must hold an object before ByteToPacket runs, because Deserialize is
 			// called on it and would fail on null.

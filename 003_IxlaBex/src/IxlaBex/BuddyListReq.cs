@@ -13,7 +13,7 @@ namespace IxlaBex
         public BuddyListReq()
             : base()
 		{
-			type = PacketType.BUDDY_LIST_REQ;
+			type = (ushort)PacketType.Packet_BuddyListReq;
 		}
 
 		public byte[] PacketToByte()

@@ -14,7 +14,7 @@ namespace IxlaBex
         public CancelBuddyRequestAck()
             : base()
 		{
-			type = PacketType.CANCEL_BUDDY_REQUEST_ACK;
+			type = (ushort)PacketType.Packet_CancelBuddyRequestAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

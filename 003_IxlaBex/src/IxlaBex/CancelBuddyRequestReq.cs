@@ -14,7 +14,7 @@ namespace IxlaBex
         public CancelBuddyRequestReq()
             : base()
 		{
-			type = PacketType.CANCEL_BUDDY_REQUEST_REQ;
+			type = (ushort)PacketType.Packet_CancelBuddyRequestReq;
 		}
 
 		public byte[] PacketToByte()

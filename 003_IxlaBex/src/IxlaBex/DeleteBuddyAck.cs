@@ -14,7 +14,7 @@ namespace IxlaBex
         public DeleteBuddyAck()
             : base()
 		{
-			type = PacketType.DELETE_BUDDY_ACK;
+			type = (ushort)PacketType.Packet_DeleteBuddyAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

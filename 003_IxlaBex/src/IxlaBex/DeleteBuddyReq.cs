@@ -14,7 +14,7 @@ namespace IxlaBex
         public DeleteBuddyReq()
             : base()
 		{
-			type = PacketType.DELETE_BUDDY_REQ;
+			type = (ushort)PacketType.Packet_DeleteBuddyReq;
 		}
 
 		public byte[] PacketToByte()

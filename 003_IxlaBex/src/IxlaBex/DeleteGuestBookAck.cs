@@ -13,7 +13,7 @@ namespace IxlaBex
         public DeleteGuestBookAck()
             : base()
 		{
-			type = PacketType.DELETE_GUEST_BOOK_ACK;
+			type = (ushort)PacketType.Packet_DeleteGuestBookAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

@@ -14,7 +14,7 @@ namespace IxlaBex
         public DeleteGuestBookReq()
             : base()
 		{
-			type = PacketType.DELETE_GUEST_BOOK_REQ;
+			type = (ushort)PacketType.Packet_DeleteGuestBookReq;
 		}
 
 		public byte[] PacketToByte()

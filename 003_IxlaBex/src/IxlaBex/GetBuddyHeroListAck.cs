@@ -15,7 +15,7 @@ namespace IxlaBex
 		public GetBuddyHeroListAck()
             : base()
 		{
-			type = PacketType.GET_BUDDY_HERO_LIST_ACK;
+			type = (ushort)PacketType.Packet_GetBuddyHeroListAck;
 
 			for(int i=0;i<20;++i) hero_data[i] = new HeroInfo();
 		}

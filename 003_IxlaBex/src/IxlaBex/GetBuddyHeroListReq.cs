@@ -13,7 +13,7 @@ namespace IxlaBex
         public GetBuddyHeroListReq()
             : base()
 		{
-			type = PacketType.GET_BUDDY_HERO_LIST_REQ;
+			type = (ushort)PacketType.Packet_GetBuddyHeroListReq;
 		}
 
 		public byte[] PacketToByte()

@@ -15,7 +15,7 @@ namespace IxlaBex
         public GetBuddyReceiveListAck()
             : base()
 		{
-			type = PacketType.GET_BUDDY_RECEIVE_LIST_ACK;
+			type = (ushort)PacketType.Packet_GetBuddyReceiveListAck;
 			
 			// The slots are allocated in advance so the per-record Deserialize calls have targets.
 			for(int i=0;i<10;++i) this.buddy_data[i] = new BuddyInfo();

@@ -13,7 +13,7 @@ namespace IxlaBex
         public GetBuddyReceiveListReq()
             : base()
 		{
-			type = PacketType.GET_BUDDY_RECEIVE_LIST_REQ;
+			type = (ushort)PacketType.Packet_GetBuddyReceiveListReq;
 		}
 
 		public byte[] PacketToByte()

@@ -18,7 +18,7 @@ namespace IxlaBex
 		public GetBuddyRequestListAck()
             : base()
 		{
-			type = PacketType.GET_BUDDY_REQUEST_LIST_ACK;
+			type = (ushort)PacketType.Packet_GetBuddyRequestListAck;
 			
 			for(int i=0;i<10;++i) this.buddy_data[i] = new BuddyInfo();
 		}

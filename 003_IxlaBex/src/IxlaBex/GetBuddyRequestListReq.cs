@@ -13,7 +13,7 @@ namespace IxlaBex
 		public GetBuddyRequestListReq()
             : base()
 		{
-			type = PacketType.GET_BUDDY_REQUEST_LIST_REQ;
+			type = (ushort)PacketType.Packet_GetBuddyRequestListReq;
 		}
 
 		public byte[] PacketToByte()

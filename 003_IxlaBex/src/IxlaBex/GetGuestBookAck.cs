@@ -16,7 +16,7 @@ namespace IxlaBex
 		public GetGuestBookAck()
             : base()
 		{
-			type = PacketType.GET_GUEST_BOOK_ACK;
+			type = (ushort)PacketType.Packet_GetGuestBookAck;
 			
 			for(int i=0;i<10;++i) guestbook_data[i] = new GuestBookInfo();
 		}

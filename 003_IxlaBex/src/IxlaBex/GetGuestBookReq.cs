@@ -16,7 +16,7 @@ namespace IxlaBex
         public GetGuestBookReq()
             : base()
 		{
-			type = PacketType.GET_GUEST_BOOK_REQ;
+			type = (ushort)PacketType.Packet_GetGuestBookReq;
 		}
 
 		public byte[] PacketToByte()

@@ -16,7 +16,7 @@ namespace IxlaBex
         public GetPresentListAck()
             : base()
 		{
-			type = PacketType.GET_PRESENT_LIST_ACK;
+			type = (ushort)PacketType.Packet_GetPresentListAck;
 			
 			// The slots are created up front so each record can deserialize into an existing
 			// object.

@@ -15,7 +15,7 @@ namespace IxlaBex
         public GetPresentListReq()
             : base()
 		{
-			type = PacketType.GET_PRESENT_LIST_REQ;
+			type = (ushort)PacketType.Packet_GetPresentListReq;
 		}
 
 		public byte[] PacketToByte()

@@ -14,7 +14,7 @@ namespace IxlaBex
         public GuildChatAck()
             : base()
 		{
-			type = PacketType.GUILD_CHAT_ACK;
+			type = (ushort)PacketType.Packet_GuildChatAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

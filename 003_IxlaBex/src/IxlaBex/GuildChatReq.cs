@@ -18,7 +18,7 @@ namespace IxlaBex
         public GuildChatReq()
             : base()
 		{
-			type = PacketType.GUILD_CHAT_REQ;
+			type = (ushort)PacketType.Packet_GuildChatReq;
 		}
 
 		public byte[] PacketToByte()

@@ -24,7 +24,7 @@ namespace IxlaBex
 
         public GuildRaidBuffInfoAck()
         {
-            type = (ushort)PACKET_TYPE.GUILD_RAID_BUFF_INFO_ACK;
+            type = (ushort)PacketType.Packet_GuildRaidBuffInfoAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -74,7 +74,7 @@ namespace IxlaBex
 
         public BuyGuildRaidBuffReq()
         {
-            type = (ushort)PACKET_TYPE.BUY_GUILD_RAID_BUFF_REQ;
+            type = (ushort)PacketType.Packet_BuyGuildRaidBuffReq;
         }
 
         public byte[] PacketToByte()
@@ -120,7 +120,7 @@ namespace IxlaBex
 
         public BuyGuildRaidBuffAck()
         {
-            type = (ushort)PACKET_TYPE.BUY_GUILD_RAID_BUFF_ACK;
+            type = (ushort)PacketType.Packet_BuyGuildRaidBuffAck;
         }
 
         public void ByteToPacket(byte[] data)

@@ -14,7 +14,7 @@ namespace IxlaBex
 		public HelpBuddyAck()
             : base()
 		{
-			type = PacketType.HELP_BUDDY_ACK;
+			type = (ushort)PacketType.Packet_HelpBuddyAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

@@ -14,7 +14,7 @@ namespace IxlaBex
 		public HelpBuddyReq()
             : base()
 		{
-			type = PacketType.HELP_BUDDY_REQ;
+			type = (ushort)PacketType.Packet_HelpBuddyReq;
 		}
 
 		public byte[] PacketToByte()

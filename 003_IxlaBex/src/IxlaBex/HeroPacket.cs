@@ -11,7 +11,7 @@ namespace IxlaBex
 
         public GetHeroListReq()
         {
-            type = (ushort)PACKET_TYPE.GET_HERO_LIST_REQ;
+            type = (ushort)PacketType.Packet_GetHeroListReq;
         }
 
         public byte[] PacketToByte()
@@ -47,7 +47,7 @@ namespace IxlaBex
 
         public GetHeroListAck() : base()
         {
-            type = (ushort)PACKET_TYPE.GET_HERO_LIST_ACK;
+            type = (ushort)PacketType.Packet_GetHeroListAck;
             // Every slot is created up front because ByteToPacket calls Deserialize on each entry
             // without creating it.
             for ( int i = 0; i < 20; ++ i )
@@ -86,7 +86,7 @@ namespace IxlaBex
 
         public GetHeroDeckReq()
         {
-            type = (ushort)PACKET_TYPE.GET_HERO_DECK_REQ;
+            type = (ushort)PacketType.Packet_GetHeroDeckReq;
         }
 
         public byte[] PacketToByte()
@@ -105,6 +105,7 @@ namespace IxlaBex
 
     public class GetHeroDeckAck : PacketBase
     {
+        public enum Result { EXPEND = 100 }
         //dummy
         public ulong    tmp1;
 
@@ -117,7 +118,7 @@ namespace IxlaBex
 
         public GetHeroDeckAck()
         {
-            type = (ushort)PACKET_TYPE.GET_HERO_DECK_ACK;
+            type = (ushort)PacketType.Packet_GetHeroDeckAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -149,7 +150,7 @@ namespace IxlaBex
 
         public SetHeroDeckReq()
         {
-            type = (ushort)PACKET_TYPE.SET_HERO_DECK_REQ;
+            type = (ushort)PacketType.Packet_SetHeroDeckReq;
         }
 
         public byte[] PacketToByte()
@@ -169,6 +170,7 @@ namespace IxlaBex
 
     public class SetHeroDeckAck : PacketBase
     {
+        public enum Result { NO_HERO_IN_DECK = 1, EQUAL_HERO_IN_DECK, EQUAL_ADVANCEMENT_HERO_IN_DECK }
         //dummy
         public ulong    tmp1;
 
@@ -176,7 +178,7 @@ namespace IxlaBex
 
         public SetHeroDeckAck()
         {
-            type = (ushort)PACKET_TYPE.SET_HERO_DECK_ACK;
+            type = (ushort)PacketType.Packet_SetHeroDeckAck;
         }
         public void ByteToPacket(byte[] data)
         {
@@ -201,7 +203,7 @@ namespace IxlaBex
 
         public SetPvpHeroDeckReq()
         {
-            type = (ushort)PACKET_TYPE.SET_PVP_HERO_DECK_REQ;
+            type = (ushort)PacketType.Packet_SetPvpHeroDeckReq;
         }
 
         public byte[] PacketToByte()
@@ -229,7 +231,7 @@ namespace IxlaBex
 
         public SetPvpHeroDeckAck()
         {
-            type = (ushort)PACKET_TYPE.SET_PVP_HERO_DECK_ACK;
+            type = (ushort)PacketType.Packet_SetPvpHeroDeckAck;
         }
         public void ByteToPacket(byte[] data)
         {
@@ -249,6 +251,7 @@ namespace IxlaBex
     // 영웅 레벨 업 결과
     public class UpdateHeroLevelAndExpAck : PacketBase
     {
+        public enum Result { NOMASTER, MASTER, NEW_MASTER }
         //dummy
         public ulong    tmp1;
 
@@ -259,7 +262,7 @@ namespace IxlaBex
 
         public UpdateHeroLevelAndExpAck() 
         { 
-            type = (ushort)PACKET_TYPE.UPDATE_HERO_LEVEL_EXP_ACK; 
+            type = (ushort)PacketType.Packet_UpdateHeroLevelAndExpAck; 
         }
 
         public void ByteToPacket(byte[] data)
@@ -294,7 +297,7 @@ namespace IxlaBex
 
         public UpdateHeroesLevelAndExpAck() : base()
         {
-            type = (ushort)PACKET_TYPE.UPDATE_HEROES_LEVEL_EXP_ACK;
+            type = (ushort)PacketType.Packet_UpdateHeroesLevelAndExpAck;
             for (int i = 0; i < 5; ++i)
             {
                 hero_data[i] = new UpdateHeroLevelExpInfo();
@@ -356,6 +359,7 @@ namespace IxlaBex
             CREATE_HERO_BUY_COLLECTION,
             CREATE_HERO_TRANSCEND,
             CREATE_HERO_LEGEND_HERO_RANDOMSHOP,
+            EMPTY = CREATE_HERO_UNKNOWN,
         }
 
         public ulong    id;
@@ -370,7 +374,7 @@ namespace IxlaBex
 
         public AddHeroAck()
         {
-            type = (ushort)PACKET_TYPE.ADD_HERO_ACK;
+            type = (ushort)PacketType.Packet_AddHeroAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -405,7 +409,7 @@ namespace IxlaBex
 
         public AddHeroListAck()
         {
-            type = (ushort)PACKET_TYPE.ADD_HERO_LIST_ACK;
+            type = (ushort)PacketType.Packet_AddHeroListAck;
 
         }
 
@@ -439,7 +443,7 @@ namespace IxlaBex
 
         public DeleteHeroAck()
         {
-            type = (ushort)PACKET_TYPE.DELETE_HERO_ACK;
+            type = (ushort)PacketType.Packet_DeleteHeroAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -469,7 +473,7 @@ namespace IxlaBex
 
         public SellHeroReq()
         {
-            type = (ushort)PACKET_TYPE.SELL_HERO_REQ;
+            type = (ushort)PacketType.Packet_SellHeroReq;
         }
 
         public byte[] PacketToByte()
@@ -497,7 +501,7 @@ namespace IxlaBex
 
         public SellHeroAck() 
         { 
-            type = (ushort)PACKET_TYPE.SELL_HERO_ACK; 
+            type = (ushort)PacketType.Packet_SellHeroAck; 
         }
 
         public void ByteToPacket(byte[] data)
@@ -525,7 +529,7 @@ namespace IxlaBex
 
         public UpdateHeroStateAck()
         {
-            type = (ushort)PACKET_TYPE.UPDATE_HERO_STATE_ACK;
+            type = (ushort)PacketType.Packet_UpdateHeroStateAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -552,7 +556,7 @@ namespace IxlaBex
 
         public GetHeroStateReq()
         {
-            type = (ushort)PACKET_TYPE.HERO_STATE_REQ;
+            type = (ushort)PacketType.Packet_GetHeroStateReq;
         }
 
         public byte[] PacketToByte()
@@ -581,7 +585,7 @@ namespace IxlaBex
 
         public GetHeroStateAck() 
         { 
-            type = (ushort)PACKET_TYPE.HERO_STATE_ACK; 
+            type = (ushort)PacketType.Packet_GetHeroStateAck; 
         }
 
         public void ByteToPacket(byte[] data)
@@ -613,7 +617,7 @@ namespace IxlaBex
 
         public ResurrectHeroReq()
         {
-            type = (ushort)PACKET_TYPE.HERO_RESURRECT_REQ;
+            type = (ushort)PacketType.Packet_ResurrectHeroReq;
         }
 
         public byte[] PacketToByte()
@@ -643,7 +647,7 @@ namespace IxlaBex
 
         public ResurrectHeroAck() 
         { 
-            type = (ushort)PACKET_TYPE.HERO_RESURRECT_ACK; 
+            type = (ushort)PacketType.Packet_ResurrectHeroAck; 
         }
 
         public void ByteToPacket(byte[] data)
@@ -672,7 +676,7 @@ namespace IxlaBex
 
         public CompleteResurrectionReq()
         {
-            type = (ushort)PACKET_TYPE.HERO_COMPLETE_RESURRECTION_REQ;
+            type = (ushort)PacketType.Packet_CompleteResurrectionReq;
         }
 
         public byte[] PacketToByte()
@@ -700,7 +704,7 @@ namespace IxlaBex
 
         public CompleteResurrectionAck()
         {
-            type = (ushort)PACKET_TYPE.HERO_COMPLETE_RESURRECTION_ACK;
+            type = (ushort)PacketType.Packet_CompleteResurrectionAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -734,7 +738,7 @@ namespace IxlaBex
 
         public ReinforceHeroReq()
         {
-            type = (ushort)PACKET_TYPE.REINFORCE_HERO_REQ;
+            type = (ushort)PacketType.Packet_ReinforceHeroReq;
         }
 
         public byte[] PacketToByte()
@@ -771,7 +775,7 @@ namespace IxlaBex
 
         public ReinforceHeroAck()
         {
-            type = (ushort)PACKET_TYPE.REINFORCE_HERO_ACK;
+            type = (ushort)PacketType.Packet_ReinforceHeroAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -803,7 +807,7 @@ namespace IxlaBex
 
         public ExpandHeroSlotReq()
         {
-            type = (ushort)PACKET_TYPE.EXPAND_HERO_SLOT_REQ;
+            type = (ushort)PacketType.Packet_ExpandHeroSlotReq;
         }
 
         public byte[] PacketToByte()
@@ -832,7 +836,7 @@ namespace IxlaBex
 
         public ExpandHeroSlotAck()
         {
-            type = (ushort)PACKET_TYPE.EXPAND_HERO_SLOT_ACK;
+            type = (ushort)PacketType.Packet_ExpandHeroSlotAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -865,7 +869,7 @@ namespace IxlaBex
 
         public CombineHeroReq()
         {
-            type = (ushort)PACKET_TYPE.COMBINE_HERO_REQ;
+            type = (ushort)PacketType.Packet_CombineHeroReq;
         }
 
         public byte[] PacketToByte()
@@ -898,7 +902,7 @@ namespace IxlaBex
 
         public CombineHeroAck()
         {
-            type = (ushort)PACKET_TYPE.COMBINE_HERO_ACK;
+            type = (ushort)PacketType.Packet_CombineHeroAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -928,7 +932,7 @@ namespace IxlaBex
 
         public TranscendHeroReq()
         {
-            type = (ushort)PACKET_TYPE.TRANSCEND_HERO_REQ;
+            type = (ushort)PacketType.Packet_TranscendHeroReq;
         }
 
         public byte[] PacketToByte()
@@ -961,7 +965,7 @@ namespace IxlaBex
 
         public TranscendHeroAck()
         {
-            type = (ushort)PACKET_TYPE.TRANSCEND_HERO_ACK;
+            type = (ushort)PacketType.Packet_TranscendHeroAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -997,7 +1001,7 @@ namespace IxlaBex
 
         public ChangeHeroReq()
         {
-            type = (ushort)PACKET_TYPE.CHANGE_HERO_REQ;
+            type = (ushort)PacketType.Packet_ChangeHeroReq;
         }
 
         public byte[] PacketToByte()
@@ -1036,7 +1040,7 @@ namespace IxlaBex
 
         public ChangeHeroAck()
         {
-            type = (ushort)PACKET_TYPE.CHANGE_HERO_ACK;
+            type = (ushort)PacketType.Packet_ChangeHeroAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -1072,7 +1076,7 @@ namespace IxlaBex
 
         public HeroCollectionRewardListAck()
         {
-            type = (ushort)PACKET_TYPE.HERO_COLLECTION_REWARD_LIST_ACK;
+            type = (ushort)PacketType.Packet_HeroCollectionRewardListAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -1100,7 +1104,7 @@ namespace IxlaBex
 
         public HeroCollectionRewardReq()
         {
-            type = (ushort)PACKET_TYPE.HERO_COLLECTION_REWARD_REQ;
+            type = (ushort)PacketType.Packet_HeroCollectionRewardReq;
         }
 
         public byte[] PacketToByte()
@@ -1128,7 +1132,7 @@ namespace IxlaBex
 
         public HeroCollectionRewardAck()
         {
-            type = (ushort)PACKET_TYPE.HERO_COLLECTION_REWARD_ACK;
+            type = (ushort)PacketType.Packet_HeroCollectionRewardAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -1155,7 +1159,7 @@ namespace IxlaBex
 
         public HeroAwakeningRandomReq()
         {
-            type = (ushort)PACKET_TYPE.HERO_AWAKENING_RANDOM_REQ;
+            type = (ushort)PacketType.Packet_HeroAwakeningRandomReq;
         }
 
         public byte[] PacketToByte()
@@ -1198,7 +1202,7 @@ namespace IxlaBex
 
         public HeroAwakeningRandomAck()
         {
-            type = (ushort)PACKET_TYPE.HERO_AWAKENING_RANDOM_ACK;
+            type = (ushort)PacketType.Packet_HeroAwakeningRandomAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -1230,7 +1234,7 @@ namespace IxlaBex
 
         public HeroAwakeningSelectReq()
         {
-            type = (ushort)PACKET_TYPE.HERO_AWAKENING_SELECT_REQ;
+            type = (ushort)PacketType.Packet_HeroAwakeningSelectReq;
         }
 
         public byte[] PacketToByte()
@@ -1261,7 +1265,7 @@ namespace IxlaBex
 
         public HeroAwakeningSelectAck()
         {
-            type = (ushort)PACKET_TYPE.HERO_AWAKENING_SELECT_ACK;
+            type = (ushort)PacketType.Packet_HeroAwakeningSelectAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -1294,7 +1298,7 @@ namespace IxlaBex
 
         public HeroLockReq()
         {
-            type = (ushort)PACKET_TYPE.HERO_LOCK_REQ;
+            type = (ushort)PacketType.Packet_HeroLockReq;
         }
 
         public byte[] PacketToByte()
@@ -1323,7 +1327,7 @@ namespace IxlaBex
 
         public HeroLockAck()
         {
-            type = (ushort)PACKET_TYPE.HERO_LOCK_ACK;
+            type = (ushort)PacketType.Packet_HeroLockAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -1358,7 +1362,7 @@ namespace IxlaBex
 
         public PromotionHeroReq()
         {
-            type = (ushort)PACKET_TYPE.PROMOTION_HERO_REQ;
+            type = (ushort)PacketType.Packet_PromotionHeroReq;
         }
 
         public byte[] PacketToByte()
@@ -1379,6 +1383,7 @@ namespace IxlaBex
 
     public class PromotionHeroAck : PacketBase
     {
+        public enum promotionResult { PROMOTION_RESULT_SUCCESS }
         public ulong    account_no;         // 유저 고유번호
 
         public byte     result;             // 요청에 대한 결과
@@ -1392,7 +1397,7 @@ namespace IxlaBex
 
         public PromotionHeroAck()
         {
-            type = (ushort)PACKET_TYPE.PROMOTION_HERO_ACK;
+            type = (ushort)PacketType.Packet_PromotionHeroAck;
         }
 
         public void ByteToPacket(byte[] data)
@@ -1431,7 +1436,7 @@ namespace IxlaBex
 
         public RandomPromotionHeroReq()
         {
-            type = (ushort)PACKET_TYPE.RANDOM_PROMOTION_HERO_REQ;
+            type = (ushort)PacketType.Packet_RandomPromotionHeroReq;
         }
 
         public byte[] PacketToByte()

@@ -18,7 +18,7 @@ namespace IxlaBex
         public MoveChatRoomAck()
             : base()
 		{
-			type = PacketType.MOVE_CHAT_ROOM_ACK;
+			type = (ushort)PacketType.Packet_MoveChatRoomAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

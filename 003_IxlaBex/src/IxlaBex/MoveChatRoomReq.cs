@@ -18,7 +18,7 @@ namespace IxlaBex
         public MoveChatRoomReq()
             : base()
 		{
-			type = PacketType.MOVE_CHAT_ROOM_REQ;
+			type = (ushort)PacketType.Packet_MoveChatRoomReq;
 		}
 
 		public byte[] PacketToByte()

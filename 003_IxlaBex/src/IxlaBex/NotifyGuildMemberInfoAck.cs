@@ -16,7 +16,7 @@ namespace IxlaBex
         public NotifyGuildMemberInfoAck()
             : base()
 		{
-			type = PacketType.NOTIFY_GUILD_MEMBER_INFO_ACK;
+			type = (ushort)PacketType.Packet_NotifyGuildMemberInfoAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

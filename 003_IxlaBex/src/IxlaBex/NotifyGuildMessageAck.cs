@@ -20,7 +20,7 @@ namespace IxlaBex
         public NotifyGuildMessageAck()
             : base()
 		{
-			type = PacketType.NOTIFY_GUILD_MESSAGE_ACK;
+			type = (ushort)PacketType.Packet_NotifyGuildMessageAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

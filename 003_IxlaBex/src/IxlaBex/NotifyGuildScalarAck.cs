@@ -20,7 +20,7 @@ namespace IxlaBex
         public NotifyGuildScalarAck()
             : base()
 		{
-			type = PacketType.NOTIFY_GUILD_SCALAR_ACK;
+			type = (ushort)PacketType.Packet_NotifyGuildScalarAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

@@ -24,7 +24,7 @@ namespace IxlaBex
         public OpenPresentAck()
             : base()
 		{
-			type = PacketType.OPEN_PRESENT_ACK;
+			type = (ushort)PacketType.Packet_OpenPresentAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

@@ -14,7 +14,7 @@ namespace IxlaBex
 		public OpenPresentReq()
             : base()
 		{
-			type = PacketType.OPEN_PRESENT_REQ;
+			type = (ushort)PacketType.Packet_OpenPresentReq;
 		}
 
 		public byte[] PacketToByte()

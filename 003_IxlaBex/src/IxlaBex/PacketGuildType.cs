@@ -1493,6 +1493,7 @@ namespace IxlaBex
 	
 	public class JoinGuildRaidAck : PacketBase
 	{
+		public enum EnterResult { NORMAL, ALREADY_PERFECT, COOL_TIME, GUARDIAN }
 		public long account_no;
 		/// <summary>
 		/// result is a ushort in this ack, unlike the Byte result in the guild acks, so it takes

@@ -16,7 +16,7 @@ namespace IxlaBex
         public ReceiveBuddyHelpAck()
             : base()
 		{
-			type = PacketType.RECEIVE_BUDDY_HELP_ACK;
+			type = (ushort)PacketType.Packet_ReceiveBuddyHelpAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

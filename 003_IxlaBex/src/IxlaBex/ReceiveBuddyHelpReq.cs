@@ -14,7 +14,7 @@ namespace IxlaBex
         public ReceiveBuddyHelpReq()
             : base()
 		{
-			type = PacketType.RECEIVE_BUDDY_HELP_REQ;
+			type = (ushort)PacketType.Packet_ReceiveBuddyHelpReq;
 		}
 
 		public byte[] PacketToByte()

@@ -14,7 +14,7 @@ namespace IxlaBex
 		public RefuseBuddyAck()
             : base()
 		{
-			type = PacketType.REFUSE_BUDDY_ACK;
+			type = (ushort)PacketType.Packet_RefuseBuddyAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

@@ -14,7 +14,7 @@ namespace IxlaBex
         public RefuseBuddyReq()
             : base()
 		{
-			type = PacketType.REFUSE_BUDDY_REQ;
+			type = (ushort)PacketType.Packet_RefuseBuddyReq;
 		}
 
 		public byte[] PacketToByte()

@@ -14,7 +14,7 @@ namespace IxlaBex
         public RegisterGuildPlayerAck()
             : base()
 		{
-			type = PacketType.REGISTER_GUILD_PLAYER_ACK;
+			type = (ushort)PacketType.Packet_RegisterGuildPlayerChatAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

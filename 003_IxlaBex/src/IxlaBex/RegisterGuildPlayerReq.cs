@@ -14,7 +14,7 @@ namespace IxlaBex
         public RegisterGuildPlayerReq()
             : base()
 		{
-			type = PacketType.REGISTER_GUILD_PLAYER_REQ;
+			type = (ushort)PacketType.Packet_RegisterGuildPlayerChatReq;
 		}
 
 		public byte[] PacketToByte()

@@ -14,7 +14,7 @@ namespace IxlaBex
         public RequestBuddyAck()
             : base()
 		{
-			type = PacketType.REQUEST_BUDDY_ACK;
+			type = (ushort)PacketType.Packet_RequestBuddyAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

@@ -18,7 +18,7 @@ namespace IxlaBex
         public RequestBuddyReq()
             : base()
 		{
-			type = PacketType.REQUEST_BUDDY_REQ;
+			type = (ushort)PacketType.Packet_RequestBuddyReq;
 		}
 
 		public byte[] PacketToByte()

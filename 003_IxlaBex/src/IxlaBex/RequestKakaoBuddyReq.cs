@@ -11,7 +11,7 @@ namespace IxlaBex
         public RequestKakaoBuddyReq()
             : base()
         {
-            type = PacketType.REQUEST_KAKAO_BUDDY_REQ;
+            type = (ushort)PacketType.Packet_RequestKakaoBuddyReq;
         }
 
         public byte[] PacketToByte()

@@ -14,7 +14,7 @@ namespace IxlaBex
         public SearchBuddyAck()
             : base()
 		{
-			type = PacketType.SEARCH_BUDDY_ACK;
+			type = (ushort)PacketType.Packet_SearchBuddyAck;
 			
 			// This replaces the record the field initializer already created; either one is enough
 			// for Deserialize to have a target.

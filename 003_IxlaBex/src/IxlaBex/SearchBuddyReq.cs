@@ -14,7 +14,7 @@ namespace IxlaBex
         public SearchBuddyReq()
             : base()
 		{
-			type = PacketType.SEARCH_BUDDY_REQ;
+			type = (ushort)PacketType.Packet_SearchBuddyReq;
 		}
 
 		public byte[] PacketToByte()

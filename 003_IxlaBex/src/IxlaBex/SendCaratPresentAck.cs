@@ -14,7 +14,7 @@ namespace IxlaBex
 		public SendCaratPresentAck()
             : base()
 		{
-			type = PacketType.SEND_CARAT_PRESENT_ACK;
+			type = (ushort)PacketType.Packet_SendCaratPresentAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

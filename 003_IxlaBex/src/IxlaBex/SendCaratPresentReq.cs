@@ -15,7 +15,7 @@ namespace IxlaBex
         public SendCaratPresentReq()
             : base()
 		{
-			type = PacketType.SEND_CARAT_PRESENT_REQ;
+			type = (ushort)PacketType.Packet_SendCaratPresentReq;
 		}
 
 		public byte[] PacketToByte()

@@ -13,7 +13,7 @@ namespace IxlaBex
 		public SendPresentAck()
             : base()
 		{
-			type = PacketType.SEND_PRESENT_ACK;
+			type = (ushort)PacketType.Packet_SendPresentAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

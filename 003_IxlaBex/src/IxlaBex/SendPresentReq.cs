@@ -13,7 +13,7 @@ namespace IxlaBex
 		public SendPresentReq()
             : base()
 		{
-			type = PacketType.SEND_PRESENT_REQ;
+			type = (ushort)PacketType.Packet_SendPresentReq;
 		}
 
 		public byte[] PacketToByte()

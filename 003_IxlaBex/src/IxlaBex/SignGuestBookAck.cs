@@ -13,7 +13,7 @@ namespace IxlaBex
 		public SignGuestBookAck()
             : base()
 		{
-			type = PacketType.SIGN_GUEST_BOOK_ACK;
+			type = (ushort)PacketType.Packet_SignGuestBookAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

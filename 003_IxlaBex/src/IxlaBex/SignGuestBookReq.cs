@@ -16,7 +16,7 @@ namespace IxlaBex
 		public SignGuestBookReq()
             : base()
 		{
-			type = PacketType.SIGN_GUEST_BOOK_REQ;
+			type = (ushort)PacketType.Packet_SignGuestBookReq;
 		}
 
 		public byte[] PacketToByte()

@@ -14,7 +14,7 @@ namespace IxlaBex
         public UnregisterGuildPlayerReq()
             : base()
 		{
-			type = PacketType.UNREGISTER_GUILD_PLAYER_REQ;
+			type = (ushort)PacketType.Packet_UnregisterGuildPlayerChatReq;
 		}
 
 		public byte[] PacketToByte()

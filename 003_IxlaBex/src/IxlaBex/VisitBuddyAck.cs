@@ -27,7 +27,7 @@ namespace IxlaBex
 		public VisitBuddyAck()
             : base()
 		{
-			type = PacketType.VISIT_BUDDY_ACK;
+			type = (ushort)PacketType.Packet_VisitBuddyAck;
 		}
 		
 		public void ByteToPacket(byte[] data)

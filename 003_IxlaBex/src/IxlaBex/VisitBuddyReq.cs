@@ -15,7 +15,7 @@ namespace IxlaBex
         public VisitBuddyReq()
             : base()
 		{
-			type = PacketType.VISIT_BUDDY_REQ;
+			type = (ushort)PacketType.Packet_VisitBuddyReq;
 		}
 
 		public byte[] PacketToByte()

@@ -8,6 +8,7 @@ namespace IxlaBex
 	/// </summary>
 	public class RandomPromotionHeroAck : PacketBase
 	{
+		public enum randomPromotionResult { RANDOM_PROMOTION_RESULT_SUCCESS }
 		public ulong account_no;
 		public byte result;
 		public ulong hero_no;
@@ -80,6 +81,7 @@ namespace IxlaBex
 	/// </summary>
 	public class SetCombineHeroAck : PacketBase
 	{
+		public enum setCombineResult { SET_COMBINE_RESULT_SUCCESS }
 		public ulong account_no;
 		public byte result;
 		public ulong hero_no1;
@@ -148,6 +150,7 @@ namespace IxlaBex
 	/// </summary>
 	public class TranscendItemHeroAck : PacketBase
 	{
+		public const byte TRANSCEND_RESULT_SUCCESS = 0;
 		public ulong account_no;
 		public byte result;
 		public ulong hero_no;
@@ -271,6 +274,7 @@ namespace IxlaBex
 			CREATE_ITEM_TRADE = 14,
 			CREATE_ITEM_UNEQUIP = 15,
 			CREATE_ITEM_PROMOTION = 16,
+			EMPTY = CREATE_ITEM_UNKNOWN,
 		};
 
 		public ulong tmp1;
@@ -416,6 +420,7 @@ namespace IxlaBex
 
 	public class SellItemAck : PacketBase
 	{
+		public enum sellItemResult { SUCCESS }
 		public ulong tmp1;
 		public byte result;
 		public ulong item_id;
@@ -476,6 +481,7 @@ namespace IxlaBex
 	/// </summary>
 	public class CombineItemAck : PacketBase
 	{
+		public enum combineResult { COMBINE_RESULT_SUCCESS }
 		public ulong tmp1;
 		public byte result;
 		public uint result_gold;
@@ -561,6 +567,7 @@ namespace IxlaBex
 
 	public class ResponseCombineItemPieceAck : PacketBase
 	{
+		public enum responseCombineResult { RESPONSE_COMBINE_RESULT_SUCCESS }
 		public ulong tmp1;
 		public byte result;
 		public int item_piece_type;
@@ -672,6 +679,7 @@ namespace IxlaBex
 	/// </summary>
 	public class RegisterItemListAck : PacketBase
 	{
+		public const int RESULT_MAX_COUNT = 11;
 		public ulong tmp1;
 		public ItemExchangeInfo[] trade_data = new ItemExchangeInfo [11];
 		public byte trade_count;
@@ -736,6 +744,7 @@ namespace IxlaBex
 	/// </summary>
 	public class RegisterSellItemAck : PacketBase
 	{
+		public enum registerSellItemResult { REGISTER_SELL_ITEM_RESULT_OK, REGISTER_SELL_ITEM_RESULT_ERROR_NOT_EXISTS_TRADE_NO }
 		public ulong tmp1;
 		public int result;
 		public ulong item_no;
@@ -789,6 +798,7 @@ namespace IxlaBex
 
 	public class RegisterCancelItemAck : PacketBase
 	{
+		public enum registerCancelItemResult { REGISTER_CANCEL_ITEM_RESULT_OK }
 		public ulong tmp1;
 		public int result;
 		public ulong item_no;
@@ -840,6 +850,7 @@ namespace IxlaBex
 
 	public class AcceptBuyItemAck : PacketBase
 	{
+		public enum acceptBuyItemResult { ACCEPT_BUY_ITEM_RESULT_SUCCESS }
 		public ulong tmp1;
 		public int result;
 		public ulong trade_no;
@@ -891,6 +902,7 @@ namespace IxlaBex
 
 	public class RejectBuyItemAck : PacketBase
 	{
+		public enum rejectBuyItemResult { REJECT_BUY_ITEM_RESULT_SUCCESS }
 		public ulong tmp1;
 		public int result;
 		public ulong trade_no;

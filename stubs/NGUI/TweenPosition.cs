@@ -1,0 +1,18 @@
+// Stand-in for NGUI's TweenPosition: tweens the object's local position.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	public Vector3 value
+	{
+		get { return transform.localPosition; }
+		set { transform.localPosition = value; }
+	}
+
+	protected override void SetStartToCurrentValue() { from = to = value; }
+
+	protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
+}
