@@ -43,7 +43,7 @@ public class fcGM_Net_StartBattleAck : fcGameMessage
 
 	public override bool Update()
 	{
-		if(_eResult != fcE_START_BATTLE_ACK_TYPE.OK)
+		if(_eResult != fcE_START_BATTLE_ACK_TYPE.Ok)
 		{
             // Levels 4 and 8 are the battle and tutorial battle scenes checked again below. There
             // the result panel's mission controls are reset before the refusal message is shown.

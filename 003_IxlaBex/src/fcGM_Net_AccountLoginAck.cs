@@ -34,7 +34,7 @@ public class fcGM_Net_AccountLoginAck : fcGameMessage
 		
 		string strMassage = string.Empty;
 
-        if (_eResult == fcE_LOGIN_ERROR_TYPE.LOGIN_SUCCESS)
+        if (_eResult == fcE_LOGIN_ERROR_TYPE.LOGIN_NO_ERROR)
         {
 			if( 24 < _iExpired )
 			{

@@ -116,7 +116,7 @@ public class fcGM_Net_AddHeroAck : fcGameMessage
 				// 승급시 서버에서는 새영웅이 아님에도 불구하고
 				// 새영웅 획득과 동일하게 한후 장착 정보는 새영웅 생성 직후 넣어 줌.
 				// (뉴 캐릭터 일때는 서버에서 캐릭터 이펙트를 호출)
-				for(int i=0;i<(int) fcE_ITEM_TYPE.SlotMaxCount;i++)
+				for(int i=0;i<(int) fcE_ITEM_TYPE.Max;i++)
 				{
 					// Promotion copies the equipped items onto the new hero. Only _obectData
 					// filled from HeroInfo holds these keys.

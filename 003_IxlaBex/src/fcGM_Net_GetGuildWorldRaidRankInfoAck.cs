@@ -22,7 +22,7 @@ public class fcGM_Net_GetGuildWorldRaidRankInfoAck : fcGameMessage
 		int count = recv.guild_raid_data_count;
 
 		// Type 0 is the guild ranking; any other value is treated as contribution.
-		_eRaidPart = (recv.guild_raid_data_type == 0 ? fcE_RAID_PART.Ranking_Guild : fcE_RAID_PART.Ranking_GuildContribution);
+		_eRaidPart = (recv.guild_raid_data_type == 0 ? fcE_RAID_PART.Ranking_Guild : fcE_RAID_PART.Ranking_MyGuild);
 		// The list is cleared even on failure, so a failed answer leaves it empty rather than
 		// stale.
 		fcUIManager.m_MissionUI.p_RaidPanel.ClearRankingData(_eRaidPart);

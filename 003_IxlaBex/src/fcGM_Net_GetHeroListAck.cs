@@ -60,8 +60,8 @@ class fcGM_Net_GetHeroListAck : fcGameMessage
             {
                 characterObject.p_CharacterData.m_iItemIndex = objectData.m_iItemIndex;
                 // Loops over every slot, so objectData.m_ItemKey and m_ItemUnEquipCnt must hold at
-                // least SlotMaxCount entries.
-                for (int j = 0; j < (int)fcE_ITEM_TYPE.SlotMaxCount; j++)
+                // least Max entries.
+                for (int j = 0; j < (int)fcE_ITEM_TYPE.Max; j++)
                 {
                     characterObject.SetItem((fcE_ITEM_TYPE)j, objectData.m_ItemKey[j]);
                     characterObject.p_CharacterData.m_ItemUnEquipCnt[j] = objectData.m_ItemUnEquipCnt[j];

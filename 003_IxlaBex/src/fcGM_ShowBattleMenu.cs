@@ -12,7 +12,7 @@ public class fcGM_ShowBattleMenu : fcGameMessage
 	{
 		// Returning true keeps this message queued and retried each frame while the battle status
 		// is None.
-		if(fcBattleManager.Instance.p_eBattleStatus == fcE_BATTLE_STATUS.None)
+		if(fcBattleManager.Instance.p_eBattleStatus == fcE_BATTLE_STATUS.NONE)
 			return true;
 
 		// The menu is not shown over an open message box or tutorial box; in that case the message

@@ -637,7 +637,7 @@ public class fcGM_Net_PlayerBasicInfoAck : fcGameMessage
 		fcSingleton<fcPlayerInfo>.Instance.SetNotify((this._iRequestFriendCount > 0) ? fcE_NOTIFYUI.Friend : fcE_NOTIFYUI.None, true);
 		fcSingleton<fcPlayerInfo>.Instance.SetNotify((this._iNewGiftCount > 0) ? fcE_NOTIFYUI.Gift : fcE_NOTIFYUI.None, true);
 		fcSingleton<fcPlayerInfo>.Instance.SetNotify((this._iNewMessage > 0) ? fcE_NOTIFYUI.Message : fcE_NOTIFYUI.None, true);
-		fcSingleton<fcPlayerInfo>.Instance.SetNotify((this._iNewTrade > 0) ? fcE_NOTIFYUI.ExchangeHero : fcE_NOTIFYUI.None, true);
+		fcSingleton<fcPlayerInfo>.Instance.SetNotify((this._iNewTrade > 0) ? fcE_NOTIFYUI.Trade : fcE_NOTIFYUI.None, true);
 		fcSingleton<fcPlayerInfo>.Instance.m_iReaderHeroUID = this._iReaderHero;
 		fcSingleton<fcPlayerInfo>.Instance.m_iRecommendPerson = this._iRecommend;
 		// The flag is true for every value except 1.

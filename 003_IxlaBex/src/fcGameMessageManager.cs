@@ -152,7 +152,7 @@ public class fcGM_Net_BattleSetPlayerSkillListAck : fcGameMessage
 		if( fcUIManager.m_BattleUI == null )
 			return false;
 
-		if( fcBattleManager.Instance.p_eBattleStatus == fcE_BATTLE_STATUS.Wait || fcBattleManager.Instance.p_eBattleStatus == fcE_BATTLE_STATUS.None )
+		if( fcBattleManager.Instance.p_eBattleStatus == fcE_BATTLE_STATUS.Wait || fcBattleManager.Instance.p_eBattleStatus == fcE_BATTLE_STATUS.NONE )
 		{
 			return true;
 		}
@@ -786,7 +786,7 @@ public class fcGM_Net_NotifyGuildMemberInfoAck : fcGameMessage
 					fcUIManager.m_GuildUI.p_scGuildInfo.UpdateGuildMember();
 			}
 		}
-		else if( ackType == fcE_GUILD_NOTIFY_TYPE.DISSOLVE )
+		else if( ackType == fcE_GUILD_NOTIFY_TYPE.DELETED )
 		{
 			fcSingleton<fcGuildManager>.Instance.m_cRequestGuildInfo._ulNo = 0;
 			

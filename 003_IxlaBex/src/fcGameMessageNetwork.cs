@@ -502,9 +502,9 @@ public class fcGM_Net_RefreshMessageAck : fcGameMessage
 		
 		// When a count is 0, the value passed is 0 and not a notify type, and the flag is still
 		// true.
-		fcSingleton<fcPlayerInfo>.Instance.SetNotify((cPacket.new_present>0) ? fcE_NOTIFYUI.UI_MAINDOWN_MESSAGE : 0, true);
-		fcSingleton<fcPlayerInfo>.Instance.SetNotify((cPacket.new_message>0) ? fcE_NOTIFYUI.UI_GUILD_REQUEST : 0, true);
-		fcSingleton<fcPlayerInfo>.Instance.SetNotify((cPacket.new_requests_to_join_guild>0) ? fcE_NOTIFYUI.UI_GUILD_REQUESTS_TO_JOIN_GUILD : 0, true);
+		fcSingleton<fcPlayerInfo>.Instance.SetNotify((cPacket.new_present>0) ? fcE_NOTIFYUI.Gift : 0, true);
+		fcSingleton<fcPlayerInfo>.Instance.SetNotify((cPacket.new_message>0) ? fcE_NOTIFYUI.Message : 0, true);
+		fcSingleton<fcPlayerInfo>.Instance.SetNotify((cPacket.new_requests_to_join_guild>0) ? fcE_NOTIFYUI.GuildRequest : 0, true);
 		
 		//메인에서 UI갱신
 		if (Application.loadedLevel == (int)fcGAME_TYPE.MainScene)

@@ -309,6 +309,7 @@ public class fcNetClient
 			Debug.Log("=======================ObjectDisposedException : " + size.ToString());
 			return;
 		}
+		catch (System.IO.IOException e) when ((e.InnerException as SocketException)?.SocketErrorCode == SocketError.OperationAborted) { return; }
 		catch (Exception e)
 		{
 			Disconnect(5, true, e.Message);

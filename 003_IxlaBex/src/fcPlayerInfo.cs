@@ -955,7 +955,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
         return m_iUINotify;
     }
 
-    public void SetNotify(fcE_NOTIFYUI uiType, bool bSet)
+    public void SetNotify(fcE_NOTIFYUI uiType, bool bSet = true)
     {
         if (bSet)
             m_iUINotify += ~m_iUINotify & (int)uiType;

@@ -878,7 +878,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	/// <summary>
 	/// Includes obj itself and returns the first depth-first match.
 	/// </summary>
-	public GameObject FindChild(GameObject obj, string strName)
+	public GameObject FindChild(GameObject obj, string strName, bool bNested = false)
 	{
 		if (null == obj)
 			return null;
@@ -891,12 +891,14 @@ public class fcUIManager : fcSingleton<fcUIManager>
 			if (null == child)
 				continue;
 
-			GameObject thisObj = FindChild(child.gameObject, strName);
+			GameObject thisObj = FindChild(child.gameObject, strName, true);
 			if (thisObj != null)
 				return thisObj;
 		}
 
-		return null;
+		// Not among the children: the engine's own lookup answers (an object of the unwritten scene).
+		Transform found = bNested ? null : obj.transform.Find(strName);
+		return found == null ? null : found.gameObject;
 	}
 
 	/// <summary>

@@ -74,7 +74,7 @@ public static class NGUITools
 			Camera cam = cams[i] as Camera;
 			if (cam != null && (cam.cullingMask & mask) != 0) return cam;
 		}
-		return cams.Length > 0 ? cams[0] as Camera : null;
+		return cams.Length > 0 ? cams[0] as Camera : Camera.main;
 	}
 
 	// The first T on the object or one of its parents.

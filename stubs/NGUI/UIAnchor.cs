@@ -9,4 +9,10 @@ public class UIAnchor : MonoBehaviour
 	public Camera uiCamera = null;
 	public Side side = Side.Center;
 	public bool runOnlyOnce = true;
+
+	// As NGUI does when none is set: the camera that draws this object's layer.
+	void Awake()
+	{
+		if (uiCamera == null) uiCamera = NGUITools.FindCameraForLayer(gameObject.layer);
+	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the Android Java bridge. There is no Java VM here: calls do nothing and
-// return the type's default.
+// return the type's default; a Java object asked for is an inert object whose calls do nothing too.
 using System;
 
 namespace UnityEngine
@@ -11,10 +11,17 @@ namespace UnityEngine
         internal string className { get; private set; }
 
         public void Call(string methodName, params object[] args) { }
-        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Inert<ReturnType>(methodName); }
         public void CallStatic(string methodName, params object[] args) { }
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
-        public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Inert<ReturnType>(methodName); }
+        public FieldType GetStatic<FieldType>(string fieldName) { return Inert<FieldType>(fieldName); }
+
+        static T Inert<T>(string name)
+        {
+            if (typeof(T) == typeof(AndroidJavaObject))
+                return (T)(object)new AndroidJavaObject(name);
+            return default(T);
+        }
         public void Dispose() { }
     }
 

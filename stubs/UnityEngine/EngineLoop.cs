@@ -59,6 +59,28 @@ namespace UnityEngine
             list.Add(new KeyValuePair<string, Type>(objectName, component));
         }
 
+        static readonly Dictionary<string, List<KeyValuePair<string, Type>>> s_prefabs = new Dictionary<string, List<KeyValuePair<string, Type>>>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>The unwritten prefab <paramref name="prefabName"/> holds a child <paramref name="objectName"/> with
+        /// <paramref name="component"/>: its blank placeholder, and so every copy of it, carries that child.</summary>
+        public static void RegisterPrefab(string prefabName, string objectName, Type component)
+        {
+            List<KeyValuePair<string, Type>> list;
+            if (!s_prefabs.TryGetValue(prefabName, out list)) s_prefabs[prefabName] = list = new List<KeyValuePair<string, Type>>();
+            list.Add(new KeyValuePair<string, Type>(objectName, component));
+        }
+
+        internal static void FillPrefab(GameObject template)
+        {
+            List<KeyValuePair<string, Type>> list;
+            if (!s_prefabs.TryGetValue(System.IO.Path.GetFileNameWithoutExtension(template.name), out list)) return;
+            foreach (KeyValuePair<string, Type> entry in list)
+            {
+                Transform child = template.m_transform.Find(entry.Key);
+                child.m_gameObject.AddComponent(entry.Value);
+            }
+        }
+
         /// <summary>What Application.LoadLevel(index) does: inside a frame the load happens at the end of
         /// that frame; outside a frame (host start, tests) at once.</summary>
         public static void LoadScene(int index)
@@ -135,6 +157,7 @@ namespace UnityEngine
             s_coroutines.Clear();
             s_destroyQueue.Clear();
             s_scenes.Clear();
+            s_prefabs.Clear();
             s_pendingLevel = -1;
             s_holdAwake = 0;
             s_frameCount = 0;
@@ -213,6 +236,26 @@ namespace UnityEngine
             return c;
         }
 
+        // The unwritten scene holds a few numbered objects of one name ("Slot1", "Desc_02", ...): code that
+        // looks them up one by one until one is missing stops after this many.
+        const int NumberedPlaceholders = 32;
+
+        /// <summary>A placeholder for an object of the unwritten scene; null past the numbered ones it holds.</summary>
+        internal static Transform FindPlaceholder(string name, Transform parent)
+        {
+            string stem = name.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9');
+            if (stem.Length < name.Length)
+            {
+                int count = 0;
+                foreach (GameObject g in s_objects.ToArray())
+                    if (!g.m_destroyed && g.m_placeholder && g.m_transform.m_parent == parent && g.name.Length > stem.Length
+                        && g.name.StartsWith(stem, StringComparison.Ordinal) && g.name.Substring(stem.Length).TrimStart('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length == 0)
+                        count++;
+                if (count >= NumberedPlaceholders) return null;
+            }
+            return CreatePlaceholder(name, parent);
+        }
+
         internal static Transform CreatePlaceholder(string name, Transform parent)
         {
             GameObject go = new GameObject(name);
@@ -271,18 +314,28 @@ namespace UnityEngine
                 if (i == 0)
                 {
                     foreach (GameObject g in s_objects.ToArray())
-                        if (!g.m_destroyed && g.m_transform.m_parent == null && g.name == parts[0]) { next = g.m_transform; break; }
+                        if (!g.m_destroyed && IsSceneTop(g.m_transform) && g.name == parts[0]) { next = g.m_transform; break; }
                 }
                 else
                 {
                     foreach (Transform c in t.m_children)
                         if (!c.m_destroyed && c.m_gameObject.name == parts[i]) { next = c; break; }
                 }
-                if (next == null) next = CreatePlaceholder(parts[i], t);
+                // A scene object stands under the scene's (unwritten) root, as NGUI widgets stand under
+                // their UI root: each found top object gets a placeholder root of its own.
+                if (next == null) next = FindPlaceholder(parts[i], t != null ? t : CreatePlaceholder(PlaceholderRoot, null));
                 else if (!next.m_gameObject.m_activeSelf) return null;
+                if (next == null) return null;
                 t = next;
             }
             return t.m_gameObject;
+        }
+
+        const string PlaceholderRoot = "UI Root";
+
+        static bool IsSceneTop(Transform t)
+        {
+            return t.m_parent == null || (t.m_parent.m_parent == null && t.m_parent.m_gameObject.m_placeholder && t.m_parent.m_gameObject.name == PlaceholderRoot);
         }
 
         static bool PathMatches(GameObject g, string[] parts, bool rooted)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: rendering state holders (renderers, meshes, materials, shaders, textures,
-// cameras, lights, render settings). Nothing is drawn; each keeps what it is given.
+// cameras, lightmaps, render and quality settings). Nothing is drawn; each keeps what it is given.
 using System;
 using System.Collections.Generic;
 

@@ -151,7 +151,11 @@ namespace UnityEngine
                 Object o;
                 if (s_cache.TryGetValue(key, out o) && !Object.IsNull(o)) return o;
                 string name = Path.GetFileName(path.Replace('\\', '/'));
-                if (type == null || type == typeof(Object) || type == typeof(GameObject)) o = new GameObject(name, true);
+                if (type == null || type == typeof(Object) || type == typeof(GameObject))
+                {
+                    o = new GameObject(name, true);
+                    EngineLoop.FillPrefab((GameObject)o);
+                }
                 else if (type.IsAssignableFrom(typeof(Texture2D))) o = new Texture2D(0, 0);
                 else if (type == typeof(AudioClip)) o = new AudioClip();
                 else if (type == typeof(Material)) o = new Material((Shader)null);
@@ -188,9 +192,23 @@ namespace UnityEngine
             List<string> files = new List<string>(Directory.GetFiles(dir, "*", SearchOption.AllDirectories));
             files.Sort(StringComparer.Ordinal);
             foreach (string f in files)
-                if (Fits(f, null)) r.Add(LoadFile(f));
+                if (Fits(f, null) && Path.GetFileName(f) != PlaceholderList) r.Add(LoadFile(f));
+            // The built-in prefabs and art that are not written as files are named in Placeholders.txt:
+            // each answers with a blank placeholder.
+            string list = Path.Combine(dir, PlaceholderList);
+            if (File.Exists(list))
+                foreach (string line in File.ReadAllLines(list))
+                {
+                    string entry = line.Trim();
+                    if (entry.Length == 0 || entry.StartsWith(";")) continue;
+                    string ext = Path.GetExtension(entry).ToLowerInvariant();
+                    Type type = ext == ".png" ? typeof(Texture2D) : ext == ".ttf" ? typeof(Font) : typeof(GameObject);
+                    r.Add(Blank(Path.GetFileNameWithoutExtension(entry), type));
+                }
             return r.ToArray();
         }
+
+        const string PlaceholderList = "Placeholders.txt";
 
         public static void UnloadAsset(Object assetToUnload) { }
 

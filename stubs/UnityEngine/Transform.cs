@@ -107,6 +107,9 @@ namespace UnityEngine
 
         public Transform GetChild(int index)
         {
+            // An object of the unwritten scene answers for the children it would hold.
+            if (index >= m_children.Count && index >= 0 && m_gameObject.IsPlaceholderTree)
+                while (m_children.Count <= index) EngineLoop.CreatePlaceholder("Child" + m_children.Count, this);
             if (index < 0 || index >= m_children.Count) throw new UnityException("Transform child out of bounds");
             return m_children[index];
         }
@@ -128,7 +131,8 @@ namespace UnityEngine
                 Transform next = null;
                 foreach (Transform c in t.m_children)
                     if (c.m_gameObject.name == part && !c.m_destroyed) { next = c; break; }
-                if (next == null) next = EngineLoop.CreatePlaceholder(part, t);
+                if (next == null) next = EngineLoop.FindPlaceholder(part, t);
+                if (next == null) return null;
                 t = next;
             }
             return t;

@@ -1,0 +1,312 @@
+// Stand-in for the game server: one client connection. The server speaks first with AuthorizeReq:
+// tmp1 = 1 on a load-balancer connection (the client answers with CheckAccountReq), tmp1 = 6 on the
+// connection the client opens after GetGatewayInfoAck (it answers with AccountLoginReq). Each request
+// is answered from the account the login belongs to; requests that need no answer are only logged.
+using System;
+using System.Net.Sockets;
+using IxlaBex;
+
+namespace GameServer
+{
+    public class Connection
+    {
+        readonly Server _server;
+        readonly TcpClient _client;
+        readonly NetworkStream _stream;
+        readonly string _name;
+        Account _account;
+
+        public Connection(Server server, TcpClient client, int number)
+        {
+            _server = server;
+            _client = client;
+            _stream = client.GetStream();
+            _name = "#" + number;
+        }
+
+        public void Run()
+        {
+            try
+            {
+                bool gateway = _server.TakeGatewayTicket();
+                Log("connected as " + (gateway ? "gateway" : "load balancer"));
+                Send(new AuthorizeReq { tmp1 = (short)(gateway ? 6 : 1) });
+
+                FrameReader reader = new FrameReader();
+                byte[] buffer = new byte[0x3000];
+                int read;
+                while ((read = _stream.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    reader.Feed(buffer, read);
+                    byte[] frame;
+                    while ((frame = reader.Next()) != null)
+                        Handle(Frames.Unmask(frame));
+                }
+                Log("closed by the client");
+            }
+            catch (Exception e)
+            {
+                Log("closed: " + e.Message);
+            }
+            finally
+            {
+                _client.Close();
+            }
+        }
+
+        void Handle(byte[] frame)
+        {
+            PacketType type = (PacketType)Frames.Type(frame);
+            Log("<- " + type);
+            switch (type)
+            {
+                case PacketType.Packet_CheckAccountReq: CheckAccount(Wire.Read<CheckAccountReq>(frame)); break;
+                case PacketType.Packet_GetGatewayInfoReq: GetGatewayInfo(Wire.Read<GetGatewayInfoReq>(frame)); break;
+                case PacketType.Packet_AccountLoginReq: AccountLogin(Wire.Read<AccountLoginReq>(frame)); break;
+                case PacketType.Packet_GetPlayerListReq: GetPlayerList(); break;
+                case PacketType.Packet_GetPlayerBasicInfoReq: GetPlayerBasicInfo(); break;
+                case PacketType.Packet_CreatePlayerReq: CreatePlayer(Wire.Read<CreatePlayerReq>(frame)); break;
+                case PacketType.Packet_ActiveMainSceneReq: Send(new ActiveMainSceneAck { tmp1 = PlayerNo() }); break;
+                case PacketType.Packet_RegisterPlayerChatReq: RegisterPlayerChat(Wire.Read<RegisterPlayerChatReq>(frame)); break;
+                case PacketType.Packet_CompleteTutorialReq: CompleteTutorial(Wire.Read<CompleteTutorialReq>(frame)); break;
+                case PacketType.Packet_KeepAliveReq:
+                case PacketType.Packet_DeviceInfoReq:
+                    break; // nothing is answered
+                default:
+                    Log("   (no answer for " + type + ")");
+                    break;
+            }
+        }
+
+        void CheckAccount(CheckAccountReq req)
+        {
+            // Guests send their device's MAC address as id1 (empty where the device gives none) and
+            // the device id as id2; a platform login sends the platform's user id as id1.
+            string id1 = Wire.Decode31(req.id1, 36);
+            string id2 = Wire.Decode31(req.id2, 36);
+            string loginId = id1.Length > 0 ? id1 : id2;
+            CheckAccountAck ack = new CheckAccountAck { session_id = req.session_id };
+            if (loginId.Length == 0)
+            {
+                ack.result = 1; // LOGIN_ID_ERROR: nothing names the user
+            }
+            else
+            {
+                Account account = _server.Accounts.Check(req.publisher_type + ":" + loginId, req.publisher_type);
+                ack.publisher_no = account.PublisherNo;
+                ack.certified_key = account.CertifiedKey;
+                ack.account_no = account.AccountNo;
+                Log("   login id " + loginId + " (publisher type " + req.publisher_type + ") -> publisher no " + account.PublisherNo);
+            }
+            Send(ack);
+        }
+
+        void GetGatewayInfo(GetGatewayInfoReq req)
+        {
+            // The gateway is this same server: the client's next connection is taken as a gateway one.
+            _server.AddGatewayTicket();
+            byte[] ip = _server.Address.GetAddressBytes();
+            Send(new GetGatewayInfoAck
+            {
+                ip = BitConverter.ToUInt32(ip, 0),
+                dns = Wire.Chars(_server.Address.ToString(), 66),
+                port = (ushort)_server.Port,
+            });
+        }
+
+        void AccountLogin(AccountLoginReq req)
+        {
+            Account account = _server.Accounts.FindByPublisherNo(req.publisher_no);
+            fcE_LOGIN_ERROR_TYPE result = fcE_LOGIN_ERROR_TYPE.LOGIN_NO_ERROR;
+            if (account == null)
+                result = fcE_LOGIN_ERROR_TYPE.LOGIN_ID_ERROR;
+            else if (req.certified_key != account.CertifiedKey)
+                result = fcE_LOGIN_ERROR_TYPE.LOGIN_NOT_AUTH;
+            else if (_server.ClientVersion.HasValue && req.client_version != _server.ClientVersion.Value)
+                result = fcE_LOGIN_ERROR_TYPE.ERROR_VERSION;
+            else if (req.data_version != _server.DataVersion)
+                result = fcE_LOGIN_ERROR_TYPE.ERROR_DATAVERSION;
+            Log("   publisher no " + req.publisher_no + ", client version " + req.client_version + ", data version "
+                + req.data_version + " -> " + result);
+            if (result == fcE_LOGIN_ERROR_TYPE.LOGIN_NO_ERROR)
+                _account = account;
+            Send(new AccountLoginAck
+            {
+                seltenor_account_no = account != null ? account.AccountNo : 0,
+                result = (int)result,
+                publisher_type = req.publisher_type,
+                publisher_no = req.publisher_no,
+                certified_key = account != null ? account.CertifiedKey : 0,
+                access_token = req.access_token,
+                id1 = req.id1,
+                os = req.os,
+            });
+        }
+
+        void GetPlayerList()
+        {
+            if (!LoggedIn())
+                return;
+            GetPlayerListAck ack = new GetPlayerListAck { account_no = _account.AccountNo };
+            Player player = _account.Player;
+            if (player != null)
+            {
+                ack.login_player_list_count = 1;
+                ack.login_player_list[0] = new LoginPlayerList
+                {
+                    account_no = player.No,
+                    name = Wire.Chars(player.Name, 13),
+                    leader_hero_key = (ushort)LeaderKey(player),
+                    level = (ushort)player.Level,
+                };
+            }
+            Send(ack);
+        }
+
+        void GetPlayerBasicInfo()
+        {
+            if (!LoggedIn())
+                return;
+            Player player = _account.Player;
+            if (player == null)
+            {
+                Send(new GetPlayerBasicInfoAck { result = 1 }); // no character yet: the client creates one
+                return;
+            }
+            // The last finished tutorial step: the highest tutorial key completed (0 for none).
+            int tutorialStep = 0;
+            lock (player)
+                player.CompletedTutorials.ForEach(key => tutorialStep = Math.Max(tutorialStep, Math.Min((int)key, 255)));
+            Send(new GetPlayerBasicInfoAck
+            {
+                tmp1 = (long)player.No,
+                name = Wire.Chars(player.Name, 13),
+                representative_hero_no = player.LeaderHeroId,
+                tutorial_done = (byte)(tutorialStep > 0 ? 1 : 0),
+                tutorial_step = (byte)tutorialStep,
+                event_date_time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+            });
+            SendPlayerState(player);
+        }
+
+        /// <summary>
+        /// The player's state, pushed after a successful GetPlayerBasicInfoAck: completed tutorials,
+        /// level and money, heroes, decks, items, battle record, and PlayerInfoFinishAck last.
+        /// </summary>
+        void SendPlayerState(Player player)
+        {
+            GetTutorialInfoAck tutorials = new GetTutorialInfoAck { account_no = player.No };
+            lock (player)
+            {
+                for (int i = 0; i < player.CompletedTutorials.Count && i < tutorials.tutorial_index.Length; i++)
+                    tutorials.tutorial_index[i] = player.CompletedTutorials[i];
+            }
+            Send(tutorials);
+
+            Send(new GetPlayerAdditoryInfoAck
+            {
+                tmp1 = (long)player.No,
+                level = player.Level,
+                exp = player.Exp,
+                honor = player.Honor,
+                game_money = player.Gold,
+                cash_money_purchase = player.CaratPurchase,
+                cash_money_reward = player.CaratReward,
+                reason = (byte)GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT,
+                deck_no = player.DeckNo,
+            });
+
+            // Heroes go in blocks of 20, numbered by sequence.
+            for (int first = 0, sequence = 0; first == 0 || first < player.Heroes.Count; first += 20, sequence++)
+            {
+                GetHeroListAck heroes = new GetHeroListAck { tmp1 = player.No, sequence = (byte)sequence };
+                for (int i = 0; i < 20 && first + i < player.Heroes.Count; i++)
+                {
+                    Hero hero = player.Heroes[first + i];
+                    heroes.hero_data[i].id = hero.Id;
+                    heroes.hero_data[i].key = hero.Key;
+                    heroes.hero_data[i].level = hero.Level;
+                    heroes.hero_count++;
+                }
+                Send(heroes);
+            }
+
+            foreach (var deck in player.Decks)
+                Send(new GetHeroDeckAck { tmp1 = player.No, deck_no = deck.Key, hero_id = (ulong[])deck.Value.Clone() });
+
+            Send(new GetItemListAck { tmp1 = player.No });
+            Send(new GetPlayerBattleRecordAck { tmp1 = (long)player.No });
+            Send(new PlayerInfoFinishAck { tmp1 = (long)player.No });
+        }
+
+        void CreatePlayer(CreatePlayerReq req)
+        {
+            if (!LoggedIn())
+                return;
+            string name = Wire.Decode31(req.name, 12);
+            short result = 0;
+            if (name.Trim().Length == 0)
+                result = 20; // WRONG_NICKNAME
+            else if (_server.Accounts.CreatePlayer(_account, name) == null)
+                result = 1; // the account has its character already
+            Log("   name " + name + " -> result " + result);
+            Send(new CreatePlayerAck { tmp1 = (long)_account.AccountNo, result = result });
+        }
+
+        void RegisterPlayerChat(RegisterPlayerChatReq req)
+        {
+            string language = Wire.Decode31(req.language, 10);
+            if (_account != null && _account.Player != null)
+                _account.Player.ChatLanguage = language;
+            Send(new RegisterPlayerChatAck { tmp1 = PlayerNo(), language = Wire.Chars(language, 11), room = 0 });
+        }
+
+        void CompleteTutorial(CompleteTutorialReq req)
+        {
+            ushort key = (ushort)req.tutorial_key;
+            Player player = _account != null ? _account.Player : null;
+            byte result = 1;
+            if (player != null)
+            {
+                lock (player)
+                {
+                    if (!player.CompletedTutorials.Contains(key))
+                        player.CompletedTutorials.Add(key);
+                }
+                result = 0;
+            }
+            Send(new CompleteTutorialAck { tmp1 = (long)PlayerNo(), result = result, tutorial_key = key });
+        }
+
+        bool LoggedIn()
+        {
+            if (_account != null)
+                return true;
+            Log("   (not logged in: no answer)");
+            return false;
+        }
+
+        ulong PlayerNo()
+        {
+            return _account != null && _account.Player != null ? _account.Player.No : 0;
+        }
+
+        static int LeaderKey(Player player)
+        {
+            Hero leader = player.Heroes.Find(h => h.Id == player.LeaderHeroId);
+            return leader != null ? leader.Key : 0;
+        }
+
+        void Send(PacketBase packet)
+        {
+            byte[] data = Wire.Write(packet);
+            _stream.Write(data, 0, data.Length);
+            Log("-> " + (PacketType)packet.type + " (" + data.Length + " bytes)");
+        }
+
+        void Log(string text)
+        {
+            Console.WriteLine("[GameServer " + _name + "] " + text);
+        }
+    }
+}
