@@ -21,18 +21,25 @@ public static class Program
         EngineLoop.RegisterScene(7, "TutorialBattleLoadingSceneObject", typeof(fcTutorialBattleLoadingSceneObject));
         EngineLoop.RegisterScene(8, "TutorialBattleSceneObject", typeof(fcTutorialBattleSceneObject));
 
-        // The scripts the unwritten prefabs carry that nothing looks up (they register themselves in Awake).
-        EngineLoop.RegisterPrefab("GlobalUI", "Chat", typeof(fcUIC_Chat));
-        EngineLoop.RegisterPrefab("GlobalUI", "FadeInOut", typeof(fcUIC_FadeInOut));
-        EngineLoop.RegisterPrefab("GlobalUI", "GameNotifyMessage", typeof(fcUIC_GameNotifyMessage));
-        EngineLoop.RegisterPrefab("GlobalUI", "EffectNotifyMessage", typeof(fcUIC_EffectNotifyMessage));
-        EngineLoop.RegisterPrefab("GlobalUI", "Information", typeof(fcUIC_Information));
-        EngineLoop.RegisterPrefab("GlobalUI", "InputUI", typeof(fcUIC_InputUI));
-        EngineLoop.RegisterPrefab("GlobalUI", "LevelUpReward", typeof(fcUIC_LevelUpReward));
-        EngineLoop.RegisterPrefab("GlobalUI", "StageRewardMessage", typeof(fcUIC_StageRewardMessage));
-        EngineLoop.RegisterPrefab("GlobalUI", "StoryCutScene", typeof(fcUIC_StoryCutScene));
-        EngineLoop.RegisterPrefab("GlobalUI", "BigSale", typeof(fcUIM_Shop_BigSalePanel));
-        EngineLoop.RegisterPrefab("GlobalUI", "BonusHero", typeof(fcUIM_Shop_BonusHeroPanel));
+        // The unwritten prefabs: the objects the code finds in them by name, and the scripts they carry that
+        // nothing looks up (they register themselves in Awake), each in a panel of its own (screens hide
+        // their parent).
+        EngineLoop.RegisterPrefab("GlobalUI", null, typeof(fcGlobalUI));
+        foreach (string name in new[] { "MessageBox", "TutorialUI", "TutorialBox", "TutorialFocus", "UICommon",
+            "FrontUIPanel", "FrontUIPanel2", "UITooltip", "UITooltip2", "UITooltipPanel2", "InformationPanel",
+            "OptionPanel", "BattleStartMessage", "Popup_Recommendation", "FullScreenBG" })
+            EngineLoop.RegisterPrefab("GlobalUI", name + "Panel/" + name, null);
+        EngineLoop.RegisterPrefab("GlobalUI", "ChatPanel/Chat", typeof(fcUIC_Chat));
+        EngineLoop.RegisterPrefab("GlobalUI", "FadeInOutPanel/FadeInOut", typeof(fcUIC_FadeInOut));
+        EngineLoop.RegisterPrefab("GlobalUI", "GameNotifyMessagePanel/GameNotifyMessage", typeof(fcUIC_GameNotifyMessage));
+        EngineLoop.RegisterPrefab("GlobalUI", "EffectNotifyMessagePanel/EffectNotifyMessage", typeof(fcUIC_EffectNotifyMessage));
+        EngineLoop.RegisterPrefab("GlobalUI", "InformationPanel/Information", typeof(fcUIC_Information));
+        EngineLoop.RegisterPrefab("GlobalUI", "InputUIPanel/InputUI", typeof(fcUIC_InputUI));
+        EngineLoop.RegisterPrefab("GlobalUI", "LevelUpRewardPanel/LevelUpReward", typeof(fcUIC_LevelUpReward));
+        EngineLoop.RegisterPrefab("GlobalUI", "StageRewardMessagePanel/StageRewardMessage", typeof(fcUIC_StageRewardMessage));
+        EngineLoop.RegisterPrefab("GlobalUI", "StoryCutScenePanel/StoryCutScene", typeof(fcUIC_StoryCutScene));
+        EngineLoop.RegisterPrefab("GlobalUI", "BigSalePanel/BigSale", typeof(fcUIM_Shop_BigSalePanel));
+        EngineLoop.RegisterPrefab("GlobalUI", "BonusHeroPanel/BonusHero", typeof(fcUIM_Shop_BonusHeroPanel));
         // The screens each scene's UI prefab holds, found by name through fcUIManager.
         EngineLoop.RegisterPrefab("UI_Login_Root", "UIL_Login", typeof(fcUIL_Login));
         EngineLoop.RegisterPrefab("UI_Main", "UIM_Main", typeof(fcUIM_Main));

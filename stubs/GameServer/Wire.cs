@@ -76,8 +76,6 @@ namespace GameServer
             Layouts[typeof(T)] = list.ToArray();
         }
 
-        public static bool Knows(Type type) { return Layouts.ContainsKey(type); }
-
         /// <summary>A reply as the client's ByteToPacket reads it: header, then the fields; length at bytes 0-1.</summary>
         public static byte[] Write(PacketBase packet)
         {

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the Android Java bridge. There is no Java VM here: calls do nothing and
-// return the type's default; a Java object asked for is an inert object whose calls do nothing too.
+// return the type's default (an empty text for a string); a Java object asked for is an inert object whose
+// calls do nothing too.
 using System;
 
 namespace UnityEngine
@@ -20,6 +21,8 @@ namespace UnityEngine
         {
             if (typeof(T) == typeof(AndroidJavaObject))
                 return (T)(object)new AndroidJavaObject(name);
+            if (typeof(T) == typeof(string))
+                return (T)(object)"";
             return default(T);
         }
         public void Dispose() { }

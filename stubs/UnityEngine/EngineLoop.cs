@@ -61,8 +61,9 @@ namespace UnityEngine
 
         static readonly Dictionary<string, List<KeyValuePair<string, Type>>> s_prefabs = new Dictionary<string, List<KeyValuePair<string, Type>>>(StringComparer.OrdinalIgnoreCase);
 
-        /// <summary>The unwritten prefab <paramref name="prefabName"/> holds a child <paramref name="objectName"/> with
-        /// <paramref name="component"/>: its blank placeholder, and so every copy of it, carries that child.</summary>
+        /// <summary>The unwritten prefab <paramref name="prefabName"/> holds a child <paramref name="objectName"/> (null: the
+        /// prefab's own object) with <paramref name="component"/> (null: none): its blank placeholder, and so every
+        /// copy of it, carries that child.</summary>
         public static void RegisterPrefab(string prefabName, string objectName, Type component)
         {
             List<KeyValuePair<string, Type>> list;
@@ -73,11 +74,15 @@ namespace UnityEngine
         internal static void FillPrefab(GameObject template)
         {
             List<KeyValuePair<string, Type>> list;
-            if (!s_prefabs.TryGetValue(System.IO.Path.GetFileNameWithoutExtension(template.name), out list)) return;
+            string name = System.IO.Path.GetFileNameWithoutExtension(template.name);
+            if (!s_prefabs.TryGetValue(name, out list)) return;
+            // An asset bundle answers a name in any case with the asset as it is named.
+            foreach (string registered in s_prefabs.Keys)
+                if (string.Equals(registered, name, StringComparison.OrdinalIgnoreCase)) template.name = registered;
             foreach (KeyValuePair<string, Type> entry in list)
             {
-                Transform child = template.m_transform.Find(entry.Key);
-                child.m_gameObject.AddComponent(entry.Value);
+                Transform child = entry.Key == null ? template.m_transform : template.m_transform.Find(entry.Key);
+                if (entry.Value != null) child.m_gameObject.AddComponent(entry.Value);
             }
         }
 

@@ -154,7 +154,6 @@ namespace UnityEngine
                 if (type == null || type == typeof(Object) || type == typeof(GameObject))
                 {
                     o = new GameObject(name, true);
-                    EngineLoop.FillPrefab((GameObject)o);
                 }
                 else if (type.IsAssignableFrom(typeof(Texture2D))) o = new Texture2D(0, 0);
                 else if (type == typeof(AudioClip)) o = new AudioClip();
@@ -165,6 +164,7 @@ namespace UnityEngine
                     o = (Object)Activator.CreateInstance(type);
                 else return null;
                 o.name = name;
+                if (o is GameObject) EngineLoop.FillPrefab((GameObject)o);
                 s_cache[key] = o;
                 return o;
             }
