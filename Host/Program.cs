@@ -30,10 +30,14 @@ public static class Program
             "OptionPanel", "BattleStartMessage", "Popup_Recommendation", "FullScreenBG" })
             EngineLoop.RegisterPrefab("GlobalUI", name + "Panel/" + name, null);
         EngineLoop.RegisterPrefab("GlobalUI", "ChatPanel/Chat", typeof(fcUIC_Chat));
+        // The chat's widgets outside its panel, found by name in every scene.
+        foreach (string name in new[] { "ChatPanelToggleButton", "MainOneLineChat", "MainLineChatShowPos", "MainLineChatHidePos", "ChatInput" })
+            EngineLoop.RegisterPrefab("GlobalUI", "ChatPanel/" + name, null);
         EngineLoop.RegisterPrefab("GlobalUI", "FadeInOutPanel/FadeInOut", typeof(fcUIC_FadeInOut));
         EngineLoop.RegisterPrefab("GlobalUI", "GameNotifyMessagePanel/GameNotifyMessage", typeof(fcUIC_GameNotifyMessage));
         EngineLoop.RegisterPrefab("GlobalUI", "EffectNotifyMessagePanel/EffectNotifyMessage", typeof(fcUIC_EffectNotifyMessage));
         EngineLoop.RegisterPrefab("GlobalUI", "InformationPanel/Information", typeof(fcUIC_Information));
+        EngineLoop.RegisterPrefab("GlobalUI", "VisitPanel/Visit", typeof(fcUIM_VisitPanel));
         EngineLoop.RegisterPrefab("GlobalUI", "InputUIPanel/InputUI", typeof(fcUIC_InputUI));
         EngineLoop.RegisterPrefab("GlobalUI", "LevelUpRewardPanel/LevelUpReward", typeof(fcUIC_LevelUpReward));
         EngineLoop.RegisterPrefab("GlobalUI", "StageRewardMessagePanel/StageRewardMessage", typeof(fcUIC_StageRewardMessage));
@@ -50,6 +54,10 @@ public static class Program
         EngineLoop.RegisterPrefab("UI_Main", "UIM_Visit", typeof(fcUIM_Visit));
         EngineLoop.RegisterPrefab("UI_Main", "UIM_Collection", typeof(fcUIM_Collection));
         EngineLoop.RegisterPrefab("UI_Main", "UIM_History", typeof(fcUIM_History));
+        // The main scene's screens fcUIManager makes from prefabs of their own (slots 8-10).
+        EngineLoop.RegisterPrefab("UIM_Guild", null, typeof(fcUIM_Guild));
+        EngineLoop.RegisterPrefab("Panel_InviteFriendPanel_FaceBook2", null, typeof(fcUIM_Friend_Invite_Facebook));
+        EngineLoop.RegisterPrefab("UIHH_Hero_New", null, typeof(fcUIM_Hero_New));
         EngineLoop.RegisterPrefab("UI_Battle", "UIB_Battle", typeof(fcUIB_Battle));
         EngineLoop.RegisterPrefab("UI_Event", "UIE_Event", typeof(fcUIE_Event));
     }
@@ -133,6 +141,11 @@ public static class Program
     {
         string[] parts = rest.Split(' ', 2);
         GameObject target = GameObject.Find(path);
+        if (target == null)
+        {
+            Console.WriteLine("send: no active object " + path);
+            return;
+        }
         if (parts.Length > 1)
             target.SendMessage(parts[0], parts[1], SendMessageOptions.DontRequireReceiver);
         else if (parts[0] == "OnPress")

@@ -30,6 +30,11 @@ namespace GameServer
         public ulong LeaderHeroId;
         public List<ushort> CompletedTutorials = new List<ushort>();
         public string ChatLanguage = string.Empty;
+        public int Energy;
+        public int Stamina;
+        /// <summary>The time the next point of energy / stamina is counted from.</summary>
+        public DateTime EnergyFrom;
+        public DateTime StaminaFrom;
     }
 
     public class Account
@@ -103,7 +108,11 @@ namespace GameServer
                     Name = name,
                     Gold = Start.Gold,
                     CaratReward = Start.Carat,
+                    EnergyFrom = DateTime.UtcNow,
+                    StaminaFrom = DateTime.UtcNow,
                 };
+                Start.MaxEnergy.TryGetValue(player.Level, out player.Energy);
+                Start.MaxStamina.TryGetValue(player.Level, out player.Stamina);
                 ulong uid = 1;
                 foreach (int key in Start.HeroKeys)
                     player.Heroes.Add(new Hero { Id = uid++, Key = (short)key });
@@ -119,6 +128,39 @@ namespace GameServer
                 account.Player = player;
                 return player;
             }
+        }
+
+        /// <summary>
+        /// The player's energy and stamina now: one point comes back each EnergyTime / StaminaTime
+        /// seconds up to the level's most. Gives the seconds to the next point of each (0 when full).
+        /// </summary>
+        public void Refill(Player player, DateTime now, out int nextEnergy, out int nextStamina)
+        {
+            Start.MaxEnergy.TryGetValue(player.Level, out int maxEnergy);
+            Start.MaxStamina.TryGetValue(player.Level, out int maxStamina);
+            lock (player)
+            {
+                nextEnergy = Refill(ref player.Energy, ref player.EnergyFrom, maxEnergy, Start.EnergyTime, now);
+                nextStamina = Refill(ref player.Stamina, ref player.StaminaFrom, maxStamina, Start.StaminaTime, now);
+            }
+        }
+
+        static int Refill(ref int value, ref DateTime from, int max, int period, DateTime now)
+        {
+            if (value >= max || period <= 0)
+            {
+                from = now;
+                return 0;
+            }
+            int points = (int)((now - from).TotalSeconds / period);
+            value = Math.Min(max, value + points);
+            from = from.AddSeconds((double)points * period);
+            if (value >= max)
+            {
+                from = now;
+                return 0;
+            }
+            return period - (int)(now - from).TotalSeconds;
         }
     }
 }

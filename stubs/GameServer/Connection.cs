@@ -69,6 +69,7 @@ namespace GameServer
                 case PacketType.Packet_ActiveMainSceneReq: Send(new ActiveMainSceneAck { tmp1 = PlayerNo() }); break;
                 case PacketType.Packet_RegisterPlayerChatReq: RegisterPlayerChat(Wire.Read<RegisterPlayerChatReq>(frame)); break;
                 case PacketType.Packet_CompleteTutorialReq: CompleteTutorial(Wire.Read<CompleteTutorialReq>(frame)); break;
+                case PacketType.Packet_UpdateEnergyStaminaReq: UpdateEnergyStamina(Wire.Read<UpdateEnergyStaminaReq>(frame)); break;
                 case PacketType.Packet_KeepAliveReq:
                 case PacketType.Packet_DeviceInfoReq:
                     break; // nothing is answered
@@ -276,6 +277,30 @@ namespace GameServer
                 result = 0;
             }
             Send(new CompleteTutorialAck { tmp1 = (long)PlayerNo(), result = result, tutorial_key = key });
+        }
+
+        void UpdateEnergyStamina(UpdateEnergyStaminaReq req)
+        {
+            if (!LoggedIn())
+                return;
+            Player player = _account.Player;
+            if (player == null)
+            {
+                Log("   (no character: no answer)");
+                return;
+            }
+            // The account's values count, not the client's.
+            _server.Accounts.Refill(player, DateTime.UtcNow, out int nextEnergy, out int nextStamina);
+            Log("   client energy " + req.client_energy + ", stamina " + req.client_stamina + " -> energy " + player.Energy
+                + ", stamina " + player.Stamina + ", next in " + nextEnergy + " s / " + nextStamina + " s");
+            Send(new UpdateEnergyStaminaAck
+            {
+                tmp1 = player.No,
+                energy = (ushort)player.Energy,
+                stamina = (ushort)player.Stamina,
+                next_energy_update_second = (ushort)nextEnergy,
+                next_stamina_update_second = (ushort)nextStamina,
+            });
         }
 
         bool LoggedIn()

@@ -19,6 +19,12 @@ namespace GameServer
         public int DeckIndex;
         /// <summary>Character rows marked StartPlayer, in sheet order.</summary>
         public List<int> HeroKeys = new List<int>();
+        /// <summary>Seconds for one point of energy / stamina to come back (OtherData EnergyTime, StaminaTime).</summary>
+        public int EnergyTime;
+        public int StaminaTime;
+        /// <summary>Player level to its most energy and stamina (PlayerLevel Energy, Stamina).</summary>
+        public Dictionary<int, int> MaxEnergy = new Dictionary<int, int>();
+        public Dictionary<int, int> MaxStamina = new Dictionary<int, int>();
 
         public static StartData Load(string path)
         {
@@ -67,6 +73,8 @@ namespace GameServer
                     case "StartCarat": data.Carat = value; break;
                     case "StartHeroKey": data.HeroKey = value; break;
                     case "StartDeckIndex": data.DeckIndex = value; break;
+                    case "EnergyTime": data.EnergyTime = value; break;
+                    case "StaminaTime": data.StaminaTime = value; break;
                 }
             }
             var character = sheets["Character"];
@@ -74,6 +82,14 @@ namespace GameServer
             {
                 if ((string)character["Service"][row] == "GLOBAL" && (bool)character["StartPlayer"][row])
                     data.HeroKeys.Add((int)character["Key"][row]);
+            }
+            var level = sheets["PlayerLevel"];
+            for (int row = 0; row < level["Key"].Count; row++)
+            {
+                if ((string)level["Service"][row] != "GLOBAL")
+                    continue;
+                data.MaxEnergy[(int)level["Key"][row]] = (int)level["Energy"][row];
+                data.MaxStamina[(int)level["Key"][row]] = (int)level["Stamina"][row];
             }
             return data;
         }

@@ -46,6 +46,7 @@ namespace GameServer
             Layout<ActiveMainSceneAck>("tmp1");
             Layout<RegisterPlayerChatAck>("tmp1 language room");
             Layout<CompleteTutorialAck>("tmp1 result tutorial_key");
+            Layout<UpdateEnergyStaminaAck>("tmp1 energy stamina next_energy_update_second next_stamina_update_second");
 
             // Client -> server: the order of each class's PacketToByte.
             Layout<CheckAccountReq>("publisher_type id1 id1_encode id2 id2_encode id3 loadbalancer_no session_id"
@@ -61,6 +62,7 @@ namespace GameServer
             Layout<DeviceInfoReq>("tmp1 os service_id device_id udid");
             Layout<RegisterPlayerChatReq>("tmp1 language");
             Layout<CompleteTutorialReq>("tmp1 tmp2 tutorial_key");
+            Layout<UpdateEnergyStaminaReq>("tmp1 tmp2 client_energy client_stamina");
         }
 
         static void Layout<T>(string fields)

@@ -5,7 +5,19 @@ using UnityEngine;
 
 public class UIToggle : MonoBehaviour
 {
-	public UIWidget activeSprite;
+	[SerializeField] UIWidget mActiveSprite;
+
+	// The sprite shown while on: the one set, else the first in the toggle's own tree.
+	public UIWidget activeSprite
+	{
+		get
+		{
+			if (mActiveSprite == null) mActiveSprite = GetComponentInChildren<UISprite>();
+			return mActiveSprite;
+		}
+		set { mActiveSprite = value; }
+	}
+
 	public bool optionCanBeNone = false;
 
 	[SerializeField] bool mIsActive = false;

@@ -312,6 +312,8 @@ namespace UnityEngine
                 inactiveMatch = true;
             }
             if (inactiveMatch) return null;
+            // A registered prefab's object is no scene object: it exists only once the code makes a copy.
+            if (parts.Length == 1 && s_prefabs.ContainsKey(last)) return null;
             Transform t = null;
             for (int i = 0; i < parts.Length; i++)
             {
