@@ -25,25 +25,23 @@ public static class Program
         // nothing looks up (they register themselves in Awake), each in a panel of its own (screens hide
         // their parent).
         EngineLoop.RegisterPrefab("GlobalUI", null, typeof(fcGlobalUI));
-        foreach (string name in new[] { "MessageBox", "TutorialUI", "TutorialBox", "TutorialFocus", "UICommon",
-            "FrontUIPanel", "FrontUIPanel2", "UITooltip", "UITooltip2", "UITooltipPanel2", "InformationPanel",
-            "OptionPanel", "BattleStartMessage", "Popup_Recommendation", "FullScreenBG" })
-            EngineLoop.RegisterPrefab("GlobalUI", name + "Panel/" + name, null);
-        EngineLoop.RegisterPrefab("GlobalUI", "ChatPanel/Chat", typeof(fcUIC_Chat));
+        var globalUI = new (string, Type)[]
+        {
+            ("MessageBox", null), ("TutorialUI", null), ("TutorialBox", null), ("TutorialFocus", null), ("UICommon", null),
+            ("FrontUIPanel", null), ("FrontUIPanel2", null), ("UITooltip", null), ("UITooltip2", null), ("UITooltipPanel2", null),
+            ("InformationPanel", null), ("OptionPanel", null), ("BattleStartMessage", null), ("Popup_Recommendation", null),
+            ("FullScreenBG", null), ("Chat", typeof(fcUIC_Chat)), ("FadeInOut", typeof(fcUIC_FadeInOut)),
+            ("GameNotifyMessage", typeof(fcUIC_GameNotifyMessage)), ("EffectNotifyMessage", typeof(fcUIC_EffectNotifyMessage)),
+            ("Information", typeof(fcUIC_Information)), ("Visit", typeof(fcUIM_VisitPanel)), ("InputUI", typeof(fcUIC_InputUI)),
+            ("LevelUpReward", typeof(fcUIC_LevelUpReward)), ("StageRewardMessage", typeof(fcUIC_StageRewardMessage)),
+            ("StoryCutScene", typeof(fcUIC_StoryCutScene)), ("BigSale", typeof(fcUIM_Shop_BigSalePanel)),
+            ("BonusHero", typeof(fcUIM_Shop_BonusHeroPanel)),
+        };
+        foreach ((string name, Type script) in globalUI)
+            EngineLoop.RegisterPrefab("GlobalUI", name + "Panel/" + name, script);
         // The chat's widgets outside its panel, found by name in every scene.
         foreach (string name in new[] { "ChatPanelToggleButton", "MainOneLineChat", "MainLineChatShowPos", "MainLineChatHidePos", "ChatInput" })
             EngineLoop.RegisterPrefab("GlobalUI", "ChatPanel/" + name, null);
-        EngineLoop.RegisterPrefab("GlobalUI", "FadeInOutPanel/FadeInOut", typeof(fcUIC_FadeInOut));
-        EngineLoop.RegisterPrefab("GlobalUI", "GameNotifyMessagePanel/GameNotifyMessage", typeof(fcUIC_GameNotifyMessage));
-        EngineLoop.RegisterPrefab("GlobalUI", "EffectNotifyMessagePanel/EffectNotifyMessage", typeof(fcUIC_EffectNotifyMessage));
-        EngineLoop.RegisterPrefab("GlobalUI", "InformationPanel/Information", typeof(fcUIC_Information));
-        EngineLoop.RegisterPrefab("GlobalUI", "VisitPanel/Visit", typeof(fcUIM_VisitPanel));
-        EngineLoop.RegisterPrefab("GlobalUI", "InputUIPanel/InputUI", typeof(fcUIC_InputUI));
-        EngineLoop.RegisterPrefab("GlobalUI", "LevelUpRewardPanel/LevelUpReward", typeof(fcUIC_LevelUpReward));
-        EngineLoop.RegisterPrefab("GlobalUI", "StageRewardMessagePanel/StageRewardMessage", typeof(fcUIC_StageRewardMessage));
-        EngineLoop.RegisterPrefab("GlobalUI", "StoryCutScenePanel/StoryCutScene", typeof(fcUIC_StoryCutScene));
-        EngineLoop.RegisterPrefab("GlobalUI", "BigSalePanel/BigSale", typeof(fcUIM_Shop_BigSalePanel));
-        EngineLoop.RegisterPrefab("GlobalUI", "BonusHeroPanel/BonusHero", typeof(fcUIM_Shop_BonusHeroPanel));
         // The screens each scene's UI prefab holds, found by name through fcUIManager.
         EngineLoop.RegisterPrefab("UI_Login_Root", "UIL_Login", typeof(fcUIL_Login));
         EngineLoop.RegisterPrefab("UI_Main", "UIM_Main", typeof(fcUIM_Main));

@@ -73,12 +73,12 @@ namespace UnityEngine
 
         internal static void FillPrefab(GameObject template)
         {
-            List<KeyValuePair<string, Type>> list;
             string name = System.IO.Path.GetFileNameWithoutExtension(template.name);
-            if (!s_prefabs.TryGetValue(name, out list)) return;
+            List<KeyValuePair<string, Type>> list = null;
             // An asset bundle answers a name in any case with the asset as it is named.
-            foreach (string registered in s_prefabs.Keys)
-                if (string.Equals(registered, name, StringComparison.OrdinalIgnoreCase)) template.name = registered;
+            foreach (KeyValuePair<string, List<KeyValuePair<string, Type>>> prefab in s_prefabs)
+                if (string.Equals(prefab.Key, name, StringComparison.OrdinalIgnoreCase)) { template.name = prefab.Key; list = prefab.Value; }
+            if (list == null) return;
             foreach (KeyValuePair<string, Type> entry in list)
             {
                 Transform child = entry.Key == null ? template.m_transform : template.m_transform.Find(entry.Key);
@@ -244,17 +244,17 @@ namespace UnityEngine
         // The unwritten scene holds a few numbered objects of one name ("Slot1", "Desc_02", ...): code that
         // looks them up one by one until one is missing stops after this many.
         const int NumberedPlaceholders = 32;
+        static readonly char[] Digits = "0123456789".ToCharArray();
 
         /// <summary>A placeholder for an object of the unwritten scene; null past the numbered ones it holds.</summary>
         internal static Transform FindPlaceholder(string name, Transform parent)
         {
-            string stem = name.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9');
+            string stem = name.TrimEnd(Digits);
             if (stem.Length < name.Length)
             {
                 int count = 0;
                 foreach (GameObject g in s_objects.ToArray())
-                    if (!g.m_destroyed && g.m_placeholder && g.m_transform.m_parent == parent && g.name.Length > stem.Length
-                        && g.name.StartsWith(stem, StringComparison.Ordinal) && g.name.Substring(stem.Length).TrimStart('0', '1', '2', '3', '4', '5', '6', '7', '8', '9').Length == 0)
+                    if (!g.m_destroyed && g.m_placeholder && g.m_transform.m_parent == parent && g.name.Length > stem.Length && g.name.TrimEnd(Digits) == stem)
                         count++;
                 if (count >= NumberedPlaceholders) return null;
             }
