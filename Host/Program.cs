@@ -1,6 +1,6 @@
 // The start of the game: what the engine does when the player starts the app. It registers which
 // scene object each scene index creates, loads scene 0 and runs frames, and reads input lines from
-// standard input (see README): send, input, wait, screen, quit.
+// standard input (see README): send, input, wait, screen, echo, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Text;
@@ -112,6 +112,9 @@ public static class Program
             case "wait":
                 waitFrames = parts.Length > 1 ? int.Parse(parts[1]) : 1;
                 break;
+            case "echo":
+                Console.WriteLine(parts.Length > 1 ? line.Substring(5) : string.Empty);
+                break;
             case "screen":
                 s_all = parts.Length > 1 && parts[1] == "all";
                 Console.Write(Screen());
@@ -127,7 +130,7 @@ public static class Program
                 input.value = parts[2];
                 break;
             default:
-                Console.WriteLine("commands: send <path> <method> [text] | input <path> <text> | wait <frames> | screen | quit");
+                Console.WriteLine("commands: send <path> <method> [text] | input <path> <text> | wait <frames> | screen | echo <text> | quit");
                 break;
         }
         return true;

@@ -6,14 +6,23 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public class Hero
+    // Each class is partial: a job group's file adds the fields its answers keep.
+    public partial class Hero
     {
         public ulong Id;
         public short Key;
         public short Level = 1;
     }
 
-    public class Player
+    /// <summary>An item the player owns: its uid, the data's Item key, and the hero that wears it (0: none).</summary>
+    public partial class Item
+    {
+        public ulong Id;
+        public short Key;
+        public ulong HeroId;
+    }
+
+    public partial class Player
     {
         public ulong No;
         public string Name;
@@ -25,6 +34,9 @@ namespace GameServer
         public int CaratReward;
         public byte DeckNo;
         public List<Hero> Heroes = new List<Hero>();
+        public List<Item> Items = new List<Item>();
+        /// <summary>The next uid a new hero or item of this player gets.</summary>
+        public ulong NextUid = 1;
         /// <summary>Deck number (0-4, and 99 for PVP) to the five hero ids of its slots (0 = empty).</summary>
         public Dictionary<byte, ulong[]> Decks = new Dictionary<byte, ulong[]>();
         public ulong LeaderHeroId;
@@ -37,7 +49,7 @@ namespace GameServer
         public DateTime StaminaFrom;
     }
 
-    public class Account
+    public partial class Account
     {
         public string LoginId;
         public byte PublisherType;
@@ -47,7 +59,7 @@ namespace GameServer
         public Player Player;
     }
 
-    public class AccountStore
+    public partial class AccountStore
     {
         readonly object _lock = new object();
         readonly Dictionary<string, Account> _byLogin = new Dictionary<string, Account>();
@@ -82,6 +94,21 @@ namespace GameServer
             }
         }
 
+        /// <summary>Every player (character) of every account: the other players of this server.</summary>
+        public List<Player> Players()
+        {
+            lock (_lock)
+            {
+                var players = new List<Player>();
+                foreach (Account account in _byLogin.Values)
+                {
+                    if (account.Player != null)
+                        players.Add(account.Player);
+                }
+                return players;
+            }
+        }
+
         public Account FindByPublisherNo(long publisherNo)
         {
             lock (_lock)
@@ -113,9 +140,8 @@ namespace GameServer
                 };
                 Start.MaxEnergy.TryGetValue(player.Level, out player.Energy);
                 Start.MaxStamina.TryGetValue(player.Level, out player.Stamina);
-                ulong uid = 1;
                 foreach (int key in Start.HeroKeys)
-                    player.Heroes.Add(new Hero { Id = uid++, Key = (short)key });
+                    player.Heroes.Add(new Hero { Id = player.NextUid++, Key = (short)key });
                 ulong[] deck = new ulong[5];
                 Hero leader = player.Heroes.Find(h => h.Key == Start.HeroKey) ?? (player.Heroes.Count > 0 ? player.Heroes[0] : null);
                 if (leader != null)

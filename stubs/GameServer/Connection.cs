@@ -2,19 +2,45 @@
 // tmp1 = 1 on a load-balancer connection (the client answers with CheckAccountReq), tmp1 = 6 on the
 // connection the client opens after GetGatewayInfoAck (it answers with AccountLoginReq). Each request
 // is answered from the account the login belongs to; requests that need no answer are only logged.
+// Each job group's answers are in a file of their own (a part of this class); a method marked
+// [On(PacketType.X)] answers request X, its one parameter (if any) the request read as its class.
 using System;
+using System.Collections.Generic;
 using System.Net.Sockets;
+using System.Reflection;
 using IxlaBex;
 
 namespace GameServer
 {
-    public class Connection
+    /// <summary>Marks the Connection method that answers a request type.</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public class OnAttribute : Attribute
     {
+        public readonly PacketType Type;
+        public OnAttribute(PacketType type) { Type = type; }
+    }
+
+    public partial class Connection
+    {
+        static readonly Dictionary<PacketType, MethodInfo> Handlers = new Dictionary<PacketType, MethodInfo>();
+
+        static Connection()
+        {
+            foreach (MethodInfo method in typeof(Connection).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                foreach (OnAttribute on in method.GetCustomAttributes<OnAttribute>())
+                    Handlers.Add(on.Type, method);
+            }
+        }
+
         readonly Server _server;
         readonly TcpClient _client;
         readonly NetworkStream _stream;
         readonly string _name;
         Account _account;
+
+        /// <summary>The logged-in account of this connection (null before AccountLoginReq succeeds).</summary>
+        public Account Account { get { return _account; } }
 
         public Connection(Server server, TcpClient client, int number)
         {
@@ -50,6 +76,7 @@ namespace GameServer
             }
             finally
             {
+                _server.Remove(this);
                 _client.Close();
             }
         }
@@ -58,27 +85,28 @@ namespace GameServer
         {
             PacketType type = (PacketType)Frames.Type(frame);
             Log("<- " + type);
-            switch (type)
+            if (type == PacketType.Packet_KeepAliveReq || type == PacketType.Packet_DeviceInfoReq)
+                return; // nothing is answered
+            if (!Handlers.TryGetValue(type, out MethodInfo handler))
             {
-                case PacketType.Packet_CheckAccountReq: CheckAccount(Wire.Read<CheckAccountReq>(frame)); break;
-                case PacketType.Packet_GetGatewayInfoReq: GetGatewayInfo(Wire.Read<GetGatewayInfoReq>(frame)); break;
-                case PacketType.Packet_AccountLoginReq: AccountLogin(Wire.Read<AccountLoginReq>(frame)); break;
-                case PacketType.Packet_GetPlayerListReq: GetPlayerList(); break;
-                case PacketType.Packet_GetPlayerBasicInfoReq: GetPlayerBasicInfo(); break;
-                case PacketType.Packet_CreatePlayerReq: CreatePlayer(Wire.Read<CreatePlayerReq>(frame)); break;
-                case PacketType.Packet_ActiveMainSceneReq: Send(new ActiveMainSceneAck { tmp1 = PlayerNo() }); break;
-                case PacketType.Packet_RegisterPlayerChatReq: RegisterPlayerChat(Wire.Read<RegisterPlayerChatReq>(frame)); break;
-                case PacketType.Packet_CompleteTutorialReq: CompleteTutorial(Wire.Read<CompleteTutorialReq>(frame)); break;
-                case PacketType.Packet_UpdateEnergyStaminaReq: UpdateEnergyStamina(Wire.Read<UpdateEnergyStaminaReq>(frame)); break;
-                case PacketType.Packet_KeepAliveReq:
-                case PacketType.Packet_DeviceInfoReq:
-                    break; // nothing is answered
-                default:
-                    Log("   (no answer for " + type + ")");
-                    break;
+                Log("   (no answer for " + type + ")");
+                return;
+            }
+            ParameterInfo[] parameters = handler.GetParameters();
+            object[] args = new object[parameters.Length];
+            if (parameters.Length > 0)
+                args[0] = typeof(Wire).GetMethod("Read").MakeGenericMethod(parameters[0].ParameterType).Invoke(null, new object[] { frame });
+            try
+            {
+                handler.Invoke(this, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
             }
         }
 
+        [On(PacketType.Packet_CheckAccountReq)]
         void CheckAccount(CheckAccountReq req)
         {
             // Guests send their device's MAC address as id1 (empty where the device gives none) and
@@ -102,6 +130,7 @@ namespace GameServer
             Send(ack);
         }
 
+        [On(PacketType.Packet_GetGatewayInfoReq)]
         void GetGatewayInfo(GetGatewayInfoReq req)
         {
             // The gateway is this same server: the client's next connection is taken as a gateway one.
@@ -115,6 +144,7 @@ namespace GameServer
             });
         }
 
+        [On(PacketType.Packet_AccountLoginReq)]
         void AccountLogin(AccountLoginReq req)
         {
             Account account = _server.Accounts.FindByPublisherNo(req.publisher_no);
@@ -130,7 +160,10 @@ namespace GameServer
             Log("   publisher no " + req.publisher_no + ", client version " + req.client_version + ", data version "
                 + req.data_version + " -> " + result);
             if (result == fcE_LOGIN_ERROR_TYPE.LOGIN_NO_ERROR)
+            {
                 _account = account;
+                _server.Add(this);
+            }
             Send(new AccountLoginAck
             {
                 seltenor_account_no = account != null ? account.AccountNo : 0,
@@ -144,6 +177,7 @@ namespace GameServer
             });
         }
 
+        [On(PacketType.Packet_GetPlayerListReq)]
         void GetPlayerList()
         {
             if (!LoggedIn())
@@ -164,6 +198,7 @@ namespace GameServer
             Send(ack);
         }
 
+        [On(PacketType.Packet_GetPlayerBasicInfoReq)]
         void GetPlayerBasicInfo()
         {
             if (!LoggedIn())
@@ -204,18 +239,7 @@ namespace GameServer
             }
             Send(tutorials);
 
-            Send(new GetPlayerAdditoryInfoAck
-            {
-                tmp1 = (long)player.No,
-                level = player.Level,
-                exp = player.Exp,
-                honor = player.Honor,
-                game_money = player.Gold,
-                cash_money_purchase = player.CaratPurchase,
-                cash_money_reward = player.CaratReward,
-                reason = (byte)GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT,
-                deck_no = player.DeckNo,
-            });
+            SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
 
             // Heroes go in blocks of 20, numbered by sequence.
             for (int first = 0, sequence = 0; first == 0 || first < player.Heroes.Count; first += 20, sequence++)
@@ -235,11 +259,39 @@ namespace GameServer
             foreach (var deck in player.Decks)
                 Send(new GetHeroDeckAck { tmp1 = player.No, deck_no = deck.Key, hero_id = (ulong[])deck.Value.Clone() });
 
-            Send(new GetItemListAck { tmp1 = player.No });
+            GetItemListAck items = new GetItemListAck { tmp1 = player.No };
+            lock (player)
+            {
+                for (int i = 0; i < player.Items.Count && i < items.item_info.Length; i++)
+                {
+                    items.item_info[i].id = player.Items[i].Id;
+                    items.item_info[i].key = player.Items[i].Key;
+                    items.item_count++;
+                }
+            }
+            Send(items);
             Send(new GetPlayerBattleRecordAck { tmp1 = (long)player.No });
             Send(new PlayerInfoFinishAck { tmp1 = (long)player.No });
         }
 
+        /// <summary>The player's level, exp, honor, gold and carats (the information bar), with the reason they changed.</summary>
+        public void SendAdditoryInfo(Player player, GetPlayerAdditoryInfoAck.MakeMoneyReason reason)
+        {
+            Send(new GetPlayerAdditoryInfoAck
+            {
+                tmp1 = (long)player.No,
+                level = player.Level,
+                exp = player.Exp,
+                honor = player.Honor,
+                game_money = player.Gold,
+                cash_money_purchase = player.CaratPurchase,
+                cash_money_reward = player.CaratReward,
+                reason = (byte)reason,
+                deck_no = player.DeckNo,
+            });
+        }
+
+        [On(PacketType.Packet_CreatePlayerReq)]
         void CreatePlayer(CreatePlayerReq req)
         {
             if (!LoggedIn())
@@ -254,6 +306,7 @@ namespace GameServer
             Send(new CreatePlayerAck { tmp1 = (long)_account.AccountNo, result = result });
         }
 
+        [On(PacketType.Packet_RegisterPlayerChatReq)]
         void RegisterPlayerChat(RegisterPlayerChatReq req)
         {
             string language = Wire.Decode31(req.language, 10);
@@ -262,6 +315,7 @@ namespace GameServer
             Send(new RegisterPlayerChatAck { tmp1 = PlayerNo(), language = Wire.Chars(language, 11), room = 0 });
         }
 
+        [On(PacketType.Packet_CompleteTutorialReq)]
         void CompleteTutorial(CompleteTutorialReq req)
         {
             ushort key = (ushort)req.tutorial_key;
@@ -279,6 +333,7 @@ namespace GameServer
             Send(new CompleteTutorialAck { tmp1 = (long)PlayerNo(), result = result, tutorial_key = key });
         }
 
+        [On(PacketType.Packet_UpdateEnergyStaminaReq)]
         void UpdateEnergyStamina(UpdateEnergyStaminaReq req)
         {
             if (!LoggedIn())
@@ -303,6 +358,12 @@ namespace GameServer
             });
         }
 
+        [On(PacketType.Packet_ActiveMainSceneReq)]
+        void ActiveMainScene()
+        {
+            Send(new ActiveMainSceneAck { tmp1 = PlayerNo() });
+        }
+
         bool LoggedIn()
         {
             if (_account != null)
@@ -322,14 +383,16 @@ namespace GameServer
             return leader != null ? leader.Key : 0;
         }
 
-        void Send(PacketBase packet)
+        /// <summary>Sends a reply or a push to this connection's client (from any thread).</summary>
+        public void Send(PacketBase packet)
         {
             byte[] data = Wire.Write(packet);
-            _stream.Write(data, 0, data.Length);
+            lock (_stream)
+                _stream.Write(data, 0, data.Length);
             Log("-> " + (PacketType)packet.type + " (" + data.Length + " bytes)");
         }
 
-        void Log(string text)
+        public void Log(string text)
         {
             Console.WriteLine("[GameServer " + _name + "] " + text);
         }

@@ -25,6 +25,39 @@ namespace GameServer
         /// <summary>Player level to its most energy and stamina (PlayerLevel Energy, Stamina).</summary>
         public Dictionary<int, int> MaxEnergy = new Dictionary<int, int>();
         public Dictionary<int, int> MaxStamina = new Dictionary<int, int>();
+        /// <summary>Every sheet: its name to its columns, each column's values in row order.</summary>
+        public Dictionary<string, Dictionary<string, List<object>>> Sheets;
+
+        /// <summary>The GLOBAL rows of a sheet (all its rows where it has no Service column), a row as column name to value.</summary>
+        public List<Dictionary<string, object>> Rows(string sheet)
+        {
+            var rows = new List<Dictionary<string, object>>();
+            if (!Sheets.TryGetValue(sheet, out var columns) || !columns.TryGetValue("Key", out var keys))
+                return rows;
+            for (int row = 0; row < keys.Count; row++)
+            {
+                if (columns.TryGetValue("Service", out var service) && (string)service[row] != "GLOBAL")
+                    continue;
+                var values = new Dictionary<string, object>();
+                foreach (var column in columns)
+                    values[column.Key] = column.Value[row];
+                rows.Add(values);
+            }
+            return rows;
+        }
+
+        /// <summary>The GLOBAL row of a sheet with this key, or null.</summary>
+        public Dictionary<string, object> Row(string sheet, int key)
+        {
+            return Rows(sheet).Find(row => (int)row["Key"] == key);
+        }
+
+        /// <summary>An OtherData setting's Int1 (GLOBAL row of that name), or the fallback when the data has none.</summary>
+        public int Setting(string name, int fallback = 0)
+        {
+            var row = Rows("OtherData").Find(r => (string)r["Name"] == name);
+            return row != null ? (int)row["Int1"] : fallback;
+        }
 
         public static StartData Load(string path)
         {
@@ -60,7 +93,7 @@ namespace GameServer
                 }
             }
 
-            StartData data = new StartData { DataVersion = version };
+            StartData data = new StartData { DataVersion = version, Sheets = sheets };
             var other = sheets["OtherData"];
             for (int row = 0; row < other["Key"].Count; row++)
             {

@@ -7,15 +7,27 @@
 // --data-version: the data version a login must carry (the data file's own version when left out);
 // --client-version: the client version a login must carry (any when left out). A login that
 // carries another version is refused (AccountLoginAck ERROR_DATAVERSION or ERROR_VERSION).
+// Lines typed on its console (standard input) are commands: a method marked [Command("name")]
+// in any part of this class runs `name rest-of-line`; `help` lists them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Net.Sockets;
 using System.Threading;
 
 namespace GameServer
 {
-    public class Server
+    /// <summary>Marks a Server method (string rest of the line) that runs a console command.</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public class CommandAttribute : Attribute
+    {
+        public readonly string Name;
+        public CommandAttribute(string name) { Name = name; }
+    }
+
+    public partial class Server
     {
         public IPAddress Address = IPAddress.Loopback;
         public int Port;
@@ -45,6 +57,60 @@ namespace GameServer
                 }
                 return false;
             }
+        }
+
+        readonly List<Connection> _connections = new List<Connection>();
+
+        public void Add(Connection connection)
+        {
+            lock (_connections)
+            {
+                if (!_connections.Contains(connection))
+                    _connections.Add(connection);
+            }
+        }
+
+        public void Remove(Connection connection)
+        {
+            lock (_connections)
+                _connections.Remove(connection);
+        }
+
+        /// <summary>The logged-in connections now (other players are reached through them).</summary>
+        public List<Connection> Connections()
+        {
+            lock (_connections)
+                return new List<Connection>(_connections);
+        }
+
+        /// <summary>The connection of a player now logged in, or null.</summary>
+        public Connection ConnectionOf(ulong playerNo)
+        {
+            return Connections().Find(c => c.Account != null && c.Account.Player != null && c.Account.Player.No == playerNo);
+        }
+
+        /// <summary>Runs one console line; false when no command has its name.</summary>
+        public bool RunCommand(string line)
+        {
+            string[] parts = line.Trim().Split(' ', 2);
+            MethodInfo command = typeof(Server).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .FirstOrDefault(m => m.GetCustomAttribute<CommandAttribute>()?.Name == parts[0]);
+            if (command == null)
+            {
+                if (parts[0].Length > 0)
+                    Console.WriteLine("GameServer commands: " + string.Join(", ", typeof(Server).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                        .Select(m => m.GetCustomAttribute<CommandAttribute>()?.Name).Where(n => n != null)));
+                return false;
+            }
+            try
+            {
+                command.Invoke(this, new object[] { parts.Length > 1 ? parts[1] : string.Empty });
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.WriteLine("GameServer " + parts[0] + ": " + e.InnerException.Message);
+            }
+            return true;
         }
 
         public static int Main(string[] args)
@@ -83,6 +149,13 @@ namespace GameServer
             Console.WriteLine("GameServer listening on " + server.Address + ":" + server.Port);
             Console.WriteLine("GameServer data " + dataPath + ": version " + start.DataVersion + ", start gold " + start.Gold
                 + ", carats " + start.Carat + ", heroes " + string.Join(",", start.HeroKeys));
+
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                    server.RunCommand(line);
+            }) { IsBackground = true, Name = "console" }.Start();
 
             for (int number = 1; ; number++)
             {

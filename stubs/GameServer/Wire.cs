@@ -1,12 +1,15 @@
 // Stand-in for the game server: reads the client's requests into, and writes its replies from, the
 // game's own IxlaBex packet classes. The Req classes only have PacketToByte and the Ack classes only
-// ByteToPacket, so the server mirrors them: the table below lists each class's fields in the order
-// that method of the class writes or reads them (which is often not the order they are declared
-// in), and every value goes through the class's own SerializedObject.Serialize/Deserialize. A
-// nested record (HeroInfo, LoginPlayerList, ...) is written and read by its own Serialize/Deserialize.
+// ByteToPacket, so the server mirrors them: a class's fields go in the order that method of the class
+// writes or reads them (which is often not the order they are declared in), taken from the method's
+// own IL (the order of its field loads when writing, of its field stores when reading; a record or an
+// array read in place counts at its load), and every value goes through the class's own
+// SerializedObject.Serialize/Deserialize. A nested record (HeroInfo, LoginPlayerList, ...) is written
+// and read by its own Serialize/Deserialize.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Reflection.Emit;
 using IxlaBex;
 
 namespace GameServer
@@ -14,68 +17,65 @@ namespace GameServer
     public static class Wire
     {
         static readonly Dictionary<Type, FieldInfo[]> Layouts = new Dictionary<Type, FieldInfo[]>();
+        static readonly Dictionary<short, OpCode> OpCodesByValue = new Dictionary<short, OpCode>();
 
         static Wire()
         {
-            // Server -> client: the order of each class's ByteToPacket.
-            Layout<AuthorizeReq>("tmp1 tmp2");
-            Layout<CheckAccountAck>("result certified_key publisher_no session_id account_no");
-            Layout<GetGatewayInfoAck>("ip dns port");
-            Layout<AccountLoginAck>("tmp1 tmp2 tmp3 tmp4 tmp5 seltenor_account_no result publisher_type publisher_no"
-                + " block_reason block_time_seconds block_chat_time_seconds certified_key device_info_expired reward_flag"
-                + " access_token id1 os");
-            Layout<GetPlayerListAck>("account_no login_player_list login_player_list_count");
-            Layout<GetPlayerBasicInfoAck>("result tmp1 name representative_hero_no message tutorial_done tutorial_step"
-                + " is_recommend_done total_invite_count present_count buddy_request_count buddy_receive_count new_message"
-                + " arena_grade new_exchange guild_no event_date_time");
-            Layout<CreatePlayerAck>("tmp1 result");
-            Layout<GetPlayerAdditoryInfoAck>("tmp1 level exp honor game_money cash_money_purchase cash_money_reward reason"
-                + " deck_no material buy_dark_coin_cnt remain_dark_coin_buy_time");
-            Layout<GetTutorialInfoAck>("account_no tutorial_index");
-            Layout<GetHeroListAck>("tmp1 hero_data hero_count sequence");
-            Layout<GetHeroDeckAck>("tmp1 deck_no hero_id");
-            Layout<GetItemListAck>("tmp1 item_info item_count");
-            Layout<GetPlayerBattleRecordAck>("tmp1 normal_clear_planet_key normal_current_grade normal_clear_stage"
-                + " timeattack_max_score timeattack_max_clear_stage timeattack_max_kill_count caronic_dungeon_clear_stage"
-                + " dark_dungeon_clear_stage raid_damage raid_attend_count raid_grade darkraid_attend_count");
-            Layout<PlayerInfoFinishAck>("tmp1 raid_season_no raid_started next_raid_start_time next_raid_finish_time"
-                + " can_receive_reward next_receive_carat_time raid_boss_key arena_season_no next_arena_start_time"
-                + " next_arena_finish_time arena_started can_receive_arena_reward dark_dungeon_season_no dark_raid_no"
-                + " dark_raid_started next_dark_raid_start_time next_dark_raid_finish_time can_receive_dark_raid_reward"
-                + " dark_raid_boss_key is_dark_raid");
-            Layout<ActiveMainSceneAck>("tmp1");
-            Layout<RegisterPlayerChatAck>("tmp1 language room");
-            Layout<CompleteTutorialAck>("tmp1 result tutorial_key");
-            Layout<UpdateEnergyStaminaAck>("tmp1 energy stamina next_energy_update_second next_stamina_update_second");
-
-            // Client -> server: the order of each class's PacketToByte.
-            Layout<CheckAccountReq>("publisher_type id1 id1_encode id2 id2_encode id3 loadbalancer_no session_id"
-                + " change_device system_language");
-            Layout<GetGatewayInfoReq>("publisher_no publisher_no2 new_gateway");
-            Layout<AccountLoginReq>("tmp1 tmp2 publisher_type publisher_no client_version data_version certified_key"
-                + " access_token id1 os");
-            Layout<GetPlayerListReq>("account_no gateway_no publisher_type publisher_no");
-            Layout<GetPlayerBasicInfoReq>("tmp1 tmp2 publisher_type publiser_no");
-            Layout<CreatePlayerReq>("tmp1 tmp2 publisher_type publisher_no name");
-            Layout<ActiveMainSceneReq>("tmp1 tmp2");
-            Layout<KeepAliveReq>("");
-            Layout<DeviceInfoReq>("tmp1 os service_id device_id udid");
-            Layout<RegisterPlayerChatReq>("tmp1 language");
-            Layout<CompleteTutorialReq>("tmp1 tmp2 tutorial_key");
-            Layout<UpdateEnergyStaminaReq>("tmp1 tmp2 client_energy client_stamina");
+            foreach (FieldInfo field in typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                OpCode code = (OpCode)field.GetValue(null);
+                OpCodesByValue[code.Value] = code;
+            }
         }
 
-        static void Layout<T>(string fields)
+        /// <summary>
+        /// The fields of a packet in the order its PacketToByte writes them (a request) or its
+        /// ByteToPacket reads them (a reply).
+        /// </summary>
+        static FieldInfo[] Layout(Type type)
         {
-            var list = new List<FieldInfo>();
-            foreach (string name in fields.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            lock (Layouts)
             {
-                FieldInfo field = typeof(T).GetField(name);
-                if (field == null)
-                    throw new MissingFieldException(typeof(T).Name, name);
-                list.Add(field);
+                if (Layouts.TryGetValue(type, out FieldInfo[] known))
+                    return known;
+                MethodInfo method = type.GetMethod("ByteToPacket") ?? type.GetMethod("PacketToByte");
+                bool reading = method.Name == "ByteToPacket";
+                byte[] il = method.GetMethodBody().GetILAsByteArray();
+                var order = new List<FieldInfo>();
+                for (int at = 0; at < il.Length;)
+                {
+                    short value = il[at] == 0xFE ? (short)(0xFE00 | il[at + 1]) : il[at];
+                    OpCode code = OpCodesByValue[value];
+                    at += code.Size;
+                    if (code.OperandType == OperandType.InlineField)
+                    {
+                        FieldInfo field = method.Module.ResolveField(BitConverter.ToInt32(il, at));
+                        bool record = typeof(SerializedObject).IsAssignableFrom(field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType)
+                            && field.FieldType != typeof(object);
+                        bool counts = reading ? code == OpCodes.Stfld || ((record || field.FieldType.IsArray) && code == OpCodes.Ldfld) : code != OpCodes.Stfld;
+                        if (counts && field.DeclaringType != typeof(PacketBase) && field.DeclaringType != typeof(SerializedObject) && !order.Contains(field))
+                            order.Add(field);
+                    }
+                    at += OperandSize(code, il, at);
+                }
+                return Layouts[type] = order.ToArray();
             }
-            Layouts[typeof(T)] = list.ToArray();
+        }
+
+        static int OperandSize(OpCode code, byte[] il, int at)
+        {
+            switch (code.OperandType)
+            {
+                case OperandType.InlineNone: return 0;
+                case OperandType.ShortInlineBrTarget:
+                case OperandType.ShortInlineI:
+                case OperandType.ShortInlineVar: return 1;
+                case OperandType.InlineVar: return 2;
+                case OperandType.InlineI8:
+                case OperandType.InlineR: return 8;
+                case OperandType.InlineSwitch: return 4 + 4 * BitConverter.ToInt32(il, at);
+                default: return 4;
+            }
         }
 
         /// <summary>A reply as the client's ByteToPacket reads it: header, then the fields; length at bytes 0-1.</summary>
@@ -83,7 +83,7 @@ namespace GameServer
         {
             ByteStream stream = new ByteStream();
             packet.Serialize(ref stream);
-            foreach (FieldInfo field in Layouts[packet.GetType()])
+            foreach (FieldInfo field in Layout(packet.GetType()))
             {
                 object value = field.GetValue(packet);
                 if (value is SerializedObject record)
@@ -108,7 +108,7 @@ namespace GameServer
             T packet = new T();
             ByteStream stream = new ByteStream(frame);
             packet.Deserialize(ref stream);
-            foreach (FieldInfo field in Layouts[typeof(T)])
+            foreach (FieldInfo field in Layout(typeof(T)))
                 field.SetValue(packet, packet.Deserialize(ref stream, field.GetValue(packet)));
             return packet;
         }

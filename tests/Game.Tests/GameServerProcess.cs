@@ -20,7 +20,7 @@ public sealed class GameServerProcess : IDisposable
     {
         var info = new ProcessStartInfo("dotnet")
         {
-            UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true,
+            UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
             WorkingDirectory = GameHost.RepoRoot,
         };
         info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "GameServer.dll"));
@@ -55,6 +55,19 @@ public sealed class GameServerProcess : IDisposable
     public string VerLine(string name = "Local")
     {
         return name + ",127.0.0.1,Normal," + Port;
+    }
+
+    /// <summary>Types a line on the server's console (announce, ...).</summary>
+    public void Command(string line)
+    {
+        _process.StandardInput.WriteLine(line);
+        _process.StandardInput.Flush();
+    }
+
+    /// <summary>Waits until the server's output after <paramref name="from"/> matches; returns that output.</summary>
+    public string WaitFor(string pattern, int from = 0, int seconds = 30)
+    {
+        return GameSession.WaitFor(() => Output, pattern, from, seconds);
     }
 
     /// <summary>What the server printed so far.</summary>
