@@ -58,6 +58,51 @@ public static class Program
         EngineLoop.RegisterPrefab("UIHH_Hero_New", null, typeof(fcUIM_Hero_New));
         EngineLoop.RegisterPrefab("UI_Battle", "UIB_Battle", typeof(fcUIB_Battle));
         EngineLoop.RegisterPrefab("UI_Event", "UIE_Event", typeof(fcUIE_Event));
+
+        // Chat: the chat button's script, which opens and closes the chat panel.
+        EngineLoop.RegisterPrefab("GlobalUI", "ChatPanel/ChatPanelToggleButton", typeof(fcUIM_Main_Btn_Chat));
+        // Battles: the damage numbers' atlas, kept with GlobalUI from scene to scene; the battle map's spawn
+        // points (Spawn_Character: team 1 ours, 2 the enemy, slots 1-5); a character model stands on a capsule collider.
+        EngineLoop.RegisterPrefab("GlobalUI", "NumberTexturePanel/NumberTexture", null);
+        for (int team = 1; team <= 2; team++)
+            for (int slot = 1; slot <= 5; slot++)
+                EngineLoop.RegisterPrefab("Spawn_Character", "Spawn_" + team + "_" + slot, typeof(SpawnPoint));
+        foreach (string name in new[] { "Hero_Aurelia", "Hero_Garrick", "Hero_Rico", "Hero_Mina", "Monster_Goblin", "Monster_GoblinChief" })
+            EngineLoop.RegisterPrefab(name, null, typeof(CapsuleCollider));
+
+        // Account jobs: the message box's cancel button, whose prefab sets its confirm type to CANCEL
+        // (a cancel-only box, such as the login queue's, answers with it).
+        EngineLoop.RegisterPrefab("GlobalUI", "MessageBoxPanel/MessageBox/MsgBtnCancel", typeof(MessageBoxCancelButton));
+        // The login screen's name panel: its input and its OK button, which carries the script that
+        // sends a new name (or the account ID typed to move to a new device).
+        EngineLoop.RegisterPrefab("UI_Login_Root", "UIL_Login/Panel_NickName/Input_NickName", null);
+        EngineLoop.RegisterPrefab("UI_Login_Root", "UIL_Login/Panel_NickName/OkButton", typeof(fcUIL_Login_NickNameButton));
+        // Lobby, achievements and collection: a hero of a collection region's list; the collection's scroll bar;
+        // the notices of achievements and quests completed.
+        EngineLoop.RegisterPrefab("HeroItem", null, typeof(fcUIM_Collection_DragItem_Hero));
+        EngineLoop.RegisterPrefab("UI_Main", "UIM_Collection/CollectionScrollBar", typeof(fcScroll_ListView));
+        EngineLoop.RegisterPrefab("GlobalUI", "BattleNotifyPanel/BattleNotify", typeof(fcUIB_Battle_Notify));
+        // Heroes and items: the lobby's hero button.
+        EngineLoop.RegisterPrefab("UI_Main", "UIM_Main/MainBtnHero", typeof(fcUIM_Main_Btn_Hero));
+        // Mail and friends: the friend search panel's input (its Input_limit field and SearchButton) carries
+        // its script, which nothing adds.
+        EngineLoop.RegisterPrefab("UI_Main", "UIM_Friend/UIM_SearchFriendPanel/SearchInput", typeof(fcUIM_Friend_Search_Input));
+        // Shop: the 30-carat offer's three products and the legend-hero shop's five hero slots.
+        EngineLoop.RegisterNumbered("ShopDragItem_", 3);
+        EngineLoop.RegisterNumbered("HeroSlot_", 5);
+        // Tutorials: the tutorial box's texts, faces and background (its Awake looks them up among its
+        // children), and the tutorial UI's own camera (fcUIManager looks for a real child) with its anchor and panels.
+        foreach (string name in new[] { "Text_Left", "Text_Right", "Image_Left", "Image_Right", "BackgroundTexture" })
+            EngineLoop.RegisterPrefab("GlobalUI", "TutorialBoxPanel/TutorialBox/" + name, null);
+        EngineLoop.RegisterPrefab("GlobalUI", "TutorialUIPanel/TutorialUI/Camera", typeof(Camera));
+        foreach (string name in new[] { "Anchor", "TutorialControlPanel", "TutorialFocusPanel" })
+            EngineLoop.RegisterPrefab("GlobalUI", "TutorialUIPanel/TutorialUI/Camera/" + name, null);
+    }
+
+    // The prefab's value of the cancel button's fcUIC_MessageBox_Button._eType.
+    class MessageBoxCancelButton : fcUIC_MessageBox_Button
+    {
+        void Awake() { _eType = fcE_MESSAGEBOX_CONFIRM_TYPE.CANCEL; }
     }
 
     public static int Main(string[] args)
@@ -123,14 +168,24 @@ public static class Program
                 if (parts.Length < 3) { Console.WriteLine("send <object path> <method> [text]"); break; }
                 Send(parts[1], parts[2]);
                 break;
+            case "facebook":
+                // A test's own call, not a user's input: the Facebook stand-in's signed-in user
+                // (FB.SetTestUser); "facebook" alone: nobody (Login answers cancelled).
+                FB.SetTestUser(parts.Length > 1 ? parts[1] : null, parts.Length > 2 ? parts[2] : null);
+                break;
+            case "facebook-link":
+                // A test's own call: the link the app was opened from (FB.SetTestDeepLink).
+                FB.SetTestDeepLink(parts.Length > 1 ? line.Substring(14).Trim() : null);
+                break;
             case "input":
                 if (parts.Length < 3) { Console.WriteLine("input <object path> <text>"); break; }
                 GameObject target = GameObject.Find(parts[1]);
-                UIInput input = target.GetComponent<UIInput>();
+                UIInput input = target != null ? target.GetComponent<UIInput>() : null;
+                if (input == null) { Console.WriteLine("input: no active input " + parts[1]); break; }
                 input.value = parts[2];
                 break;
             default:
-                Console.WriteLine("commands: send <path> <method> [text] | input <path> <text> | wait <frames> | screen | echo <text> | quit");
+                Console.WriteLine("commands: send <path> <method> [text] | input <path> <text> | wait <frames> | screen | echo <text> | facebook [id token] | facebook-link [url] | quit");
                 break;
         }
         return true;
@@ -188,10 +243,29 @@ public static class Program
         UIInput input = First(t.gameObject.GetComponents<UIInput>());
         if (input != null) shown.Append(" input=\"" + input.value + "\"");
         if (First(t.gameObject.GetComponents<UIButton>()) != null) shown.Append(" [button]");
+        UIToggle toggle = First(t.gameObject.GetComponents<UIToggle>());
+        if (toggle != null && toggle.value) shown.Append(" [on]");
         UISprite sprite = First(t.gameObject.GetComponents<UISprite>());
         if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) shown.Append(" sprite=" + sprite.spriteName);
         text.Append(new string(' ', depth * 2)).Append(t.gameObject.activeSelf ? "" : "(off) ").Append(t.name).Append(shown).Append('\n');
         foreach (Transform child in t)
             Write(child, depth + 1, text);
+    }
+}
+
+/// <summary>A spawn point of the unwritten Spawn_Character prefab: tagged Respawn, with the fcSpawnUnit its
+/// name ("Spawn_team_slot") gives, placed along the x axis.</summary>
+public class SpawnPoint : MonoBehaviour
+{
+    void Awake()
+    {
+        if (GetComponents<fcSpawnUnit>().Length > 0)
+            return;
+        string[] parts = gameObject.name.Split('_');
+        fcSpawnUnit unit = gameObject.AddComponent<fcSpawnUnit>();
+        unit.m_iTeam = int.Parse(parts[1]);
+        unit.m_iPositionIndex = int.Parse(parts[2]);
+        gameObject.tag = "Respawn";
+        transform.localPosition = new Vector3(unit.m_iPositionIndex * 2f, 0f, unit.m_iTeam == 1 ? 0f : 10f);
     }
 }

@@ -198,17 +198,17 @@ public class fcCharacterObject
 	public int					p_iCounterAttack		{ get {	return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.CounterAttack]; } }
 	public int					p_iCritical			{ get { return m_TotalStates.m_StatList[(int)fcE_STAT_TYPE.Critical]; } }
 	
-	public bool p_IsInvincible		{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Invincible] > 0;  } }
-	public bool p_IsProvoke		{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Provoke] > 0 || m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Target] > 0;  } }
+	public bool p_IsInvincible		{ get { return m_BattleStatus.m_iStatus[(int)fcE_BATTLE_STATUS_TYPE.Invincible] > 0;  } }
+	public bool p_IsProvoke		{ get { return m_BattleStatus.m_iStatus[(int)fcE_BATTLE_STATUS_TYPE.Provoke] > 0 || m_BattleStatus.m_iStatus[(int)fcE_BATTLE_STATUS_TYPE.Target] > 0;  } }
 	
 	// 추가 상태들..	=========================
-	public bool p_IsStun			{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Stun] > 0;  } }
-	public bool p_IsSilence			{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Silence] > 0;  } }
-	public bool p_IsFear			{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Fear] > 0;  } }
-	public bool p_IsImmunity		{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Immunity] > 0 || _bBuffImmunity;  } }
-	public bool p_IsChaos			{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Chaos] > 0;  } }
-	public bool p_IsHide			{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Hide] > 0;  } }
-	public bool p_IsIce				{ get { return m_BattleStatus.m_iStatus[(int)fcE_ABNORMAL_TYPE.Ice] > 0;  } }	
+	public bool p_IsStun			{ get { return m_BattleStatus.m_iStatus[(int)fcE_BATTLE_STATUS_TYPE.Stun] > 0;  } }
+	public bool p_IsSilence			{ get { return m_BattleStatus.m_iStatus[(int)fcE_BATTLE_STATUS_TYPE.Silence] > 0;  } }
+	public bool p_IsFear			{ get { return m_BattleStatus.m_iStatus[(int)fcE_BATTLE_STATUS_TYPE.Fear] > 0;  } }
+	public bool p_IsImmunity		{ get { return m_BattleStatus.m_iStatus[(int)fcE_BATTLE_STATUS_TYPE.Immunity] > 0 || _bBuffImmunity;  } }
+	public bool p_IsChaos			{ get { return m_BattleStatus.m_iStatus[(int)fcE_BATTLE_STATUS_TYPE.Chaos] > 0;  } }
+	public bool p_IsHide			{ get { return m_BattleStatus.m_iStatus[(int)fcE_BATTLE_STATUS_TYPE.Hide] > 0;  } }
+	public bool p_IsIce				{ get { return m_BattleStatus.m_iStatus[(int)fcE_BATTLE_STATUS_TYPE.Ice] > 0;  } }	
 	
 	public float				p_fHeightSize		{ get {	return _Collider.height; } }
 	public float				p_fRadiusSize		{ get {	return _Collider.radius; } }

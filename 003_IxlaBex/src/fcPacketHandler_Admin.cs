@@ -33,6 +33,7 @@ public class fcPacketHandler_Admin : fcPacketHandler
 		switch (eAdminType)
 		{
 		case AdminCommandReq.fcE_ADMIN_COMMAND.level:
+			adminCommandReq.value_int16 = (short)iParam1;
 			isSend = true;
 			break;
 		case AdminCommandReq.fcE_ADMIN_COMMAND.exp:

@@ -24,9 +24,9 @@ public class fcTutorial_UseSkill : fcTutorial
         {
             // In Move or Wait the battle is stopped and the skill buttons are disabled so the
             // player reads the boxes first; if the battle is already Run it jumps to step 4.
-            if (fcSingleton<fcBattleManager>.Instance.p_eBattleStatus ==
+            if (fcBattleManager.Instance.p_eBattleStatus ==
                 fcE_BATTLE_STATUS.Move ||
-                fcSingleton<fcBattleManager>.Instance.p_eBattleStatus ==
+                fcBattleManager.Instance.p_eBattleStatus ==
                 fcE_BATTLE_STATUS.Wait)
             {
                 fcSingleton<fcNetManager>.Instance.
@@ -36,7 +36,7 @@ public class fcTutorial_UseSkill : fcTutorial
                 // Ten is the number of skill slots checked throughout this class.
                 for (int i = 0; i < 10; i++)
                 {
-                    if (fcSingleton<fcBattleManager>.Instance.p_PlayerSkillInfo.
+                    if (fcBattleManager.Instance.p_PlayerSkillInfo.
                         GetUseSkill(i) != null)
                     {
                         GameObject goButton = fcUIManager.m_BattleUI.
@@ -48,7 +48,7 @@ public class fcTutorial_UseSkill : fcTutorial
                     }
                 }
             }
-            else if (fcSingleton<fcBattleManager>.Instance.p_eBattleStatus ==
+            else if (fcBattleManager.Instance.p_eBattleStatus ==
                 fcE_BATTLE_STATUS.Run)
             {
                 m_iTutorialStep = 4;
@@ -59,12 +59,12 @@ public class fcTutorial_UseSkill : fcTutorial
         { 
             // Skill buttons are enabled again once the battle runs, then time stops for the next
             // box.
-            if (fcSingleton<fcBattleManager>.Instance.p_eBattleStatus == 
+            if (fcBattleManager.Instance.p_eBattleStatus == 
                 fcE_BATTLE_STATUS.Run)
             {
                 for (int i = 0; i < 10; i++)
                 {
-                    if (fcSingleton<fcBattleManager>.Instance.p_PlayerSkillInfo.
+                    if (fcBattleManager.Instance.p_PlayerSkillInfo.
                         GetUseSkill(i) != null)
                     {
                         GameObject goButton = fcUIManager.m_BattleUI.
@@ -85,7 +85,7 @@ public class fcTutorial_UseSkill : fcTutorial
         { 
             // Step 9 waits until the skill starts, and step 10 waits until it ends before going
             // on.
-            if (fcSingleton<fcBattleManager>.Instance.p_DataSkill != null)
+            if (fcBattleManager.Instance.p_DataSkill != null)
             {
                 m_iTutorialStep = 10;
             }
@@ -94,11 +94,11 @@ public class fcTutorial_UseSkill : fcTutorial
         {
             //스킬모션 중에 씬 로딩으로 가버림... 
             // DataSkill은 스킬 모션시간에따라 처리되가보다
-            if (fcSingleton<fcBattleManager>.Instance.p_DataSkill == null)
+            if (fcBattleManager.Instance.p_DataSkill == null)
             {
                 // A cleared battle ends the tutorial at once, because the scene is about to
                 // change.
-                if (fcSingleton<fcBattleManager>.Instance.p_eBattleStatus == 
+                if (fcBattleManager.Instance.p_eBattleStatus == 
                     fcE_BATTLE_STATUS.GameClear)
                 {
                     fcSingleton<fcTutorialManager>.Instance.NextTutorial(0);
@@ -134,7 +134,7 @@ public class fcTutorial_UseSkill : fcTutorial
         }
 
         // 1공략지점을 지나갔으면
-        if (fcSingleton<fcBattleManager>.Instance.m_iCurrnetSector >= 1)
+        if (fcBattleManager.Instance.m_iCurrnetSector >= 1)
         {
             fcSingleton<fcTutorialManager>.Instance.NextTutorial(0);
             return false;
@@ -143,13 +143,13 @@ public class fcTutorial_UseSkill : fcTutorial
         // 유저가 사용한 스킬검사
         if (fcSingleton<fcTutorialManager>.Instance.m_iLoadedLevel == 4
             // 스킬사용은 start_stage에서만
-            && fcSingleton<fcBattleManager>.Instance.p_IsTutorialMap)
+            && fcBattleManager.Instance.p_IsTutorialMap)
         {
             // Picks the first slot holding a skill; with none, the tutorial cannot point at a
             // button and is closed.
             for (int i = 0; i < 10; ++i)
             {
-                if (fcSingleton<fcBattleManager>.Instance.p_PlayerSkillInfo
+                if (fcBattleManager.Instance.p_PlayerSkillInfo
                     .GetUseSkill(i) != null)
                 {
                     _iUseSkillIndex = i;

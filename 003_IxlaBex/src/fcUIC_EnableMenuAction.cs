@@ -46,10 +46,9 @@ public class fcUIC_EnableMenuAction : MonoBehaviour
 	/// mono let's get strarted
     private void Awake()
     {		
-		// Assumes the button sits two levels below the left-button UI root; a shallower hierarchy
-		// throws here.
+		// The button sits two levels below the left-button UI root, whose parent may be none (the scene UI's top).
 		_goLeftButtonUI = gameObject.transform.parent.gameObject.transform.parent.gameObject;
-		_goParent = _goLeftButtonUI.transform.parent.gameObject;
+		_goParent = _goLeftButtonUI.transform.parent != null ? _goLeftButtonUI.transform.parent.gameObject : null;
 		// Captured once in Awake so both animations can return the button to where it started.
 		_originalPosition = gameObject.transform.localPosition;
 

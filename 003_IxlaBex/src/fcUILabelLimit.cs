@@ -91,7 +91,7 @@ public class fcUILabelLimit : MonoBehaviour
 					}
 
 					// Three more characters are dropped to make room for the "...".
-					_scShowlbl.text = _scBacklbl.text.Substring(0, iLastIndex - 3);
+					_scShowlbl.text = _scBacklbl.text.Substring(0, Mathf.Max(0, iLastIndex - 3));
 					_scShowlbl.text += "...";
 					bSetText = true;
 					break;

@@ -27,6 +27,8 @@ public class fcUIM_DarkDungeon_Defense : MonoBehaviour
 
     void Awake()
     {
+        if (_goDrag == null)
+            SetDragPanel();
         fcUIManager.Instance.FindComponent<fcUIM_DarkDungeon_Defense_DragPanel>(_goDrag, "DragUIPanel", ref _scDragPanel , true);
         _scDragPanel.m_DragUI = _goDrag;
         UIAnchor goAnchor = fcUIManager.Instance.FindChild(_goDrag, "DragAnchor").GetComponent<UIAnchor>();

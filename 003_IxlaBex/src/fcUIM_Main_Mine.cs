@@ -120,7 +120,7 @@ public class fcUIM_Main_Mine : fcUIScene
         fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "Rate", ref _scRate);
 
         // Progress toward the next invite reward is the remainder: with 250 points and 100 per
-        // reward this shows "50 / 100". A zero points-per-reward value would throw here.
+        // reward this shows "50 / 100".
         int iValue = (fcSingleton<fcPlayerInfo>.Instance.m_iMinePoint % fcSingleton<fcDataManager>.Instance.m_OtherData.m_iRecommendMinePointPerCarat);
 
         _scRate.text = iValue.ToString() + " / " + fcSingleton<fcDataManager>.Instance.m_OtherData.m_iRecommendMinePointPerCarat.ToString();

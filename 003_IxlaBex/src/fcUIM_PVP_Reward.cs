@@ -103,12 +103,12 @@ public class fcUIM_PVP_Reward : MonoBehaviour
 		if( (DateTime.Now - _dtUpdateReward).TotalSeconds > 60
 		||  bSend )
 		{
-			// Only sends while the mission button part of the main-scene mission UI is showing.
+			// Only sends while the PVP part of the main-scene mission UI is showing.
 			// Otherwise nothing is sent and the timestamp is not reset, so the next call tries
 			// again.
 			if( Application.loadedLevel == (int)fcE_SCENE.Main &&
 				fcSingleton<fcUIManager>.Instance.m_iCurUI == (int)fcE_UI_TYPE.SelectMission &&
-				fcUIManager.m_MissionUI.m_iPart == (int)fcE_SELECT_MISSION_PART.Mission )
+				fcUIManager.m_MissionUI.m_iPart == (int)fcE_SELECT_MISSION_PART.PVP )
 			{
 				fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.GetDeckPvpRankInfoReq();
 				_dtUpdateReward = DateTime.Now;

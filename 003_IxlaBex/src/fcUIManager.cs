@@ -918,7 +918,9 @@ public class fcUIManager : fcSingleton<fcUIManager>
 			}
 		}
 
-		return null;
+		// Not among the children: the engine's own lookup of a direct child answers (an object of the unwritten scene).
+		Transform found = obj.transform.Find(strName);
+		return found == null ? null : found.gameObject;
 	}
 
 

@@ -1,8 +1,9 @@
 // Stand-in for the Facebook SDK's FB class (with FBResult and the callback delegates): sign-in and
-// the social calls are not rebuilt. Init answers at once; nobody is logged in, so Login answers a
-// cancelled result and the other calls answer a cancelled or 'not logged in' result, unless a
-// test's own call (SetTestUser) sets a user: then Login succeeds for that user and API calls answer
-// an empty data list.
+// the social calls are not rebuilt. Init answers on the next frame; nobody is logged in, so Login
+// answers a cancelled result and the other calls answer a cancelled or 'not logged in' result,
+// unless a test's own call (SetTestUser) sets a user: then Login succeeds for that user and API calls
+// answer an empty data list. GetDeepLink answers no link unless a test's own call (SetTestDeepLink)
+// sets one.
 using System.Collections.Generic;
 using UnityEngine;
 using Facebook;
@@ -32,6 +33,7 @@ public static class FB
 	static string s_accessToken = "";
 	static string s_testUserId = null;
 	static string s_testAccessToken = null;
+	static string s_testDeepLink = "";
 
 	public static bool IsLoggedIn { get { return s_loggedIn; } }
 
@@ -49,7 +51,19 @@ public static class FB
 
 	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
 	{
-		if (onInitComplete != null) onInitComplete();
+		// As the SDK's, the init completes on a later frame, not inside this call.
+		if (onInitComplete != null) new GameObject("FacebookInit").AddComponent<InitAnswer>().onInitComplete = onInitComplete;
+	}
+
+	class InitAnswer : MonoBehaviour
+	{
+		public InitDelegate onInitComplete;
+
+		void Update()
+		{
+			Destroy(gameObject);
+			onInitComplete();
+		}
 	}
 
 	public static void ActivateApp() { }
@@ -73,9 +87,16 @@ public static class FB
 		s_accessToken = "";
 	}
 
+	// For tests only: the link the app was opened from (a friend's app request), which GetDeepLink
+	// answers (none: an empty link).
+	public static void SetTestDeepLink(string url)
+	{
+		s_testDeepLink = url ?? "";
+	}
+
 	public static void GetDeepLink(FacebookDelegate callback)
 	{
-		Answer(callback, new FBResult(""));
+		Answer(callback, new FBResult(s_testDeepLink));
 	}
 
 	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)

@@ -65,7 +65,7 @@ namespace GameServer
         readonly Dictionary<string, Account> _byLogin = new Dictionary<string, Account>();
         readonly Dictionary<long, Account> _byPublisherNo = new Dictionary<long, Account>();
         readonly Random _random = new Random();
-        long _nextPublisherNo = 1001;
+        long _nextPublisherNo = 10000000000001001; // 17 digits: the account ID a move to a new device is typed with
         ulong _nextAccountNo = 10001;
 
         public readonly StartData Start;

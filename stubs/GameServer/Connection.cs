@@ -72,7 +72,7 @@ namespace GameServer
             }
             catch (Exception e)
             {
-                Log("closed: " + e.Message);
+                Log("closed: " + e.Message + (e.InnerException != null ? " " + e.InnerException : ""));
             }
             finally
             {
@@ -109,6 +109,8 @@ namespace GameServer
         [On(PacketType.Packet_CheckAccountReq)]
         void CheckAccount(CheckAccountReq req)
         {
+            if (CheckAccountFirst(req))
+                return; // queued, a move to a new device, or an account being moved (Account.cs)
             // Guests send their device's MAC address as id1 (empty where the device gives none) and
             // the device id as id2; a platform login sends the platform's user id as id1.
             string id1 = Wire.Decode31(req.id1, 36);
@@ -159,6 +161,7 @@ namespace GameServer
                 result = fcE_LOGIN_ERROR_TYPE.ERROR_DATAVERSION;
             Log("   publisher no " + req.publisher_no + ", client version " + req.client_version + ", data version "
                 + req.data_version + " -> " + result);
+            LogPlatformLogin(req);
             if (result == fcE_LOGIN_ERROR_TYPE.LOGIN_NO_ERROR)
             {
                 _account = account;
@@ -183,25 +186,15 @@ namespace GameServer
             if (!LoggedIn())
                 return;
             GetPlayerListAck ack = new GetPlayerListAck { account_no = _account.AccountNo };
-            Player player = _account.Player;
-            if (player != null)
-            {
-                ack.login_player_list_count = 1;
-                ack.login_player_list[0] = new LoginPlayerList
-                {
-                    account_no = player.No,
-                    name = Wire.Chars(player.Name, 13),
-                    leader_hero_key = (ushort)LeaderKey(player),
-                    level = (ushort)player.Level,
-                };
-            }
+            foreach (Player player in _account.Characters())
+                ack.login_player_list[ack.login_player_list_count++] = ListEntry(player);
             Send(ack);
         }
 
         [On(PacketType.Packet_GetPlayerBasicInfoReq)]
-        void GetPlayerBasicInfo()
+        void GetPlayerBasicInfo(GetPlayerBasicInfoReq req)
         {
-            if (!LoggedIn())
+            if (!LoggedIn() || !PickCharacter(req))
                 return;
             Player player = _account.Player;
             if (player == null)
@@ -220,7 +213,10 @@ namespace GameServer
                 representative_hero_no = player.LeaderHeroId,
                 tutorial_done = (byte)(tutorialStep > 0 ? 1 : 0),
                 tutorial_step = (byte)tutorialStep,
+                is_recommend_done = player.Recommend,
+                guild_no = player.GuildNo,
                 event_date_time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                message = Wire.Chars(player.Message, 33),
             });
             SendPlayerState(player);
         }
@@ -231,13 +227,8 @@ namespace GameServer
         /// </summary>
         void SendPlayerState(Player player)
         {
-            GetTutorialInfoAck tutorials = new GetTutorialInfoAck { account_no = player.No };
             lock (player)
-            {
-                for (int i = 0; i < player.CompletedTutorials.Count && i < tutorials.tutorial_index.Length; i++)
-                    tutorials.tutorial_index[i] = player.CompletedTutorials[i];
-            }
-            Send(tutorials);
+                SendTutorials(player);
 
             SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
 
@@ -247,10 +238,7 @@ namespace GameServer
                 GetHeroListAck heroes = new GetHeroListAck { tmp1 = player.No, sequence = (byte)sequence };
                 for (int i = 0; i < 20 && first + i < player.Heroes.Count; i++)
                 {
-                    Hero hero = player.Heroes[first + i];
-                    heroes.hero_data[i].id = hero.Id;
-                    heroes.hero_data[i].key = hero.Key;
-                    heroes.hero_data[i].level = hero.Level;
+                    heroes.hero_data[i] = HeroInfoOf(player.Heroes[first + i]);
                     heroes.hero_count++;
                 }
                 Send(heroes);
@@ -270,8 +258,17 @@ namespace GameServer
                 }
             }
             Send(items);
-            Send(new GetPlayerBattleRecordAck { tmp1 = (long)player.No });
-            Send(new PlayerInfoFinishAck { tmp1 = (long)player.No });
+            SendHeroState(player);
+            lock (player)
+                SendStageSteps(player);
+            lock (player)
+                SendBattleRecord(player);
+            SendLoginNews(player); // Lobby.cs
+            PlayerInfoFinishAck finish = new PlayerInfoFinishAck { tmp1 = (long)player.No, next_receive_carat_time = FreeCaratSeconds(player) };
+            SeasonState(player, finish);
+            ArenaState(player, finish);
+            Send(finish);
+            SendNextTutorial(player);
         }
 
         /// <summary>The player's level, exp, honor, gold and carats (the information bar), with the reason they changed.</summary>
@@ -288,6 +285,7 @@ namespace GameServer
                 cash_money_reward = player.CaratReward,
                 reason = (byte)reason,
                 deck_no = player.DeckNo,
+                material = (int[])player.Materials.Clone(),
             });
         }
 
@@ -310,9 +308,7 @@ namespace GameServer
         void RegisterPlayerChat(RegisterPlayerChatReq req)
         {
             string language = Wire.Decode31(req.language, 10);
-            if (_account != null && _account.Player != null)
-                _account.Player.ChatLanguage = language;
-            Send(new RegisterPlayerChatAck { tmp1 = PlayerNo(), language = Wire.Chars(language, 11), room = 0 });
+            Send(new RegisterPlayerChatAck { tmp1 = PlayerNo(), language = Wire.Chars(language, 11), room = JoinChatRoom(language) });
         }
 
         [On(PacketType.Packet_CompleteTutorialReq)]
@@ -331,6 +327,8 @@ namespace GameServer
                 result = 0;
             }
             Send(new CompleteTutorialAck { tmp1 = (long)PlayerNo(), result = result, tutorial_key = key });
+            if (player != null)
+                SendNextTutorial(player);
         }
 
         [On(PacketType.Packet_UpdateEnergyStaminaReq)]

@@ -38,8 +38,10 @@ namespace GameServer
             {
                 if (Layouts.TryGetValue(type, out FieldInfo[] known))
                     return known;
-                MethodInfo method = type.GetMethod("ByteToPacket") ?? type.GetMethod("PacketToByte");
-                bool reading = method.Name == "ByteToPacket";
+                // A record that only the client reads (no Serialize of its own): its Deserialize.
+                MethodInfo method = type.GetMethod("ByteToPacket") ?? type.GetMethod("PacketToByte")
+                    ?? type.GetMethod("Deserialize", new[] { typeof(ByteStream).MakeByRefType() });
+                bool reading = method.Name != "PacketToByte";
                 byte[] il = method.GetMethodBody().GetILAsByteArray();
                 var order = new List<FieldInfo>();
                 for (int at = 0; at < il.Length;)
@@ -94,6 +96,8 @@ namespace GameServer
                     for (int i = 0; i < records.Length; i++)
                         WriteRecord(records[i] ?? (SerializedObject)Activator.CreateInstance(element), ref stream);
                 }
+                else if (value is sbyte signed)
+                    packet.Serialize(ref stream, (byte)signed); // the client reads an sbyte, but writes none
                 else
                     packet.Serialize(ref stream, value);
             }
@@ -109,14 +113,30 @@ namespace GameServer
             ByteStream stream = new ByteStream(frame);
             packet.Deserialize(ref stream);
             foreach (FieldInfo field in Layout(typeof(T)))
-                field.SetValue(packet, packet.Deserialize(ref stream, field.GetValue(packet)));
+            {
+                if (field.GetValue(packet) is char[][] rows) // a block of fixed char arrays (SetGuildTagsReq's tags)
+                    for (int i = 0; i < rows.Length; i++)
+                        rows[i] = (char[])packet.Deserialize(ref stream, rows[i]);
+                else
+                    field.SetValue(packet, packet.Deserialize(ref stream, field.GetValue(packet)));
+            }
             return packet;
         }
 
         static void WriteRecord(SerializedObject record, ref ByteStream stream)
         {
+            MethodInfo serialize = record.GetType().GetMethod("Serialize", new[] { typeof(ByteStream).MakeByRefType() });
+            if (serialize == null)
+            {
+                foreach (FieldInfo field in Layout(record.GetType()))
+                {
+                    if (field.FieldType != typeof(DateTime)) // worked out from the times read, not on the wire
+                        record.Serialize(ref stream, field.GetValue(record));
+                }
+                return;
+            }
             object[] args = { stream };
-            record.GetType().GetMethod("Serialize", new[] { typeof(ByteStream).MakeByRefType() }).Invoke(record, args);
+            serialize.Invoke(record, args);
             stream = (ByteStream)args[0];
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for NGUI's UILabel: a text widget. It keeps its text and settings; processedText is the
-// text itself, printedSize is worked out from the longest line's length and the font size. Nothing
-// is drawn. A label with no font set answers the stand-in font (it stands for the prefab's font).
+// text itself, printedSize is worked out from the longest line's length (markup left out) and the
+// font size. Nothing is drawn. A label with no font set answers the stand-in font (it stands for the
+// prefab's font).
 using UnityEngine;
 
 public class UILabel : UIWidget
@@ -50,13 +51,18 @@ public class UILabel : UIWidget
 
 	public Overflow overflowMethod { get { return mOverflow; } set { mOverflow = value; } }
 
+	static readonly System.Text.RegularExpressions.Regex Markup =
+		new System.Text.RegularExpressions.Regex(@"\[(?:[0-9a-fA-F]{6}|[0-9a-fA-F]{8}|-|/?[bisuc]|/?su[bp]|/?url(?:=[^\]]*)?)\]");
+
 	// Width: characters of the longest line times the font size; height: lines times the font size.
 	public Vector2 printedSize
 	{
 		get
 		{
 			if (string.IsNullOrEmpty(mText)) return new Vector2(0f, 0f);
-			string[] lines = mText.Split('\n');
+			// With encoding on, NGUI's markup ([rrggbb], [-], [b], ...) takes no room.
+			string shown = mEncoding ? Markup.Replace(mText, "") : mText;
+			string[] lines = shown.Split('\n');
 			int longest = 0;
 			for (int i = 0; i < lines.Length; ++i)
 				if (lines[i].Length > longest) longest = lines[i].Length;

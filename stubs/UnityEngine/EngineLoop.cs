@@ -245,6 +245,11 @@ namespace UnityEngine
         // looks them up one by one until one is missing stops after this many.
         const int NumberedPlaceholders = 32;
         static readonly char[] Digits = "0123456789".ToCharArray();
+        static readonly Dictionary<string, int> s_numbered = new Dictionary<string, int>();
+
+        /// <summary>The unwritten scene holds <paramref name="count"/> numbered objects named <paramref name="stem"/>N
+        /// under one parent (a prefab whose code counts them until one is missing).</summary>
+        public static void RegisterNumbered(string stem, int count) { s_numbered[stem] = count; }
 
         /// <summary>A placeholder for an object of the unwritten scene; null past the numbered ones it holds.</summary>
         internal static Transform FindPlaceholder(string name, Transform parent)
@@ -256,7 +261,8 @@ namespace UnityEngine
                 foreach (GameObject g in s_objects.ToArray())
                     if (!g.m_destroyed && g.m_placeholder && g.m_transform.m_parent == parent && g.name.Length > stem.Length && g.name.TrimEnd(Digits) == stem)
                         count++;
-                if (count >= NumberedPlaceholders) return null;
+                int most;
+                if (count >= (s_numbered.TryGetValue(stem, out most) ? most : NumberedPlaceholders)) return null;
             }
             return CreatePlaceholder(name, parent);
         }

@@ -128,7 +128,7 @@ namespace UnityEngine
 
         static Type PlaceholderType(Type type)
         {
-            if (type == typeof(Collider)) return typeof(BoxCollider);
+            if (type == typeof(Collider)) return typeof(CapsuleCollider);
             if (type == typeof(Renderer)) return typeof(MeshRenderer);
             return type;
         }
@@ -180,7 +180,10 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type)
         {
             Component c = FindInChildren(type, false);
-            if (c == null && activeInHierarchy) c = GetOrAddPlaceholder(type);
+            // One that an inactive child holds is not made up again (Unity answers null); else an unwritten
+            // child named after the type holds it (a list's scroll bar hidden on its own must not hide the list).
+            Transform child = c == null && activeInHierarchy && IsPlaceholderTree && FindInChildren(type, true) == null ? m_transform.Find(type.Name) : null;
+            if (child != null) c = child.m_gameObject.GetOrAddPlaceholder(type);
             return c;
         }
 

@@ -15,6 +15,8 @@ public sealed class GameHost : IDisposable
     public static readonly string RepoRoot = FindRoot();
 
     public readonly string DataPath = Directory.CreateTempSubdirectory("gamedata").FullName;
+    /// <summary>More environment variables for the game's process (a test's own startup hook, ...).</summary>
+    public readonly System.Collections.Generic.Dictionary<string, string> Environment = new System.Collections.Generic.Dictionary<string, string>();
     private readonly PatchWebServer _web;
 
     public GameHost(PatchWebServer web)
@@ -63,6 +65,8 @@ public sealed class GameHost : IDisposable
         info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
         info.Environment["GAME_WEB_URL"] = _web.Url;
         info.Environment["GAME_DATA_PATH"] = DataPath;
+        foreach (var variable in Environment)
+            info.Environment[variable.Key] = variable.Value;
         return info;
     }
 

@@ -31,7 +31,7 @@ public class LoginTests
     static string Lobby(string output)
     {
         string[] screens = Regex.Split(output.Replace("\r", ""), @"^(?=UI Root\n  GlobalObject)", RegexOptions.Multiline);
-        string lobby = screens.FirstOrDefault(s => Regex.IsMatch(s, "^MainSceneObject$", RegexOptions.Multiline));
+        string lobby = screens.FirstOrDefault(s => Regex.IsMatch(s, "^MainSceneObject\nUI_Main$", RegexOptions.Multiline));
         Assert.True(lobby != null, "the lobby was not shown:\n" + output);
         return lobby;
     }

@@ -475,6 +475,9 @@ namespace IxlaBex
                         }
                         break;
 
+                    case "SByte": // 1 byte, as Deserialize reads it
+                        stream = new ByteStream(BitConverter.GetBytes(Convert.ToInt16(unchecked((byte)(sbyte)obj))), ConvertType.U_CHAR_SIZE);
+                        break;
                     case "Byte": // 1 byte
                         // BitConverter.GetBytes has no byte overload, so the byte is widened to
                         // Int16 and the stream is given U_CHAR_SIZE as its length. On a

@@ -1,0 +1,406 @@
+// Stand-in for the game server: the world raid and the dark raid. Each has a season kept by the
+// server (number, started or finished, boss, boss HP); a season starts and ends by console lines:
+//   raid start [bossKey] | raid end | raid powerup        the world raid
+//   darkraid start [bossKey] | darkraid end                the dark raid
+// A season's start pushes its boss (RaidInfoAck, DarkRaidBattleInfoAck), its end the finish notice.
+// A player's damage, attendances and reward of the season are kept on the player; ranks are the
+// players of this server ordered by damage. A raid fight adds its damage through AddRaidDamage.
+// Rewards come from the data: world raid OtherType RaidPrice rows (Param1 carats, Param2 the grade
+// key of the RaidGrade row, Param3 the last rank the row pays), dark raid DarkBossReward rows (Param2
+// the last rank, Param3 the dark coins).
+using System;
+using System.Collections.Generic;
+using IxlaBex;
+
+namespace GameServer
+{
+    public class RaidSeason
+    {
+        public ulong No = 1;
+        public bool Started;
+        public bool Finished;
+        public int BossKey;
+        /// <summary>The boss's HP left and its most (the world raid shows it as a percent).</summary>
+        public ulong BossHp;
+        public ulong BossMaxHp;
+        public DateTime Finish;
+    }
+
+    public partial class Player
+    {
+        public ulong WorldRaidSeason;
+        public ulong WorldRaidDamage;
+        public ushort WorldRaidAttends;
+        public bool WorldRaidRewarded;
+        public ulong DarkRaidSeason;
+        public ulong DarkRaidDamage;
+        public ushort DarkRaidAttends;
+        public bool DarkRaidRewarded;
+        public ulong[] DarkRaidDeck = new ulong[5];
+    }
+
+    public partial class Server
+    {
+        public readonly RaidSeason WorldRaid = new RaidSeason();
+        public readonly RaidSeason DarkRaid = new RaidSeason();
+
+        [Command("raid")]
+        void RaidCommand(string rest)
+        {
+            Season(WorldRaid, rest, "raid");
+        }
+
+        [Command("darkraid")]
+        void DarkRaidCommand(string rest)
+        {
+            Season(DarkRaid, rest, "darkraid");
+        }
+
+        void Season(RaidSeason season, string rest, string name)
+        {
+            string[] words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            string what = words.Length > 0 ? words[0] : string.Empty;
+            lock (season)
+            {
+                if (what == "start")
+                {
+                    if (season.Started || season.Finished)
+                        season.No++;
+                    season.Started = true;
+                    season.Finished = false;
+                    season.BossKey = words.Length > 1 ? int.Parse(words[1]) : season.BossKey;
+                    var boss = Accounts.Start.Row("Character", season.BossKey);
+                    season.BossMaxHp = season.BossHp = boss != null ? (ulong)(int)boss["HP"] : 0;
+                    season.Finish = DateTime.UtcNow.AddDays(1);
+                }
+                else if (what == "end" && season.Started)
+                {
+                    season.Started = false;
+                    season.Finished = true;
+                }
+                else if (what == "powerup" && season.Started)
+                {
+                    season.BossMaxHp *= 2;
+                    season.BossHp *= 2;
+                }
+                else
+                {
+                    Console.WriteLine("GameServer " + name + " start [bossKey] | end" + (season == WorldRaid ? " | powerup" : ""));
+                    return;
+                }
+            }
+            Console.WriteLine("GameServer " + name + " season " + season.No + ": " + what + ", boss " + season.BossKey + " HP " + season.BossHp + "/" + season.BossMaxHp);
+            foreach (Connection connection in Connections())
+                connection.SeasonChanged(season, what);
+        }
+    }
+
+    public partial class Connection
+    {
+        /// <summary>Pushes a season's change to this client.</summary>
+        public void SeasonChanged(RaidSeason season, string what)
+        {
+            if (season == _server.WorldRaid && what == "start")
+                Send(new RaidInfoAck { tmp1 = (long)PlayerNo(), boss_key = season.BossKey, battle_id = (int)season.No, current_hp = (int)season.BossHp });
+            else if (season == _server.WorldRaid && what == "end")
+                Send(new NotifyFinishWorldRaidAck { raid_no = season.No, next_start_time = 86400 });
+            else if (season == _server.WorldRaid && what == "powerup")
+                Send(new WorldRaidBossPowerUpAck { tmp1 = (long)PlayerNo() });
+            else if (season == _server.DarkRaid && what == "start")
+            {
+                Send(new DarkRaidBattleInfoAck { account_no = PlayerNo(), dark_raid_boss_key = (ushort)season.BossKey, dark_raid_current_hp = season.BossHp, dark_raid_max_hp = season.BossMaxHp, dark_raid_battle_id = (int)season.No });
+                Send(new NotifyStartDarkRaidAck { dark_raid_no = season.No });
+            }
+            else if (season == _server.DarkRaid && what == "end")
+                Send(new NotifyFinishDarkRaidAck { dark_raid_no = season.No, next_dark_raid_start_time = 86400 });
+        }
+
+        /// <summary>The raid and dark dungeon seasons in the player's PlayerInfoFinishAck.</summary>
+        void SeasonState(Player player, PlayerInfoFinishAck finish)
+        {
+            RaidSeason raid = _server.WorldRaid, dark = _server.DarkRaid;
+            Reset(player);
+            finish.raid_season_no = raid.No;
+            finish.raid_started = (byte)(raid.Started ? 2 : 0);
+            finish.next_raid_finish_time = raid.Started ? (long)(raid.Finish - DateTime.UtcNow).TotalSeconds : 0;
+            finish.can_receive_reward = (byte)(raid.Finished && player.WorldRaidDamage > 0 && !player.WorldRaidRewarded ? 1 : 0);
+            finish.raid_boss_key = (ushort)raid.BossKey;
+            finish.dark_raid_no = dark.No;
+            finish.dark_raid_started = (byte)(dark.Started ? DarkRaidState.DARK_RAID_STATE_STARTED : dark.Finished ? DarkRaidState.DARK_RAID_STATE_FINISHED : DarkRaidState.DARK_RAID_STATE_NONE);
+            finish.next_dark_raid_finish_time = dark.Started ? (long)(dark.Finish - DateTime.UtcNow).TotalSeconds : 0;
+            finish.can_receive_dark_raid_reward = (byte)(dark.Finished && player.DarkRaidDamage > 0 && !player.DarkRaidRewarded ? 1 : 0);
+            finish.dark_raid_boss_key = (ushort)dark.BossKey;
+            finish.is_dark_raid = dark.Started;
+            finish.dark_dungeon_season_no = _server.DarkDungeonSeason;
+        }
+
+        /// <summary>A player's raid record starts again with each season.</summary>
+        void Reset(Player player)
+        {
+            lock (player)
+            {
+                if (player.WorldRaidSeason != _server.WorldRaid.No)
+                {
+                    player.WorldRaidSeason = _server.WorldRaid.No;
+                    player.WorldRaidDamage = 0;
+                    player.WorldRaidAttends = 0;
+                    player.WorldRaidRewarded = false;
+                }
+                if (player.DarkRaidSeason != _server.DarkRaid.No)
+                {
+                    player.DarkRaidSeason = _server.DarkRaid.No;
+                    player.DarkRaidDamage = 0;
+                    player.DarkRaidAttends = 0;
+                    player.DarkRaidRewarded = false;
+                }
+            }
+        }
+
+        /// <summary>A raid fight's damage: counted for the player and taken off the season's boss.</summary>
+        public void AddRaidDamage(bool darkRaid, ulong damage)
+        {
+            Player player = _account.Player;
+            RaidSeason season = darkRaid ? _server.DarkRaid : _server.WorldRaid;
+            Reset(player);
+            lock (player)
+            {
+                if (darkRaid)
+                {
+                    player.DarkRaidDamage += damage;
+                    player.DarkRaidAttends++;
+                }
+                else
+                {
+                    player.WorldRaidDamage += damage;
+                    player.WorldRaidAttends++;
+                }
+            }
+            lock (season)
+                season.BossHp = season.BossHp > damage ? season.BossHp - damage : 0;
+        }
+
+        /// <summary>
+        /// A battle of StartBattleReq by its map's mode: a world or dark raid counts its damage for the
+        /// season; the dark dungeon fights with the attack deck against its opponent (DarkDungeonBattle).
+        /// </summary>
+        Battle StartModeBattle(int planetKey, int mission, string mode, Fighter[] heroes, List<Fighter[]> waves)
+        {
+            Player player = _account.Player;
+            StartData data = _server.Accounts.Start;
+            if (mode == "DarkRaid" && Array.Exists(player.DarkRaidDeck, id => id != 0))
+                heroes = Battle.DeckHeroes(data, player, player.DarkRaidDeck);
+            if (mode == "DarkDungeon")
+                return DarkDungeonBattle(planetKey, mission, heroes, waves);
+            Battle battle = StartBattle(planetKey, mission, heroes, waves);
+            if (mode == "Raid" || mode == "DarkRaid")
+                battle.Ended += b => AddRaidDamage(mode == "DarkRaid", (ulong)b.DamageDealt);
+            if (mode == "GuildBossRaid")
+                GuildRaidBattle(battle);
+            return battle;
+        }
+
+        /// <summary>The players of this server with damage in the season, best first.</summary>
+        List<Player> Ranking(bool darkRaid)
+        {
+            List<Player> players = _server.Accounts.Players();
+            players.ForEach(Reset);
+            players.RemoveAll(p => (darkRaid ? p.DarkRaidDamage : p.WorldRaidDamage) == 0);
+            players.Sort((a, b) => (darkRaid ? b.DarkRaidDamage : b.WorldRaidDamage).CompareTo(darkRaid ? a.DarkRaidDamage : a.WorldRaidDamage));
+            return players;
+        }
+
+        static int LeaderKeyOf(Player player)
+        {
+            return LeaderKey(player);
+        }
+
+        [On(PacketType.Packet_GetWorldRaidInfoReq)]
+        void GetWorldRaidInfo()
+        {
+            if (!LoggedIn())
+                return;
+            Player player = _account.Player;
+            List<Player> ranking = Ranking(false);
+            RaidSeason season = _server.WorldRaid;
+            Send(new GetWorldRaidInfoAck
+            {
+                tmp1 = (long)player.No,
+                boss_hp = (byte)(season.BossMaxHp > 0 ? season.BossHp * 100 / season.BossMaxHp : 0),
+                total_participant = (uint)ranking.Count,
+                player_rank = (uint)(ranking.IndexOf(player) + 1),
+                damage = player.WorldRaidDamage,
+                rewarded = (byte)(player.WorldRaidRewarded ? 1 : 0),
+                attend_count = player.WorldRaidAttends,
+                grade_participant = ranking.Count,
+                total_player_rank = ranking.IndexOf(player) + 1,
+                raid_grade = 1,
+                raid_season_no = season.No,
+            });
+        }
+
+        [On(PacketType.Packet_GetWorldRaidRankInfoReq)]
+        void GetWorldRaidRankInfo(GetWorldRaidRankInfoReq req)
+        {
+            if (!LoggedIn())
+                return;
+            GetWorldRaidRankInfoAck ack = new GetWorldRaidRankInfoAck { tmp1 = (long)PlayerNo(), kind_rank_info = req.kind_rank_info };
+            List<Player> ranking = Ranking(false);
+            for (int i = 0; i < ranking.Count && i < ack.raid_data.Length; i++)
+            {
+                ack.raid_data[i] = new WorldRaidRankInfo
+                {
+                    rank = (byte)(i + 1),
+                    level = (ushort)ranking[i].Level,
+                    image = (ushort)LeaderKeyOf(ranking[i]),
+                    name = Wire.Chars(ranking[i].Name, 13),
+                    damage = ranking[i].WorldRaidDamage,
+                };
+                ack.raid_data_count++;
+            }
+            Send(ack);
+        }
+
+        [On(PacketType.Packet_RequestWorldRaidRewardReq)]
+        void RequestWorldRaidReward()
+        {
+            if (!LoggedIn())
+                return;
+            Player player = _account.Player;
+            RequestWorldRaidRewardAck ack = new RequestWorldRaidRewardAck { tmp1 = (long)player.No };
+            int rank = Ranking(false).IndexOf(player) + 1;
+            lock (player)
+            {
+                if (!_server.WorldRaid.Finished)
+                    ack.result = 1; // the season is still on
+                else if (rank == 0)
+                    ack.result = 2; // WorldraidNotParticipation
+                else if (player.WorldRaidRewarded)
+                    ack.result = 3; // AlreadyReward
+                else
+                {
+                    var row = _server.Accounts.Start.Rows("OtherType").Find(r => (string)r["Type"] == "RaidPrice" && rank <= (int)r["Param3"]);
+                    if (row == null)
+                        ack.result = 100; // NotFoundRewardList
+                    else
+                    {
+                        player.WorldRaidRewarded = true;
+                        ack.carat = (int)row["Param1"];
+                        player.CaratReward += ack.carat;
+                    }
+                }
+                ack.result_carat = (uint)player.CaratReward;
+            }
+            Log("   world raid reward: rank " + rank + " -> result " + ack.result + ", carats " + ack.carat);
+            Send(ack);
+        }
+
+        [On(PacketType.Packet_GetGuildWorldRaidRankInfoReq)]
+        void GetGuildWorldRaidRankInfo(GetGuildWorldRaidRankInfoReq req)
+        {
+            // Guilds of this server ranked by their members' world raid damage: none keep a guild
+            // here, so the list is empty.
+            Send(new GetGuildWorldRaidRankInfoAck { tmp1 = (long)PlayerNo(), guild_raid_data_type = req.guild_raid_data_type });
+        }
+
+        [On(PacketType.Packet_GetDarkRaidInfoReq)]
+        void GetDarkRaidInfo()
+        {
+            if (!LoggedIn())
+                return;
+            Player player = _account.Player;
+            RaidSeason season = _server.DarkRaid;
+            List<Player> ranking = Ranking(true);
+            Send(new GetDarkRaidInfoAck
+            {
+                account_no = player.No,
+                dark_raid_boss_hp = season.BossHp,
+                dark_raid_boss_max_hp = season.BossMaxHp,
+                player_rank = ranking.IndexOf(player) + 1,
+                damage = player.DarkRaidDamage,
+                rewarded = (byte)(player.DarkRaidRewarded ? 1 : 0),
+                attend_count = player.DarkRaidAttends,
+                last_winner_name = Wire.Chars(ranking.Count > 0 ? ranking[0].Name : string.Empty, 13),
+                season_remain_time = season.Started ? (long)(season.Finish - DateTime.UtcNow).TotalSeconds : 0,
+                is_dark_raid = season.Started,
+            });
+        }
+
+        [On(PacketType.Packet_GetDarkRaidRankInfoReq)]
+        void GetDarkRaidRankInfo()
+        {
+            if (!LoggedIn())
+                return;
+            GetDarkRaidRankInfoAck ack = new GetDarkRaidRankInfoAck { account_no = PlayerNo() };
+            List<Player> ranking = Ranking(true);
+            for (int i = 0; i < ranking.Count && i < ack.dark_raid_data.Length; i++)
+            {
+                ack.dark_raid_data[i] = new DarkRaidRankInfo
+                {
+                    rank = (byte)(i + 1),
+                    level = (ushort)ranking[i].Level,
+                    image = (ushort)LeaderKeyOf(ranking[i]),
+                    name = Wire.Chars(ranking[i].Name, 13),
+                    damage = ranking[i].DarkRaidDamage,
+                };
+                ack.dark_raid_data_count++;
+            }
+            Send(ack);
+        }
+
+        [On(PacketType.Packet_RequestDarkRaidRewardReq)]
+        void RequestDarkRaidReward()
+        {
+            if (!LoggedIn())
+                return;
+            Player player = _account.Player;
+            RequestDarkRaidRewardAck ack = new RequestDarkRaidRewardAck { account_no = player.No, dark_raid_reward_grade = -1 };
+            int rank = Ranking(true).IndexOf(player) + 1;
+            lock (player)
+            {
+                if (_server.DarkRaid.Started)
+                    ack.result = 1; // the raid is still on
+                else if (rank == 0)
+                    ack.result = 2; // not attended
+                else if (player.DarkRaidRewarded)
+                    ack.result = 3; // AlreadyReward
+                else
+                {
+                    var rows = _server.Accounts.Start.Rows("OtherType").FindAll(r => (string)r["Type"] == "DarkBossReward");
+                    rows.Sort((a, b) => ((int)a["Param1"]).CompareTo((int)b["Param1"]));
+                    var row = rows.Find(r => rank <= (int)r["Param2"]);
+                    if (row == null)
+                        ack.result = 8; // no reward for this rank
+                    else
+                    {
+                        player.DarkRaidRewarded = true;
+                        ack.material_value = (int)row["Param3"];
+                        ack.dark_raid_reward_grade = (sbyte)((int)row["Param1"] - 1);
+                        player.Materials[(int)fcE_MATERIAL_TYPE.DARK_COIN] += ack.material_value;
+                    }
+                }
+                ack.result_material_value = player.Materials[(int)fcE_MATERIAL_TYPE.DARK_COIN];
+            }
+            Log("   dark raid reward: rank " + rank + " -> result " + ack.result + ", dark coins " + ack.material_value);
+            Send(ack);
+        }
+
+        [On(PacketType.Packet_SetDarkRaidHeroDeckReq)]
+        void SetDarkRaidHeroDeck(SetDarkRaidHeroDeckReq req)
+        {
+            if (!LoggedIn())
+                return;
+            Player player = _account.Player;
+            SetDarkRaidHeroDeckAck ack = new SetDarkRaidHeroDeckAck { account_no = player.No };
+            lock (player)
+            {
+                // Every hero of the deck must be the player's own.
+                if (Array.Exists(req.hero_no, id => id != 0 && !player.Heroes.Exists(h => h.Id == id)))
+                    ack.result = 1;
+                else
+                    player.DarkRaidDeck = (ulong[])req.hero_no.Clone();
+                ack.hero_no = (ulong[])player.DarkRaidDeck.Clone();
+            }
+            Send(ack);
+        }
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The chat jobs from the lobby (LobbyGame: a new guest kept in the lobby by @tutorialclearall): the
+// chat's admin commands, chat lines between two guests and rooms, the server's pushed notices, the main
+// notice and FAQ page, and the lines the chat window sends nowhere.
+public class ChatTests : IClassFixture<LobbyGame>
+{
+    private readonly LobbyGame _game;
+
+    public ChatTests(LobbyGame game)
+    {
+        _game = game;
+    }
+
+    // The lobby opens with the package shop's popup, which hides the chat button; its X closes it, and
+    // the chat button opens the chat window (its lines: ChatPanel/Chat/ChatTextList).
+    private static string OpenChat(LobbyGame game)
+    {
+        string screen = game.Screen(5);
+        if (screen.Contains("\n  ChatPanel\n    Chat\n"))
+            return screen;
+        game.Session.Type("send UI_Main/UIM_Main/UIM_PackageShop/X_Button OnClick", "wait 5", "send ChatPanel/ChatPanelToggleButton OnClick");
+        screen = game.Screen(5);
+        Assert.Contains("\n  ChatPanel\n    Chat\n", screen);
+        return screen;
+    }
+
+    private static string ChatLines(string screen)
+    {
+        Match lines = Regex.Match(screen, @"\n      ChatTextList ""([^""]*)""", RegexOptions.Singleline);
+        return lines.Success ? lines.Groups[1].Value : string.Empty;
+    }
+
+    [Fact]
+    public void AdminCommandsChangeTheAccountAndTheInformationBarShowsIt()
+    {
+        _game.Chat("@gold 50000");
+        _game.Chat("@level 10");
+        string hero = _game.Chat("@hero 1004");
+        Assert.Matches(@"-> Packet_AddHeroAck", hero);
+        Assert.Matches(@"admin hero 0 1004 0 -> hero 1004 id \d+", hero);
+        Assert.Contains("_NET_RECV_ : type(10311)", _game.Session.Output);
+
+        string screen = _game.Screen();
+        // @tutorialclearall keeps the new guest in the lobby; every tutorial done shows the nickname.
+        Assert.Contains("\nMainSceneObject\n", screen);
+        Assert.DoesNotContain("TutorialBattle", screen);
+        Assert.Matches(@"      Level ""Lv\.10 \w+""\n", screen);
+        Assert.Contains("      GoldMount \"50,000\"\n", screen);
+    }
+
+    [Fact]
+    public void TwoGuestsInOneRoomSeeEachOthersLinesAndNotAfterOneMovesToAnotherRoom()
+    {
+        using LobbyGame other = _game.Another();
+        OpenChat(_game);
+        OpenChat(other);
+
+        _game.Chat("hello from the first guest");
+        other.Chat("hello from the second guest");
+        Assert.Matches(@"chat '-1' \w+: hello from the second guest -> 2 players", _game.Server.Output);
+        foreach (LobbyGame guest in new[] { _game, other })
+        {
+            string lines = ChatLines(guest.Screen());
+            // The first line is the login's registration notice (fcUILabelLimit once threw on it).
+            Assert.Contains("[ffff00]Chat Registered Channel 1 ", lines);
+            Assert.Contains("[-] hello from the first guest", lines);
+            Assert.Contains("[-] hello from the second guest", lines);
+        }
+
+        // The second guest moves to room 7: the channel label shows it, and the first guest's next
+        // line no longer reaches it.
+        other.Session.Type("input ChatPanel/Chat/ChannelInput 7", "send ChatPanel/Chat/ChannelMoveButton OnClick");
+        _game.Server.WaitFor(@"move to chat room '-7' -> result 0");
+        string moved = _game.Chat("only the first room hears this");
+        Assert.Contains("-> 1 players", moved);
+        string otherScreen = other.Screen();
+        Assert.Contains("      ChannelDP \"-7\"\n", otherScreen);
+        Assert.Contains("Chat Registered Channel 7 ", ChatLines(otherScreen));
+        Assert.DoesNotContain("only the first room", ChatLines(otherScreen));
+        Assert.Contains("[-] only the first room hears this", ChatLines(_game.Screen()));
+    }
+
+    [Fact]
+    public void ConsoleNoticesShowInTheNotifyBarAndTheChat()
+    {
+        OpenChat(_game);
+        int from = _game.Server.Output.Length;
+        _game.Server.Command("announce The server restarts at noon");
+        _game.Server.WaitFor(@"announce The server restarts at noon -> \d+ players", from);
+        string screen = _game.Screen(10);
+        Assert.Contains("    GameNotifyMessage\n      Message \"The server restarts at noon\"\n", screen);
+        Assert.Contains("[ffff00]The server restarts at noon", ChatLines(screen));
+
+        // A world notice names a player and a hero of the data: the chat's herald list shows it.
+        string name = Regex.Match(screen, @"      Level ""Lv\.\d+ (\w+)""").Groups[1].Value;
+        _game.Server.Command("worldnotify 0 1004 " + name);
+        _game.Server.WaitFor(@"worldnotify 0 1004 " + name + @" -> \d+ players", from);
+        Assert.Matches(@"HeraldTextList ""\[ffffff\]World Notify Hero .*Kael.* " + name + @"""", _game.Screen(10));
+    }
+
+    [Fact]
+    public void TheMainNoticeShowsTheWebServersNoticeAndTheFaqButtonOpensTheFaqPage()
+    {
+        OpenChat(_game);
+        string notice = File.ReadAllText(Path.Combine(_game.Web.Dir, "notice.txt")).Trim();
+        _game.Session.Type("send UI_Main/UIM_Main/BTN_Notice OnClick");
+        string screen = _game.Screen(60);
+        Assert.Contains("  DragNotice\n    Label \"" + notice.Replace("\r", "").Split('\n')[0], screen);
+
+        int from = _game.Session.Output.Length;
+        _game.Session.Type("send UI_Main/UIM_Main/UIM_FAQPanel/OKButton OnClick", "send UI_Main/UIM_Main/MainBtnFAQ OnClick");
+        string faq = Regex.Match(File.ReadAllText(Path.Combine(_game.Web.Dir, "ver.txt")), @"^faqurl=(.*)$",
+            RegexOptions.Multiline).Groups[1].Value.Trim();
+        _game.Session.WaitFor("WebViewObject.LoadURL: " + Regex.Escape(faq), from);
+    }
+
+    [Fact]
+    public void AnEmptyLineAndAnUnknownAdminCommandAreSentNowhere()
+    {
+        OpenChat(_game);
+        int from = _game.Server.Output.Length;
+        _game.Session.Type("send ChatPanel/ChatInput OnSubmit");
+        _game.Session.Type("input ChatPanel/ChatInput @nosuchcommand 5", "send ChatPanel/ChatInput OnSubmit");
+        string screen = _game.Screen(30);
+        string log = _game.Server.Output.Substring(from);
+        Assert.DoesNotContain("<- Packet_ChatReq", log);
+        Assert.DoesNotContain("<- Packet_AdminCommandReq", log);
+        Assert.DoesNotContain("nosuchcommand", ChatLines(screen));
+        Assert.Contains("    ChatInput input=\"\"\n", screen);
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The guild raid (stubs/GameServer/GuildRaid.cs) from the mission select's guild boss button of one
+// guest kept in the lobby (LobbyGame): without a guild the panel only tells to join one; with its own
+// guild the guest joins the raid of the first map, fights the boss (the server's battle on the boss's
+// map 901) and its damage ranks the guild; the attack buff is bought once, as often as the data allows.
+[TestCaseOrderer("ByName", "Game.Tests")]
+public class GuildRaidTests : IClassFixture<LobbyGame>
+{
+    const string Missions = "UI_Main/UIM_SelectMission/SelectMissionPanel/";
+    const string Raid = "UIM_GuildBossBattle/";
+    readonly LobbyGame _game;
+
+    public GuildRaidTests(LobbyGame game)
+    {
+        _game = game;
+    }
+
+    /// <summary>The raid panel's lines of the screen.</summary>
+    static string Panel(string screen)
+    {
+        Match panel = Regex.Match(screen, @"^  UIM_GuildBossBattle\n((?:    .*\n)*)", RegexOptions.Multiline);
+        return panel.Success ? panel.Groups[1].Value : string.Empty;
+    }
+
+    string OpenRaid()
+    {
+        _game.Session.Type("wait 30", "send UI_Main/UIM_Main/MainBtnStart OnClick", "wait 60", "send " + Missions + "Stage_GuildBoss OnClick");
+        return Panel(_game.Screen(60));
+    }
+
+    [Fact]
+    public void T1_WithoutAGuildThePanelOnlyTellsToJoinOne()
+    {
+        string panel = OpenRaid();
+        Assert.Contains("    LabelBossName \"Goblin Chief\"\n", panel);
+        Assert.Contains("    LabelTip \"Guild Raid Join Guild\"\n", panel);
+        Assert.DoesNotContain("    StartBtn\n", panel);
+        _game.Session.Type("send " + Raid + "CloseBtn OnClick", "send " + Missions + "HomeButton OnClick", "wait 60");
+    }
+
+    [Fact]
+    public void T2_AGuildJoinsTheRaidAndAFightsDamageRanksTheGuild()
+    {
+        _game.Chat("@level 10");
+        _game.Chat("@gold 25000");
+        int from = _game.Server.Output.Length;
+        _game.Session.Type("send UI_Main/UIM_Main/MainBtnGuild OnClick", "wait 30", "send UI_Main/UIM_Guild/BTN_CreateGuild OnClick", "wait 10",
+            "input GlobalUI/FrontUIPanelPanel/FrontUIPanel/InputUI/Input Raiders", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/InputUI/BtnOK OnClick");
+        _game.Server.WaitFor("guild Raiders .* result 0", from);
+        _game.Session.Type("wait 30", "send UI_Main/UIM_Guild/BTN_Close OnClick");
+        Assert.Contains("    StartBtn\n", OpenRaid());
+
+        // The master's start button joins the raid (after its message), pushed to the guild.
+        _game.Session.Type("send " + Raid + "StartBtn OnClick", "wait 10", "send MsgBtnOK OnClick");
+        string log = _game.Server.WaitFor("-> Packet_JoinGuildRaidAck", from);
+        Assert.Contains("guild Raiders joins the guild boss of continent 1 -> result 0", log);
+        Assert.Contains("-> Packet_NotifyGuildScalarAck", log);
+
+        // Then it starts the fight on the boss's map; its damage is the guild's points.
+        from = _game.Server.Output.Length;
+        _game.Session.Type("send " + Raid + "StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        log = _game.Server.WaitFor("-> Packet_RewardAck", from, 180);
+        Assert.Contains("planet 901 mission 1 (GuildBossRaid)", log);
+        _game.Session.Type("wait 60", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
+        log = _game.Server.WaitFor("-> Packet_FinishBattleAck", from, 60);
+        string points = Regex.Match(log, @"guild raid: Raiders \+\d+ -> (\d+) points").Groups[1].Value;
+        Assert.NotEqual("0", points);
+        _game.Screen(300);
+
+        _game.Session.Type("send " + Missions + "Stage_GuildBoss OnClick");
+        string panel = Panel(_game.Screen(60));
+        Assert.Contains("    LabelJoinGuildCount \"Guild Raid Guild Count 1\"\n", panel);
+        Assert.Matches("    Slot1\n(      .*\n)*      Count \"Guild Raid Attack Raid Memeber 1\"\n      Name \"Raiders\"\n      Score \"" + points + "\"\n", panel);
+    }
+
+    [Fact]
+    public void T3_TheAttackBuffIsBoughtOnlyAsOftenAsTheDataAllows()
+    {
+        int from = _game.Server.Output.Length;
+        _game.Session.Type("send " + Raid + "Buff/BuyBtn OnClick", "wait 10");
+        Assert.Contains("Guild Boss Battle Buy Buff Message 10 10", _game.Screen(10));
+        _game.Session.Type("send MsgBtnOK OnClick");
+        Assert.Contains("step 1, 10 carats -> result 0, bought 1/1", _game.Server.WaitFor("guild raid buff: .*", from));
+
+        // GuildBossRaid_BuyBuffCount is 1: the second buy is refused with its message.
+        _game.Session.Type("wait 10", "send " + Raid + "Buff/BuyBtn OnClick", "wait 10");
+        Assert.Contains("Guild Boss Battle Buy Buff Error4", _game.Screen(10));
+        Assert.Single(Regex.Matches(_game.Server.Output.Substring(from), "<- Packet_BuyGuildRaidBuffReq"));
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Text.RegularExpressions;
+
+/// <summary>
+/// A new guest kept in the lobby, for a test class to share (IClassFixture&lt;LobbyGame&gt;): the game
+/// server stand-in, the patch web server and a running game (Host) logged in as a new guest, whose
+/// chat admin command @tutorialclearall (typed as soon as the server has sent the player's state)
+/// counts every tutorial done, so the prologue battle never takes the guest out of the lobby.
+/// Chat types a chat line or admin command; Another starts a second guest on the same server.
+/// </summary>
+public sealed class LobbyGame : IDisposable
+{
+    /// <summary>The chat's input field (GlobalUI's ChatPanel): `input` it a line, `send` it OnSubmit.</summary>
+    public const string ChatInput = "ChatPanel/ChatInput";
+
+    public static readonly string[] NewGuest = { "wait 200", "send StartSceneObject _ClickAccept", "wait 300",
+        "send UI_Login_Root/UIL_Login/GuestLoginButton OnClick", "wait 30", "send MsgBtnOK OnClick" };
+
+    public readonly GameServerProcess Server;
+    public readonly PatchWebServer Web;
+    public readonly GameHost Host;
+    public readonly GameSession Session;
+    private readonly bool _ownsServers;
+    private DateTime _lastLine;
+
+    public LobbyGame() : this(null, null) { }
+
+    internal LobbyGame(GameServerProcess server, PatchWebServer web)
+    {
+        _ownsServers = server == null;
+        Server = server ?? new GameServerProcess();
+        Web = web ?? new PatchWebServer();
+        if (_ownsServers)
+            Web.SetVer("server1", Server.VerLine());
+        Host = new GameHost(Web);
+        Session = Host.Start();
+        int from = Server.Output.Length;
+        Session.Type(NewGuest);
+        Server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
+        Chat("@tutorialclearall");
+        Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
+    }
+
+    /// <summary>A second guest (its own Host and data path) against the same servers.</summary>
+    public LobbyGame Another()
+    {
+        return new LobbyGame(Server, Web);
+    }
+
+    /// <summary>
+    /// Types a line into the chat input and submits it; waits for the server's log of it (an admin
+    /// command's "admin name", a chat line's request, or <paramref name="serverPattern"/>) and returns
+    /// the server's output from the line on.
+    /// </summary>
+    public string Chat(string line, string serverPattern = null)
+    {
+        // The chat window takes one chat line per 3 seconds (admin commands any time).
+        if (!line.StartsWith("@"))
+        {
+            TimeSpan wait = _lastLine.AddSeconds(3.5) - DateTime.UtcNow;
+            if (wait > TimeSpan.Zero)
+                System.Threading.Thread.Sleep(wait);
+            _lastLine = DateTime.UtcNow;
+        }
+        int from = Server.Output.Length;
+        Session.Type("input " + ChatInput + " " + line, "send " + ChatInput + " OnSubmit");
+        serverPattern ??= line.StartsWith("@") ? @"   admin " + Regex.Escape(line.Substring(1).Split(' ')[0]) + " "
+            : @"<- Packet_(Guild)?ChatReq";
+        return Server.WaitFor(serverPattern, from);
+    }
+
+    /// <summary>Lets the game run this many frames, then returns its screen.</summary>
+    public string Screen(int frames = 30)
+    {
+        return Session.Screen(frames);
+    }
+
+    public void Dispose()
+    {
+        Session.Dispose();
+        Host.Dispose();
+        if (_ownsServers)
+        {
+            Web.Dispose();
+            Server.Dispose();
+        }
+    }
+}

@@ -1,0 +1,160 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// A new guest played once through the tutorials (Host against both stand-ins): the prologue (its story
+/// cut scene, the tutorial battle on the client, its result) back to the lobby, then the community
+/// tutorial the server starts next, with the nickname input's refusals and the new name; then the same
+/// guest logs in again. The tests read what each step showed.
+/// </summary>
+public sealed class TutorialFixture : IDisposable
+{
+    public readonly GameServerProcess Server = new GameServerProcess();
+    public readonly PatchWebServer Web = new PatchWebServer();
+    public readonly GameHost Game;
+    public readonly string Battle, Lobby, Box1, Box2, NameInput, Empty, TooLong, Confirm, Renamed, Next, Again;
+    public readonly string FirstLog, AgainLog;
+
+    public TutorialFixture()
+    {
+        Web.SetVer("server1", Server.VerLine());
+        Game = new GameHost(Web);
+        using (GameSession game = Game.Start())
+        {
+            game.Type("wait 200", "send StartSceneObject _ClickAccept", "wait 300",
+                "send UI_Login_Root/UIL_Login/GuestLoginButton OnClick", "wait 30", "send MsgBtnOK OnClick");
+            Server.WaitFor("-> Packet_ActiveMainSceneAck");
+            // The prologue takes the game to the tutorial battle; its story cut scene waits for a touch.
+            Battle = game.Screen(150);
+            for (int i = 0; i < 20 && !Battle.Contains("LeftText"); i++)
+                Battle = game.Screen(30);
+            // Touch on through the cut scenes, and close the result, until the game is back in the lobby.
+            for (int i = 0; i < 200 && Regex.Matches(Server.Output, "<- Packet_ActiveMainSceneReq").Count < 2; i++)
+            {
+                int from = game.Output.Length;
+                game.Type("send fcUIB_Battle_Scenario/Collision OnClick",
+                    "send fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick", "wait 60", "echo tick");
+                game.WaitFor("^tick$", from);
+            }
+            Lobby = game.Screen(150);
+            game.Type("send TutorialBtnOK OnClick");
+            Box2 = game.Screen();
+            Box1 = Lobby;
+            game.Type("send TutorialBtnOK OnClick");
+            NameInput = game.Screen();
+            game.Type("send InputUI/BtnOK OnClick");
+            Empty = game.Screen(10);
+            game.Type("send MsgBtnOK OnClick", "wait 10", "input InputUI/Input ABCDEFGHIJKLM", "send InputUI/BtnOK OnClick");
+            TooLong = game.Screen(10);
+            game.Type("send MsgBtnOK OnClick", "wait 10", "input InputUI/Input Aurora", "send InputUI/BtnOK OnClick");
+            Confirm = game.Screen(10);
+            game.Type("send MsgBtnOK OnClick");
+            Server.WaitFor("-> Packet_TutorialChangeNickNameAck");
+            Renamed = game.Screen(60);
+            game.Type("send TutorialBtnOK OnClick");
+            Next = game.Screen(60);
+        }
+        FirstLog = Server.Output;
+        using (GameSession game = Game.Start())
+        {
+            game.Type("wait 200", "send StartSceneObject _ClickAccept", "wait 300", "send UI_Login_Root/UIL_Login/ValreVoStart OnClick");
+            // The next login counts the day's attendance: its calendar (event scene) comes first.
+            Server.WaitFor("-> Packet_PlayerInfoFinishAck", FirstLog.Length);
+            game.Type("wait 90", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
+            Server.WaitFor("-> Packet_ActiveMainSceneAck", FirstLog.Length);
+            Again = game.Screen(300);
+        }
+        AgainLog = Server.Output.Substring(FirstLog.Length);
+    }
+
+    public void Dispose()
+    {
+        Game.Dispose();
+        Web.Dispose();
+        Server.Dispose();
+    }
+}
+
+public class TutorialTests : IClassFixture<TutorialFixture>
+{
+    readonly TutorialFixture _f;
+
+    public TutorialTests(TutorialFixture fixture)
+    {
+        _f = fixture;
+    }
+
+    [Fact]
+    public void ThePrologueRunsItsCutSceneAndBattleThenCompletesAndReturnsToTheLobby()
+    {
+        // The story cut scene of the tutorial battle (the data's Scenario rows of map 111, stage 1).
+        Assert.Contains("TutorialBattleSceneObject", _f.Battle);
+        Assert.Contains("LeftText \"The goblins are at the gate. Hold the line!\"", _f.Battle);
+        // The client completes tutorial 2 at the battle's end; the server starts the next one.
+        Assert.Contains("<- Packet_CompleteTutorialReq", _f.FirstLog);
+        Assert.Contains("   next tutorial 14", _f.FirstLog);
+        Assert.True(_f.FirstLog.IndexOf("<- Packet_CompleteTutorialReq", StringComparison.Ordinal)
+            < _f.FirstLog.IndexOf("   next tutorial 14", StringComparison.Ordinal), _f.FirstLog);
+        Assert.Contains("MainSceneObject", _f.Lobby);
+        Assert.DoesNotContain("TutorialBattleSceneObject", _f.Lobby);
+    }
+
+    [Fact]
+    public void TheCommunityTutorialShowsItsBoxesAndRenamesTheCharacter()
+    {
+        Assert.Contains("Text_Left \"Tutorial, you can now chat with other players.\"", _f.Box1);
+        Assert.Contains("Text_Left \"Tutorial: Community Open 2.\"", _f.Box2);
+        Assert.Contains("Title \"Enter a nickname.\"", _f.NameInput);
+        Assert.Contains("Text \"CONFIRM NICKNAME Aurora\"", _f.Confirm);
+        Assert.Contains("   nickname Tutorial -> Aurora result 0", _f.FirstLog);
+        Assert.Contains("Level \"Lv.1 Aurora\"", _f.Renamed);
+        Assert.Contains("Text_Left \"Tutorial: Community Open 3.\"", _f.Renamed);
+        // Then the next tutorial in the data's order: the honor summon.
+        Assert.Contains("   next tutorial 3", _f.FirstLog);
+        Assert.Contains("Text_Left \"Let's summon a new hero with honor.\"", _f.Next);
+    }
+
+    [Fact]
+    public void TheNicknameInputRefusesAnEmptyOrTooLongNameWithoutAsking()
+    {
+        Assert.Contains("Text \"Enter a nickname.\"", _f.Empty);
+        Assert.Contains("Text \"INPUT NICKNAME LIMIT OVER 12\"", _f.TooLong);
+        // Only the valid name reached the server.
+        Assert.Single(Regex.Matches(_f.FirstLog, "<- Packet_TutorialChangeNickNameReq"));
+    }
+
+    [Fact]
+    public void TheSameGuestAgainDoesNotReplayFinishedTutorials()
+    {
+        Assert.Contains("-> Packet_GetTutorialInfoAck", _f.AgainLog);
+        Assert.Contains("   next tutorial 3", _f.AgainLog);
+        Assert.DoesNotContain("next tutorial 14", _f.AgainLog);
+        Assert.Contains("MainSceneObject", _f.Again);
+        Assert.Contains("Level \"Lv.1 Aurora\"", _f.Again);
+        Assert.DoesNotContain("TutorialBattle", _f.Again);
+        Assert.Contains("Text_Left \"Let's summon a new hero with honor.\"", _f.Again);
+    }
+}
+
+/// <summary>The chat admin command @tutorialclearall (LobbyGame types it at the login) skips every tutorial.</summary>
+public class TutorialSkipTests : IClassFixture<LobbyGame>
+{
+    readonly LobbyGame _game;
+
+    public TutorialSkipTests(LobbyGame game)
+    {
+        _game = game;
+    }
+
+    [Fact]
+    public void TutorialClearAllSkipsThePrologueAndTheLobbyTutorials()
+    {
+        string screen = _game.Session.Screen(300);
+        Assert.Contains("MainSceneObject", screen);
+        Assert.DoesNotContain("TutorialBattle", screen);
+        Assert.DoesNotContain("Text_Left \"", screen);
+        Assert.DoesNotContain("next tutorial", _game.Server.Output);
+    }
+}
