@@ -362,13 +362,7 @@ namespace GameServer
         /// <summary>A dark dungeon hero's revival (resurrect) or refresh (recovery) for carats, dearer each time.</summary>
         bool PayDarkDungeonCarats(Player player, string setting, int times)
         {
-            int cost = _server.Accounts.Start.Setting(setting + Math.Min(times + 1, 3));
-            if (player.CaratPurchase + player.CaratReward < cost)
-                return false;
-            int fromReward = Math.Min(cost, player.CaratReward);
-            player.CaratReward -= fromReward;
-            player.CaratPurchase -= cost - fromReward;
-            return true;
+            return SpendCarats(player, _server.Accounts.Start.Setting(setting + Math.Min(times + 1, 3)));
         }
 
         [On(PacketType.Packet_ResurrectDarkDungeonHeroReq)]

@@ -209,11 +209,6 @@ namespace GameServer
             return players;
         }
 
-        static int LeaderKeyOf(Player player)
-        {
-            return LeaderKey(player);
-        }
-
         [On(PacketType.Packet_GetWorldRaidInfoReq)]
         void GetWorldRaidInfo()
         {
@@ -251,7 +246,7 @@ namespace GameServer
                 {
                     rank = (byte)(i + 1),
                     level = (ushort)ranking[i].Level,
-                    image = (ushort)LeaderKeyOf(ranking[i]),
+                    image = (ushort)LeaderKey(ranking[i]),
                     name = Wire.Chars(ranking[i].Name, 13),
                     damage = ranking[i].WorldRaidDamage,
                 };
@@ -338,7 +333,7 @@ namespace GameServer
                 {
                     rank = (byte)(i + 1),
                     level = (ushort)ranking[i].Level,
-                    image = (ushort)LeaderKeyOf(ranking[i]),
+                    image = (ushort)LeaderKey(ranking[i]),
                     name = Wire.Chars(ranking[i].Name, 13),
                     damage = ranking[i].DarkRaidDamage,
                 };
