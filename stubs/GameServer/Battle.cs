@@ -853,6 +853,8 @@ namespace GameServer
                     if (!player.FirstClears.ContainsKey(battle.PlanetKey * 1000 + battle.Mission))
                         player.FirstClears[battle.PlanetKey * 1000 + battle.Mission] = player.Name;
                 }
+                else if (battle.Mode == "Event")
+                    CountEventDungeonClear(player, battle.PlanetKey); // Lobby.cs
             }
             _server.AddClear(ClearKey(battle), player.Name, battle.Heroes);
             lock (player)

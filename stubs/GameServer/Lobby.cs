@@ -5,7 +5,7 @@
 // stamina, attendance (one day counted at the first login of a UTC day once the prologue, tutorial 2,
 // is played; its reward from the data's Attendance sheet paid in and pushed with the month's rewards),
 // the events (console lines event, eventend, eventdungeon, shopevent; pushed at login and when they
-// change) and the profile message.
+// change; an event dungeon's clears counted a season and pushed) and the profile message.
 using System;
 using System.Collections.Generic;
 using IxlaBex;
@@ -26,6 +26,8 @@ namespace GameServer
         public int AttendanceDays;
         public DateTime AttendanceDay;
         public string Message = string.Empty;
+        /// <summary>Event dungeon season to the player's clears of it.</summary>
+        public Dictionary<long, int> EventDungeonClears = new Dictionary<long, int>();
     }
 
     public partial class Connection
@@ -58,8 +60,31 @@ namespace GameServer
                 NotifyActiveEventDungeonListToPlayerAck dungeons = new NotifyActiveEventDungeonListToPlayerAck { temp = player.No };
                 _server.Events.FillDungeons(dungeons.active_event_dungeons, out dungeons.active_event_dungeon_count);
                 Send(dungeons);
+                NotifyCompleteEventDungeonCountAck counts = new NotifyCompleteEventDungeonCountAck { temp = player.No };
+                for (int i = 0; i < dungeons.active_event_dungeon_count; i++)
+                {
+                    player.EventDungeonClears.TryGetValue(dungeons.active_event_dungeons[i].season_no, out int count);
+                    counts.complete_event_dungeon_counts[counts.complete_event_dungeon_count_count++] = new CompleteEventDungeonCount { planet_no = dungeons.active_event_dungeons[i].planet_no, complete_count = (short)count };
+                }
+                for (int i = counts.complete_event_dungeon_count_count; i < counts.complete_event_dungeon_counts.Length; i++)
+                    counts.complete_event_dungeon_counts[i] = new CompleteEventDungeonCount();
+                Send(counts);
                 Send(_server.Events.ShopList(player.No));
             }
+        }
+
+        /// <summary>A won battle on an open event dungeon: one more clear of its season, pushed.</summary>
+        public void CountEventDungeonClear(Player player, int planetKey)
+        {
+            EventDungeonInfo dungeon;
+            lock (_server.Events)
+                dungeon = _server.Events.Dungeons.Find(d => d.planet_no == planetKey);
+            if (dungeon == null)
+                return;
+            player.EventDungeonClears.TryGetValue(dungeon.season_no, out int count);
+            player.EventDungeonClears[dungeon.season_no] = ++count;
+            Log("   event dungeon " + planetKey + " (season " + dungeon.season_no + ") cleared " + count + " times");
+            Send(new NotifyCompleteEventDungeonAck { temp = player.No, complete_event_dungeon_count = new CompleteEventDungeonCount { planet_no = (short)planetKey, complete_count = (short)count } });
         }
 
 

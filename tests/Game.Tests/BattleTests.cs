@@ -150,6 +150,31 @@ public class BattleTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
+    public void AnOpenEventDungeonIsEnteredFromItsListAndItsClearsAreCounted()
+    {
+        // The console line opens Planet 401 (MissionType Event, MaxClearCount 3) to every player.
+        _game.Server.Command("eventdungeon 401 30");
+        _game.Session.WaitFor(@"_NET_RECV_ : type\(11506\)");
+        if (!_game.Screen(60).Contains("\n  UIM_SelectMission\n"))
+        {
+            System.Threading.Thread.Sleep(1100); // fcUIM_Main takes one click a second (real time)
+            _game.Session.Type("send " + StartButton + " OnClick");
+        }
+        _game.Session.Type("wait 60", "send UI_Main/UIM_SelectMission/EventDungeon OnClick");
+        Assert.Matches(@"Event Dungeon""\n.*\n        RewardText ""x 50""\n[\s\S]*progress ""0/3""", _game.Screen(60));
+
+        int from = _game.Server.Output.Length;
+        _game.Session.Type("send DragEventDungeonList/DragUIPanel/00EVENTDUNGEONITEM OnClick", "wait 30", "send " + EnterOK + " OnClick");
+        string log = _game.Server.WaitFor(@"-> Packet_NotifyCompleteEventDungeonAck", from, 180);
+        Assert.Contains("planet 401 mission 1 (Event), 1 sectors, cost 6 stamina", log);
+        Assert.Matches(@"event dungeon 401 \(season \d+\) cleared 1 times", log);
+        Assert.Contains("Desc \"Carat +50\"", ResultScreen());
+        // Back to the list, which counts the clear.
+        Assert.Contains("progress \"1/3\"", Close());
+        _game.Session.Type("send UI_Main/UIM_SelectMission/EventDungeonPanel/CloseButton OnClick");
+    }
+
+    [Fact]
     public void TheMissionSelectsHomeButtonAsksForNews()
     {
         if (!_game.Screen(60).Contains("\n  UIM_SelectMission\n"))

@@ -118,7 +118,7 @@ public class LobbyTests : IClassFixture<LobbyGame>
         _game.Server.Command("event 1 60");
         _game.Server.WaitFor(@"-> Packet_NotifyGameEventActivatedAck", from);
         Assert.Contains("\n      GameEvent\n", _game.Screen());
-        _game.Server.Command("eventdungeon 9 30");
+        _game.Server.Command("eventdungeon 401 30");
         _game.Server.Command("shopevent 1 60 3");
         _game.Server.WaitFor(@"-> Packet_NotifyShopEventListack", from);
         // The client takes both (NotifyActiveEventDungeonListAck 11506, NotifyShopEventListack 12402).
@@ -139,8 +139,8 @@ public class LobbyTests : IClassFixture<LobbyGame>
     }
 }
 
-// Options kept through a logout and the next start, and the day's attendance on the next login:
-// a guest of its own, as these log in again.
+// A logout and the login again from the login screen (the day's attendance first), and the options
+// kept to the next start: a guest of its own, as these log in again.
 public class LobbyLoginAgainTests : IClassFixture<LobbyGame>
 {
     private readonly LobbyGame _game;
@@ -151,7 +151,7 @@ public class LobbyLoginAgainTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
-    public void SettingsAreKeptThroughLogoutAndTheNextLoginShowsTheDaysAttendance()
+    public void AfterALogoutTheLoginScreenLogsTheSameCharacterInAgainAndTheSettingsAreKeptToTheNextStart()
     {
         LobbyTests.Lobby(_game);
         string options = LobbyTests.Click(_game, "UI_Main/UIM_Main/MainBtnOption", 10);
@@ -166,26 +166,30 @@ public class LobbyLoginAgainTests : IClassFixture<LobbyGame>
         Assert.Contains("  DragSelectServer\n", login);
         Assert.Contains("WebViewObject.OpenURL: http://web.example/support.html", _game.Session.Output);
         _game.Server.WaitFor("closed by the client");
-        _game.Session.Dispose();
 
-        // The next start (same device): the same character, and the day's attendance first.
+        // Logging in again from the login screen: the same character, and the day's attendance first.
         int gold = LobbyTests.Bar(_game.Session.Output, "GoldMount");
         int from = _game.Server.Output.Length;
-        using GameSession again = _game.Host.Start();
-        again.Type(LobbyTests.SameGuest);
+        _game.Session.Type("send UI_Login_Root/UIL_Login/ValreVoStart OnClick");
         string log = _game.Server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
         Assert.DoesNotContain("CreatePlayerReq", log);
         Assert.Contains("   attendance day 1\n", log);
-        string calendar = again.Screen(100);
+        string calendar = _game.Screen(100);
         Assert.Contains("\nEventSceneObject\n", calendar);
         // Day 1 of the Attendance sheet: 500 gold, paid in; day 2 shows 5 carats.
         Assert.Matches(@"      Item1\n        Gift sprite=UI_Gift_Gold\n        Count ""500""\n", calendar);
         Assert.Matches(@"      Item2\n        Gift sprite=UI_Gift_Carat\n        Select\n        Count ""5""\n", calendar);
         Assert.Equal(gold + 500, LobbyTests.Bar(calendar, "GoldMount"));
-
         from = _game.Server.Output.Length;
-        again.Type("send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
+        _game.Session.Type("send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
         _game.Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
+        _game.Session.Dispose();
+
+        // The next start (same device): the same character, the settings read back.
+        from = _game.Server.Output.Length;
+        using GameSession again = _game.Host.Start();
+        again.Type(LobbyTests.SameGuest);
+        _game.Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 90);
         System.Threading.Thread.Sleep(1100);
         again.Type("send UI_Main/UIM_Main/MainBtnOption OnClick");
         string kept = again.Screen(20);
