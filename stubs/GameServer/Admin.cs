@@ -279,20 +279,6 @@ namespace GameServer
             Send(new UpdateHeroLevelAndExpAck { tmp1 = player.No, id = hero.Id, level = hero.Level, exp = hero.Exp, result_gold = player.Gold });
         }
 
-        /// <summary>The player's energy and stamina now, with the seconds to their next point.</summary>
-        void SendEnergyStamina(Player player)
-        {
-            _server.Accounts.Refill(player, DateTime.UtcNow, out int nextEnergy, out int nextStamina);
-            Send(new UpdateEnergyStaminaAck
-            {
-                tmp1 = player.No,
-                energy = (ushort)player.Energy,
-                stamina = (ushort)player.Stamina,
-                next_energy_update_second = (ushort)nextEnergy,
-                next_stamina_update_second = (ushort)nextStamina,
-            });
-        }
-
         /// <summary>The player's battle record (also part of the state sent at login).</summary>
         string SendBattleRecord(Player player)
         {

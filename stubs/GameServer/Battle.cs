@@ -663,14 +663,7 @@ namespace GameServer
             StartModeBattle(req.planet, mission, mode, heroes, waves);
             Log("   planet " + req.planet + " mission " + mission + " (" + mode + "), " + waves.Count + " sectors, cost " + cost
                 + (stamina ? " stamina -> " + player.Stamina : " energy -> " + player.Energy));
-            Send(new UpdateEnergyStaminaAck
-            {
-                tmp1 = player.No,
-                energy = (ushort)player.Energy,
-                stamina = (ushort)player.Stamina,
-                next_energy_update_second = (ushort)nextEnergy,
-                next_stamina_update_second = (ushort)nextStamina,
-            });
+            SendEnergyStamina(player);
             Send(ack);
         }
 

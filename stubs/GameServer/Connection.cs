@@ -343,9 +343,15 @@ namespace GameServer
                 return;
             }
             // The account's values count, not the client's.
+            Log("   client energy " + req.client_energy + ", stamina " + req.client_stamina);
+            SendEnergyStamina(player);
+        }
+
+        /// <summary>The player's energy and stamina now, with the seconds to their next point.</summary>
+        public void SendEnergyStamina(Player player)
+        {
             _server.Accounts.Refill(player, DateTime.UtcNow, out int nextEnergy, out int nextStamina);
-            Log("   client energy " + req.client_energy + ", stamina " + req.client_stamina + " -> energy " + player.Energy
-                + ", stamina " + player.Stamina + ", next in " + nextEnergy + " s / " + nextStamina + " s");
+            Log("   energy " + player.Energy + ", stamina " + player.Stamina + ", next in " + nextEnergy + " s / " + nextStamina + " s");
             Send(new UpdateEnergyStaminaAck
             {
                 tmp1 = player.No,

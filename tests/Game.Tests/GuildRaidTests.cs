@@ -27,8 +27,12 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
 
     string OpenRaid()
     {
-        _game.Session.Type("wait 30", "send UI_Main/UIM_Main/MainBtnStart OnClick", "wait 60", "send " + Missions + "Stage_GuildBoss OnClick");
-        return Panel(_game.Screen(60));
+        // The lobby takes one click a second (real time); the mission select opens first.
+        System.Threading.Thread.Sleep(1100);
+        _game.Session.Type("send UI_Main/UIM_Main/MainBtnStart OnClick");
+        GameSession.WaitFor(() => _game.Screen(10), @"^  UIM_SelectMission$", 0, 60);
+        _game.Session.Type("send " + Missions + "Stage_GuildBoss OnClick");
+        return Panel(GameSession.WaitFor(() => _game.Screen(60), @"^  UIM_GuildBossBattle$", 0, 60));
     }
 
     [Fact]
