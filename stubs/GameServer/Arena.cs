@@ -124,9 +124,9 @@ namespace GameServer
         [On(PacketType.Packet_StartPVPReq)]
         void StartPVP(StartPVPReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player player = LoggedInPlayer();
+            if (player == null)
                 return;
-            Player player = _account.Player;
             StartData data = _server.Accounts.Start;
             var planet = data.Row("Planet", req.planet);
             var ack = new StartBattleAck { planet = req.planet, mission = 1 };
@@ -274,9 +274,9 @@ namespace GameServer
             // duel is fought at once against that player's PVP deck on the arena map, with no
             // points (RequestPVPAck would send the client to the named player's other server;
             // this stand-in is one server). Not logged in or below the level: no opponent.
-            if (!LoggedIn() || _account.Player == null)
+            Player player = LoggedInPlayer();
+            if (player == null)
                 return;
-            Player player = _account.Player;
             StartData data = _server.Accounts.Start;
             string name = Wire.Text(req.to_name);
             Player other = _server.Accounts.Players().Find(p => p.Name == name && p != player);
@@ -340,9 +340,9 @@ namespace GameServer
         [On(PacketType.Packet_GetDeckPvpRankInfoReq)]
         void GetDeckPvpRankInfo()
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player player = LoggedInPlayer();
+            if (player == null)
                 return;
-            Player player = _account.Player;
             List<Player> ranked = _server.ArenaRanking();
             bool fought = player.ArenaSeason == _server.ArenaSeasonNo && _server.ArenaSeasonNo > 0;
             Send(new GetDeckPvpRankInfoAck
@@ -368,9 +368,9 @@ namespace GameServer
         {
             // The friends' ranking: the fighters of the season this player has fought in the arena
             // or been asked to duel by, and the player, by their world rank.
-            if (!LoggedIn() || _account.Player == null)
+            Player player = LoggedInPlayer();
+            if (player == null)
                 return;
-            Player player = _account.Player;
             List<Player> ranked = _server.ArenaRanking();
             var ack = new BuddyArenaRankInfoListAck { account_no = player.No };
             foreach (Player p in ranked.Where(p => p == player || p == _arenaOpponent).Take(30))
@@ -395,9 +395,9 @@ namespace GameServer
         {
             // The last season's reward by the player's place: the first ArenaPrice row whose top
             // percent (Param2) takes it in, Param1 carats; paid once a season.
-            if (!LoggedIn() || _account.Player == null)
+            Player player = LoggedInPlayer();
+            if (player == null)
                 return;
-            Player player = _account.Player;
             var ack = new ArenaRewardAck { account_no = player.No };
             lock (player)
             {

@@ -605,9 +605,9 @@ namespace GameServer
         [On(PacketType.Packet_StartBattleReq)]
         void StartBattle(StartBattleReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player player = LoggedInPlayer();
+            if (player == null)
                 return;
-            Player player = _account.Player;
             StartData data = _server.Accounts.Start;
             var planet = data.Row("Planet", req.planet);
             int mission = req.mission;

@@ -65,9 +65,9 @@ namespace GameServer
         [On(PacketType.Packet_ChatReq)]
         void Chat(ChatReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player player = LoggedInPlayer();
+            if (player == null)
                 return;
-            Player player = _account.Player;
             string text = Wire.Decode31(req.message, 64);
             if (player.ChatRoom < 0 || text.Trim().Length == 0)
             {
@@ -92,9 +92,9 @@ namespace GameServer
         [On(PacketType.Packet_GuildChatReq)]
         void GuildChat(GuildChatReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player player = LoggedInPlayer();
+            if (player == null)
                 return;
-            Player player = _account.Player;
             string text = Wire.Decode31(req.message, 64);
             long guild = GuildOf(player);
             if (guild == 0 || text.Trim().Length == 0)
@@ -128,9 +128,9 @@ namespace GameServer
         [On(PacketType.Packet_MoveChatRoomReq)]
         void MoveChatRoom(MoveChatRoomReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player player = LoggedInPlayer();
+            if (player == null)
                 return;
-            Player player = _account.Player;
             string language = Wire.Decode31(req.move_to_language, 10);
             byte result = 0;
             if (req.move_to < 0 || req.move_to >= ChatRooms)

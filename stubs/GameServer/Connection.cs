@@ -334,14 +334,9 @@ namespace GameServer
         [On(PacketType.Packet_UpdateEnergyStaminaReq)]
         void UpdateEnergyStamina(UpdateEnergyStaminaReq req)
         {
-            if (!LoggedIn())
-                return;
-            Player player = _account.Player;
+            Player player = LoggedInPlayer();
             if (player == null)
-            {
-                Log("   (no character: no answer)");
                 return;
-            }
             // The account's values count, not the client's.
             Log("   client energy " + req.client_energy + ", stamina " + req.client_stamina);
             SendEnergyStamina(player);
@@ -374,6 +369,16 @@ namespace GameServer
                 return true;
             Log("   (not logged in: no answer)");
             return false;
+        }
+
+        /// <summary>The logged-in account's player, or null (logged).</summary>
+        Player LoggedInPlayer()
+        {
+            if (!LoggedIn())
+                return null;
+            if (_account.Player == null)
+                Log("   (no character: no answer)");
+            return _account.Player;
         }
 
         ulong PlayerNo()

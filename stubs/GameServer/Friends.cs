@@ -69,9 +69,9 @@ namespace GameServer
         [On(PacketType.Packet_BuddyListReq)]
         void BuddyList()
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             List<Player> friends = _server.Accounts.Players().Where(o => p.Friends.Contains(o.No)).ToList();
             for (int first = 0, sequence = 0; first < friends.Count; first += 5, sequence++)
             {
@@ -91,9 +91,9 @@ namespace GameServer
         [On(PacketType.Packet_GetBuddyRequestListReq)]
         void GetBuddyRequestList()
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             GetBuddyRequestListAck ack = new GetBuddyRequestListAck { tmp1 = p.No };
             foreach (Player o in _server.Accounts.Players().Where(o => p.FriendRequests.Contains(o.No)).Take(10))
                 ack.buddy_data[ack.buddy_count++] = Buddy(p, o);
@@ -106,9 +106,9 @@ namespace GameServer
         [On(PacketType.Packet_GetBuddyReceiveListReq)]
         void GetBuddyReceiveList()
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             GetBuddyReceiveListAck ack = new GetBuddyReceiveListAck { tmp1 = p.No };
             foreach (Player o in _server.Accounts.Players().Where(o => o.FriendRequests.Contains(p.No)).Take(10))
                 ack.buddy_data[ack.buddy_count++] = Buddy(p, o);
@@ -121,7 +121,7 @@ namespace GameServer
         [On(PacketType.Packet_SearchBuddyReq)]
         void SearchBuddy(SearchBuddyReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            if (LoggedInPlayer() == null)
                 return;
             string name = Wire.Decode31(req.search_name, 12).Trim();
             Player found = FindPlayer(name);
@@ -132,9 +132,9 @@ namespace GameServer
         [On(PacketType.Packet_RequestBuddyReq)]
         void RequestBuddy(RequestBuddyReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             string name = Wire.Text(req.buddy_name).Trim();
             Player other = FindPlayer(name);
             byte result;
@@ -165,9 +165,9 @@ namespace GameServer
         [On(PacketType.Packet_AcceptBuddyReq)]
         void AcceptBuddy(AcceptBuddyReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             Player other = PlayerByNo(req.buddy_account_no);
             byte result;
             lock (_server.Accounts)
@@ -194,9 +194,9 @@ namespace GameServer
         [On(PacketType.Packet_RefuseBuddyReq)]
         void RefuseBuddy(RefuseBuddyReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             Player other = PlayerByNo(req.buddy_account_no);
             byte result;
             lock (_server.Accounts)
@@ -208,9 +208,9 @@ namespace GameServer
         [On(PacketType.Packet_CancelBuddyRequestReq)]
         void CancelBuddyRequest(CancelBuddyRequestReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             byte result;
             lock (_server.Accounts)
                 result = (byte)(p.FriendRequests.Remove(req.buddy_account_no) ? 0 : 1);
@@ -221,9 +221,9 @@ namespace GameServer
         [On(PacketType.Packet_DeleteBuddyReq)]
         void DeleteBuddy(DeleteBuddyReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             Player other = PlayerByNo(req.buddy_account_no);
             byte result;
             lock (_server.Accounts)
@@ -274,7 +274,7 @@ namespace GameServer
         [On(PacketType.Packet_HelpBuddyReq)]
         void HelpBuddy(HelpBuddyReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            if (LoggedInPlayer() == null)
                 return;
             byte result = (byte)(Help(_account.Player, req.buddy_account_no) ? 0 : 1); // 1: not a friend, or helped today already
             Log("   help " + req.buddy_account_no + " -> result " + result);
@@ -284,9 +284,9 @@ namespace GameServer
         [On(PacketType.Packet_ReceiveBuddyHelpReq)]
         void ReceiveBuddyHelp(ReceiveBuddyHelpReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             int gained = TakeHelp(p, req.buddy_account_no);
             Log("   take help of " + req.buddy_account_no + " -> " + (gained < 0 ? "none waiting" : "+" + gained + " honor, " + p.Honor));
             Send(new ReceiveBuddyHelpAck { tmp1 = p.No, result = (byte)(gained < 0 ? 1 : 0), buddy_account_no = req.buddy_account_no, result_honor = (ushort)Math.Max(0, gained), honor = (ushort)p.Honor });
@@ -295,9 +295,9 @@ namespace GameServer
         [On(PacketType.Packet_AllGiveHelpBuddyReq)]
         void AllGiveHelpBuddy()
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             AllGiveHelpBuddyAck ack = new AllGiveHelpBuddyAck { account_no = p.No, sequence = 255 };
             foreach (ulong friend in p.Friends.ToList())
             {
@@ -312,9 +312,9 @@ namespace GameServer
         [On(PacketType.Packet_AllReceiveHelpBuddyReq)]
         void AllReceiveHelpBuddy()
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             AllReceiveHelpBuddyAck ack = new AllReceiveHelpBuddyAck { account_no = p.No, sequence = 255, one_person_honor = (ushort)_server.Accounts.Start.Setting("HelpBuddyHonor") };
             int total = 0;
             foreach (ulong friend in p.HelpWaiting.ToList())
@@ -340,7 +340,7 @@ namespace GameServer
         [On(PacketType.Packet_VisitBuddyReq)]
         void VisitBuddy(VisitBuddyReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            if (LoggedInPlayer() == null)
                 return;
             string name = Wire.Text(req.buddy_name).Trim();
             Player other = FindPlayer(name);
@@ -370,7 +370,7 @@ namespace GameServer
         [On(PacketType.Packet_GetBuddyHeroListReq)]
         void GetBuddyHeroList()
         {
-            if (!LoggedIn() || _account.Player == null)
+            if (LoggedInPlayer() == null)
                 return;
             Player other = _visited;
             List<Hero> heroes;
@@ -402,9 +402,9 @@ namespace GameServer
         [On(PacketType.Packet_InviteKakaoBuddyCheckResultReq)]
         void InviteKakaoBuddyCheckResult(InviteKakaoBuddyCheckResultReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             byte result = 0;
             lock (p)
             {
@@ -420,9 +420,9 @@ namespace GameServer
         [On(PacketType.Packet_GetInvitedListReq)]
         void GetInvitedList()
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             GetInvitedListAck ack = new GetInvitedListAck { tmp1 = p.No, sequence = 255 };
             lock (p)
             {

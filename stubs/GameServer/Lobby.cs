@@ -97,7 +97,7 @@ namespace GameServer
         [On(PacketType.Packet_ReceiveCaratReq)]
         void ReceiveCarat()
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             StartData data = _server.Accounts.Start;
@@ -135,7 +135,7 @@ namespace GameServer
         [On(PacketType.Packet_RecommendMineInfoReq)]
         void RecommendMineInfo()
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             lock (player)
@@ -154,7 +154,7 @@ namespace GameServer
         [On(PacketType.Packet_ReceiveRecommendMineCaratReq)]
         void ReceiveRecommendMineCarat()
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             ReceiveRecommendMineCaratAck ack = new ReceiveRecommendMineCaratAck { tmp1 = player.No };
@@ -186,7 +186,7 @@ namespace GameServer
         [On(PacketType.Packet_RecommendPlayerReq)]
         void RecommendPlayer(RecommendPlayerReq req)
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             string name = Wire.Decode31(req.name, 12);
@@ -225,7 +225,7 @@ namespace GameServer
         [On(PacketType.Packet_GetLatestEnergyStaminaReq)]
         void GetLatestEnergyStamina()
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             _server.Accounts.Refill(player, DateTime.UtcNow, out int nextEnergy, out int nextStamina);
@@ -289,7 +289,7 @@ namespace GameServer
         [On(PacketType.Packet_SetPlayerMessageReq)]
         void SetPlayerMessage(SetPlayerMessageReq req)
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             string message = Wire.Decode31(req.msg, 32);
@@ -299,16 +299,6 @@ namespace GameServer
                 player.Message = message;
             Log("   message \"" + message + "\" -> result " + result);
             Send(new SetPlayerMessageAck { tmp1 = (long)player.No, result = result });
-        }
-
-        /// <summary>The logged-in account's player, or null (logged).</summary>
-        Player LobbyPlayer()
-        {
-            if (!LoggedIn())
-                return null;
-            if (_account.Player == null)
-                Log("   (no character: no answer)");
-            return _account.Player;
         }
     }
 

@@ -74,9 +74,9 @@ namespace GameServer
         [On(PacketType.Packet_GetPresentListReq)]
         void GetPresentList(GetPresentListReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             int page = Math.Max(1, (int)req.page);
             GetPresentListAck ack = new GetPresentListAck { tmp1 = p.No, current_page = (byte)page };
             lock (p)
@@ -110,9 +110,9 @@ namespace GameServer
         [On(PacketType.Packet_OpenPresentReq)]
         void OpenPresent(OpenPresentReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             OpenPresentAck ack = new OpenPresentAck { tmp1 = p.No, present_no = req.mail_no };
             Present present;
             lock (p)
@@ -159,9 +159,9 @@ namespace GameServer
         [On(PacketType.Packet_SendCaratPresentReq)]
         void SendCaratPresent(SendCaratPresentReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             Player friend = _server.Accounts.Players().Find(o => o.No == req.recv_account_no);
             SendCaratPresentAck ack = new SendCaratPresentAck { tmp1 = p.No, mail_no = req.mail_no };
             Present present = null;
@@ -188,9 +188,9 @@ namespace GameServer
         [On(PacketType.Packet_GetGuestBookReq)]
         void GetGuestBook(GetGuestBookReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             string name = Wire.Text(req.name);
             Player owner = name.Length == 0 ? p : FindPlayer(name);
             int page = Math.Max(1, (int)req.page);
@@ -228,9 +228,9 @@ namespace GameServer
         [On(PacketType.Packet_SignGuestBookReq)]
         void SignGuestBook(SignGuestBookReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             string name = Wire.Text(req.name);
             string message = Wire.Decode31(req.message, 64).Trim();
             Player owner = name.Length == 0 ? p : FindPlayer(name);
@@ -254,9 +254,9 @@ namespace GameServer
         [On(PacketType.Packet_DeleteGuestBookReq)]
         void DeleteGuestBook(DeleteGuestBookReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             ulong deleted = 0;
             foreach (Player owner in _server.Accounts.Players())
             {

@@ -123,7 +123,7 @@ namespace GameServer
         [On(PacketType.Packet_GetPlayerAchievementReq)]
         void GetPlayerAchievement()
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             CheckAchievements(player, false);
@@ -153,7 +153,7 @@ namespace GameServer
         [On(PacketType.Packet_ReceivePlayerAchievementRewardReq)]
         void ReceivePlayerAchievementReward(ReceivePlayerAchievementRewardReq req)
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             int key = req.achievement_key;
@@ -221,7 +221,7 @@ namespace GameServer
         [On(PacketType.Packet_HeroCollectionRewardReq)]
         void HeroCollectionReward(HeroCollectionRewardReq req)
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             StartData data = _server.Accounts.Start;
@@ -252,7 +252,7 @@ namespace GameServer
         [On(PacketType.Packet_BuyCollectionHeroReq)]
         void BuyCollectionHero(BuyCollectionHeroReq req)
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             StartData data = _server.Accounts.Start;
@@ -326,7 +326,7 @@ namespace GameServer
         [On(PacketType.Packet_GetWeeklyReq)]
         void GetWeekly()
         {
-            Player player = LobbyPlayer();
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
             Dictionary<string, object> today = TodaysQuest(player);

@@ -60,9 +60,9 @@ namespace GameServer
         [On(PacketType.Packet_PurchaseShopItemReq)]
         void PurchaseShopItem(PurchaseShopItemReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             var row = _server.Accounts.Start.Row("ShopItem", req.product_type);
             if (row == null)
             {
@@ -242,9 +242,9 @@ namespace GameServer
         [On(PacketType.Packet_PurchaseStoreItemReq)]
         void PurchaseStoreItem(PurchaseStoreItemReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             var row = _server.Accounts.Start.Row("CaratShopItem", req.product_type + 1);
             if (row == null)
             {
@@ -266,9 +266,9 @@ namespace GameServer
         [On(PacketType.Packet_PurchaseStoreItemResultReq)]
         void PurchaseStoreItemResult(PurchaseStoreItemResultReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             string orderId = Wire.Text(req.order_id);
             string signature = Wire.Text(req.signature);
             byte result;
@@ -302,9 +302,9 @@ namespace GameServer
         [On(PacketType.Packet_PurchaseListReq)]
         void PurchaseList()
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             PurchaseListAck ack = new PurchaseListAck { tmp1 = p.No };
             lock (p)
             {
@@ -393,7 +393,7 @@ namespace GameServer
         [On(PacketType.Packet_GetLegendHeroRandomShopReq)]
         void GetLegendHeroRandomShop(GetLegendHeroRandomShopReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            if (LoggedInPlayer() == null)
                 return;
             var row = _server.Accounts.Start.Row("ShopItem", req.product_key);
             byte result = row != null && (string)row["Type"] == "LegendRandomHero" ? (byte)0 : (byte)101;
@@ -405,9 +405,9 @@ namespace GameServer
         [On(PacketType.Packet_ResetLegendHeroRandomShopReq)]
         void ResetLegendHeroRandomShop(ResetLegendHeroRandomShopReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             ResetLegendHeroRandomShopAck ack = new ResetLegendHeroRandomShopAck { tmp1 = p.No, product_type = req.product_type };
             lock (p)
             {
@@ -434,9 +434,9 @@ namespace GameServer
         [On(PacketType.Packet_TermProductInfoReq)]
         void TermProductInfo()
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             TermProductInfoAck ack = new TermProductInfoAck { tmp1 = p.No, sequence = 255 };
             long toNextDay = (long)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
             ack.next_day_remain_sec = toNextDay;
@@ -461,9 +461,9 @@ namespace GameServer
         [On(PacketType.Packet_ApplyCouponReq)]
         void ApplyCoupon(ApplyCouponReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             string code = Wire.Decode31(req.serial_no, 16).Trim().ToUpperInvariant();
             fcE_COUPON_RESULT result;
             lock (p)
@@ -488,9 +488,9 @@ namespace GameServer
         [On(PacketType.Packet_ChangeNickNameReq)]
         void ChangeNickName(ChangeNickNameReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             string name = Wire.Decode31(req.name, 12).Trim();
             var ticket = _server.Accounts.Start.Rows("ShopItem").Find(r => (string)r["Type"] == "Nickname");
             int cost = ticket != null ? (int)ticket["Cash"] : 0;
@@ -515,9 +515,9 @@ namespace GameServer
         [On(PacketType.Packet_BuyDarkCoinReq)]
         void BuyDarkCoin(BuyDarkCoinReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player p = LoggedInPlayer();
+            if (p == null)
                 return;
-            Player p = _account.Player;
             StartData data = _server.Accounts.Start;
             BuyDarkCoinAck ack = new BuyDarkCoinAck { tmp1 = p.No, material_no = DarkCoinMaterial };
             lock (p)

@@ -36,9 +36,9 @@ namespace GameServer
         [On(PacketType.Packet_TutorialChangeNickNameReq)]
         void TutorialChangeNickName(TutorialChangeNickNameReq req)
         {
-            if (!LoggedIn() || _account.Player == null)
+            Player player = LoggedInPlayer();
+            if (player == null)
                 return;
-            Player player = _account.Player;
             string name = Wire.Decode31(req.name, 12);
             string before = player.Name;
             byte result = 0;
