@@ -58,13 +58,6 @@ namespace GameServer
             };
         }
 
-        static BuddyInfo[] Filled(BuddyInfo[] array)
-        {
-            for (int i = 0; i < array.Length; i++)
-                array[i] = array[i] ?? new BuddyInfo();
-            return array;
-        }
-
         /// <summary>The friend list, five a packet (sequence 0, 1, ...), and an empty last one (sequence 255).</summary>
         [On(PacketType.Packet_BuddyListReq)]
         void BuddyList()
@@ -78,11 +71,9 @@ namespace GameServer
                 BuddyListAck ack = new BuddyListAck { tmp1 = p.No, sequence = (byte)sequence };
                 foreach (Player f in friends.Skip(first).Take(5))
                     ack.buddy_data[ack.buddy_count++] = Buddy(p, f);
-                Filled(ack.buddy_data);
                 Send(ack);
             }
             BuddyListAck last = new BuddyListAck { tmp1 = p.No, sequence = 255 };
-            Filled(last.buddy_data);
             Log("   " + friends.Count + " friends");
             Send(last);
         }
@@ -97,7 +88,6 @@ namespace GameServer
             GetBuddyRequestListAck ack = new GetBuddyRequestListAck { tmp1 = p.No };
             foreach (Player o in _server.Accounts.Players().Where(o => p.FriendRequests.Contains(o.No)).Take(10))
                 ack.buddy_data[ack.buddy_count++] = Buddy(p, o);
-            Filled(ack.buddy_data);
             Log("   " + ack.buddy_count + " requests sent");
             Send(ack);
         }
@@ -112,7 +102,6 @@ namespace GameServer
             GetBuddyReceiveListAck ack = new GetBuddyReceiveListAck { tmp1 = p.No };
             foreach (Player o in _server.Accounts.Players().Where(o => o.FriendRequests.Contains(p.No)).Take(10))
                 ack.buddy_data[ack.buddy_count++] = Buddy(p, o);
-            Filled(ack.buddy_data);
             Log("   " + ack.buddy_count + " requests received");
             Send(ack);
         }

@@ -66,8 +66,6 @@ namespace GameServer
                     player.EventDungeonClears.TryGetValue(dungeons.active_event_dungeons[i].season_no, out int count);
                     counts.complete_event_dungeon_counts[counts.complete_event_dungeon_count_count++] = new CompleteEventDungeonCount { planet_no = dungeons.active_event_dungeons[i].planet_no, complete_count = (short)count };
                 }
-                for (int i = counts.complete_event_dungeon_count_count; i < counts.complete_event_dungeon_counts.Length; i++)
-                    counts.complete_event_dungeon_counts[i] = new CompleteEventDungeonCount();
                 Send(counts);
                 Send(_server.Events.ShopList(player.No));
             }
@@ -362,8 +360,6 @@ namespace GameServer
                 shop.expire_time = Left(ShopEnds[shop]);
                 ack.info[ack.info_cnt++] = shop;
             }
-            for (int i = ack.info_cnt; i < ack.info.Length; i++)
-                ack.info[i] = new ShopEventInfo();
             return ack;
         }
     }

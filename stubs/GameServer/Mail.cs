@@ -100,8 +100,6 @@ namespace GameServer
                 ack.present_count = (byte)shown.Count;
                 ack.next_page = (byte)(presents.Count > page * 10 ? page + 1 : 0);
             }
-            for (int i = ack.present_count; i < ack.present_data.Length; i++)
-                ack.present_data[i] = new PresentInfo();
             Log("   page " + page + ": " + ack.present_count + " presents");
             Send(ack);
         }
@@ -219,8 +217,6 @@ namespace GameServer
                     ack.next_page = (byte)(lines.Count > page * 10 ? page + 1 : 0);
                 }
             }
-            for (int i = ack.count; i < ack.guestbook_data.Length; i++)
-                ack.guestbook_data[i] = new GuestBookInfo();
             Log("   guest book of " + (owner != null ? owner.Name : name + " (no such player)") + ", page " + page + ": " + ack.count + " lines");
             Send(ack);
         }

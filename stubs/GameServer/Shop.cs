@@ -312,8 +312,6 @@ namespace GameServer
                 foreach (var purchase in Enumerable.Reverse(p.CaratPurchases).Take(5))
                     ack.purchaseInfo[ack.count++] = new PurchaseInfo { date = unchecked((ulong)(long)-(DateTime.UtcNow - purchase.Time).TotalSeconds), carat = purchase.Carats };
             }
-            for (int i = ack.count; i < ack.purchaseInfo.Length; i++)
-                ack.purchaseInfo[i] = new PurchaseInfo();
             Log("   " + ack.count + " purchases");
             Send(ack);
         }
@@ -451,8 +449,6 @@ namespace GameServer
                     ack.term_product_info[ack.term_product_info_count++] = new TermProductionInfo { product_no = bought.Key, buy_cnt = (uint)bought.Value, remain_time = Math.Min(toNextDay, (int)row["Term"]) };
                 }
             }
-            for (int i = ack.term_product_info_count; i < ack.term_product_info.Length; i++)
-                ack.term_product_info[i] = new TermProductionInfo();
             Send(ack);
         }
 
