@@ -304,7 +304,7 @@ namespace GameServer
             }
         }
 
-        static DecPvpRankInfo RankInfo(Player player, int rank, int score)
+        DecPvpRankInfo RankInfo(Player player, int rank, int score)
         {
             return new DecPvpRankInfo
             {
@@ -314,7 +314,55 @@ namespace GameServer
                 image = (ushort)LeaderKey(player),
                 name = Wire.Chars(player.Name, 13),
                 rating = (uint)score,
+                guild_info = MiniGuildOf(player),
             };
+        }
+
+        /// <summary>A guild as a ranking row names it (empty for none).</summary>
+        MiniGuildInfo MiniGuild(Guild guild)
+        {
+            if (guild == null)
+                return new MiniGuildInfo();
+            return new MiniGuildInfo { guild_no = guild.No, guild_name = Wire.Chars(guild.Name, 25), guild_ranking = _server.Accounts.GuildRanking().IndexOf(guild) + 1 };
+        }
+
+        MiniGuildInfo MiniGuildOf(Player player)
+        {
+            return MiniGuild(_server.Accounts.Guild(player.GuildNo));
+        }
+
+        /// <summary>
+        /// The guilds of this server ranked by the sum of their members' scores among the fighters
+        /// (a guild with none is not ranked), best first, into rows (only the player's own guild:
+        /// mine); returns the rows filled.
+        /// </summary>
+        byte GuildRanking(List<Player> fighters, Func<Player, long> score, bool mine, GuildWorldRaidRankInfo[] rows)
+        {
+            List<Guild> guilds;
+            lock (_server.Accounts.Guilds)
+                guilds = new List<Guild>(_server.Accounts.Guilds);
+            var ranked = guilds.Select(g =>
+            {
+                List<Player> members;
+                lock (g)
+                    members = fighters.Where(p => g.Members.Contains(p.No)).ToList();
+                return (guild: g, total: members.Sum(score), count: members.Count);
+            }).Where(r => r.count > 0).OrderByDescending(r => r.total).ThenBy(r => r.guild.No).ToList();
+            byte filled = 0;
+            for (int i = 0; i < ranked.Count && filled < rows.Length; i++)
+            {
+                if (mine && ranked[i].guild.No != Me.GuildNo)
+                    continue;
+                rows[filled++] = new GuildWorldRaidRankInfo
+                {
+                    rank = (uint)(i + 1),
+                    rating = (uint)ranked[i].total,
+                    participant = (byte)ranked[i].count,
+                    guild_info = MiniGuild(ranked[i].guild),
+                };
+            }
+            Log("   guild ranking: " + string.Join(", ", ranked.Select(r => r.guild.Name + " " + r.total + " (" + r.count + ")")) + (mine ? ", own guild only" : ""));
+            return filled;
         }
 
         [On(PacketType.Packet_GetDeckPvpRankListReq)]
@@ -366,14 +414,14 @@ namespace GameServer
         [On(PacketType.Packet_BuddyArenaRankInfoListReq)]
         void BuddyArenaRankInfoList()
         {
-            // The friends' ranking: the fighters of the season this player has fought in the arena
-            // or been asked to duel by, and the player, by their world rank.
+            // The friends' ranking: the player and its friends among the season's fighters, by
+            // their world rank.
             Player player = LoggedInPlayer();
             if (player == null)
                 return;
             List<Player> ranked = _server.ArenaRanking();
             var ack = new BuddyArenaRankInfoListAck { account_no = player.No };
-            foreach (Player p in ranked.Where(p => p == player || p == _arenaOpponent).Take(30))
+            foreach (Player p in ranked.Where(p => p == player || player.Friends.Contains(p.No)).Take(ack.buddy_pvp_rank_data.Length))
             {
                 ack.buddy_pvp_rank_data[ack.buddy_pvp_rank_data_count] = RankInfo(p, ranked.IndexOf(p) + 1, p.ArenaScore);
                 ack.buddy_pvp_rank_data_count++;
@@ -384,10 +432,13 @@ namespace GameServer
         [On(PacketType.Packet_GetGuildArenaRankInfoReq)]
         void GetGuildArenaRankInfo(GetGuildArenaRankInfoReq req)
         {
-            // No guilds on this server's accounts yet: an empty guild ranking of the asked type.
+            // The guilds by their members' points of the season (type 1, as the arena panel asks
+            // for it: the player's own guild).
             if (!LoggedIn())
                 return;
-            Send(new GetGuildArenaRankInfoAck { tmp1 = (long)PlayerNo(), result = 0, guild_arena_data_type = req.guild_arena_data_type });
+            var ack = new GetGuildArenaRankInfoAck { tmp1 = (long)PlayerNo(), result = 0, guild_arena_data_type = req.guild_arena_data_type };
+            ack.guild_arena_data_count = GuildRanking(_server.ArenaRanking(), p => p.ArenaScore, req.guild_arena_data_type == 1, ack.guild_arena_data);
+            Send(ack);
         }
 
         [On(PacketType.Packet_ArenaRewardReq)]

@@ -632,6 +632,11 @@ namespace GameServer
                 Send(ack);
                 return;
             }
+            if ((ack.result = (byte)RaidRefusal(player, mode)) != 0)
+            {
+                Send(ack); // a raid not running, or its fights used (Raids.cs)
+                return;
+            }
             // The cost: the mission's first MonsterTeam UserValue (the planet's UseValue for mission 0).
             var first = data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == req.planet && (int)r["Mission"] == mission).OrderBy(r => (int)r["Key"]).First();
             int cost = mission == 0 ? (int)planet["UseValue"] : (int)first["UserValue"];

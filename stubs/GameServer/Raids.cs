@@ -68,7 +68,9 @@ namespace GameServer
                         season.No++;
                     season.Started = true;
                     season.Finished = false;
-                    season.BossKey = words.Length > 1 ? int.Parse(words[1]) : season.BossKey;
+                    // Without a key: the boss of the data's WorldBossInfo (WorldDarkBossInfo) row, Param1.
+                    var info = Accounts.Start.Rows("OtherType").Find(r => (string)r["Type"] == (season == WorldRaid ? "WorldBossInfo" : "WorldDarkBossInfo"));
+                    season.BossKey = words.Length > 1 ? int.Parse(words[1]) : info != null ? (int)info["Param1"] : season.BossKey;
                     var boss = Accounts.Start.Row("Character", season.BossKey);
                     season.BossMaxHp = season.BossHp = boss != null ? (ulong)(int)boss["HP"] : 0;
                     season.Finish = DateTime.UtcNow.AddDays(1);
@@ -156,11 +158,35 @@ namespace GameServer
             }
         }
 
-        /// <summary>A raid fight's damage: counted for the player and taken off the season's boss.</summary>
-        public void AddRaidDamage(bool darkRaid, ulong damage)
+        /// <summary>
+        /// Why a raid fight may not start (Ok when it may): its season is not running, or (the world
+        /// raid) the player has fought the season's OtherData WorldBossCount fights.
+        /// </summary>
+        fcE_START_BATTLE_ACK_TYPE RaidRefusal(Player player, string mode)
+        {
+            Reset(player);
+            if (mode == "Raid" && !_server.WorldRaid.Started)
+                return fcE_START_BATTLE_ACK_TYPE.NoRunRaid;
+            if (mode == "Raid" && player.WorldRaidAttends >= _server.Accounts.Start.Setting("WorldBossCount"))
+                return fcE_START_BATTLE_ACK_TYPE.NoMoreEnterRaid;
+            if (mode == "DarkRaid" && !_server.DarkRaid.Started)
+                return fcE_START_BATTLE_ACK_TYPE.NoRunDarkRaid;
+            return fcE_START_BATTLE_ACK_TYPE.Ok;
+        }
+
+        /// <summary>
+        /// A raid fight's damage: counted for the player and taken off the season's boss, when the
+        /// season it began in (seasonNo) still runs.
+        /// </summary>
+        public void AddRaidDamage(bool darkRaid, ulong damage, ulong seasonNo)
         {
             Player player = _account.Player;
             RaidSeason season = darkRaid ? _server.DarkRaid : _server.WorldRaid;
+            if (!season.Started || season.No != seasonNo)
+            {
+                Log("   raid season " + seasonNo + " is over: the fight's damage does not count");
+                return;
+            }
             Reset(player);
             lock (player)
             {
@@ -193,7 +219,10 @@ namespace GameServer
                 return DarkDungeonBattle(planetKey, mission, heroes, waves);
             Battle battle = StartBattle(planetKey, mission, heroes, waves);
             if (mode == "Raid" || mode == "DarkRaid")
-                battle.Ended += b => AddRaidDamage(mode == "DarkRaid", (ulong)b.DamageDealt);
+            {
+                ulong seasonNo = (mode == "DarkRaid" ? _server.DarkRaid : _server.WorldRaid).No;
+                battle.Ended += b => AddRaidDamage(mode == "DarkRaid", (ulong)b.DamageDealt, seasonNo);
+            }
             if (mode == "GuildBossRaid")
                 GuildRaidBattle(battle);
             return battle;
@@ -238,21 +267,29 @@ namespace GameServer
         {
             if (!LoggedIn())
                 return;
-            GetWorldRaidRankInfoAck ack = new GetWorldRaidRankInfoAck { tmp1 = (long)PlayerNo(), kind_rank_info = req.kind_rank_info };
+            // Pages of 20 numbered from 0 (page 0 clears the client's list), then an empty page 255
+            // (the client redraws on it).
             List<Player> ranking = Ranking(false);
-            for (int i = 0; i < ranking.Count && i < ack.raid_data.Length; i++)
+            for (int first = 0; first < ranking.Count || first == 0; first += 20)
             {
-                ack.raid_data[i] = new WorldRaidRankInfo
+                GetWorldRaidRankInfoAck ack = new GetWorldRaidRankInfoAck { tmp1 = (long)PlayerNo(), kind_rank_info = req.kind_rank_info, sequence = (byte)(first / 20) };
+                for (int i = first; i < ranking.Count && i < first + 20; i++)
                 {
-                    rank = (byte)(i + 1),
-                    level = (ushort)ranking[i].Level,
-                    image = (ushort)LeaderKey(ranking[i]),
-                    name = Wire.Chars(ranking[i].Name, 13),
-                    damage = ranking[i].WorldRaidDamage,
-                };
-                ack.raid_data_count++;
+                    ack.raid_data[i - first] = new WorldRaidRankInfo
+                    {
+                        rank = (byte)Math.Min(i + 1, 255),
+                        level = (ushort)ranking[i].Level,
+                        image = (ushort)LeaderKey(ranking[i]),
+                        name = Wire.Chars(ranking[i].Name, 13),
+                        damage = ranking[i].WorldRaidDamage,
+                        guild_info = MiniGuildOf(ranking[i]),
+                    };
+                    ack.raid_data_count++;
+                }
+                Send(ack);
             }
-            Send(ack);
+            Send(new GetWorldRaidRankInfoAck { tmp1 = (long)PlayerNo(), kind_rank_info = req.kind_rank_info, sequence = 255 });
+            Log("   world raid ranking: " + string.Join(", ", ranking.ConvertAll(p => p.Name + " " + p.WorldRaidDamage)));
         }
 
         [On(PacketType.Packet_RequestWorldRaidRewardReq)]
@@ -292,9 +329,12 @@ namespace GameServer
         [On(PacketType.Packet_GetGuildWorldRaidRankInfoReq)]
         void GetGuildWorldRaidRankInfo(GetGuildWorldRaidRankInfoReq req)
         {
-            // Guilds of this server ranked by their members' world raid damage: none keep a guild
-            // here, so the list is empty.
-            Send(new GetGuildWorldRaidRankInfoAck { tmp1 = (long)PlayerNo(), guild_raid_data_type = req.guild_raid_data_type });
+            // The guilds by their members' world raid damage (type 1: the player's own guild).
+            if (!LoggedIn())
+                return;
+            GetGuildWorldRaidRankInfoAck ack = new GetGuildWorldRaidRankInfoAck { tmp1 = (long)PlayerNo(), guild_raid_data_type = req.guild_raid_data_type };
+            ack.guild_raid_data_count = GuildRanking(Ranking(false), p => (long)p.WorldRaidDamage, req.guild_raid_data_type == 1, ack.guild_raid_data);
+            Send(ack);
         }
 
         [On(PacketType.Packet_GetDarkRaidInfoReq)]
@@ -325,21 +365,27 @@ namespace GameServer
         {
             if (!LoggedIn())
                 return;
-            GetDarkRaidRankInfoAck ack = new GetDarkRaidRankInfoAck { account_no = PlayerNo() };
+            // Pages of 20, then an empty page 255 (the client builds its rows on it).
             List<Player> ranking = Ranking(true);
-            for (int i = 0; i < ranking.Count && i < ack.dark_raid_data.Length; i++)
+            for (int first = 0; first < ranking.Count; first += 20)
             {
-                ack.dark_raid_data[i] = new DarkRaidRankInfo
+                GetDarkRaidRankInfoAck ack = new GetDarkRaidRankInfoAck { account_no = PlayerNo(), sequence = (byte)(first / 20) };
+                for (int i = first; i < ranking.Count && i < first + 20; i++)
                 {
-                    rank = (byte)(i + 1),
-                    level = (ushort)ranking[i].Level,
-                    image = (ushort)LeaderKey(ranking[i]),
-                    name = Wire.Chars(ranking[i].Name, 13),
-                    damage = ranking[i].DarkRaidDamage,
-                };
-                ack.dark_raid_data_count++;
+                    ack.dark_raid_data[i - first] = new DarkRaidRankInfo
+                    {
+                        rank = (byte)Math.Min(i + 1, 255),
+                        level = (ushort)ranking[i].Level,
+                        image = (ushort)LeaderKey(ranking[i]),
+                        name = Wire.Chars(ranking[i].Name, 13),
+                        damage = ranking[i].DarkRaidDamage,
+                    };
+                    ack.dark_raid_data_count++;
+                }
+                Send(ack);
             }
-            Send(ack);
+            Send(new GetDarkRaidRankInfoAck { account_no = PlayerNo(), sequence = 255 });
+            Log("   dark raid ranking: " + string.Join(", ", ranking.ConvertAll(p => p.Name + " " + p.DarkRaidDamage)));
         }
 
         [On(PacketType.Packet_RequestDarkRaidRewardReq)]
