@@ -55,7 +55,7 @@ public static class Program
         // The main scene's screens fcUIManager makes from prefabs of their own (slots 8-10).
         EngineLoop.RegisterPrefab("UIM_Guild", null, typeof(fcUIM_Guild));
         EngineLoop.RegisterPrefab("Panel_InviteFriendPanel_FaceBook2", null, typeof(fcUIM_Friend_Invite_Facebook));
-        EngineLoop.RegisterPrefab("UIHH_Hero_New", null, typeof(fcUIM_Hero_New));
+        EngineLoop.RegisterPrefab("UIHH_Hero_New", null, typeof(fcUIM_Hero));
         EngineLoop.RegisterPrefab("UI_Battle", "UIB_Battle", typeof(fcUIB_Battle));
         EngineLoop.RegisterPrefab("UI_Event", "UIE_Event", typeof(fcUIE_Event));
 
@@ -84,6 +84,13 @@ public static class Program
         EngineLoop.RegisterPrefab("GlobalUI", "BattleNotifyPanel/BattleNotify", typeof(fcUIB_Battle_Notify));
         // Heroes and items: the lobby's hero button.
         EngineLoop.RegisterPrefab("UI_Main", "UIM_Main/MainBtnHero", typeof(fcUIM_Main_Btn_Hero));
+        // The hero screen's panels carry their scripts in the prefab (they reach fcUIManager.m_HeroUI's other
+        // panels as soon as they wake); the hero info's notify arrow sits in a holder of its own, which the
+        // info panel copies for the equip slot's arrow.
+        foreach ((string name, Type script) in new (string, Type)[] { ("InventoryPanel", typeof(fcUIM_Hero_InventoryPanel)),
+            ("AccessoryPanel", typeof(fcUIM_Hero_AccessoryPanel_New)), ("HeroAdvancementPanel", typeof(fcUIM_Hero_AdvancementPanel)) })
+            EngineLoop.RegisterPrefab("UIHH_Hero_New", name, script);
+        EngineLoop.RegisterPrefab("UIHH_Hero_New", "HeroInfoPanel/EquipArrow/NotifyArrow", null);
         // Mail and friends: the friend search panel's input (its Input_limit field and SearchButton) carries
         // its script, which nothing adds.
         EngineLoop.RegisterPrefab("UI_Main", "UIM_Friend/UIM_SearchFriendPanel/SearchInput", typeof(fcUIM_Friend_Search_Input));

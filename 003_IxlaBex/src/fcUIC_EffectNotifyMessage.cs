@@ -527,7 +527,7 @@ public class fcUIC_EffectNotifyMessage : MonoBehaviour
 		}
 		
 		if(this.gameObject.activeInHierarchy == true  ||  Application.loadedLevel != 2 ||
-			fcUIManager.m_HeroNewUI.p_scUpgradeShowPanel.gameObject.activeInHierarchy == true	// 영웅 업그레이드 이펙트가 작동중일때는 출력되지 않도록 함
+			fcUIManager.m_HeroUI.p_scUpgradeShowPanel.gameObject.activeInHierarchy == true	// 영웅 업그레이드 이펙트가 작동중일때는 출력되지 않도록 함
 			)
 		{
 			// All arguments go into the reward queue, so a replayed call behaves exactly like a

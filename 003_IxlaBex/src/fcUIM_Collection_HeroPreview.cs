@@ -174,7 +174,7 @@ public class fcUIM_Collection_HeroPreview : MonoBehaviour {
 				
 		_dc = dc;
 		_scGrade.spriteName = fcGAME_TYPE.GetGradeSpritename(_dc.m_eGradeType);
-		_scClass.spriteName = fcUIManager.m_HeroNewUI.GetClassIcon(_dc.m_eClassType);
+		_scClass.spriteName = fcUIManager.m_HeroUI.GetClassIcon(_dc.m_eClassType);
 		_scName.text = fcGAME_TYPE.GetColorForString(_dc.m_eGradeType) + dc.m_strName + "[-]";
 
 		// The old skill icons are destroyed first, so a hero with fewer skills does not keep the

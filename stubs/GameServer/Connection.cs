@@ -247,17 +247,7 @@ namespace GameServer
             foreach (var deck in player.Decks)
                 Send(new GetHeroDeckAck { tmp1 = player.No, deck_no = deck.Key, hero_id = (ulong[])deck.Value.Clone() });
 
-            GetItemListAck items = new GetItemListAck { tmp1 = player.No };
-            lock (player)
-            {
-                for (int i = 0; i < player.Items.Count && i < items.item_info.Length; i++)
-                {
-                    items.item_info[i].id = player.Items[i].Id;
-                    items.item_info[i].key = player.Items[i].Key;
-                    items.item_count++;
-                }
-            }
-            Send(items);
+            SendItemList(player); // Items.cs
             SendHeroState(player);
             lock (player)
                 SendStageSteps(player);

@@ -78,6 +78,37 @@ namespace GameServer
             return item;
         }
 
+        /// <summary>The player's items (GetItemListAck: the client's whole list; an item listed for trade at
+        /// position 1 with its seconds left).</summary>
+        void SendItemList(Player player)
+        {
+            GetItemListAck items = new GetItemListAck { tmp1 = player.No };
+            lock (player)
+            {
+                for (int i = 0; i < player.Items.Count && i < items.item_info.Length; i++)
+                {
+                    Item item = player.Items[i];
+                    items.item_info[i].id = item.Id;
+                    items.item_info[i].key = item.Key;
+                    if (item.Traded)
+                    {
+                        items.item_info[i].position = 1;
+                        items.item_info[i].remain_sec = (uint)(item.TradeUntil - DateTime.UtcNow).TotalSeconds;
+                    }
+                    items.item_count++;
+                }
+            }
+            Send(items);
+        }
+
+        [On(PacketType.Packet_GetItemListReq)]
+        void GetItemList(GetItemListReq req)
+        {
+            Player player = LoggedInPlayer();
+            if (player != null)
+                SendItemList(player);
+        }
+
         int ItemSlots(Player player)
         {
             var level = _server.Accounts.Start.Row("PlayerLevel", player.Level);

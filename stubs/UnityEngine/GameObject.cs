@@ -18,6 +18,7 @@ namespace UnityEngine
         internal bool m_activeSelf = true;
         internal bool m_placeholder;   // stands for an unwritten scene/prefab object: GetComponent adds what is asked for
         internal bool m_keep;          // DontDestroyOnLoad
+        internal bool m_holder;        // made to hold one component (GetComponentInChildren): adds no other
         internal bool m_asset;         // a loaded prefab template: outside every scene
         int m_layer;
         string m_tag = "Untagged";
@@ -137,7 +138,7 @@ namespace UnityEngine
         internal Component GetOrAddPlaceholder(Type type)
         {
             Component c = GetComponentStrict(type);
-            if (c != null || m_destroyed || !IsPlaceholderTree) return c;
+            if (c != null || m_destroyed || m_holder || !IsPlaceholderTree) return c;
             Type add = PlaceholderType(type);
             if (!typeof(Component).IsAssignableFrom(add) || add.IsAbstract || add.IsInterface || add.ContainsGenericParameters) return null;
             return AddComponent(add);
@@ -183,7 +184,7 @@ namespace UnityEngine
             // One that an inactive child holds is not made up again (Unity answers null); else an unwritten
             // child named after the type holds it (a list's scroll bar hidden on its own must not hide the list).
             Transform child = c == null && activeInHierarchy && IsPlaceholderTree && FindInChildren(type, true) == null ? m_transform.Find(type.Name) : null;
-            if (child != null) c = child.m_gameObject.GetOrAddPlaceholder(type);
+            if (child != null) { c = child.m_gameObject.GetOrAddPlaceholder(type); child.m_gameObject.m_holder = true; }
             return c;
         }
 
