@@ -171,6 +171,11 @@ namespace GameServer
                 return fcE_START_BATTLE_ACK_TYPE.NoMoreEnterRaid;
             if (mode == "DarkRaid" && !_server.DarkRaid.Started)
                 return fcE_START_BATTLE_ACK_TYPE.NoRunDarkRaid;
+            // The dark raid fights with its own deck (the hero screen's dark raid part): set, and all the player's heroes.
+            if (mode == "DarkRaid" && !Array.Exists(player.DarkRaidDeck, id => id != 0))
+                return fcE_START_BATTLE_ACK_TYPE.NoHeroDarkRaidDeck;
+            if (mode == "DarkRaid" && Array.Exists(player.DarkRaidDeck, id => id != 0 && !player.Heroes.Exists(h => h.Id == id)))
+                return fcE_START_BATTLE_ACK_TYPE.NoExistHeroDarkRaidDeck;
             return fcE_START_BATTLE_ACK_TYPE.Ok;
         }
 
@@ -213,7 +218,7 @@ namespace GameServer
         {
             Player player = _account.Player;
             StartData data = _server.Accounts.Start;
-            if (mode == "DarkRaid" && Array.Exists(player.DarkRaidDeck, id => id != 0))
+            if (mode == "DarkRaid")
                 heroes = Battle.DeckHeroes(data, player, player.DarkRaidDeck);
             if (mode == "DarkDungeon")
                 return DarkDungeonBattle(planetKey, mission, heroes, waves);
@@ -441,6 +446,7 @@ namespace GameServer
                     player.DarkRaidDeck = (ulong[])req.hero_no.Clone();
                 ack.hero_no = (ulong[])player.DarkRaidDeck.Clone();
             }
+            Log("   dark raid deck " + string.Join(",", ack.hero_no) + " -> result " + ack.result);
             Send(ack);
         }
     }
