@@ -516,11 +516,11 @@ public class fcUIM_DarkDungeon : MonoBehaviour
     }
 
     /// <summary>
-    /// OK sends the player to the hero screen to fix the team. Cancel stays on this screen.
+    /// OK sends the player to the hero screen's attack part to fix the team. Cancel stays on this screen.
     /// </summary>
     private void MessageBoxHandle_AttackPartyNotFull(fcE_MESSAGEBOX_CONFIRM_TYPE eType)
     {
         if (eType == fcE_MESSAGEBOX_CONFIRM_TYPE.OK)
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SceneID.Hero, (int)fcE_HERO_PART.DarkDungeonDefense);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_SceneID.Hero, (int)fcE_HERO_PART.DarkDungeonAttack);
     }
 }

@@ -17,6 +17,8 @@ namespace GameServer
         public bool DarkDungeonDead;
         public byte DarkDungeonResurrects;
         public byte DarkDungeonRecoveries;
+        /// <summary>The hero's dark dungeon vitality (the game lets a hero below 30 not attack): 100, 0 once fallen, 100 again revived.</summary>
+        public ushort DarkDungeonVitality = 100;
     }
 
     public partial class Player
@@ -71,6 +73,15 @@ namespace GameServer
 
     public partial class Connection
     {
+        /// <summary>A hero's dark dungeon state in its HeroInfo (Heroes.cs HeroInfoOf).</summary>
+        static void DarkDungeonHeroInfo(Hero hero, HeroInfo info)
+        {
+            info.vitality = hero.DarkDungeonVitality;
+            info.dark_dungeon_hero_dead = hero.DarkDungeonDead;
+            info.dark_dungeon_resurrect_cnt = hero.DarkDungeonResurrects;
+            info.dark_dungeon_recovery_cnt = hero.DarkDungeonRecoveries;
+        }
+
         Player DarkDungeonPlayer()
         {
             Player player = _account.Player;
@@ -82,7 +93,7 @@ namespace GameServer
                     player.DarkDungeonSeason = _server.DarkDungeonSeason;
                     player.DarkDungeonBuff = new ushort[4];
                     player.DarkDungeonOpponent = 0;
-                    player.Heroes.ForEach(h => { h.DarkDungeonDead = false; h.DarkDungeonResurrects = 0; h.DarkDungeonRecoveries = 0; });
+                    player.Heroes.ForEach(h => { h.DarkDungeonDead = false; h.DarkDungeonResurrects = 0; h.DarkDungeonRecoveries = 0; h.DarkDungeonVitality = 100; });
                 }
             }
             return player;
@@ -129,9 +140,10 @@ namespace GameServer
                         if (hero == null)
                             continue;
                         hero.DarkDungeonDead = !b.Heroes[i].Live;
+                        hero.DarkDungeonVitality = (ushort)(hero.DarkDungeonDead ? 0 : 100);
                         ack.hero_no[i] = hero.Id;
                         ack.is_dead[i] = hero.DarkDungeonDead;
-                        ack.vitality[i] = (ushort)(hero.DarkDungeonDead ? 0 : 100);
+                        ack.vitality[i] = hero.DarkDungeonVitality;
                     }
                     if (b.Won)
                         player.ClearDarkDungeon++;
@@ -378,6 +390,7 @@ namespace GameServer
                 if (done)
                 {
                     hero.DarkDungeonDead = false;
+                    hero.DarkDungeonVitality = 100;
                     hero.DarkDungeonResurrects++;
                 }
                 Log("   resurrect dark dungeon hero " + req.hero_no + " -> " + (done ? "done" : "refused"));
@@ -403,7 +416,10 @@ namespace GameServer
                 Hero hero = player.Heroes.Find(h => h.Id == req.hero_no);
                 bool done = hero != null && PayDarkDungeonCarats(player, "DarkDungeonHeroRefreshCarat", hero.DarkDungeonRecoveries);
                 if (done)
+                {
+                    hero.DarkDungeonVitality = 100;
                     hero.DarkDungeonRecoveries++;
+                }
                 Log("   recover dark dungeon hero " + req.hero_no + " -> " + (done ? "done" : "refused"));
                 Send(new RecoveryDarkDungeonHeroAck
                 {

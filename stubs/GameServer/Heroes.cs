@@ -108,6 +108,7 @@ namespace GameServer
             Array.Copy(hero.Worn[hero.ItemTab], info.item, 3);
             Array.Copy(hero.Disarmed[hero.ItemTab], info.unequipcnt, 3);
             Array.Copy(hero.Awakening, info.awakening_skill_key, 3);
+            DarkDungeonHeroInfo(hero, info); // DarkDungeon.cs
             return info;
         }
 
