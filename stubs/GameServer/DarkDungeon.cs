@@ -164,6 +164,8 @@ namespace GameServer
                         opponent.DefenceHistory.Add(history);
                     }
                 }
+                Log("   dark dungeon " + (b.Won ? "won" : "lost") + " against " + (opponent != null ? opponent.Name + "'s defence" : "the monsters")
+                    + ", heroes fallen " + Array.FindAll(ack.is_dead, dead => dead).Length + (opponent != null && !b.Won ? ", the defence earns " + data.Setting("DarkDungeonDefenceReward") + " dark coins" : ""));
                 Send(ack);
             };
             return battle;
@@ -303,6 +305,7 @@ namespace GameServer
             Player player = DarkDungeonPlayer();
             lock (player)
             {
+                Log("   defence coins " + player.DefenceCoins + " -> dark coins " + (player.Materials[(int)fcE_MATERIAL_TYPE.DARK_COIN] + player.DefenceCoins));
                 player.Materials[(int)fcE_MATERIAL_TYPE.DARK_COIN] += player.DefenceCoins;
                 player.DefenceCoins = 0;
                 Send(new ReceiveDarkDungeonDefenceCoinAck { account_no = player.No, result_defence_coin = player.Materials[(int)fcE_MATERIAL_TYPE.DARK_COIN] });
