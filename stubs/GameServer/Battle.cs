@@ -701,6 +701,7 @@ namespace GameServer
             battle.Finish();
             Battle = null;
             Log("   finish: " + (battle.Won ? "won" : req.bGiveup ? "given up" : "lost"));
+            DarkDungeonLeft(battle); // DarkDungeon.cs
             if (!battle.OwnFinish)
                 Send(new FinishBattleAck { result = 0 });
         }

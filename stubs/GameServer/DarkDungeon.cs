@@ -129,8 +129,9 @@ namespace GameServer
                 waves = new List<Fighter[]> { defence };
             }
             Battle battle = StartBattle(planetKey, mission, heroes, waves);
-            battle.Ended += b =>
+            battle.Ended += _darkDungeonResult = b =>
             {
+                _darkDungeonResult = null;
                 FinishBattleDarkDungeonAck ack = new FinishBattleDarkDungeonAck { account_no = player.No, is_win = b.Won };
                 lock (player)
                 {
@@ -169,6 +170,17 @@ namespace GameServer
                 Send(ack);
             };
             return battle;
+        }
+
+        /// <summary>The result of the dark dungeon fight running (null once counted).</summary>
+        Action<Battle> _darkDungeonResult;
+
+        /// <summary>A dark dungeon fight left before its end (the battle menu's exit) is lost: its result is counted then.</summary>
+        void DarkDungeonLeft(Battle battle)
+        {
+            Action<Battle> result = _darkDungeonResult;
+            if (result != null && !battle.Won && !battle.Over)
+                result(battle);
         }
 
         [On(PacketType.Packet_GetDarkDungeonSeasonInfoReq)]

@@ -113,9 +113,24 @@ public class ArenaTests : IClassFixture<ArenaGame>
         string log = _game.Server.WaitFor(@"arena ranking: Tutorial (\d+)", from);
         string points = int.Parse(Regex.Match(log, @"arena ranking: Tutorial (\d+)").Groups[1].Value).ToString("N0");
         Assert.Contains("        Rank \"1\"\n        Name \"LV.10 Tutorial\"\n        Score \"" + points + "\"\n", _game.Screen(30));
-        // The friends' ranking (BuddyArenaRankInfoListReq): the player and its last opponent, by world rank.
+        // The friends' ranking (BuddyArenaRankInfoListReq): the player and its friends (none here), by world rank.
         _game.Session.Type("send UI_Main/UIM_SelectMission/PVPPanel/FriendRankingBtn OnClick");
         Assert.Contains("        Name \"LV.10 Tutorial Arena World Ranking 1\"\n        Score \"" + points + "\"\n", _game.Screen(30));
+
+        // The guild ranking (GetGuildArenaRankInfoReq): the guilds by their fighters' points, once the
+        // player has made the guild Knights (the lobby's guild button).
+        _game.Chat("@gold 20000");
+        from = _game.Server.Output.Length;
+        _game.Session.Type("send UI_Main/UIM_SelectMission/SelectMissionPanel/HomeButton OnClick", "wait 60", "send UI_Main/UIM_Main/MainBtnGuild OnClick", "wait 30",
+            "send UI_Main/UIM_Guild/BTN_CreateGuild OnClick", "wait 10", "input GlobalUI/FrontUIPanelPanel/FrontUIPanel/InputUI/Input Knights",
+            "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/InputUI/BtnOK OnClick");
+        _game.Server.WaitFor(@"guild Knights .* -> result 0", from);
+        _game.Session.Type("wait 30", "send UI_Main/UIM_Guild/BTN_Close OnClick", "wait 30");
+        OpenArena(_game);
+        from = _game.Server.Output.Length;
+        _game.Session.Type("send UI_Main/UIM_SelectMission/PVPPanel/GuildRankingBtn OnClick");
+        _game.Server.WaitFor(@"guild ranking: Knights " + points.Replace(",", "") + @" \(1\)", from);
+        Assert.Contains("        Name \"Knights\"\n        Score \"" + points + " Guild World Raid Participant 1\"\n", _game.Screen(30));
 
         // The season ends on the server's console: the player, first of one, takes the reward of
         // the ArenaPrice row its place falls in (the top 100%: 20 carats), once.

@@ -16,26 +16,67 @@ public class RaidTests : IClassFixture<LobbyGame>
     }
 
     // Opens the mission select's entry of one raid or dungeon; returns the server's output from there.
-    string Open(string button, string answer)
+    string Open(string button, string answer, LobbyGame game = null)
     {
-        int from = _game.Server.Output.Length;
+        game ??= _game;
+        int from = game.Server.Output.Length;
         System.Threading.Thread.Sleep(1100); // fcUIM_Main takes one click a second (real time)
-        _game.Session.Type("wait 30", "send UI_Main/UIM_Main/MainBtnStart OnClick", "wait 60", "send " + Missions + button + " OnClick");
-        try { return _game.Server.WaitFor("-> Packet_" + answer, from); } catch (TimeoutException) { throw new Exception(_game.Server.Output.Substring(Math.Max(0, _game.Server.Output.Length - 3000)) + _game.Session.Output.Substring(Math.Max(0, _game.Session.Output.Length - 1500))); }
+        game.Session.Type("wait 30", "send UI_Main/UIM_Main/MainBtnStart OnClick", "wait 60", "send " + Missions + button + " OnClick");
+        try { return game.Server.WaitFor("-> Packet_" + answer, from); } catch (TimeoutException) { throw new Exception(game.Server.Output.Substring(Math.Max(0, game.Server.Output.Length - 3000)) + game.Session.Output.Substring(Math.Max(0, game.Session.Output.Length - 1500))); }
     }
 
-    string Click(string path, string serverPattern)
+    /// <summary>On the hero screen (a dark part), the first five heroes of the list to the party's five places, and its close button.</summary>
+    static string[] PartyOfFive()
+    {
+        var lines = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 5; i++)
+            lines.AddRange(new[] { "send DragHeroList/DragUIPanel/0" + i + "HEROLIST_ITEM_NEW OnClick", "wait 10", "send UI_Main/UIHH_Hero_New/Btn_Party OnClick",
+                "wait 10", "send UI_Main/UIHH_Hero_New/DeckPanel/DeckInfo" + (i + 1) + " OnClick", "wait 10" });
+        lines.AddRange(new[] { "send UI_Main/UIHH_Hero_New/HeroMainCloseButton OnClick", "wait 20" });
+        return lines.ToArray();
+    }
+
+    /// <summary>The dark dungeon's defence party: its hero button (RewardBtn) opens the hero screen's defence part; closing it asks to confirm.</summary>
+    static void SetDefence(LobbyGame game)
+    {
+        int from = game.Server.Output.Length;
+        game.Session.Type("send " + DarkDungeon + "MainPanel/RewardBtn OnClick", "wait 60");
+        game.Session.Type(PartyOfFive());
+        game.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");
+        game.Server.WaitFor("dark dungeon defence deck -> result 0", from);
+    }
+
+    string Click(string path, string serverPattern, params string[] before)
+    {
+        return Click(path, serverPattern, _game, before);
+    }
+
+    static string Click(string path, string serverPattern, LobbyGame game, params string[] before)
+    {
+        int from = game.Server.Output.Length;
+        game.Session.Type(before);
+        game.Session.Type("send " + path + " OnClick");
+        return game.Server.WaitFor(serverPattern, from);
+    }
+
+    /// <summary>A raid's start button and the start message's OK: the fight, played to its end by the server, and the result's close button.</summary>
+    string Fight(string startButton)
     {
         int from = _game.Server.Output.Length;
-        _game.Session.Type("send " + path + " OnClick");
-        return _game.Server.WaitFor(serverPattern, from);
+        _game.Session.Type("send " + startButton + " OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        string log = _game.Server.WaitFor(@"-> Packet_RewardAck", from, 240);
+        _game.Session.Type("wait 60", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
+        _game.Server.WaitFor(@"-> Packet_FinishBattleAck", from, 60);
+        _game.Screen(300);
+        return log;
     }
 
     [Fact]
-    public void AWorldRaidFightCountsItsDamageAndTheSeasonsRewardIsPaidOnceAfterIt()
+    public void AWorldRaidFightCountsItsDamageInTheRankingAndTheSeasonsRewardIsPaidOnceAfterIt()
     {
-        _game.Server.Command("raid start 2003");
-        _game.Server.WaitFor("raid season \\d+: start");
+        // Without a key the season's boss is the data's WorldBossInfo (the Goblin Chief, 2003).
+        _game.Server.Command("raid start");
+        _game.Server.WaitFor("raid season \\d+: start, boss 2003");
         _game.Chat("@level 20");
         Open("Btn_NormalRaid", "GetWorldRaidInfoAck");
         string screen = _game.Screen();
@@ -45,32 +86,55 @@ public class RaidTests : IClassFixture<LobbyGame>
         // No reward while the season runs.
         Assert.Contains("rank 0 -> result 1", Click(Missions + "RaidPanel/RewardPanel/TakeitBtn", "world raid reward"));
 
-        int from = _game.Server.Output.Length;
-        _game.Session.Type("send " + Missions + "RaidPanel/StartBtn OnClick", "wait 30",
-            "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
-        string log = _game.Server.WaitFor(@"-> Packet_RewardAck", from, 180);
+        string log = Fight(Missions + "RaidPanel/StartBtn");
         Assert.Matches(@"planet 301 mission 1 \(Raid\)", log);
-        _game.Session.Type("wait 60", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
-        _game.Server.WaitFor(@"-> Packet_FinishBattleAck", from, 60);
-        _game.Screen(300);
 
-        from = _game.Server.Output.Length;
+        // The ranking (its last page, 255, redraws the list): the player first with its damage.
+        string ranking = Click(Missions + "RaidPanel/RankingBtn", @"world raid ranking: Tutorial \d+");
+        string damage = int.Parse(Regex.Match(ranking, @"world raid ranking: Tutorial (\d+)").Groups[1].Value).ToString("N0");
+        Assert.Contains("        Rank \"1\"\n        Name \"LV.20 Tutorial\"\n        Score \"" + damage + "\"\n", _game.Screen());
+
+        int from = _game.Server.Output.Length;
         _game.Server.Command("raid end");
         _game.Server.WaitFor("-> Packet_NotifyFinishWorldRaidAck", from);
-        // The fight brought the game back to the raid panel.
+        // An ended season takes no fight.
+        _game.Session.Type("send " + Missions + "RaidPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        Assert.Contains("      Text \"NO ENTER RAID\"\n", _game.Screen(60));
+        _game.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "send " + Missions + "RaidPanel/RewardBtn OnClick", "wait 30");
         Assert.Contains("rank 1 -> result 0, carats 100", Click(Missions + "RaidPanel/RewardPanel/TakeitBtn", "world raid reward"));
         Assert.Contains("result 3", Click(Missions + "RaidPanel/RewardPanel/TakeitBtn", "world raid reward"));
     }
 
     [Fact]
-    public void TheDarkRaidShowsItsBossAndNoRewardWhileItRuns()
+    public void TheDarkRaidsDeckIsSetOnTheHeroScreenItsFightRankedAndItsRewardPaid()
     {
-        _game.Server.Command("darkraid start 2003");
-        _game.Server.WaitFor("darkraid season \\d+: start");
+        _game.Server.Command("darkraid start");
+        _game.Server.WaitFor("darkraid season \\d+: start, boss 2003");
+        _game.Chat("@level 20");
         Open("Btn_DarkRaid", "GetDarkRaidInfoAck");
         string screen = _game.Screen();
         Assert.Contains("        WorldBossName \"Goblin Chief\"\n", screen);
         Assert.Contains("        HPLabel \"100%\"\n", screen);
+
+        // The hero screen's dark raid part: a hero to the party's first place; closing it sends the deck.
+        _game.Session.Type("send " + Missions + "DarkRaidPanel/HeroBtn OnClick", "wait 60");
+        Assert.Contains("      PartyName \"Dark Raid Party\"\n", _game.Screen());
+        Assert.Matches(@"dark raid deck [1-9]\d*,0,0,0,0 -> result 0", Click("UI_Main/UIHH_Hero_New/HeroMainCloseButton", @"dark raid deck .*",
+            "send DragHeroList/DragUIPanel/00HEROLIST_ITEM_NEW OnClick", "wait 10", "send UI_Main/UIHH_Hero_New/Btn_Party OnClick", "wait 10",
+            "send UI_Main/UIHH_Hero_New/DeckPanel/DeckInfo1 OnClick", "wait 10"));
+
+        Assert.Matches(@"planet 302 mission 1 \(DarkRaid\)", Fight(Missions + "DarkRaidPanel/StartBtn"));
+        string ranking = Click(Missions + "DarkRaidPanel/RankingBtn", @"dark raid ranking: Tutorial \d+");
+        string damage = int.Parse(Regex.Match(ranking, @"dark raid ranking: Tutorial (\d+)").Groups[1].Value).ToString("N0");
+        Assert.Contains("        Rank \"1\"\n        Name \"LV.20 Tutorial\"\n        Score \"" + damage + "\"\n", _game.Screen());
+
+        int from = _game.Server.Output.Length;
+        _game.Server.Command("darkraid end");
+        _game.Server.WaitFor("-> Packet_NotifyFinishDarkRaidAck", from);
+        _game.Session.Type("send " + Missions + "DarkRaidPanel/RewardBtn OnClick", "wait 30");
+        Assert.Contains("rank 1 -> result 0, dark coins 30", Click(Missions + "DarkRaidPanel/RewardPanel/TakeitBtn", "dark raid reward"));
+        Assert.Contains("      Text \"Dark Raid Reward Receive\"\n", _game.Screen());
+        _game.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick");
     }
 
     [Fact]
@@ -83,7 +147,10 @@ public class RaidTests : IClassFixture<LobbyGame>
 
         // A buff's next grade for its price in gold.
         Assert.Contains("SetDarkDungeonBuffAck", Click(DarkDungeon + "BattlePanel/BuffShop/Buff1/BuyBtn0", "-> Packet_SetDarkDungeonBuffAck"));
-        Assert.Contains("      GoldMount \"999\"\n", _game.Screen());
+        string bought = _game.Screen();
+        Assert.Contains("      GoldMount \"999\"\n", bought);
+        // Its one grade bought, the buff is at its top: the code shows its buy button's disabled cover.
+        Assert.Matches(@"          Buff1\n.*\n.*\n            BuyBtn0.*\n            DisableBG\n", bought);
 
         // The shop: 500 gold for 10 dark coins, then the same reward is sold out.
         Click(DarkDungeon + "MainPanel/RankingBtn", "-> Packet_GetDarkDungeonShopInfoAck");
@@ -95,5 +162,43 @@ public class RaidTests : IClassFixture<LobbyGame>
         _game.Session.Type("send DragDarkShopItemList/DragUIPanel/00DARKSHOPDRAGITEM OnClick", "wait 10", "send MsgBtnOK OnClick");
         _game.Screen(60);
         Assert.Single(Regex.Matches(_game.Server.Output, "dark dungeon shop 701 "));
+    }
+
+    [Fact]
+    public void AnotherGuestsDefenceIsFoughtAndTheCoinsItEarnsAreCollected()
+    {
+        using LobbyGame rival = _game.Another();
+        rival.Chat("@level 20");
+        Open("Btn_Dark", "GetDarkDungeonSeasonInfoAck", rival);
+        SetDefence(rival);
+
+        // The attack team: the start button finds it not full and its message's OK opens the hero screen's attack part.
+        _game.Chat("@level 20");
+        Open("Btn_Dark", "GetDarkDungeonSeasonInfoAck");
+        _game.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 20");
+        Assert.Contains("      Text \"Dark Dungeon Attack Team Not Full\"\n", _game.Screen());
+        _game.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");
+        Assert.Contains("      PartyName \"Dark Dungeon Hero Attack Party\"\n", _game.Screen());
+        int from = _game.Server.Output.Length;
+        _game.Session.Type(PartyOfFive());
+        _game.Server.WaitFor("dark dungeon attack deck -> result 0", from);
+        // An opponent is offered once the player's own defence is set: the rival's.
+        SetDefence(_game);
+        Click(DarkDungeon + "MainPanel/BattleReadyBtn", @"dark dungeon opponent: player \d+");
+        Assert.Contains("          EnemyID \"Lv.20 Tutorial\"\n", _game.Screen());
+
+        // The fight against the rival's defence, left from the battle menu: lost, so the defence earns its coins.
+        from = _game.Server.Output.Length;
+        _game.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        Assert.Matches(@"planet 303 mission 1 \(DarkDungeon\)", _game.Server.WaitFor(@"-> Packet_SetBattleTeamAck", from, 60));
+        _game.Session.Type("wait 60", "send UI_Battle/UIB_Battle/BackMain OnClick", "wait 10",
+            "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Menu/Button_Giveup OnClick", "wait 10", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick");
+        _game.Server.WaitFor(@"dark dungeon lost against Tutorial's defence, heroes fallen 0, the defence earns 5 dark coins", from, 60);
+
+        // The rival's defence part shows the coins; its button takes them.
+        Click(DarkDungeon + "MainPanel/DefenseBtn", "-> Packet_GetDarkDungeonDefenceHistoryAck", rival);
+        Assert.Contains("        DarkCoin\n          Label \"5\"\n", rival.Screen());
+        Click(DarkDungeon + "DefensePanel/CoinRecieveBtn", @"defence coins 5 -> dark coins 5", rival);
+        Assert.Contains("        DarkCoin\n          Label \"0\"\n", rival.Screen());
     }
 }
