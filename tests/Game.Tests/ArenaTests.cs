@@ -121,7 +121,8 @@ public class ArenaTests : IClassFixture<ArenaGame>
         // player has made the guild Knights (the lobby's guild button).
         _game.Chat("@gold 20000");
         from = _game.Server.Output.Length;
-        _game.Session.Type("send UI_Main/UIM_SelectMission/SelectMissionPanel/HomeButton OnClick", "wait 60", "send UI_Main/UIM_Main/MainBtnGuild OnClick", "wait 30",
+        _game.Session.Type("send UI_Main/UIM_SelectMission/PVPPanel/CloseButton OnClick", "wait 30", "send UI_Main/UIM_SelectMission/SelectMissionPanel/HomeButton OnClick",
+            "wait 60", "send UI_Main/UIM_Main/MainBtnGuild OnClick", "wait 30",
             "send UI_Main/UIM_Guild/BTN_CreateGuild OnClick", "wait 10", "input GlobalUI/FrontUIPanelPanel/FrontUIPanel/InputUI/Input Knights",
             "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/InputUI/BtnOK OnClick");
         _game.Server.WaitFor(@"guild Knights .* -> result 0", from);

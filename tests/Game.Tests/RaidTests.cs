@@ -182,9 +182,11 @@ public class RaidTests : IClassFixture<LobbyGame>
         int from = _game.Server.Output.Length;
         _game.Session.Type(PartyOfFive());
         _game.Server.WaitFor("dark dungeon attack deck -> result 0", from);
-        // An opponent is offered once the player's own defence is set: the rival's.
+        // An opponent is offered once the player's own defence is set (the game asks at once): the rival's.
+        from = _game.Server.Output.Length;
         SetDefence(_game);
-        Click(DarkDungeon + "MainPanel/BattleReadyBtn", @"dark dungeon opponent: player \d+");
+        _game.Session.Type("send " + DarkDungeon + "MainPanel/BattleReadyBtn OnClick");
+        _game.Server.WaitFor(@"dark dungeon opponent: player \d+", from);
         Assert.Contains("          EnemyID \"Lv.20 Tutorial\"\n", _game.Screen());
 
         // The fight against the rival's defence, left from the battle menu: lost, so the defence earns its coins.
