@@ -143,7 +143,7 @@ public class RaidTests : IClassFixture<LobbyGame>
         _game.Chat("@level 20");
         _game.Chat("@gold 1000");
         _game.Chat("@material 3 50");
-        Open("Btn_Dark", "GetDarkDungeonSeasonInfoAck");
+        Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck");
 
         // A buff's next grade for its price in gold.
         Assert.Contains("SetDarkDungeonBuffAck", Click(DarkDungeon + "BattlePanel/BuffShop/Buff1/BuyBtn0", "-> Packet_SetDarkDungeonBuffAck"));
@@ -169,12 +169,12 @@ public class RaidTests : IClassFixture<LobbyGame>
     {
         using LobbyGame rival = _game.Another();
         rival.Chat("@level 20");
-        Open("Btn_Dark", "GetDarkDungeonSeasonInfoAck", rival);
+        Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck", rival);
         SetDefence(rival);
 
         // The attack team: the start button finds it not full and its message's OK opens the hero screen's attack part.
         _game.Chat("@level 20");
-        Open("Btn_Dark", "GetDarkDungeonSeasonInfoAck");
+        Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck");
         _game.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 20");
         Assert.Contains("      Text \"Dark Dungeon Attack Team Not Full\"\n", _game.Screen());
         _game.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");
