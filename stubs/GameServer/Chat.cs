@@ -217,8 +217,13 @@ namespace GameServer
                 return;
             }
             Player player = PlayerNamed(parts[2]);
-            if (player == null)
-                return;
+            if (player != null)
+                PushWorldNotify(player, type, key, reason);
+        }
+
+        /// <summary>A world notice naming the player (the console's worldnotify, a Legend hero's NotifyHeroReq) to every player.</summary>
+        public void PushWorldNotify(Player player, byte type, ushort key, byte reason)
+        {
             PushToAll(new WorldNotifyAck { name = Wire.Chars(player.Name, 13), notify_type = type, notify_key = key, reason = reason },
                 "worldnotify " + type + " " + key + " " + player.Name);
         }

@@ -328,7 +328,10 @@ namespace GameServer
             }
             Send(new CompleteTutorialAck { tmp1 = (long)PlayerNo(), result = result, tutorial_key = key });
             if (player != null)
+            {
                 SendNextTutorial(player);
+                OfferReview(player, key); // Notices.cs
+            }
         }
 
         [On(PacketType.Packet_UpdateEnergyStaminaReq)]
