@@ -137,6 +137,25 @@ public class LobbyTests : IClassFixture<LobbyGame>
         // ver.txt eventurl_android, through fcUIM_Main._ShowEventWebView and the web view stand-in.
         Assert.Matches(@"WebViewObject.LoadURL: http://web.example/event.html\?platform=A&", _game.Session.Output);
     }
+
+    [Fact]
+    public void TheReviewPromptPaysTheDatasRewardOnceAndASecondIsRefused()
+    {
+        string lobby = Lobby(_game);
+        int carats = Bar(lobby, "CaratMount");
+        string name = Regex.Match(lobby, @"      Level ""Lv\.\d+ (\w+)""").Groups[1].Value;
+        foreach (string paid in new[] { "Carat 10", "taken already: refused" })
+        {
+            int from = _game.Server.Output.Length;
+            _game.Server.Command("review " + name);
+            // Shown once the lobby has no box open; OK opens the store page and asks for the reward.
+            GameSession.WaitFor(() => _game.Screen(10), "Text \"Review Message\"", 0, 30);
+            _game.Session.Type("send MsgBtnOK OnClick");
+            Assert.Contains("review reward " + paid, _game.Server.WaitFor("review reward .*", from));
+            Assert.Equal(carats + 10, Bar(_game.Screen(), "CaratMount")); // OtherData ReviewReward
+        }
+        Assert.Contains("WebViewObject.OpenURL: http://store.example/app", _game.Session.Output);
+    }
 }
 
 // A logout and the login again from the login screen (the day's attendance first), and the options
