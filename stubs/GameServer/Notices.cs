@@ -4,7 +4,10 @@
 // has not taken the reward, or from the console line `review <player name>`. RewardReviewReq (the
 // player said OK) pays the data's OtherData ReviewReward (String1 the present type, Int1 the amount)
 // once an account; a second one is answered and pays nothing. NotifyHeroReq (a Legend or higher hero
-// the player got) tells every player, as the console's `worldnotify 0 <key> <name>` does.
+// the player got) tells every player, as the console's `worldnotify 0 <key> <name>` does. The game sends
+// it for heroes that come in AddHeroListAck as a purchase: a hero bought in the shop while a
+// RARE_HERO_ONE_MORE_IN_SHOP event runs (GameEvent 3, console `event 3 <minutes>`) comes with the
+// event's more heroes in one AddHeroListAck.
 using System;
 using IxlaBex;
 
@@ -63,6 +66,54 @@ namespace GameServer
                 return;
             }
             _server.PushWorldNotify(player, 0, (ushort)req.key, 0);
+        }
+
+        /// <summary>The more heroes the running RARE_HERO_ONE_MORE_IN_SHOP events give a hero bought in the shop (0: none runs).</summary>
+        int BonusHeroes()
+        {
+            int bonus = 0;
+            lock (_server.Events)
+            {
+                _server.Events.Expire();
+                foreach (GameEventInfo info in _server.Events.Games)
+                    for (int s = 0; s < info.event_set_count; s++)
+                        for (int r = 0; r < info.event_sets[s].reward_count; r++)
+                            if (info.event_sets[s].rewards[r].type == (byte)fcE_GAME_EVENT_REWARD_TYPE.RARE_HERO_ONE_MORE_IN_SHOP)
+                                bonus += info.event_sets[s].rewards[r].value;
+            }
+            return bonus;
+        }
+
+        /// <summary>
+        /// A hero bought while a RARE_HERO_ONE_MORE_IN_SHOP event runs: it and the event's more heroes
+        /// (drawn from the product's group) come in one AddHeroListAck (11 at most), whose purchase
+        /// reason makes the game show each and send NotifyHeroReq for a Legend one. False when no such
+        /// event runs (the hero then comes alone, as AddHeroAck).
+        /// </summary>
+        bool GiveHeroesWithBonus(Player p, int heroKey, int group, string type, AddHeroAck.CreateHeroReason reason)
+        {
+            int bonus = Math.Min(BonusHeroes(), 10);
+            if (bonus == 0 || heroKey == 0)
+                return false;
+            AddHeroListAck ack = new AddHeroListAck { tmp1 = p.No };
+            string keys = string.Empty;
+            for (int i = 0; i <= bonus; i++)
+            {
+                int key = i == 0 ? heroKey : PickHero(group, type);
+                if (key == 0)
+                    continue;
+                Hero hero;
+                lock (p)
+                {
+                    hero = new Hero { Id = p.NextUid++, Key = (short)key };
+                    p.Heroes.Add(hero);
+                }
+                ack.AddHeroInfo[ack.count++] = new AddHeroInfo { id = hero.Id, key = hero.Key, level = hero.Level, reason = (byte)reason };
+                keys += " " + key;
+            }
+            Log("   heroes" + keys + " (" + bonus + " more: a hero event)");
+            Send(ack);
+            return true;
         }
     }
 

@@ -109,7 +109,9 @@ namespace GameServer
                 case "Hero": case "HeroSummon": case "HeroAttacker": case "HeroDefender": case "HeroSupporter": case "HeroHyrid":
                     int heroKey = PickHero(param1, type);
                     SendAdditoryInfo(p, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
-                    GiveHero(p, heroKey, byHonor ? AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_HONOR : AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_CARAT);
+                    var reason = byHonor ? AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_HONOR : AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_CARAT;
+                    if (!GiveHeroesWithBonus(p, heroKey, param1, type, reason)) // Notices.cs: a hero event's more heroes
+                        GiveHero(p, heroKey, reason);
                     break;
                 case "LegendRandomHero":
                     ushort legendKey = BuyLegendHero(p, req.product_type);

@@ -103,6 +103,27 @@ public class ChatTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
+    public void ALegendHeroBoughtInAHeroEventIsToldToEveryPlayer()
+    {
+        string name = Regex.Match(OpenChat(_game), @"      Level ""Lv\.\d+ (\w+)""").Groups[1].Value;
+        _game.Chat("@cash 1000");
+        // GameEvent 3 (RARE_HERO_ONE_MORE_IN_SHOP 1): a hero bought comes with one more, in AddHeroListAck.
+        int from = _game.Server.Output.Length;
+        _game.Server.Command("event 3 60");
+        string no = Regex.Match(_game.Server.WaitFor(@"GameServer event \d+: Hero One More", from), @"event (\d+):").Groups[1].Value;
+        _game.Session.Type("wait 30", "send MainBtnShop OnClick", "wait 20", "send UIM_Shop/Check_Hero OnClick", "wait 20",
+            "send DragShopItemList/DragUIPanel/03SHOPDRAGITEM OnClick", "wait 10", "send MsgBtnOK OnClick");
+        // ShopItem 31 Legend Summon (Reward group 302: a Legend hero, Seraph): the game asks for the notice.
+        string log = _game.Server.WaitFor(@"worldnotify 0 1006 " + name + @" -> \d+ players", from);
+        Assert.Contains("heroes 1006 1006 (1 more: a hero event)", log);
+        Assert.Contains("<- Packet_NotifyHeroReq", log);
+        _game.Session.WaitFor(@"_NET_RECV_ : type\(10078\)", from: 0); // WorldNotifyAck
+        _game.Server.Command("eventend " + no);
+        _game.Session.Type("send EffectNotifyMessage/CloseButton OnClick", "wait 30", "send EffectNotifyMessage/CloseButton OnClick", "wait 30",
+            "send UIM_Shop/CloseButton OnClick", "wait 20");
+    }
+
+    [Fact]
     public void TheMainNoticeShowsTheWebServersNoticeAndTheFaqButtonOpensTheFaqPage()
     {
         OpenChat(_game);
