@@ -169,9 +169,10 @@ public static class Program
                 Send(parts[1], parts[2]);
                 break;
             case "facebook":
-                // A test's own call, not a user's input: the Facebook stand-in's signed-in user
-                // (FB.SetTestUser); "facebook" alone: nobody (Login answers cancelled).
-                FB.SetTestUser(parts.Length > 1 ? parts[1] : null, parts.Length > 2 ? parts[2] : null);
+                // A test's own call, not a user's input: the Facebook stand-in's signed-in user and its
+                // friends "id:name,..." (FB.SetTestUser); "facebook" alone: nobody (Login answers cancelled).
+                string[] fb = line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+                FB.SetTestUser(fb.Length > 1 ? fb[1] : null, fb.Length > 2 ? fb[2] : null, fb.Length > 3 ? fb[3].Split(',') : null);
                 break;
             case "facebook-link":
                 // A test's own call: the link the app was opened from (FB.SetTestDeepLink).
@@ -185,7 +186,7 @@ public static class Program
                 input.value = parts[2];
                 break;
             default:
-                Console.WriteLine("commands: send <path> <method> [text] | input <path> <text> | wait <frames> | screen | echo <text> | facebook [id token] | facebook-link [url] | quit");
+                Console.WriteLine("commands: send <path> <method> [text] | input <path> <text> | wait <frames> | screen | echo <text> | facebook [id token [friend-id:name,...]] | facebook-link [url] | quit");
                 break;
         }
         return true;
