@@ -215,6 +215,7 @@ namespace GameServer
                 tutorial_step = (byte)tutorialStep,
                 is_recommend_done = player.Recommend,
                 guild_no = player.GuildNo,
+                total_invite_count = (uint)player.Invited.Count,
                 event_date_time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
                 message = Wire.Chars(player.Message, 33),
             });

@@ -286,4 +286,22 @@ public class FriendTests : IClassFixture<TwoGuests>
         Assert.True(box.Contains("A present from Tutorial") && box.Contains("Count \"50\""), box);
         b.Session.Type("send UIM_Mail/CloseButton OnClick", "wait 20");
     }
+
+    [Fact]
+    public void AnInviteToAFacebookFriendReachesTheServerAndIsCounted()
+    {
+        LobbyGame a = _two.A;
+        const string Invite = "GlobalUI/InformationPanel/Information/Invite", Panel = "UI_Main/Panel_InviteFriendPanel_FaceBook2";
+        // The test's own Facebook user with two friends; the first opening asks for the friend permission.
+        int from = a.Server.Output.Length;
+        a.Session.Type("facebook 1000234567811 token-invite 200001:Ann,200002:Bob", "wait 30", "send " + Invite + " OnClick");
+        a.Server.WaitFor(@"\d+ invited", from);
+        a.Session.Type("wait 30", "send " + Panel + "/BTN_Close OnClick", "wait 20", "send " + Invite + " OnClick");
+        string list = a.Screen(60);
+        Assert.True(list.Contains("LevelID \"Ann\"") && list.Contains("LevelID \"Bob\""), list);
+        a.Session.Type("send " + Panel + "/BTN_Send OnClick");
+        Assert.Contains("invited 200001 -> result 0, 1 invited", a.Server.WaitFor(@"invited 200001 -> ", from));
+        Assert.Contains("Text \"Friend Invite Complete\"", a.Screen(20));
+        a.Session.Type("send MsgBtnOK OnClick", "send " + Panel + "/BTN_Close OnClick", "wait 20", "facebook");
+    }
 }
