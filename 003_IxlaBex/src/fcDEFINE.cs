@@ -167,8 +167,8 @@ public enum fcE_FRIEND_PART
 		RecommendFriendList = 4,
 		ExternFriendList = 5,
         CaratPresentFriendList = 6,
-		HonorFriendList = 7,
 		Count,
+		HonorFriendList = FriendList,	// the friend screen's list tab is its honor tab (fcUIM_Friend, fcUIM_Friend_HonorExchangePanel)
 }
     
 public enum fcE_FRIEND_INFO_STATE

@@ -120,8 +120,7 @@ public class fcUIM_Friend_MyFriendPanel : MonoBehaviour
 	public void UpdateFriendList( fcE_FRIEND_PART ePart )
 	{
 		// 전체친구 / 하트선물보내기
-		if( fcE_FRIEND_PART.FriendList == ePart ||
-			fcE_FRIEND_PART.HonorFriendList == ePart ||
+		if( fcE_FRIEND_PART.HonorFriendList == ePart ||
 			fcE_FRIEND_PART.ReceiveList == ePart ||
 			fcE_FRIEND_PART.RequestList == ePart)
 		{

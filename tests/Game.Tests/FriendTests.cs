@@ -45,9 +45,10 @@ public sealed class TwoGuests : IDisposable
     /// <summary>The path of the friend card (NNFRIENDINFO) on the screen whose button reads <paramref name="state"/>.</summary>
     public static string Card(string screen, string state)
     {
-        Match m = Regex.Match(screen, @"^ +(\d\dFRIENDINFO)\n(?: {8,}.*\n)*? {8}ButtonLabel ""Friend State " + state + "\"", RegexOptions.Multiline);
+        // The friend list (its honor tab) is DragHonorFriendList; the requests are DragFriendList.
+        Match m = Regex.Match(screen, @"^  (Drag\w*FriendList)\n(?: {4,}.*\n)*? +(\d\dFRIENDINFO)\n(?: {8,}.*\n)*? {8}ButtonLabel ""Friend State " + state + "\"", RegexOptions.Multiline);
         Assert.True(m.Success, "no card " + state + " in:\n" + screen);
-        return "DragFriendList/DragUIPanel/" + m.Groups[1].Value;
+        return m.Groups[1].Value + "/DragUIPanel/" + m.Groups[2].Value;
     }
 
     public static void CloseFriends(LobbyGame game)
@@ -98,6 +99,8 @@ public class FriendTests : IClassFixture<TwoGuests>
         _two = two;
     }
 
+    const string HonorExchange = "UIM_Friend/UIM_FriendPanel/HonorExchangePanel";
+
     static string Field(string screen, string name)
     {
         Match m = Regex.Match(screen, "^ *" + name + " \"([^\"]*)\"", RegexOptions.Multiline);
@@ -145,37 +148,35 @@ public class FriendTests : IClassFixture<TwoGuests>
     }
 
     [Fact]
-    public void AFriendHelpsOnceADayAndTheOtherTakesTheHonor()
+    public void AFriendHelpsOnceADayAndTheHonorTabGivesAndTakesFromAll()
     {
         _two.MakeFriends();
         LobbyGame a = _two.A, b = _two.B;
         a.Chat("@honor 0");
 
-        // B helps A (the card's give-honor button); a second help the same day is refused.
+        // B helps A (the card's give-honor button): the card shows it at once, and again when the
+        // list is asked again (once a day).
         int from = b.Server.Output.Length;
         string card = TwoGuests.Card(TwoGuests.OpenFriends(b, "BtnList"), "Give Honor");
         b.Session.Type("send " + card + "/ButtonSpr OnClick", "wait 20");
         Assert.Matches(@"help \d+ -> result 0", b.Server.WaitFor(@"help \d+ -> result", from));
-        from = b.Server.Output.Length;
-        b.Session.Type("send " + card + "/ButtonSpr OnClick");
-        Assert.Matches(@"help \d+ -> result 1", b.Server.WaitFor(@"help \d+ -> result", from));
-        Assert.Contains("Text \"Something went wrong. Please try again.\"", b.Screen(20));
-        b.Session.Type("send MsgBtnOK OnClick");
+        TwoGuests.Card(b.Screen(20), "Normal");
+        TwoGuests.CloseFriends(b);
+        TwoGuests.Card(TwoGuests.OpenFriends(b, "BtnList"), "Normal");
         TwoGuests.CloseFriends(b);
 
-        // A helps B back, then (the list asked again) takes B's help: HelpBuddyHonor honor.
+        // A's honor tab: give-to-all helps B back, and its card shows it at once; take-from-all
+        // then takes B's help (HelpBuddyHonor honor) and the card turns to visits only.
         from = a.Server.Output.Length;
-        // A's card can give and take (GiveAndTake): its honor button gives first.
-        card = TwoGuests.Card(TwoGuests.OpenFriends(a, "BtnList"), "Give Honor");
-        a.Session.Type("send " + card + "/ButtonHonor OnClick", "wait 20");
-        a.Server.WaitFor(@"help \d+ -> result 0", from);
-        TwoGuests.CloseFriends(a);
-        card = TwoGuests.Card(TwoGuests.OpenFriends(a, "BtnList"), "Take Honor");
-        a.Session.Type("send " + card + "/ButtonHonor OnClick");
-        Assert.Contains("+10 honor, 10", a.Server.WaitFor(@"take help of \d+ -> ", from));
-        TwoGuests.CloseFriends(a);
-        // Helped and taken both ways: the card now only visits.
-        TwoGuests.Card(TwoGuests.OpenFriends(a, "BtnList"), "Normal");
+        string honor = TwoGuests.OpenFriends(a, "BtnList");
+        Assert.Contains("HonorExchangePanel", honor);
+        TwoGuests.Card(honor, "Give Honor");
+        a.Session.Type("send " + HonorExchange + "/BtnSend OnClick");
+        Assert.Contains("helped 1 friends", a.Server.WaitFor(@"helped \d+ friends", from));
+        TwoGuests.Card(a.Screen(20), "Take Honor");
+        a.Session.Type("send " + HonorExchange + "/BtnReceive OnClick");
+        Assert.Contains("took help of 1 friends: +10 honor, 10", a.Server.WaitFor(@"took help of \d+ friends", from));
+        TwoGuests.Card(a.Screen(20), "Normal");
         TwoGuests.CloseFriends(a);
     }
 
@@ -188,7 +189,7 @@ public class FriendTests : IClassFixture<TwoGuests>
         string list = TwoGuests.OpenFriends(a, "BtnList");
         Match card = Regex.Match(list, @"^ +(\d\dFRIENDINFO)$", RegexOptions.Multiline);
         Assert.True(card.Success, list);
-        a.Session.Type("send DragFriendList/DragUIPanel/" + card.Groups[1].Value + "/Photo OnClick");
+        a.Session.Type("send DragHonorFriendList/DragUIPanel/" + card.Groups[1].Value + "/Photo OnClick");
         Assert.Contains("visit " + TwoGuests.BName + " -> level 1", a.Server.WaitFor(@"visit \w+ -> ", from));
         Assert.Contains("Level \"Lv.1 " + TwoGuests.BName + "\"", a.Screen(30).Split("VisitPanel")[1]);
         a.Session.Type("send UIM_Visit/MainBtnHero OnClick");
@@ -233,7 +234,7 @@ public class FriendTests : IClassFixture<TwoGuests>
         Match card = Regex.Match(list, @"^ +(\d\dFRIENDINFO)$", RegexOptions.Multiline);
         Assert.True(card.Success, list);
         // The visit's post button opens the friend's guest book; A writes a line on it.
-        a.Session.Type("send DragFriendList/DragUIPanel/" + card.Groups[1].Value + "/Photo OnClick", "wait 40",
+        a.Session.Type("send DragHonorFriendList/DragUIPanel/" + card.Groups[1].Value + "/Photo OnClick", "wait 40",
             "send UIM_Visit/MainBtnPost OnClick", "wait 40");
         a.Server.WaitFor(@"guest book of " + TwoGuests.BName + ", page 1", from);
         a.Session.Type("input UIM_Mail/ChatInput Hello from A", "send UIM_Mail/WriteButton OnClick");
