@@ -185,6 +185,8 @@ public class FriendTests : IClassFixture<TwoGuests>
     {
         _two.MakeFriends();
         LobbyGame a = _two.A;
+        // B's deck heroes at level 7 tell B's heroes from A's own (level 1).
+        _two.B.Chat("@herolevel 7");
         int from = a.Server.Output.Length;
         string list = TwoGuests.OpenFriends(a, "BtnList");
         Match card = Regex.Match(list, @"^ +(\d\dFRIENDINFO)$", RegexOptions.Multiline);
@@ -194,8 +196,10 @@ public class FriendTests : IClassFixture<TwoGuests>
         Assert.Contains("Level \"Lv.1 " + TwoGuests.BName + "\"", a.Screen(30).Split("VisitPanel")[1]);
         a.Session.Type("send UIM_Visit/MainBtnHero OnClick");
         a.Server.WaitFor(@"\d+ heroes of " + TwoGuests.BName, from);
-        // The heroes show on the friend screen; its close button goes back to the visit, whose BackMain to the lobby.
-        a.Session.Type("wait 60", "send UIM_Friend/ListPanelCloseButton OnClick", "wait 30", "send UIM_Visit/BackMain OnClick", "wait 30");
+        // The hero screen lists B's heroes; the visit's hero panel closes back to the visit, whose BackMain to the lobby.
+        string heroes = a.Screen(60);
+        Assert.Matches(@"DragHeroListNew\n(?: {4,}.*\n)*? +Name "" Lv\.7 \w+""", heroes);
+        a.Session.Type("send VistHeroPanel/CloseButton OnClick", "wait 30", "send UIM_Visit/BackMain OnClick", "wait 30");
         Assert.Contains("UIM_Main", a.Screen(10));
     }
 
