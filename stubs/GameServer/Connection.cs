@@ -215,6 +215,7 @@ namespace GameServer
                 tutorial_step = (byte)tutorialStep,
                 is_recommend_done = player.Recommend,
                 guild_no = player.GuildNo,
+                total_invite_count = (uint)player.Invited.Count,
                 event_date_time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
                 message = Wire.Chars(player.Message, 33),
             });
@@ -318,7 +319,10 @@ namespace GameServer
             }
             Send(new CompleteTutorialAck { tmp1 = (long)PlayerNo(), result = result, tutorial_key = key });
             if (player != null)
+            {
                 SendNextTutorial(player);
+                OfferReview(player, key); // Notices.cs
+            }
         }
 
         [On(PacketType.Packet_UpdateEnergyStaminaReq)]
