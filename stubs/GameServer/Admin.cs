@@ -238,27 +238,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Clears the current normal planet: its missions all cleared, or, when they are, the next
-        /// planet's (the first normal planet when none is cleared yet).
+        /// Clears the normal planet played now: its missions left counted cleared one by one as
+        /// won battles count them (Battle.cs ClearMission), so the record moves on to the next
+        /// planet; no clear reward is paid.
         /// </summary>
         string AdminClear(Player player, StartData data)
         {
-            if (player.ClearPlanetKey == 0)
-            {
-                var first = data.Rows("Planet").Where(r => (string)r["MissionType"] == "Normal" && (int)r["ContinentIndex"] > 0)
-                    .OrderBy(r => (int)r["ContinentIndex"]).FirstOrDefault();
-                if (first == null)
-                    return "no normal planet";
-                player.ClearPlanetKey = (ushort)(int)first["Key"];
-            }
-            else if (player.ClearStage >= MissionsPerPlanet)
-            {
-                int next = (int)NormalPlanet(data, player.ClearPlanetKey)["NextPlanetKey"];
-                if (NormalPlanet(data, next) == null)
-                    return "the last planet is cleared";
-                player.ClearPlanetKey = (ushort)next;
-            }
-            player.ClearStage = MissionsPerPlanet;
+            int planet = CurrentPlanet(player);
+            if (NormalPlanet(data, planet) == null)
+                return "no normal planet";
+            if (player.ClearStage >= MissionsPerPlanet)
+                return "the last planet is cleared";
+            for (int mission = player.ClearStage + 1; mission <= MissionsPerPlanet; mission++)
+                ClearMission(player, planet, mission);
+            SendStageSteps(player);
             return SendBattleRecord(player);
         }
 

@@ -243,7 +243,10 @@ namespace GameServer
                 + ": points " + (change >= 0 ? "+" : "") + change + " -> " + player.ArenaScore + ", rank " + rank);
             Send(new ResultPvpScoreAck { tmp1 = player.No, score = change });
             if (result > 0)
+            {
                 SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
+                Progress(player, "WinPVP", 1);
+            }
         }
 
         [On(PacketType.Packet_DrawArenaReq)]

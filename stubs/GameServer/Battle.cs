@@ -38,6 +38,8 @@ namespace GameServer
         public Dictionary<int, int> Clears = new Dictionary<int, int>();
         public int TimeAttackBuffKey;
         public int WantedContinent;
+        /// <summary>The planets whose first clear reward was paid.</summary>
+        public HashSet<int> PlanetsPaid = new HashSet<int>();
     }
 
     /// <summary>The clears of every player, for the clear histories and first-clear names.</summary>
@@ -119,7 +121,8 @@ namespace GameServer
         /// <summary>The mode answers FinishBattleReq itself (through Ended).</summary>
         public bool OwnFinish;
         public event Action<Battle> Ended;
-        public bool Auto = true;
+        /// <summary>Auto battle: off until the battle screen sends AutoBattleReq (its toggle on).</summary>
+        public bool Auto;
         public float TimeScale = 1f;
         public int RevivalCount;
 
@@ -555,6 +558,9 @@ namespace GameServer
         void Reward(bool win)
         {
             var reward = win ? Connection.RewardOf(_data, Waves.Count > 0 ? _data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == PlanetKey && (int)r["Mission"] == Mission).Select(r => (int)r["RewardKey"]).FirstOrDefault() : 0, _random) : null;
+            // A running Gold Rush (game event ADD_GOLD_DROP_RATE) adds its percent to the battle's gold.
+            if (reward != null && reward.Item1 == fcE_REWARD_TYPE.Gold)
+                reward = Tuple.Create(reward.Item1, reward.Item2 * (100 + _connection.EventValue(fcE_GAME_EVENT_REWARD_TYPE.ADD_GOLD_DROP_RATE)) / 100);
             if (win)
                 _connection.RecordClear(this);
             Send(new RewardAck
@@ -779,6 +785,7 @@ namespace GameServer
                 mission_mode_type = (byte)(Enum.TryParse(battle.Mode, out fcE_MISSION_MODE_TYPE mode) ? mode : 0) });
             if (gold > 0)
                 SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
+            SendEnergyStamina(player);
             battle.Revive();
         }
 
@@ -811,15 +818,20 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A won battle moves the record on (as the emulator's _SetBattleGameClear): on the planet
-        /// played now, the next mission after the last cleared; after its last mission that planet
-        /// counts cleared whole. A dungeon's next floor. The record is pushed so the next mission opens.
+        /// A won battle moves the record on (as the emulator's _SetBattleGameClear): a normal mission
+        /// through ClearMission, a dungeon's next floor; the record is pushed so the next mission
+        /// opens. A planet's tenth mission pays the planet's clear reward as the mission select's
+        /// reward message shows it (fcUIC_StageRewardMessage): the Planet row's PresentType /
+        /// PresentValue the first time, PresentValue carats when cleared again after a reset.
+        /// Achievements and the day's quest count the battle: the monsters fought (KillMonster), a
+        /// Boss stage (KillBoss), a cleared planet (ClearPlanet), a dungeon floor (EnterDungeon, ClearDungeon).
         /// </summary>
         public void RecordClear(Battle battle)
         {
             Player player = battle.Player;
-            StartData data = _server.Accounts.Start;
-            bool first;
+            bool first, planetCleared = false;
+            string present = null;
+            int presentValue = 0;
             lock (player)
             {
                 player.Clears.TryGetValue(battle.PlanetKey * 100 + battle.Mission, out int count);
@@ -827,17 +839,12 @@ namespace GameServer
                 first = count == 0;
                 if (battle.Mode == "Normal")
                 {
-                    player.StageSteps.TryGetValue(battle.PlanetKey, out int step);
-                    player.StageSteps[battle.PlanetKey] = Math.Max(step, battle.Mission);
-                    if (CurrentPlanet(player) == battle.PlanetKey && player.ClearStage + 1 == battle.Mission)
+                    planetCleared = ClearMission(player, battle.PlanetKey, battle.Mission);
+                    if (planetCleared)
                     {
-                        player.ClearStage++;
-                        int missions = data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == battle.PlanetKey).Select(r => (int)r["Mission"]).Distinct().Count();
-                        if (player.ClearStage >= missions && (int)battle.Planet["NextPlanetKey"] != 0)
-                        {
-                            player.ClearPlanetKey = (ushort)battle.PlanetKey;
-                            player.ClearStage = 0;
-                        }
+                        present = player.PlanetsPaid.Add(battle.PlanetKey) ? (string)battle.Planet["PresentType"] : "Carat";
+                        presentValue = (int)battle.Planet["PresentValue"];
+                        Pay(player, present, presentValue); // Lobby.cs
                     }
                 }
                 else if (battle.Mode == "Dungeon")
@@ -854,6 +861,60 @@ namespace GameServer
             {
                 SendStageSteps(player, first);
                 SendBattleRecord(player);
+            }
+            if (present != null)
+            {
+                Log("   planet " + battle.PlanetKey + " cleared: " + present + " +" + presentValue);
+                SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
+                SendEnergyStamina(player);
+            }
+            if (battle.Mode != "PVP")
+                Progress(player, "KillMonster", battle.Waves.SelectMany(w => w).Count(f => f != null));
+            if (battle.Mission >= 1 && battle.Mission <= MissionsPerPlanet && battle.Planet != null && (string)battle.Planet["Stage_" + battle.Mission] == "Boss")
+                Progress(player, "KillBoss", 1);
+            if (planetCleared)
+                Progress(player, "ClearPlanet", 1);
+            if (battle.Mode == "Dungeon")
+            {
+                Progress(player, "EnterDungeon", 1);
+                Progress(player, "ClearDungeon", 1);
+            }
+        }
+
+        /// <summary>
+        /// A normal mission cleared (a won battle, or @clear for each mission left): the planet's
+        /// stage step (SetPlayerStageInfoAck) moves on; on the planet played now (the one after the
+        /// last cleared whole) the record's mission too, and after its MissionsPerPlanet-th (the
+        /// game's MISSION_STAGE_COUNT) that planet counts cleared whole (GetPlayerBattleRecordAck:
+        /// the planet with mission 0, the start of the next; the last planet keeps mission 10).
+        /// True when this clear finished the planet's missions.
+        /// </summary>
+        bool ClearMission(Player player, int planetKey, int mission)
+        {
+            StartData data = _server.Accounts.Start;
+            player.StageSteps.TryGetValue(planetKey, out int step);
+            player.StageSteps[planetKey] = Math.Max(step, mission);
+            if (CurrentPlanet(player) == planetKey && player.ClearStage + 1 == mission)
+            {
+                player.ClearStage++;
+                if (player.ClearStage >= MissionsPerPlanet && (int)data.Row("Planet", planetKey)["NextPlanetKey"] != 0)
+                {
+                    player.ClearPlanetKey = (ushort)planetKey;
+                    player.ClearStage = 0;
+                }
+            }
+            return step < MissionsPerPlanet && mission >= MissionsPerPlanet;
+        }
+
+        /// <summary>The running game events' value of a reward type (ADD_GOLD_DROP_RATE 50: gold +50%), 0 when none runs.</summary>
+        public int EventValue(fcE_GAME_EVENT_REWARD_TYPE type)
+        {
+            ServerEvents events = _server.Events;
+            lock (events)
+            {
+                events.Expire();
+                return events.Games.SelectMany(g => g.event_sets.Take(g.event_set_count)).SelectMany(set => set.rewards.Take(set.reward_count))
+                    .Where(term => term != null && term.type == (byte)type).Sum(term => term.value);
             }
         }
 
@@ -917,8 +978,7 @@ namespace GameServer
                 {
                     int key = (int)planet["Key"];
                     player.StageSteps.TryGetValue(key, out step);
-                    int missions = data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == key).Select(r => (int)r["Mission"]).Distinct().Count();
-                    if (step >= missions)
+                    if (step >= MissionsPerPlanet)
                         player.StageSteps[key] = step = 0;
                 }
             }
@@ -929,9 +989,23 @@ namespace GameServer
         [On(PacketType.Packet_RefreshMessageReq)]
         void RefreshMessage()
         {
-            // The mission select's home button asks for news: this server keeps no mail, presents or
-            // guild requests of its own (their groups' files add them), so none is new.
-            Send(new RefreshMessageAck { tmp1 = PlayerNo() });
+            // The mission select's home button asks for news: the presents in the gift box and the
+            // guest-book lines the server keeps (Mail.cs), and the join requests to the player's guild (Guild.cs).
+            Player player = LoggedInPlayer();
+            if (player == null)
+                return;
+            Guild guild = player.GuildNo != 0 ? _server.Accounts.Guild(player.GuildNo) : null;
+            var ack = new RefreshMessageAck { tmp1 = player.No };
+            lock (player)
+            {
+                ack.new_present = (byte)Math.Min(255, player.Presents.Count);
+                ack.new_message = (byte)Math.Min(255, player.GuestBook.Count);
+            }
+            if (guild != null)
+                lock (guild)
+                    ack.new_requests_to_join_guild = (byte)Math.Min(255, guild.Requests.Count);
+            Log("   news: " + ack.new_present + " presents, " + ack.new_message + " messages, " + ack.new_requests_to_join_guild + " guild requests");
+            Send(ack);
         }
 
         [On(PacketType.Packet_TimeAttackRewardSelectReq)]

@@ -12,7 +12,7 @@
 // pays OtherData WeeklyQuestReward carats and pushes WeeklyCompleteAck with key 0.
 //
 // Achievements (GetPlayerAchievementReq): every Quest row with the count of its kind (NewHero: the
-// heroes the account owns, or the NewHero count when higher; Tutorial: tutorials done);
+// heroes the account owns, or the NewHero count when higher);
 // ReceivePlayerAchievementRewardReq pays a completed one's RewardGold/Honor/Carat once.
 // Hero collection: the heroes the account ever owned (CollectionInfoAck: 1 owned, 2 at the highest
 // HeroLevel); HeroCollectionRewardReq pays a group whose heroes are all mastered, once;
@@ -94,7 +94,6 @@ namespace GameServer
             switch (kind)
             {
                 case "NewHero": return Math.Max(count, player.Heroes.Count);
-                case "Tutorial": return player.CompletedTutorials.Count;
                 default: return count;
             }
         }

@@ -73,6 +73,10 @@ namespace GameServer
             string type = (string)row["Type"];
             int param1 = (int)row["Param1"];
             int cash = (int)row["Cash"], honor = (int)row["Honor"];
+            // A running Honor Sale (game event HONOR_PRICE_DISCOUNT) takes its percent off, as the shop shows (fcUIM_Shop_DragItemInfo).
+            int discount = EventValue(fcE_GAME_EVENT_REWARD_TYPE.HONOR_PRICE_DISCOUNT);
+            if (discount > 0)
+                honor = honor * (100 - discount) / 100;
             if (type == "LegendRandomHero")
                 cash = LegendHeroCost(p, req.product_type);
             byte result = 0;
@@ -209,7 +213,7 @@ namespace GameServer
             return PickReward(group, "Hero", heroClass);
         }
 
-        /// <summary>Adds a hero to the player and tells the client (AddHeroAck with the reason).</summary>
+        /// <summary>Adds a hero to the player and tells the client (AddHeroAck with the reason); counts GetHero (Quests.cs).</summary>
         public void GiveHero(Player p, int key, AddHeroAck.CreateHeroReason reason)
         {
             if (key == 0)
@@ -221,6 +225,7 @@ namespace GameServer
                 p.Heroes.Add(hero);
             }
             Send(new AddHeroAck { tmp1 = p.No, id = hero.Id, key = hero.Key, level = hero.Level, reason = (byte)reason });
+            Progress(p, "GetHero", 1);
         }
 
         /// <summary>Adds an item to the player and tells the client (AddItemAck with the reason).</summary>
