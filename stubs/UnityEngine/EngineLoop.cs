@@ -513,12 +513,7 @@ namespace UnityEngine
                     return;
                 }
                 DestroyComponent(c);
-                if (c.m_gameObject != null)
-                {
-                    int index = c.m_gameObject.m_components.IndexOf(c);
-                    if (index >= 0 && index < c.m_gameObject.m_implied) c.m_gameObject.m_implied--;
-                    c.m_gameObject.m_components.Remove(c);
-                }
+                if (c.m_gameObject != null) c.m_gameObject.m_components.Remove(c);
                 return;
             }
             obj.m_destroyed = true;

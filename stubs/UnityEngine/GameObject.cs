@@ -17,7 +17,6 @@ namespace UnityEngine
         internal Transform m_transform;
         internal bool m_activeSelf = true;
         internal bool m_placeholder;   // stands for an unwritten scene/prefab object: GetComponent adds what is asked for
-        internal int m_implied = 1;    // the first components (Transform, then those a placeholder's GetComponent added): the unwritten prefab's
         internal bool m_keep;          // DontDestroyOnLoad
         internal bool m_asset;         // a loaded prefab template: outside every scene
         int m_layer;
@@ -141,15 +140,21 @@ namespace UnityEngine
             if (c != null || m_destroyed || !IsPlaceholderTree) return c;
             Type add = PlaceholderType(type);
             if (!typeof(Component).IsAssignableFrom(add) || add.IsAbstract || add.IsInterface || add.ContainsGenericParameters) return null;
-            // The unwritten prefab's components come before those the code adds at run time (so a
-            // click reaches a UIToggle, which flips its value, before the game's handler reads it).
             int before = m_components.Count;
             c = AddComponent(add);
-            List<Component> added = m_components.GetRange(before, m_components.Count - before);
-            m_components.RemoveRange(before, added.Count);
-            m_implied = Math.Min(m_implied, before);
-            m_components.InsertRange(m_implied, added);
-            m_implied += added.Count;
+            // The unwritten prefab's engine and toolkit components (a UIToggle, a UIButton) come
+            // before the game's own scripts, so a message reaches them first: a click flips a
+            // UIToggle before the game's handler on the same object reads its value, as in NGUI.
+            if (add.Assembly == typeof(GameObject).Assembly && m_components.Count > before)
+            {
+                int at = m_components.FindIndex(x => x.GetType().Assembly != typeof(GameObject).Assembly);
+                if (at >= 0 && at < before)
+                {
+                    List<Component> added = m_components.GetRange(before, m_components.Count - before);
+                    m_components.RemoveRange(before, added.Count);
+                    m_components.InsertRange(at, added);
+                }
+            }
             return c;
         }
 

@@ -69,17 +69,14 @@ namespace UnityEngine
             g.m_transform.localPosition = src.m_transform.localPosition;
             g.m_transform.localRotation = src.m_transform.localRotation;
             g.m_transform.localScale = src.m_transform.localScale;
-            g.m_implied = 1;
-            for (int i = 0; i < src.m_components.Count; i++)
+            foreach (Component c in src.m_components)
             {
-                Component c = src.m_components[i];
                 if (c is Transform || c.m_destroyed) continue;
                 Component copy = EngineLoop.CreateComponent(c.GetType(), g);
                 if (copy == null) continue;
                 Behaviour sb = c as Behaviour;
                 if (sb != null) ((Behaviour)copy).m_enabled = sb.m_enabled;
                 g.m_components.Add(copy);
-                if (i < src.m_implied) g.m_implied = g.m_components.Count;
                 map[c] = copy;
             }
             foreach (Transform ch in src.m_transform.m_children)
