@@ -188,6 +188,10 @@ namespace GameServer
                     if (player.ClearPlanetKey == 0)
                         return "no planet";
                     player.ClearStage = (ushort)Math.Clamp((int)req.value_int16, 0, MissionsPerPlanet);
+                    // The planet played now shows as many missions cleared (its stage step), as battles count them.
+                    if (NormalPlanet(data, CurrentPlanet(player)) != null)
+                        player.StageSteps[CurrentPlanet(player)] = player.ClearStage;
+                    SendStageSteps(player);
                     return SendBattleRecord(player);
                 case Cmd.tscore:
                     player.TimeAttackScore = (uint)Math.Max(0, req.value_int32);
@@ -246,9 +250,7 @@ namespace GameServer
         {
             int planet = CurrentPlanet(player);
             if (NormalPlanet(data, planet) == null)
-                return "no normal planet";
-            if (player.ClearStage >= MissionsPerPlanet)
-                return "the last planet is cleared";
+                return player.ClearPlanetKey != 0 ? "the last planet is cleared" : "no normal planet";
             for (int mission = player.ClearStage + 1; mission <= MissionsPerPlanet; mission++)
                 ClearMission(player, planet, mission);
             SendStageSteps(player);

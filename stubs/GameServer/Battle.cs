@@ -886,7 +886,8 @@ namespace GameServer
         /// stage step (SetPlayerStageInfoAck) moves on; on the planet played now (the one after the
         /// last cleared whole) the record's mission too, and after its MissionsPerPlanet-th (the
         /// game's MISSION_STAGE_COUNT) that planet counts cleared whole (GetPlayerBattleRecordAck:
-        /// the planet with mission 0, the start of the next; the last planet keeps mission 10).
+        /// the planet with mission 0, which the battle's stage-clear display reads as the planet
+        /// done; after the last planet no planet is played on).
         /// True when this clear finished the planet's missions.
         /// </summary>
         bool ClearMission(Player player, int planetKey, int mission)
@@ -897,7 +898,7 @@ namespace GameServer
             if (CurrentPlanet(player) == planetKey && player.ClearStage + 1 == mission)
             {
                 player.ClearStage++;
-                if (player.ClearStage >= MissionsPerPlanet && (int)data.Row("Planet", planetKey)["NextPlanetKey"] != 0)
+                if (player.ClearStage >= MissionsPerPlanet)
                 {
                     player.ClearPlanetKey = (ushort)planetKey;
                     player.ClearStage = 0;
