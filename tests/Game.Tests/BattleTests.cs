@@ -74,15 +74,56 @@ public class BattleTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
-    public void TheBattleScreensSpeedAndAutoButtonsAreAnsweredByTheServer()
+    public void TheBattleScreensSpeedAndAutoTogglesSendTheirNewValue()
     {
+        // The toggles flip before the screen reads them (NGUI's order): 2x on, off again; auto on.
         int from = Enter(1);
-        _game.Server.WaitFor(@"-> Packet_SetBattleTeamAck", from, 120);
-        _game.Session.Type("send UI_Battle/UIB_Battle/Speed2_Button OnClick", "wait 30", "send UI_Battle/UIB_Battle/AutoSkill_Button OnClick");
-        string log = _game.Server.WaitFor(@"   auto battle (on|off)", from, 30);
-        Assert.Matches(@"<- Packet_BattleTimeScaleReq\n.*   speed Speed\d\n.*-> Packet_BattleTimeScaleAck", log.Replace("\r", ""));
+        from = _game.Server.WaitFor(@"-> Packet_SetBattleTeamAck", from, 120).Length + from;
+        _game.Session.Type("send UI_Battle/UIB_Battle/Speed2_Button OnClick", "wait 10", "send UI_Battle/UIB_Battle/Speed2_Button OnClick",
+            "wait 10", "send UI_Battle/UIB_Battle/AutoSkill_Button OnClick");
+        string log = _game.Server.WaitFor(@"   auto battle (on|off)", from, 30).Replace("\r", "");
+        Assert.Matches(@"   speed Speed2\n(.*\n)*.*   speed Speed1\n(.*\n)*.*   auto battle on", log);
         _game.Server.WaitFor(@"-> Packet_RewardAck", from, 180);
         Close();
+        _game.Session.Type("send " + Stage + "1 OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/AutoSkill_Button OnClick");
+        Assert.Matches(@"AutoSkill_Button\n", _game.Screen(10)); // off again, for the other tests
+        _game.Session.Type("send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnCancel OnClick");
+    }
+
+    [Fact]
+    public void APlanetsTenthMissionPaysItsClearRewardOnceAndTheClearedPlanetIsReset()
+    {
+        // A guest of its own: its hero at level 30, planet 1 cleared (@clear), planet 2 (the last) up to mission 9.
+        using LobbyGame guest = _game.Another();
+        guest.Chat("@herolevel 30");
+        guest.Chat("@clear");
+        guest.Chat("@mission 9");
+        // A running Gold Rush (GameEvent 1: ADD_GOLD_DROP_RATE 50) adds half to the mission's 100 gold.
+        int from = guest.Server.Output.Length;
+        guest.Server.Command("event 1 5");
+        string no = Regex.Match(guest.Server.WaitFor(@"GameServer event \d+:", from), @"GameServer event (\d+):").Groups[1].Value;
+        LobbyTests.Click(guest, StartButton, 60);
+        from = guest.Server.Output.Length;
+        guest.Session.Type("send " + Stage + "10 OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/Speed2_Button OnClick", "send " + EnterOK + " OnClick");
+        string log = guest.Server.WaitFor(@"-> Packet_RewardAck", from, 180);
+        guest.Server.Command("eventend " + no);
+        // Planet 2's PresentType Carat, PresentValue 20; ClearPlanet counted (achievement 3 done).
+        Assert.Contains("planet 2 mission 10 (Normal)", log);
+        Assert.Contains("planet 2 cleared: Carat +20", log);
+        Assert.Matches(@"progress ClearPlanet \+1(.*\n)*.*-> Packet_CompleteAchievementAck", log.Replace("\r", ""));
+        string result = GameSession.WaitFor(() => guest.Screen(30), @"\n {10}4BTN_CloseButton", 0, 60);
+        Assert.Contains("Desc \"Gold +150\"", result);
+        Assert.Equal(120, LobbyTests.Bar(result, "CaratMount"));
+
+        // The planet is cleared: the mission select's reward button resets it to mission 1.
+        guest.Session.Type("send " + Result + "Buttons/4BTN_CloseButton OnClick", "wait 300", "send FrontUIPanel/UIM_30caratShop/X_Button OnClick");
+        LobbyTests.Lobby(guest);
+        string select = LobbyTests.Click(guest, StartButton, 60);
+        Assert.Matches(@"Stage_10 \[button\]\n\s+Event\n\s+Background sprite=UI_Planet_NormalClear", select);
+        from = guest.Server.Output.Length;
+        guest.Session.Type("send UI_Main/UIM_SelectMission/SelectMissionPanel/StageReward OnClick", "wait 20", "send MsgBtnOK OnClick");
+        Assert.Contains("grade 0 continent 2 -> stage 0", guest.Server.WaitFor(@"-> Packet_ReSetPlayerStageInfoAck", from, 30));
+        Assert.Matches(@"Stage_1 \[button\]\n\s+Event\n\s+Background sprite=UI_Planet_NormalMonster", guest.Screen(30));
     }
 
     [Fact]

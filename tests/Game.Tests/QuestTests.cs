@@ -87,6 +87,25 @@ public class QuestTests : IClassFixture<LobbyGame>
         int[] maxCount = { 20, 3, 2, 5, 1, 2, 1 };
         Assert.Matches(@"02DAILYQUESTITEM\n(.*\n){4}\s+Title ""Daily Quest Name [\w ]+""\n.*\n\s+ProgressBar\n\s+progress ""0/" + maxCount[day - 1] + @"""", panel);
     }
+
+    [Fact]
+    public void AWonBattleCountsTheMonstersItFoughtTowardsTheAchievements()
+    {
+        // A guest of its own (the day's quest of the others stays untouched): mission 1, two monsters.
+        using LobbyGame guest = _game.Another();
+        LobbyTests.Click(guest, "UI_Main/UIM_Main/MainBtnStart", 60);
+        int from = guest.Server.Output.Length;
+        guest.Session.Type("send UI_Main/UIM_SelectMission/SelectMissionPanel/Stage_1 OnClick", "wait 30",
+            "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        Assert.Contains("progress KillMonster +2 -> 2", guest.Server.WaitFor(@"progress KillMonster", from, 180));
+        GameSession.WaitFor(() => guest.Screen(30), @"\n {10}4BTN_CloseButton", 0, 60);
+        guest.Session.Type("send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick", "wait 300",
+            "send UI_Main/UIM_SelectMission/SelectMissionPanel/HomeButton OnClick");
+        LobbyTests.Lobby(guest);
+        // Quest 1 (KillMonster, MaxCount 10) shows the count.
+        string list = LobbyTests.Click(guest, "UI_Main/UIM_Main/MainBtnAchievement", 60);
+        Assert.Matches(@"Title ""LV.1 Quest Name Kill Monster 10""\n\s+progress ""2 / 10""", list);
+    }
 }
 
 // A hero mastered counts in the collection the client is sent at login: a guest of its own that logs in again.
