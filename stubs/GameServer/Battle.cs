@@ -36,7 +36,10 @@ namespace GameServer
         public Dictionary<int, string> FirstClears = new Dictionary<int, string>();
         /// <summary>Cleared missions: planet * 100 + mission to the number of clears.</summary>
         public Dictionary<int, int> Clears = new Dictionary<int, int>();
+        /// <summary>The time-attack buff in force and its end; the one the last run offered (RewardAck EventBuff).</summary>
         public int TimeAttackBuffKey;
+        public DateTime TimeAttackBuffUntil;
+        public int TimeAttackBuffOffer;
         public int WantedContinent;
         /// <summary>The planets whose first clear reward was paid.</summary>
         public HashSet<int> PlanetsPaid = new HashSet<int>();
@@ -125,6 +128,8 @@ namespace GameServer
         public bool Auto;
         public float TimeScale = 1f;
         public int RevivalCount;
+        /// <summary>Time attack (Planet MissionType TimeAttack): the level reached (1 at the start), score and monsters downed.</summary>
+        public int ClearLevel = 1, Score, Kills;
 
         readonly object _lock = new object();
         readonly Random _random = new Random();
@@ -150,6 +155,46 @@ namespace GameServer
 
         /// <summary>Stamina maps (Normal, Hell, Event, Wanted) play a move between sectors; the others use energy.</summary>
         public bool UseStamina { get { return Mode == "Normal" || Mode == "Hell" || Mode == "Event" || Mode == "Wanted"; } }
+
+        // ---- time attack ----
+        //
+        // The waves of the mission come again and again while the time lasts: OtherData TimeAttackTime
+        // seconds of battle time (Move, Run, Reward), TimeAttackClearTime more for each wave cleared.
+        // The score counts as the client's own (fcBattleManagerBase.ComputeAttackModeScore): a wave
+        // cleared the new level times TimeAttackScoreClear, a monster down its hit points times
+        // TimeAttackScoreMonsterHpRate, at the end each hero standing TimeAttackScoreLiveHero.
+        // TimeAttackModeInfoAck tells the client the time left, level, score and kills; when the time
+        // is up the battle is won (GameClear) and Reward records the run. The client counts the same
+        // on its own; the server's numbers, sent at each level and at the end, set them right.
+
+        public bool TimeAttack { get { return Mode == "TimeAttack"; } }
+
+        float SettingFloat(string name)
+        {
+            var row = _data.Rows("OtherData").Find(r => (string)r["Name"] == name);
+            return row != null ? (float)row["Float1"] : 0f;
+        }
+
+        /// <summary>The battle seconds left of a time attack (the first 2 s wait does not count).</summary>
+        float TimeLeft
+        {
+            get { return SettingFloat("TimeAttackTime") + (ClearLevel - 1) * SettingFloat("TimeAttackClearTime") - Math.Max(0f, _battleTime - 2f); }
+        }
+
+        bool TimeUp { get { return TimeAttack && TimeLeft <= 0f; } }
+
+        /// <summary>A wave cleared (after the status Reward, on which the client counts it too).</summary>
+        void ClearTimeAttackLevel()
+        {
+            ClearLevel++;
+            Score += ClearLevel * _data.Setting("TimeAttackScoreClear");
+            SendTimeAttackInfo();
+        }
+
+        void SendTimeAttackInfo()
+        {
+            Send(new TimeAttackModeInfoAck { tmp1 = (long)Player.No, timeattack_battle_time = Math.Max(0f, TimeLeft), timeattack_clear_level = ClearLevel, timeattack_score = Score, timeattack_kill_count = Kills });
+        }
 
         // ---- making the teams from the data ----
 
@@ -205,7 +250,7 @@ namespace GameServer
         }
 
         /// <summary>The enemy teams (team 1) of a mission: its MonsterTeam rows in key order, each row SectorCount sectors.</summary>
-        public static List<Fighter[]> MissionWaves(StartData data, int planetKey, int mission)
+        public static List<Fighter[]> MissionWaves(StartData data, int planetKey, int mission, int levelUp = 0)
         {
             var waves = new List<Fighter[]>();
             foreach (var row in data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == planetKey && (int)r["Mission"] == mission).OrderBy(r => (int)r["Key"]))
@@ -217,7 +262,7 @@ namespace GameServer
                     {
                         int key = (int)row["Monster" + (slot + 1)];
                         if (key > 0)
-                            team[slot] = Fighter(data, key, (int)row["Level"], slot, 1);
+                            team[slot] = Fighter(data, key, (int)row["Level"] + levelUp, slot, 1);
                     }
                     waves.Add(team);
                 }
@@ -343,7 +388,9 @@ namespace GameServer
             {
                 Status(fcE_BATTLE_STATUS.Wait);
                 Pause(2f);
-                for (Sector = 0; Sector < Waves.Count && !Finished; Sector++)
+                if (TimeAttack)
+                    SendTimeAttackInfo();
+                for (Sector = 0; Sector < Waves.Count && !Finished && !TimeUp; Sector++)
                 {
                     if (Sector > 0 || UseStamina)
                     {
@@ -377,15 +424,21 @@ namespace GameServer
                             SendOrder();
                             continue;
                         }
-                        if (!Enemies.Any(e => e != null && e.Live))
+                        if (!Enemies.Any(e => e != null && e.Live) || TimeUp)
                             break;
                         Act();
                     }
                     if (Finished)
                         return;
+                    if (TimeUp)
+                        break;
+                    if (TimeAttack && Sector + 1 >= Waves.Count)
+                        Waves.AddRange(MissionWaves(_data, PlanetKey, Mission, ClearLevel)); // again, a level higher
                     if (Sector + 1 < Waves.Count)
                     {
                         Status(fcE_BATTLE_STATUS.Reward);
+                        if (TimeAttack)
+                            ClearTimeAttackLevel();
                         Pause(2f);
                     }
                 }
@@ -393,6 +446,12 @@ namespace GameServer
                     return;
                 Won = true;
                 Status(fcE_BATTLE_STATUS.GameClear);
+                if (TimeAttack)
+                {
+                    // The heroes still standing score too (fcBattleManagerBase.ComputeAttackModeScore Survival).
+                    Score += Heroes.Count(h => h != null && h.Live) * _data.Setting("TimeAttackScoreLiveHero");
+                    SendTimeAttackInfo();
+                }
                 Reward(true);
             }
             catch (Exception e)
@@ -479,6 +538,12 @@ namespace GameServer
                 t.Hp += change;
                 if (!t.Live)
                     apply = (byte)fcABNORMAL_APPLY_TYPE.Dead;
+                if (!t.Live && t.Team == 1 && TimeAttack)
+                {
+                    // A monster down scores its hit points times OtherData TimeAttackScoreMonsterHpRate (Kill).
+                    Kills++;
+                    Score += (int)(t.MaxHp * SettingFloat("TimeAttackScoreMonsterHpRate"));
+                }
                 statuses.Add(new HeroBattleStatus
                 {
                     battle_id = t.Uid,
@@ -561,6 +626,8 @@ namespace GameServer
             // A running Gold Rush (game event ADD_GOLD_DROP_RATE) adds its percent to the battle's gold.
             if (reward != null && reward.Item1 == fcE_REWARD_TYPE.Gold)
                 reward = Tuple.Create(reward.Item1, reward.Item2 * (100 + _connection.EventValue(fcE_GAME_EVENT_REWARD_TYPE.ADD_GOLD_DROP_RATE)) / 100);
+            if (win && TimeAttack)
+                reward = _connection.RecordTimeAttack(this, _random);
             if (win)
                 _connection.RecordClear(this);
             Send(new RewardAck
@@ -818,6 +885,30 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A time attack run (its time up): the bests of the battle record (score, level, kills), the
+        /// run's score added to the player's time-attack points, and a time-attack buff offered as
+        /// the run's reward (RewardAck EventBuff: an EventBuff row of no guild level nor dark
+        /// dungeon), which TimeAttackRewardSelectReq then takes or declines.
+        /// </summary>
+        public Tuple<fcE_REWARD_TYPE, int> RecordTimeAttack(Battle battle, Random random)
+        {
+            Player player = battle.Player;
+            var buffs = _server.Accounts.Start.Rows("EventBuff").Where(r => (int)r["GuildLevel"] == 0 && !((string)r["BuffType"]).StartsWith("DarkDungeon")).ToList();
+            int buff = buffs.Count > 0 ? (int)buffs[random.Next(buffs.Count)]["Key"] : 0;
+            lock (player)
+            {
+                player.TimeAttackScore = Math.Max(player.TimeAttackScore, (uint)battle.Score);
+                player.TimeAttackStage = Math.Max(player.TimeAttackStage, (uint)battle.ClearLevel);
+                player.TimeAttackKills = Math.Max(player.TimeAttackKills, (uint)battle.Kills);
+                player.TimeAttackPoint += battle.Score;
+                player.TimeAttackBuffOffer = buff;
+            }
+            Log("   time attack: level " + battle.ClearLevel + ", score " + battle.Score + ", kills " + battle.Kills + " -> points " + player.TimeAttackPoint + ", buff " + buff);
+            Progress(player, "EnterTimeAttack", 1);
+            return buff != 0 ? Tuple.Create(fcE_REWARD_TYPE.EventBuff, buff) : null;
+        }
+
+        /// <summary>
         /// A won battle moves the record on (as the emulator's _SetBattleGameClear): a normal mission
         /// through ClearMission, a dungeon's next floor; the record is pushed so the next mission
         /// opens. A planet's tenth mission pays the planet's clear reward as the mission select's
@@ -869,7 +960,7 @@ namespace GameServer
                 SendEnergyStamina(player);
             }
             if (battle.Mode != "PVP")
-                Progress(player, "KillMonster", battle.Waves.SelectMany(w => w).Count(f => f != null));
+                Progress(player, "KillMonster", battle.Waves.SelectMany(w => w).Count(f => f != null && !f.Live));
             if (battle.Mission >= 1 && battle.Mission <= MissionsPerPlanet && battle.Planet != null && (string)battle.Planet["Stage_" + battle.Mission] == "Boss")
                 Progress(player, "KillBoss", 1);
             if (planetCleared)
@@ -1012,17 +1103,26 @@ namespace GameServer
         [On(PacketType.Packet_TimeAttackRewardSelectReq)]
         void TimeAttackRewardSelect(TimeAttackRewardSelectReq req)
         {
-            // The time-attack buff offered to the player is taken (is_use 1) for OtherData
-            // TimeAttackBuffTime seconds, or declined; the answer carries the player's time-attack points.
-            Player player = _account != null ? _account.Player : null;
+            // The time-attack buff a run offered (RecordTimeAttack) is taken (is_use 1) for OtherData
+            // TimeAttackBuffTime seconds, or the one in force is kept; the answer carries the buff,
+            // its seconds left and the player's time-attack points.
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
-            int key = req.is_use != 0 ? player.TimeAttackBuffKey : 0;
             lock (player)
-                player.TimeAttackBuffKey = key;
-            long until = key != 0 ? DateTimeOffset.UtcNow.AddSeconds(_server.Accounts.Start.Setting("TimeAttackBuffTime", 3600)).ToUnixTimeSeconds() : 0;
-            Log("   time-attack buff " + (req.is_use != 0 ? "taken" : "declined") + ": " + key);
-            Send(new TimeAttackRewardSelectAck { tmp1 = player.No, buff_key = (ushort)key, buff_time = until, point = (int)player.TimeAttackScore });
+            {
+                if (req.is_use != 0 && player.TimeAttackBuffOffer != 0)
+                {
+                    player.TimeAttackBuffKey = player.TimeAttackBuffOffer;
+                    player.TimeAttackBuffUntil = DateTime.UtcNow.AddSeconds(_server.Accounts.Start.Setting("TimeAttackBuffTime", 3600));
+                }
+                player.TimeAttackBuffOffer = 0;
+                if (player.TimeAttackBuffUntil <= DateTime.UtcNow)
+                    player.TimeAttackBuffKey = 0;
+            }
+            long left = player.TimeAttackBuffKey != 0 ? (long)(player.TimeAttackBuffUntil - DateTime.UtcNow).TotalSeconds : 0;
+            Log("   time-attack buff " + (req.is_use != 0 ? "taken" : "kept") + ": " + player.TimeAttackBuffKey + " for " + left + " s, points " + player.TimeAttackPoint);
+            Send(new TimeAttackRewardSelectAck { tmp1 = player.No, buff_key = (ushort)player.TimeAttackBuffKey, buff_time = left, point = player.TimeAttackPoint });
         }
 
         [On(PacketType.Packet_CancelWantedReq)]
