@@ -127,6 +127,30 @@ public class BattleTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
+    public void ATimeAttackRunIsScoredItsPointsKeptAndItsBuffTaken()
+    {
+        // A guest of its own at level 10 (OtherData EnterTimeAttackLevel), its hero at level 30.
+        using LobbyGame guest = _game.Another();
+        guest.Chat("@exp 28500");
+        guest.Chat("@herolevel 30");
+        LobbyTests.Click(guest, StartButton, 60);
+        int from = guest.Server.Output.Length;
+        guest.Session.Type("send UI_Main/UIM_SelectMission/TimeAttack OnClick", "wait 30",
+            "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/Speed2_Button OnClick", "send " + EnterOK + " OnClick");
+        // Map 8: 30 s and 5 s more a wave cleared; the run ends won, its score the time-attack points.
+        string log = guest.Server.WaitFor(@"time-attack buff taken", from, 180);
+        Assert.Contains("planet 8 mission 1 (TimeAttack)", log);
+        Match run = Regex.Match(log, @"time attack: level (\d+), score (\d+), kills \d+ -> points (\d+), buff 3");
+        Assert.True(run.Success, log);
+        Assert.Equal(run.Groups[2].Value, run.Groups[3].Value);
+        Assert.Contains("time-attack buff taken: 3 for ", log);
+        // The result offers the buff (EventBuff 3); the battle's panel shows the server's score.
+        string result = GameSession.WaitFor(() => guest.Screen(30), @"\n {10}4BTN_CloseButton", 0, 60);
+        Assert.Contains("Desc \"Gold drop +20%\"", result);
+        Assert.Matches(@"UIB_Battle_TimeAttack\n.*\n.*\n\s+Score ""(\[ffff00\])?" + run.Groups[2].Value, result);
+    }
+
+    [Fact]
     public void TryAgainOnTheResultStartsTheSameMissionAgain()
     {
         int from = Enter(1);
