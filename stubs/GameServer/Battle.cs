@@ -40,7 +40,9 @@ namespace GameServer
         public int TimeAttackBuffKey;
         public DateTime TimeAttackBuffUntil;
         public int TimeAttackBuffOffer;
-        public int WantedContinent;
+        /// <summary>The wanted boss: its continent (0: none), grade, the mission it came on, its Reward row, hit points left and end.</summary>
+        public int WantedContinent, WantedGrade, WantedMission, WantedBoss, WantedHp;
+        public DateTime WantedUntil;
         /// <summary>The planets whose first clear reward was paid.</summary>
         public HashSet<int> PlanetsPaid = new HashSet<int>();
     }
@@ -698,16 +700,17 @@ namespace GameServer
                 mission = player.ClearDungeon + 1;
                 ack.mission = (ushort)mission;
             }
-            var waves = Battle.MissionWaves(data, req.planet, mission);
+            // A Wanted map's mission is the continent of the player's wanted boss (WantedWaves).
+            var waves = mode == "Wanted" ? WantedWaves(player, mission) : Battle.MissionWaves(data, req.planet, mission);
             if (waves.Count == 0)
             {
                 ack.result = (byte)fcE_START_BATTLE_ACK_TYPE.NoDungeon;
                 Send(ack);
                 return;
             }
-            // The cost: the mission's first MonsterTeam UserValue (the planet's UseValue for mission 0).
-            var first = data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == req.planet && (int)r["Mission"] == mission).OrderBy(r => (int)r["Key"]).First();
-            int cost = mission == 0 ? (int)planet["UseValue"] : (int)first["UserValue"];
+            // The cost: the mission's first MonsterTeam UserValue (the planet's UseValue for mission 0 or a map without rows, the wanted boss's).
+            var first = data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == req.planet && (int)r["Mission"] == mission).OrderBy(r => (int)r["Key"]).FirstOrDefault();
+            int cost = mission == 0 || first == null ? (int)planet["UseValue"] : (int)first["UserValue"];
             bool stamina = mode == "Normal" || mode == "Hell" || mode == "Event" || mode == "Wanted";
             _server.Accounts.Refill(player, DateTime.UtcNow, out int nextEnergy, out int nextStamina);
             lock (player)
@@ -733,7 +736,9 @@ namespace GameServer
             }
             player.Decks.TryGetValue(player.DeckNo, out ulong[] deck);
             var heroes = Battle.DeckHeroes(data, player, deck ?? new ulong[5]);
-            StartModeBattle(req.planet, mission, mode, heroes, waves);
+            Battle started = StartModeBattle(req.planet, mission, mode, heroes, waves);
+            if (mode == "Wanted")
+                started.Ended += WantedResult;
             Log("   planet " + req.planet + " mission " + mission + " (" + mode + "), " + waves.Count + " sectors, cost " + cost
                 + (stamina ? " stamina -> " + player.Stamina : " energy -> " + player.Energy));
             SendEnergyStamina(player);
@@ -921,6 +926,7 @@ namespace GameServer
         {
             Player player = battle.Player;
             bool first, planetCleared = false;
+            AddWantedAck wanted = null;
             string present = null;
             int presentValue = 0;
             lock (player)
@@ -930,6 +936,7 @@ namespace GameServer
                 first = count == 0;
                 if (battle.Mode == "Normal")
                 {
+                    wanted = MakeWanted(player, battle);
                     planetCleared = ClearMission(player, battle.PlanetKey, battle.Mission);
                     if (planetCleared)
                     {
@@ -952,6 +959,11 @@ namespace GameServer
             {
                 SendStageSteps(player, first);
                 SendBattleRecord(player);
+            }
+            if (wanted != null)
+            {
+                Log("   wanted boss " + wanted.enemy + " on continent " + wanted.planet + " (grade " + wanted.grade + ") mission " + wanted.stage + ", " + wanted.hp + " hp");
+                Send(wanted);
             }
             if (present != null)
             {
@@ -1125,11 +1137,99 @@ namespace GameServer
             Send(new TimeAttackRewardSelectAck { tmp1 = player.No, buff_key = (ushort)player.TimeAttackBuffKey, buff_time = left, point = player.TimeAttackPoint });
         }
 
+        // ---- the wanted boss ----
+        //
+        // A won mission of a planet cleared before (its ten missions), whose Planet WantedGroupKey
+        // names Reward rows of RewardType Wanted (RewardKey the monster, Param1 its level, Param2 the
+        // hero it pays), brings a wanted boss when the player has none: drawn by Rate, at the row's
+        // GroupRate percent, for OtherData WantedContinueTime seconds (AddWantedAck, before the
+        // result, which shows it as the game does for the mission just won). The Wanted map of the
+        // grade is fought with the continent as its mission; a win pays the hero (CompleteWantedAck),
+        // a loss keeps the boss's hit points (AddHpWantedAck); CancelWantedReq gives it up.
+
+        bool WantedLive(Player player)
+        {
+            return player.WantedContinent != 0 && player.WantedUntil > DateTime.UtcNow;
+        }
+
+        AddWantedAck MakeWanted(Player player, Battle battle)
+        {
+            StartData data = _server.Accounts.Start;
+            player.StageSteps.TryGetValue(battle.PlanetKey, out int step);
+            var rows = data.Rows("Reward").Where(r => (int)r["GroupKey"] == (int)battle.Planet["WantedGroupKey"] && (string)r["RewardType"] == "Wanted").ToList();
+            if (rows.Count == 0 || WantedLive(player) || (step < MissionsPerPlanet && !player.PlanetsPaid.Contains(battle.PlanetKey))
+                || Random.Shared.Next(100) >= (int)rows[0]["GroupRate"])
+                return null;
+            int roll = Random.Shared.Next(Math.Max(1, rows.Sum(r => (int)r["Rate"])));
+            var row = rows.FirstOrDefault(r => (roll -= (int)r["Rate"]) < 0) ?? rows[0];
+            Fighter boss = Battle.Fighter(data, (int)row["RewardKey"], (int)row["Param1"], 2, 1);
+            if (boss == null)
+                return null;
+            player.WantedContinent = (int)battle.Planet["ContinentIndex"];
+            player.WantedGrade = (int)battle.Planet["MissionGrade"];
+            player.WantedMission = battle.Mission;
+            player.WantedBoss = (int)row["Key"];
+            player.WantedHp = boss.MaxHp;
+            player.WantedUntil = DateTime.UtcNow.AddSeconds(data.Setting("WantedContinueTime", 3600));
+            return new AddWantedAck { tmp1 = (long)player.No, planet = (ushort)player.WantedContinent, stage = (ushort)player.WantedMission, enemy = (ushort)boss.Key,
+                grade = (byte)player.WantedGrade, hp = (uint)boss.Hp, expire_time_sec = (uint)data.Setting("WantedContinueTime", 3600) };
+        }
+
+        /// <summary>The wanted boss of a continent as the one enemy team (its hit points as left), none when it is not the player's.</summary>
+        List<Fighter[]> WantedWaves(Player player, int continent)
+        {
+            var waves = new List<Fighter[]>();
+            var row = _server.Accounts.Start.Row("Reward", player.WantedBoss);
+            if (!WantedLive(player) || player.WantedContinent != continent || row == null)
+                return waves;
+            var team = new Fighter[5];
+            team[2] = Battle.Fighter(_server.Accounts.Start, (int)row["RewardKey"], (int)row["Param1"], 2, 1);
+            team[2].Hp = Math.Min(team[2].MaxHp, player.WantedHp);
+            waves.Add(team);
+            return waves;
+        }
+
+        void WantedResult(Battle battle)
+        {
+            Player player = battle.Player;
+            int hero = 0;
+            lock (player)
+            {
+                if (player.WantedContinent != battle.Mission)
+                    return;
+                if (battle.Won)
+                {
+                    var row = _server.Accounts.Start.Row("Reward", player.WantedBoss);
+                    hero = row != null ? (int)row["Param2"] : 0;
+                    player.WantedContinent = 0;
+                }
+                else
+                    player.WantedHp = battle.Waves[0][2] != null ? battle.Waves[0][2].Hp : player.WantedHp;
+            }
+            Log("   wanted boss of continent " + battle.Mission + (battle.Won ? " beaten, hero " + hero : ": " + player.WantedHp + " hp left"));
+            if (battle.Won)
+            {
+                Send(new CompleteWantedAck { tmp1 = (long)player.No, planet = (ushort)battle.Mission, grade = (byte)player.WantedGrade });
+                GiveHero(player, hero, AddHeroAck.CreateHeroReason.CREATE_HERO_REWARD_MISSION);
+            }
+            else
+                Send(new AddHpWantedAck { tmp1 = (long)player.No, planet = (ushort)battle.Mission, grade = (byte)player.WantedGrade, result_hp = (uint)player.WantedHp });
+        }
+
         [On(PacketType.Packet_CancelWantedReq)]
         void CancelWanted(CancelWantedReq req)
         {
+            // The player gives its wanted boss up (the enter message's cancel); another may come.
+            Player player = LoggedInPlayer();
+            if (player == null)
+                return;
+            lock (player)
+            {
+                if (player.WantedContinent == req.planet && player.WantedGrade == req.grade)
+                    player.WantedContinent = 0;
+            }
             Log("   wanted of continent " + req.planet + " (grade " + req.grade + ") cancelled");
-            Send(new CancelWantedAck { tmp1 = (long)PlayerNo(), planet = req.planet, grade = req.grade });
+            Send(new CancelWantedAck { tmp1 = (long)player.No, planet = req.planet, grade = req.grade });
         }
 
         /// <summary>One reward of a Reward group (GroupKey), drawn by Rate: its type and value (gold/carat amount or the item/hero key).</summary>
