@@ -151,6 +151,35 @@ public class BattleTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
+    public void AWantedBossComesOnAClearedPlanetAndIsFoughtForItsHero()
+    {
+        // A guest of its own: both planets cleared (@clear twice), its hero at level 30.
+        using LobbyGame guest = _game.Another();
+        guest.Chat("@herolevel 30");
+        guest.Chat("@clear");
+        guest.Chat("@clear");
+        LobbyTests.Click(guest, StartButton, 60);
+        int from = guest.Server.Output.Length;
+        guest.Session.Type("send " + Stage + "1 OnClick", "wait 30", "send " + EnterOK + " OnClick");
+        // Planet 2's WantedGroupKey 500: the goblin chief (2003, level 5) on the mission won.
+        string log = guest.Server.WaitFor(@"-> Packet_RewardAck", from, 180);
+        Assert.Matches(@"wanted boss 2003 on continent 2 \(grade 0\) mission 1, \d+ hp\n.*-> Packet_AddWantedAck", log.Replace("\r", ""));
+        // The result shows it after the victory (Wanted_Show); then the mission select its button.
+        GameSession.WaitFor(() => guest.Screen(30), @"\n {10}4BTN_CloseButton", 0, 60);
+        guest.Session.Type("send " + Result + "Buttons/4BTN_CloseButton OnClick");
+        Assert.Contains("WantedDesc \"Show Wanted Goblin Chief\"", guest.Screen(60));
+        guest.Session.Type("send " + Result + "Buttons/4BTN_CloseButton OnClick", "wait 300");
+        if (!guest.Screen(10).Contains("\n  UIM_SelectMission\n"))
+            LobbyTests.Click(guest, StartButton, 60);
+        from = guest.Server.Output.Length;
+        guest.Session.Type("send UI_Main/UIM_SelectMission/SelectMissionPanel/WantedInfo OnClick", "wait 30", "send " + EnterOK + " OnClick");
+        log = guest.Server.WaitFor(@"-> Packet_AddHeroAck", from, 180);
+        Assert.Contains("planet 501 mission 2 (Wanted)", log);
+        Assert.Matches(@"wanted boss of continent 2 beaten, hero 1003\n.*-> Packet_CompleteWantedAck", log.Replace("\r", ""));
+        Assert.Contains("WantedDesc \"Success Wanted Goblin Chief\"", GameSession.WaitFor(() => guest.Screen(30), @"WantedDesc", 0, 60));
+    }
+
+    [Fact]
     public void TryAgainOnTheResultStartsTheSameMissionAgain()
     {
         int from = Enter(1);
