@@ -36,8 +36,15 @@ namespace GameServer
         public Dictionary<int, string> FirstClears = new Dictionary<int, string>();
         /// <summary>Cleared missions: planet * 100 + mission to the number of clears.</summary>
         public Dictionary<int, int> Clears = new Dictionary<int, int>();
+        /// <summary>The time-attack buff in force and its end; the one the last run offered (RewardAck EventBuff).</summary>
         public int TimeAttackBuffKey;
-        public int WantedContinent;
+        public DateTime TimeAttackBuffUntil;
+        public int TimeAttackBuffOffer;
+        /// <summary>The wanted boss: its continent (0: none), grade, the mission it came on, its Reward row, hit points left and end.</summary>
+        public int WantedContinent, WantedGrade, WantedMission, WantedBoss, WantedHp;
+        public DateTime WantedUntil;
+        /// <summary>The planets whose first clear reward was paid.</summary>
+        public HashSet<int> PlanetsPaid = new HashSet<int>();
     }
 
     /// <summary>The clears of every player, for the clear histories and first-clear names.</summary>
@@ -119,9 +126,12 @@ namespace GameServer
         /// <summary>The mode answers FinishBattleReq itself (through Ended).</summary>
         public bool OwnFinish;
         public event Action<Battle> Ended;
-        public bool Auto = true;
+        /// <summary>Auto battle: off until the battle screen sends AutoBattleReq (its toggle on).</summary>
+        public bool Auto;
         public float TimeScale = 1f;
         public int RevivalCount;
+        /// <summary>Time attack (Planet MissionType TimeAttack): the level reached (1 at the start), score and monsters downed.</summary>
+        public int ClearLevel = 1, Score, Kills;
 
         readonly object _lock = new object();
         readonly Random _random = new Random();
@@ -147,6 +157,46 @@ namespace GameServer
 
         /// <summary>Stamina maps (Normal, Hell, Event, Wanted) play a move between sectors; the others use energy.</summary>
         public bool UseStamina { get { return Mode == "Normal" || Mode == "Hell" || Mode == "Event" || Mode == "Wanted"; } }
+
+        // ---- time attack ----
+        //
+        // The waves of the mission come again and again while the time lasts: OtherData TimeAttackTime
+        // seconds of battle time (Move, Run, Reward), TimeAttackClearTime more for each wave cleared.
+        // The score counts as the client's own (fcBattleManagerBase.ComputeAttackModeScore): a wave
+        // cleared the new level times TimeAttackScoreClear, a monster down its hit points times
+        // TimeAttackScoreMonsterHpRate, at the end each hero standing TimeAttackScoreLiveHero.
+        // TimeAttackModeInfoAck tells the client the time left, level, score and kills; when the time
+        // is up the battle is won (GameClear) and Reward records the run. The client counts the same
+        // on its own; the server's numbers, sent at each level and at the end, set them right.
+
+        public bool TimeAttack { get { return Mode == "TimeAttack"; } }
+
+        float SettingFloat(string name)
+        {
+            var row = _data.Rows("OtherData").Find(r => (string)r["Name"] == name);
+            return row != null ? (float)row["Float1"] : 0f;
+        }
+
+        /// <summary>The battle seconds left of a time attack (the first 2 s wait does not count).</summary>
+        float TimeLeft
+        {
+            get { return SettingFloat("TimeAttackTime") + (ClearLevel - 1) * SettingFloat("TimeAttackClearTime") - Math.Max(0f, _battleTime - 2f); }
+        }
+
+        bool TimeUp { get { return TimeAttack && TimeLeft <= 0f; } }
+
+        /// <summary>A wave cleared (after the status Reward, on which the client counts it too).</summary>
+        void ClearTimeAttackLevel()
+        {
+            ClearLevel++;
+            Score += ClearLevel * _data.Setting("TimeAttackScoreClear");
+            SendTimeAttackInfo();
+        }
+
+        void SendTimeAttackInfo()
+        {
+            Send(new TimeAttackModeInfoAck { tmp1 = (long)Player.No, timeattack_battle_time = Math.Max(0f, TimeLeft), timeattack_clear_level = ClearLevel, timeattack_score = Score, timeattack_kill_count = Kills });
+        }
 
         // ---- making the teams from the data ----
 
@@ -202,7 +252,7 @@ namespace GameServer
         }
 
         /// <summary>The enemy teams (team 1) of a mission: its MonsterTeam rows in key order, each row SectorCount sectors.</summary>
-        public static List<Fighter[]> MissionWaves(StartData data, int planetKey, int mission)
+        public static List<Fighter[]> MissionWaves(StartData data, int planetKey, int mission, int levelUp = 0)
         {
             var waves = new List<Fighter[]>();
             foreach (var row in data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == planetKey && (int)r["Mission"] == mission).OrderBy(r => (int)r["Key"]))
@@ -214,7 +264,7 @@ namespace GameServer
                     {
                         int key = (int)row["Monster" + (slot + 1)];
                         if (key > 0)
-                            team[slot] = Fighter(data, key, (int)row["Level"], slot, 1);
+                            team[slot] = Fighter(data, key, (int)row["Level"] + levelUp, slot, 1);
                     }
                     waves.Add(team);
                 }
@@ -340,7 +390,9 @@ namespace GameServer
             {
                 Status(fcE_BATTLE_STATUS.Wait);
                 Pause(2f);
-                for (Sector = 0; Sector < Waves.Count && !Finished; Sector++)
+                if (TimeAttack)
+                    SendTimeAttackInfo();
+                for (Sector = 0; Sector < Waves.Count && !Finished && !TimeUp; Sector++)
                 {
                     if (Sector > 0 || UseStamina)
                     {
@@ -374,15 +426,21 @@ namespace GameServer
                             SendOrder();
                             continue;
                         }
-                        if (!Enemies.Any(e => e != null && e.Live))
+                        if (!Enemies.Any(e => e != null && e.Live) || TimeUp)
                             break;
                         Act();
                     }
                     if (Finished)
                         return;
+                    if (TimeUp)
+                        break;
+                    if (TimeAttack && Sector + 1 >= Waves.Count)
+                        Waves.AddRange(MissionWaves(_data, PlanetKey, Mission, ClearLevel)); // again, a level higher
                     if (Sector + 1 < Waves.Count)
                     {
                         Status(fcE_BATTLE_STATUS.Reward);
+                        if (TimeAttack)
+                            ClearTimeAttackLevel();
                         Pause(2f);
                     }
                 }
@@ -390,6 +448,12 @@ namespace GameServer
                     return;
                 Won = true;
                 Status(fcE_BATTLE_STATUS.GameClear);
+                if (TimeAttack)
+                {
+                    // The heroes still standing score too (fcBattleManagerBase.ComputeAttackModeScore Survival).
+                    Score += Heroes.Count(h => h != null && h.Live) * _data.Setting("TimeAttackScoreLiveHero");
+                    SendTimeAttackInfo();
+                }
                 Reward(true);
             }
             catch (Exception e)
@@ -476,6 +540,12 @@ namespace GameServer
                 t.Hp += change;
                 if (!t.Live)
                     apply = (byte)fcABNORMAL_APPLY_TYPE.Dead;
+                if (!t.Live && t.Team == 1 && TimeAttack)
+                {
+                    // A monster down scores its hit points times OtherData TimeAttackScoreMonsterHpRate (Kill).
+                    Kills++;
+                    Score += (int)(t.MaxHp * SettingFloat("TimeAttackScoreMonsterHpRate"));
+                }
                 statuses.Add(new HeroBattleStatus
                 {
                     battle_id = t.Uid,
@@ -555,6 +625,11 @@ namespace GameServer
         void Reward(bool win)
         {
             var reward = win ? Connection.RewardOf(_data, Waves.Count > 0 ? _data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == PlanetKey && (int)r["Mission"] == Mission).Select(r => (int)r["RewardKey"]).FirstOrDefault() : 0, _random) : null;
+            // A running Gold Rush (game event ADD_GOLD_DROP_RATE) adds its percent to the battle's gold.
+            if (reward != null && reward.Item1 == fcE_REWARD_TYPE.Gold)
+                reward = Tuple.Create(reward.Item1, reward.Item2 * (100 + _connection.EventValue(fcE_GAME_EVENT_REWARD_TYPE.ADD_GOLD_DROP_RATE)) / 100);
+            if (win && TimeAttack)
+                reward = _connection.RecordTimeAttack(this, _random);
             if (win)
                 _connection.RecordClear(this);
             Send(new RewardAck
@@ -625,7 +700,8 @@ namespace GameServer
                 mission = player.ClearDungeon + 1;
                 ack.mission = (ushort)mission;
             }
-            var waves = Battle.MissionWaves(data, req.planet, mission);
+            // A Wanted map's mission is the continent of the player's wanted boss (WantedWaves).
+            var waves = mode == "Wanted" ? WantedWaves(player, mission) : Battle.MissionWaves(data, req.planet, mission);
             if (waves.Count == 0)
             {
                 ack.result = (byte)fcE_START_BATTLE_ACK_TYPE.NoDungeon;
@@ -637,9 +713,9 @@ namespace GameServer
                 Send(ack); // a raid not running, or its fights used (Raids.cs)
                 return;
             }
-            // The cost: the mission's first MonsterTeam UserValue (the planet's UseValue for mission 0).
-            var first = data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == req.planet && (int)r["Mission"] == mission).OrderBy(r => (int)r["Key"]).First();
-            int cost = mission == 0 ? (int)planet["UseValue"] : (int)first["UserValue"];
+            // The cost: the mission's first MonsterTeam UserValue (the planet's UseValue for mission 0 or a map without rows, the wanted boss's).
+            var first = data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == req.planet && (int)r["Mission"] == mission).OrderBy(r => (int)r["Key"]).FirstOrDefault();
+            int cost = mission == 0 || first == null ? (int)planet["UseValue"] : (int)first["UserValue"];
             bool stamina = mode == "Normal" || mode == "Hell" || mode == "Event" || mode == "Wanted";
             _server.Accounts.Refill(player, DateTime.UtcNow, out int nextEnergy, out int nextStamina);
             lock (player)
@@ -665,7 +741,9 @@ namespace GameServer
             }
             player.Decks.TryGetValue(player.DeckNo, out ulong[] deck);
             var heroes = Battle.DeckHeroes(data, player, deck ?? new ulong[5]);
-            StartModeBattle(req.planet, mission, mode, heroes, waves);
+            Battle started = StartModeBattle(req.planet, mission, mode, heroes, waves);
+            if (mode == "Wanted")
+                started.Ended += WantedResult;
             Log("   planet " + req.planet + " mission " + mission + " (" + mode + "), " + waves.Count + " sectors, cost " + cost
                 + (stamina ? " stamina -> " + player.Stamina : " energy -> " + player.Energy));
             SendEnergyStamina(player);
@@ -785,6 +863,7 @@ namespace GameServer
                 mission_mode_type = (byte)(Enum.TryParse(battle.Mode, out fcE_MISSION_MODE_TYPE mode) ? mode : 0) });
             if (gold > 0)
                 SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
+            SendEnergyStamina(player);
             battle.Revive();
         }
 
@@ -817,15 +896,45 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A won battle moves the record on (as the emulator's _SetBattleGameClear): on the planet
-        /// played now, the next mission after the last cleared; after its last mission that planet
-        /// counts cleared whole. A dungeon's next floor. The record is pushed so the next mission opens.
+        /// A time attack run (its time up): the bests of the battle record (score, level, kills), the
+        /// run's score added to the player's time-attack points, and a time-attack buff offered as
+        /// the run's reward (RewardAck EventBuff: an EventBuff row of no guild level nor dark
+        /// dungeon), which TimeAttackRewardSelectReq then takes or declines.
+        /// </summary>
+        public Tuple<fcE_REWARD_TYPE, int> RecordTimeAttack(Battle battle, Random random)
+        {
+            Player player = battle.Player;
+            var buffs = _server.Accounts.Start.Rows("EventBuff").Where(r => (int)r["GuildLevel"] == 0 && !((string)r["BuffType"]).StartsWith("DarkDungeon")).ToList();
+            int buff = buffs.Count > 0 ? (int)buffs[random.Next(buffs.Count)]["Key"] : 0;
+            lock (player)
+            {
+                player.TimeAttackScore = Math.Max(player.TimeAttackScore, (uint)battle.Score);
+                player.TimeAttackStage = Math.Max(player.TimeAttackStage, (uint)battle.ClearLevel);
+                player.TimeAttackKills = Math.Max(player.TimeAttackKills, (uint)battle.Kills);
+                player.TimeAttackPoint += battle.Score;
+                player.TimeAttackBuffOffer = buff;
+            }
+            Log("   time attack: level " + battle.ClearLevel + ", score " + battle.Score + ", kills " + battle.Kills + " -> points " + player.TimeAttackPoint + ", buff " + buff);
+            Progress(player, "EnterTimeAttack", 1);
+            return buff != 0 ? Tuple.Create(fcE_REWARD_TYPE.EventBuff, buff) : null;
+        }
+
+        /// <summary>
+        /// A won battle moves the record on (as the emulator's _SetBattleGameClear): a normal mission
+        /// through ClearMission, a dungeon's next floor; the record is pushed so the next mission
+        /// opens. A planet's tenth mission pays the planet's clear reward as the mission select's
+        /// reward message shows it (fcUIC_StageRewardMessage): the Planet row's PresentType /
+        /// PresentValue the first time, PresentValue carats when cleared again after a reset.
+        /// Achievements and the day's quest count the battle: the monsters fought (KillMonster), a
+        /// Boss stage (KillBoss), a cleared planet (ClearPlanet), a dungeon floor (EnterDungeon, ClearDungeon).
         /// </summary>
         public void RecordClear(Battle battle)
         {
             Player player = battle.Player;
-            StartData data = _server.Accounts.Start;
-            bool first;
+            bool first, planetCleared = false;
+            AddWantedAck wanted = null;
+            string present = null;
+            int presentValue = 0;
             lock (player)
             {
                 player.Clears.TryGetValue(battle.PlanetKey * 100 + battle.Mission, out int count);
@@ -833,17 +942,13 @@ namespace GameServer
                 first = count == 0;
                 if (battle.Mode == "Normal")
                 {
-                    player.StageSteps.TryGetValue(battle.PlanetKey, out int step);
-                    player.StageSteps[battle.PlanetKey] = Math.Max(step, battle.Mission);
-                    if (CurrentPlanet(player) == battle.PlanetKey && player.ClearStage + 1 == battle.Mission)
+                    wanted = MakeWanted(player, battle);
+                    planetCleared = ClearMission(player, battle.PlanetKey, battle.Mission);
+                    if (planetCleared)
                     {
-                        player.ClearStage++;
-                        int missions = data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == battle.PlanetKey).Select(r => (int)r["Mission"]).Distinct().Count();
-                        if (player.ClearStage >= missions && (int)battle.Planet["NextPlanetKey"] != 0)
-                        {
-                            player.ClearPlanetKey = (ushort)battle.PlanetKey;
-                            player.ClearStage = 0;
-                        }
+                        present = player.PlanetsPaid.Add(battle.PlanetKey) ? (string)battle.Planet["PresentType"] : "Carat";
+                        presentValue = (int)battle.Planet["PresentValue"];
+                        Pay(player, present, presentValue); // Lobby.cs
                     }
                 }
                 else if (battle.Mode == "Dungeon")
@@ -860,6 +965,66 @@ namespace GameServer
             {
                 SendStageSteps(player, first);
                 SendBattleRecord(player);
+            }
+            if (wanted != null)
+            {
+                Log("   wanted boss " + wanted.enemy + " on continent " + wanted.planet + " (grade " + wanted.grade + ") mission " + wanted.stage + ", " + wanted.hp + " hp");
+                Send(wanted);
+            }
+            if (present != null)
+            {
+                Log("   planet " + battle.PlanetKey + " cleared: " + present + " +" + presentValue);
+                SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
+                SendEnergyStamina(player);
+            }
+            if (battle.Mode != "PVP")
+                Progress(player, "KillMonster", battle.Waves.SelectMany(w => w).Count(f => f != null && !f.Live));
+            if (battle.Mission >= 1 && battle.Mission <= MissionsPerPlanet && battle.Planet != null && (string)battle.Planet["Stage_" + battle.Mission] == "Boss")
+                Progress(player, "KillBoss", 1);
+            if (planetCleared)
+                Progress(player, "ClearPlanet", 1);
+            if (battle.Mode == "Dungeon")
+            {
+                Progress(player, "EnterDungeon", 1);
+                Progress(player, "ClearDungeon", 1);
+            }
+        }
+
+        /// <summary>
+        /// A normal mission cleared (a won battle, or @clear for each mission left): the planet's
+        /// stage step (SetPlayerStageInfoAck) moves on; on the planet played now (the one after the
+        /// last cleared whole) the record's mission too, and after its MissionsPerPlanet-th (the
+        /// game's MISSION_STAGE_COUNT) that planet counts cleared whole (GetPlayerBattleRecordAck:
+        /// the planet with mission 0, which the battle's stage-clear display reads as the planet
+        /// done; after the last planet no planet is played on).
+        /// True when this clear finished the planet's missions.
+        /// </summary>
+        bool ClearMission(Player player, int planetKey, int mission)
+        {
+            StartData data = _server.Accounts.Start;
+            player.StageSteps.TryGetValue(planetKey, out int step);
+            player.StageSteps[planetKey] = Math.Max(step, mission);
+            if (CurrentPlanet(player) == planetKey && player.ClearStage + 1 == mission)
+            {
+                player.ClearStage++;
+                if (player.ClearStage >= MissionsPerPlanet)
+                {
+                    player.ClearPlanetKey = (ushort)planetKey;
+                    player.ClearStage = 0;
+                }
+            }
+            return step < MissionsPerPlanet && mission >= MissionsPerPlanet;
+        }
+
+        /// <summary>The running game events' value of a reward type (ADD_GOLD_DROP_RATE 50: gold +50%), 0 when none runs.</summary>
+        public int EventValue(fcE_GAME_EVENT_REWARD_TYPE type)
+        {
+            ServerEvents events = _server.Events;
+            lock (events)
+            {
+                events.Expire();
+                return events.Games.SelectMany(g => g.event_sets.Take(g.event_set_count)).SelectMany(set => set.rewards.Take(set.reward_count))
+                    .Where(term => term != null && term.type == (byte)type).Sum(term => term.value);
             }
         }
 
@@ -923,8 +1088,7 @@ namespace GameServer
                 {
                     int key = (int)planet["Key"];
                     player.StageSteps.TryGetValue(key, out step);
-                    int missions = data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == key).Select(r => (int)r["Mission"]).Distinct().Count();
-                    if (step >= missions)
+                    if (step >= MissionsPerPlanet)
                         player.StageSteps[key] = step = 0;
                 }
             }
@@ -935,32 +1099,143 @@ namespace GameServer
         [On(PacketType.Packet_RefreshMessageReq)]
         void RefreshMessage()
         {
-            // The mission select's home button asks for news: this server keeps no mail, presents or
-            // guild requests of its own (their groups' files add them), so none is new.
-            Send(new RefreshMessageAck { tmp1 = PlayerNo() });
+            // The mission select's home button asks for news: the presents in the gift box and the
+            // guest-book lines the server keeps (Mail.cs), and the join requests to the player's guild (Guild.cs).
+            Player player = LoggedInPlayer();
+            if (player == null)
+                return;
+            Guild guild = player.GuildNo != 0 ? _server.Accounts.Guild(player.GuildNo) : null;
+            var ack = new RefreshMessageAck { tmp1 = player.No };
+            lock (player)
+            {
+                ack.new_present = (byte)Math.Min(255, player.Presents.Count);
+                ack.new_message = (byte)Math.Min(255, player.GuestBook.Count);
+            }
+            if (guild != null)
+                lock (guild)
+                    ack.new_requests_to_join_guild = (byte)Math.Min(255, guild.Requests.Count);
+            Log("   news: " + ack.new_present + " presents, " + ack.new_message + " messages, " + ack.new_requests_to_join_guild + " guild requests");
+            Send(ack);
         }
 
         [On(PacketType.Packet_TimeAttackRewardSelectReq)]
         void TimeAttackRewardSelect(TimeAttackRewardSelectReq req)
         {
-            // The time-attack buff offered to the player is taken (is_use 1) for OtherData
-            // TimeAttackBuffTime seconds, or declined; the answer carries the player's time-attack points.
-            Player player = _account != null ? _account.Player : null;
+            // The time-attack buff a run offered (RecordTimeAttack) is taken (is_use 1) for OtherData
+            // TimeAttackBuffTime seconds, or the one in force is kept; the answer carries the buff,
+            // its seconds left and the player's time-attack points.
+            Player player = LoggedInPlayer();
             if (player == null)
                 return;
-            int key = req.is_use != 0 ? player.TimeAttackBuffKey : 0;
             lock (player)
-                player.TimeAttackBuffKey = key;
-            long until = key != 0 ? DateTimeOffset.UtcNow.AddSeconds(_server.Accounts.Start.Setting("TimeAttackBuffTime", 3600)).ToUnixTimeSeconds() : 0;
-            Log("   time-attack buff " + (req.is_use != 0 ? "taken" : "declined") + ": " + key);
-            Send(new TimeAttackRewardSelectAck { tmp1 = player.No, buff_key = (ushort)key, buff_time = until, point = (int)player.TimeAttackScore });
+            {
+                if (req.is_use != 0 && player.TimeAttackBuffOffer != 0)
+                {
+                    player.TimeAttackBuffKey = player.TimeAttackBuffOffer;
+                    player.TimeAttackBuffUntil = DateTime.UtcNow.AddSeconds(_server.Accounts.Start.Setting("TimeAttackBuffTime", 3600));
+                }
+                player.TimeAttackBuffOffer = 0;
+                if (player.TimeAttackBuffUntil <= DateTime.UtcNow)
+                    player.TimeAttackBuffKey = 0;
+            }
+            long left = player.TimeAttackBuffKey != 0 ? (long)(player.TimeAttackBuffUntil - DateTime.UtcNow).TotalSeconds : 0;
+            Log("   time-attack buff " + (req.is_use != 0 ? "taken" : "kept") + ": " + player.TimeAttackBuffKey + " for " + left + " s, points " + player.TimeAttackPoint);
+            Send(new TimeAttackRewardSelectAck { tmp1 = player.No, buff_key = (ushort)player.TimeAttackBuffKey, buff_time = left, point = player.TimeAttackPoint });
+        }
+
+        // ---- the wanted boss ----
+        //
+        // A won mission of a planet cleared before (its ten missions), whose Planet WantedGroupKey
+        // names Reward rows of RewardType Wanted (RewardKey the monster, Param1 its level, Param2 the
+        // hero it pays), brings a wanted boss when the player has none: drawn by Rate, at the row's
+        // GroupRate percent, for OtherData WantedContinueTime seconds (AddWantedAck, before the
+        // result, which shows it as the game does for the mission just won). The Wanted map of the
+        // grade is fought with the continent as its mission; a win pays the hero (CompleteWantedAck),
+        // a loss keeps the boss's hit points (AddHpWantedAck); CancelWantedReq gives it up.
+
+        bool WantedLive(Player player)
+        {
+            return player.WantedContinent != 0 && player.WantedUntil > DateTime.UtcNow;
+        }
+
+        AddWantedAck MakeWanted(Player player, Battle battle)
+        {
+            StartData data = _server.Accounts.Start;
+            player.StageSteps.TryGetValue(battle.PlanetKey, out int step);
+            var rows = data.Rows("Reward").Where(r => (int)r["GroupKey"] == (int)battle.Planet["WantedGroupKey"] && (string)r["RewardType"] == "Wanted").ToList();
+            if (rows.Count == 0 || WantedLive(player) || (step < MissionsPerPlanet && !player.PlanetsPaid.Contains(battle.PlanetKey))
+                || Random.Shared.Next(100) >= (int)rows[0]["GroupRate"])
+                return null;
+            int roll = Random.Shared.Next(Math.Max(1, rows.Sum(r => (int)r["Rate"])));
+            var row = rows.FirstOrDefault(r => (roll -= (int)r["Rate"]) < 0) ?? rows[0];
+            Fighter boss = Battle.Fighter(data, (int)row["RewardKey"], (int)row["Param1"], 2, 1);
+            if (boss == null)
+                return null;
+            player.WantedContinent = (int)battle.Planet["ContinentIndex"];
+            player.WantedGrade = (int)battle.Planet["MissionGrade"];
+            player.WantedMission = battle.Mission;
+            player.WantedBoss = (int)row["Key"];
+            player.WantedHp = boss.MaxHp;
+            player.WantedUntil = DateTime.UtcNow.AddSeconds(data.Setting("WantedContinueTime", 3600));
+            return new AddWantedAck { tmp1 = (long)player.No, planet = (ushort)player.WantedContinent, stage = (ushort)player.WantedMission, enemy = (ushort)boss.Key,
+                grade = (byte)player.WantedGrade, hp = (uint)boss.Hp, expire_time_sec = (uint)data.Setting("WantedContinueTime", 3600) };
+        }
+
+        /// <summary>The wanted boss of a continent as the one enemy team (its hit points as left), none when it is not the player's.</summary>
+        List<Fighter[]> WantedWaves(Player player, int continent)
+        {
+            var waves = new List<Fighter[]>();
+            var row = _server.Accounts.Start.Row("Reward", player.WantedBoss);
+            if (!WantedLive(player) || player.WantedContinent != continent || row == null)
+                return waves;
+            var team = new Fighter[5];
+            team[2] = Battle.Fighter(_server.Accounts.Start, (int)row["RewardKey"], (int)row["Param1"], 2, 1);
+            team[2].Hp = Math.Min(team[2].MaxHp, player.WantedHp);
+            waves.Add(team);
+            return waves;
+        }
+
+        void WantedResult(Battle battle)
+        {
+            Player player = battle.Player;
+            int hero = 0;
+            lock (player)
+            {
+                if (player.WantedContinent != battle.Mission)
+                    return;
+                if (battle.Won)
+                {
+                    var row = _server.Accounts.Start.Row("Reward", player.WantedBoss);
+                    hero = row != null ? (int)row["Param2"] : 0;
+                    player.WantedContinent = 0;
+                }
+                else
+                    player.WantedHp = battle.Waves[0][2] != null ? battle.Waves[0][2].Hp : player.WantedHp;
+            }
+            Log("   wanted boss of continent " + battle.Mission + (battle.Won ? " beaten, hero " + hero : ": " + player.WantedHp + " hp left"));
+            if (battle.Won)
+            {
+                Send(new CompleteWantedAck { tmp1 = (long)player.No, planet = (ushort)battle.Mission, grade = (byte)player.WantedGrade });
+                GiveHero(player, hero, AddHeroAck.CreateHeroReason.CREATE_HERO_REWARD_MISSION);
+            }
+            else
+                Send(new AddHpWantedAck { tmp1 = (long)player.No, planet = (ushort)battle.Mission, grade = (byte)player.WantedGrade, result_hp = (uint)player.WantedHp });
         }
 
         [On(PacketType.Packet_CancelWantedReq)]
         void CancelWanted(CancelWantedReq req)
         {
+            // The player gives its wanted boss up (the enter message's cancel); another may come.
+            Player player = LoggedInPlayer();
+            if (player == null)
+                return;
+            lock (player)
+            {
+                if (player.WantedContinent == req.planet && player.WantedGrade == req.grade)
+                    player.WantedContinent = 0;
+            }
             Log("   wanted of continent " + req.planet + " (grade " + req.grade + ") cancelled");
-            Send(new CancelWantedAck { tmp1 = (long)PlayerNo(), planet = req.planet, grade = req.grade });
+            Send(new CancelWantedAck { tmp1 = (long)player.No, planet = req.planet, grade = req.grade });
         }
 
         /// <summary>One reward of a Reward group (GroupKey), drawn by Rate: its type and value (gold/carat amount or the item/hero key).</summary>

@@ -141,7 +141,22 @@ namespace UnityEngine
             if (c != null || m_destroyed || m_holder || !IsPlaceholderTree) return c;
             Type add = PlaceholderType(type);
             if (!typeof(Component).IsAssignableFrom(add) || add.IsAbstract || add.IsInterface || add.ContainsGenericParameters) return null;
-            return AddComponent(add);
+            int before = m_components.Count;
+            c = AddComponent(add);
+            // The unwritten prefab's engine and toolkit components (a UIToggle, a UIButton) come
+            // before the game's own scripts, so a message reaches them first: a click flips a
+            // UIToggle before the game's handler on the same object reads its value, as in NGUI.
+            if (add.Assembly == typeof(GameObject).Assembly && m_components.Count > before)
+            {
+                int at = m_components.FindIndex(x => x.GetType().Assembly != typeof(GameObject).Assembly);
+                if (at >= 0 && at < before)
+                {
+                    List<Component> added = m_components.GetRange(before, m_components.Count - before);
+                    m_components.RemoveRange(before, added.Count);
+                    m_components.InsertRange(at, added);
+                }
+            }
+            return c;
         }
 
         public Component GetComponent(Type type) { return GetOrAddPlaceholder(type); }

@@ -74,15 +74,109 @@ public class BattleTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
-    public void TheBattleScreensSpeedAndAutoButtonsAreAnsweredByTheServer()
+    public void TheBattleScreensSpeedAndAutoTogglesSendTheirNewValue()
     {
+        // The toggles flip before the screen reads them (NGUI's order): 2x on, off again; auto on.
         int from = Enter(1);
-        _game.Server.WaitFor(@"-> Packet_SetBattleTeamAck", from, 120);
-        _game.Session.Type("send UI_Battle/UIB_Battle/Speed2_Button OnClick", "wait 30", "send UI_Battle/UIB_Battle/AutoSkill_Button OnClick");
-        string log = _game.Server.WaitFor(@"   auto battle (on|off)", from, 30);
-        Assert.Matches(@"<- Packet_BattleTimeScaleReq\n.*   speed Speed\d\n.*-> Packet_BattleTimeScaleAck", log.Replace("\r", ""));
+        from = _game.Server.WaitFor(@"-> Packet_SetBattleTeamAck", from, 120).Length + from;
+        _game.Session.Type("send UI_Battle/UIB_Battle/Speed2_Button OnClick", "wait 10", "send UI_Battle/UIB_Battle/Speed2_Button OnClick",
+            "wait 10", "send UI_Battle/UIB_Battle/AutoSkill_Button OnClick");
+        string log = _game.Server.WaitFor(@"   auto battle (on|off)", from, 30).Replace("\r", "");
+        Assert.Matches(@"   speed Speed2\n(.*\n)*.*   speed Speed1\n(.*\n)*.*   auto battle on", log);
         _game.Server.WaitFor(@"-> Packet_RewardAck", from, 180);
         Close();
+        _game.Session.Type("send " + Stage + "1 OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/AutoSkill_Button OnClick");
+        Assert.Matches(@"AutoSkill_Button\n", _game.Screen(10)); // off again, for the other tests
+        _game.Session.Type("send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnCancel OnClick");
+    }
+
+    [Fact]
+    public void APlanetsTenthMissionPaysItsClearRewardOnceAndTheClearedPlanetIsReset()
+    {
+        // A guest of its own: its hero at level 30, planet 1 cleared (@clear), planet 2 (the last) up to mission 9.
+        using LobbyGame guest = _game.Another();
+        guest.Chat("@herolevel 30");
+        guest.Chat("@clear");
+        guest.Chat("@mission 9");
+        // A running Gold Rush (GameEvent 1: ADD_GOLD_DROP_RATE 50) adds half to the mission's 100 gold.
+        int from = guest.Server.Output.Length;
+        guest.Server.Command("event 1 5");
+        string no = Regex.Match(guest.Server.WaitFor(@"GameServer event \d+:", from), @"GameServer event (\d+):").Groups[1].Value;
+        LobbyTests.Click(guest, StartButton, 60);
+        from = guest.Server.Output.Length;
+        guest.Session.Type("send " + Stage + "10 OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/Speed2_Button OnClick", "send " + EnterOK + " OnClick");
+        string log = guest.Server.WaitFor(@"-> Packet_RewardAck", from, 180);
+        guest.Server.Command("eventend " + no);
+        // Planet 2's PresentType Carat, PresentValue 20; ClearPlanet counted (achievement 3 done).
+        Assert.Contains("planet 2 mission 10 (Normal)", log);
+        Assert.Contains("planet 2 cleared: Carat +20", log);
+        Assert.Matches(@"progress ClearPlanet \+1(.*\n)*.*-> Packet_CompleteAchievementAck", log.Replace("\r", ""));
+        string result = GameSession.WaitFor(() => guest.Screen(30), @"\n {10}4BTN_CloseButton", 0, 60);
+        Assert.Contains("Desc \"Gold +150\"", result);
+        Assert.Equal(120, LobbyTests.Bar(result, "CaratMount"));
+
+        // The planet is cleared: the mission select's reward button resets it to mission 1.
+        guest.Session.Type("send " + Result + "Buttons/4BTN_CloseButton OnClick", "wait 300", "send FrontUIPanel/UIM_30caratShop/X_Button OnClick");
+        LobbyTests.Lobby(guest);
+        string select = LobbyTests.Click(guest, StartButton, 60);
+        Assert.Matches(@"Stage_10 \[button\]\n\s+Event\n\s+Background sprite=UI_Planet_NormalClear", select);
+        from = guest.Server.Output.Length;
+        guest.Session.Type("send UI_Main/UIM_SelectMission/SelectMissionPanel/StageReward OnClick", "wait 20", "send MsgBtnOK OnClick");
+        Assert.Contains("grade 0 continent 2 -> stage 0", guest.Server.WaitFor(@"-> Packet_ReSetPlayerStageInfoAck", from, 30));
+        Assert.Matches(@"Stage_1 \[button\]\n\s+Event\n\s+Background sprite=UI_Planet_NormalMonster", guest.Screen(30));
+    }
+
+    [Fact]
+    public void ATimeAttackRunIsScoredItsPointsKeptAndItsBuffTaken()
+    {
+        // A guest of its own at level 10 (OtherData EnterTimeAttackLevel), its hero at level 30.
+        using LobbyGame guest = _game.Another();
+        guest.Chat("@exp 28500");
+        guest.Chat("@herolevel 30");
+        LobbyTests.Click(guest, StartButton, 60);
+        int from = guest.Server.Output.Length;
+        guest.Session.Type("send UI_Main/UIM_SelectMission/TimeAttack OnClick", "wait 30",
+            "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/Speed2_Button OnClick", "send " + EnterOK + " OnClick");
+        // Map 8: 30 s and 5 s more a wave cleared; the run ends won, its score the time-attack points.
+        string log = guest.Server.WaitFor(@"time-attack buff taken", from, 180);
+        Assert.Contains("planet 8 mission 1 (TimeAttack)", log);
+        Match run = Regex.Match(log, @"time attack: level (\d+), score (\d+), kills \d+ -> points (\d+), buff 3");
+        Assert.True(run.Success, log);
+        Assert.Equal(run.Groups[2].Value, run.Groups[3].Value);
+        Assert.Contains("time-attack buff taken: 3 for ", log);
+        // The result offers the buff (EventBuff 3); the battle's panel shows the server's score.
+        string result = GameSession.WaitFor(() => guest.Screen(30), @"\n {10}4BTN_CloseButton", 0, 60);
+        Assert.Contains("Desc \"Gold drop +20%\"", result);
+        Assert.Matches(@"UIB_Battle_TimeAttack\n.*\n.*\n\s+Score ""(\[ffff00\])?" + run.Groups[2].Value, result);
+    }
+
+    [Fact]
+    public void AWantedBossComesOnAClearedPlanetAndIsFoughtForItsHero()
+    {
+        // A guest of its own: both planets cleared (@clear twice), its hero at level 30.
+        using LobbyGame guest = _game.Another();
+        guest.Chat("@herolevel 30");
+        guest.Chat("@clear");
+        guest.Chat("@clear");
+        LobbyTests.Click(guest, StartButton, 60);
+        int from = guest.Server.Output.Length;
+        guest.Session.Type("send " + Stage + "1 OnClick", "wait 30", "send " + EnterOK + " OnClick");
+        // Planet 2's WantedGroupKey 500: the goblin chief (2003, level 5) on the mission won.
+        string log = guest.Server.WaitFor(@"-> Packet_RewardAck", from, 180);
+        Assert.Matches(@"wanted boss 2003 on continent 2 \(grade 0\) mission 1, \d+ hp\n.*-> Packet_AddWantedAck", log.Replace("\r", ""));
+        // The result shows it after the victory (Wanted_Show); then the mission select its button.
+        GameSession.WaitFor(() => guest.Screen(30), @"\n {10}4BTN_CloseButton", 0, 60);
+        guest.Session.Type("send " + Result + "Buttons/4BTN_CloseButton OnClick");
+        Assert.Contains("WantedDesc \"Show Wanted Goblin Chief\"", guest.Screen(60));
+        guest.Session.Type("send " + Result + "Buttons/4BTN_CloseButton OnClick", "wait 300");
+        if (!guest.Screen(10).Contains("\n  UIM_SelectMission\n"))
+            LobbyTests.Click(guest, StartButton, 60);
+        from = guest.Server.Output.Length;
+        guest.Session.Type("send UI_Main/UIM_SelectMission/SelectMissionPanel/WantedInfo OnClick", "wait 30", "send " + EnterOK + " OnClick");
+        log = guest.Server.WaitFor(@"-> Packet_AddHeroAck", from, 180);
+        Assert.Contains("planet 501 mission 2 (Wanted)", log);
+        Assert.Matches(@"wanted boss of continent 2 beaten, hero 1003\n.*-> Packet_CompleteWantedAck", log.Replace("\r", ""));
+        Assert.Contains("WantedDesc \"Success Wanted Goblin Chief\"", GameSession.WaitFor(() => guest.Screen(30), @"WantedDesc", 0, 60));
     }
 
     [Fact]
