@@ -113,6 +113,7 @@ namespace GameServer
             }
             Log("   heroes" + keys + " (" + bonus + " more: a hero event)");
             Send(ack);
+            Progress(p, "GetHero", ack.count);
             return true;
         }
     }
