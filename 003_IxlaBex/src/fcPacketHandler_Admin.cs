@@ -33,7 +33,6 @@ public class fcPacketHandler_Admin : fcPacketHandler
 		switch (eAdminType)
 		{
 		case AdminCommandReq.fcE_ADMIN_COMMAND.level:
-			adminCommandReq.value_int16 = (short)iParam1;
 			isSend = true;
 			break;
 		case AdminCommandReq.fcE_ADMIN_COMMAND.exp:

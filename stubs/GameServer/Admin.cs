@@ -67,8 +67,8 @@ namespace GameServer
             switch (command)
             {
                 case Cmd.level:
-                    // The level asked for (the next one when none), within the data's levels.
-                    player.Level = (short)Math.Clamp(req.value_int16 > 0 ? req.value_int16 : player.Level + 1, 1, maxLevel);
+                    // One level up (the client sends no value), within the data's levels.
+                    player.Level = (short)Math.Min(player.Level + 1, maxLevel);
                     player.Exp = 0;
                     SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
                     SendEnergyStamina(player);

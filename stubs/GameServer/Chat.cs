@@ -209,11 +209,16 @@ namespace GameServer
                 Console.WriteLine("worldnotify <type> <key> <player name> [reason]");
                 return;
             }
+            if (type > 8)
+            {
+                Console.WriteLine("GameServer: worldnotify type " + type + ": no such type (0-8)");
+                return;
+            }
             // The client looks the key up without a check: a hero or item type needs a row of the data.
             string sheet = type == 1 || type == 5 ? "Item" : type == 0 || type == 4 || type > 5 ? "Character" : null;
-            if (type > 8 || (sheet != null && Accounts.Start.Row(sheet, key) == null))
+            if (sheet != null && Accounts.Start.Row(sheet, key) == null)
             {
-                Console.WriteLine("GameServer: worldnotify type " + type + " key " + key + ": no such " + (sheet ?? "type"));
+                Console.WriteLine("GameServer: worldnotify type " + type + " key " + key + ": no such " + sheet);
                 return;
             }
             Player player = PlayerNamed(parts[2]);

@@ -70,7 +70,7 @@ public class ArenaTests : IClassFixture<ArenaGame>
     private string Fight(out string log)
     {
         StartSeason();
-        _game.Chat("@level 10");
+        _game.Level(10);
         OpenArena(_game);
         int from = _game.Server.Output.Length;
         _game.Session.Type("send UI_Main/UIM_SelectMission/PVPPanel/StartBtn OnClick", "wait 10",
@@ -139,6 +139,7 @@ public class ArenaTests : IClassFixture<ArenaGame>
 
 // The arena's refusals, on a server of its own with one guest: the level gates of the arena and the
 // duel, no opponent with a PVP deck, and a duel asked of a name nobody logged in has.
+[TestCaseOrderer("ByName", "Game.Tests")] // levels only go up (@level): the lower gate first
 public class ArenaAloneTests : IClassFixture<LobbyGame>
 {
     private readonly LobbyGame _game;
@@ -159,9 +160,9 @@ public class ArenaAloneTests : IClassFixture<LobbyGame>
     [Fact]
     public void BelowTheLevelGatesTheArenaAndTheDuelAreRefused()
     {
-        _game.Chat("@level 7");
+        _game.Level(7);
         Assert.Contains("      Text \"USE PVP 8\"\n", MissionSelect("PVP"));
-        _game.Chat("@level 14");
+        _game.Level(14);
         Assert.Contains("      Text \"USE REAL PVP 15\"\n", MissionSelect("RealPVP"));
     }
 
@@ -171,7 +172,7 @@ public class ArenaAloneTests : IClassFixture<LobbyGame>
         int from = _game.Server.Output.Length;
         _game.Server.Command("arena start 60");
         _game.Server.WaitFor(@"arena season \d+ open", from);
-        _game.Chat("@level 10");
+        _game.Level(10);
         MissionSelect("PVP");
         from = _game.Server.Output.Length;
         _game.Session.Type("send UI_Main/UIM_SelectMission/PVPPanel/StartBtn OnClick", "wait 10",
@@ -183,7 +184,7 @@ public class ArenaAloneTests : IClassFixture<LobbyGame>
     [Fact]
     public void DuelWithANameNobodyLoggedInHasFindsNoOpponent()
     {
-        _game.Chat("@level 15");
+        _game.Level(15);
         Assert.Contains("      InputUI\n        Title \"Enter Real PVP\"\n", MissionSelect("RealPVP"));
         int from = _game.Server.Output.Length;
         _game.Session.Type("input GlobalUI/FrontUIPanelPanel/FrontUIPanel/InputUI/Input Nobody",

@@ -38,7 +38,9 @@ public class ChatTests : IClassFixture<LobbyGame>
     public void AdminCommandsChangeTheAccountAndTheInformationBarShowsIt()
     {
         _game.Chat("@gold 50000");
-        _game.Chat("@level 10");
+        _game.Chat("@exp 28500"); // 100 + 400 + ... + 8100 exp: level 1 to 10
+        // `@level N` sends no number (fcPacketHandler_Admin): one level up.
+        Assert.Contains("admin level 0 0 0 -> level 11", _game.Chat("@level 5"));
         string hero = _game.Chat("@hero 1004");
         Assert.Matches(@"-> Packet_AddHeroAck", hero);
         Assert.Matches(@"admin hero 0 1004 0 -> hero 1004 id \d+", hero);
@@ -48,7 +50,7 @@ public class ChatTests : IClassFixture<LobbyGame>
         // @tutorialclearall keeps the new guest in the lobby; every tutorial done shows the nickname.
         Assert.Contains("\nMainSceneObject\n", screen);
         Assert.DoesNotContain("TutorialBattle", screen);
-        Assert.Matches(@"      Level ""Lv\.10 \w+""\n", screen);
+        Assert.Matches(@"      Level ""Lv\.11 \w+""\n", screen);
         Assert.Contains("      GoldMount \"50,000\"\n", screen);
     }
 
@@ -97,6 +99,8 @@ public class ChatTests : IClassFixture<LobbyGame>
 
         // A world notice names a player and a hero of the data: the chat's herald list shows it.
         string name = Regex.Match(screen, @"      Level ""Lv\.\d+ (\w+)""").Groups[1].Value;
+        _game.Server.Command("worldnotify 9 1004 " + name);
+        _game.Server.WaitFor(@"worldnotify type 9: no such type", from);
         _game.Server.Command("worldnotify 0 1004 " + name);
         _game.Server.WaitFor(@"worldnotify 0 1004 " + name + @" -> \d+ players", from);
         Assert.Matches(@"HeraldTextList ""\[ffffff\]World Notify Hero .*Kael.* " + name + @"""", _game.Screen(10));

@@ -254,7 +254,6 @@ public class FriendTests : IClassFixture<TwoGuests>
     {
         _two.MakeFriends();
         LobbyGame a = _two.A, b = _two.B;
-        a.Chat("@level 1");
         int from = a.Server.Output.Length;
         a.Session.Type("wait 30", "send MainBtnShop OnClick", "wait 20", "send UIM_Shop/CouponBtn OnClick", "wait 10",
             "input InputUI/Input WELCOME050CARATS", "send InputUI/BtnOK OnClick");
@@ -266,7 +265,7 @@ public class FriendTests : IClassFixture<TwoGuests>
         Assert.Contains("Text \"Carat Present Level Limit 10\"", a.Screen(20));
         a.Session.Type("send MsgBtnOK OnClick", "send UIM_Mail/CloseButton OnClick", "wait 20");
 
-        a.Chat("@level 10");
+        a.Level(10);
         from = a.Server.Output.Length;
         a.Session.Type("wait 30", "send MainBtnPost OnClick", "wait 30", "send UIM_Mail/GiftButton OnClick", "wait 30",
             "send DragGiftList/DragUIPanel/00GIFTITEMINFO/GifttButton OnClick", "wait 40");

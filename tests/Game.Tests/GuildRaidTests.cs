@@ -48,7 +48,7 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
     [Fact]
     public void T2_AGuildJoinsTheRaidAndAFightsDamageRanksTheGuild()
     {
-        _game.Chat("@level 10");
+        _game.Level(10);
         _game.Chat("@gold 25000");
         int from = _game.Server.Output.Length;
         _game.Session.Type("send UI_Main/UIM_Main/MainBtnGuild OnClick", "wait 30", "send UI_Main/UIM_Guild/BTN_CreateGuild OnClick", "wait 10",

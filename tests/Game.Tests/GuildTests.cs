@@ -79,7 +79,7 @@ public class GuildTests : IClassFixture<GuildGame>
         Assert.Contains("Guild Create Level 10", MessageBox(master.Screen()));
         master.Session.Type("send MsgBtnOK OnClick");
 
-        master.Chat("@level 10");
+        master.Level(10);
         master.Session.Type("send UI_Main/UIM_Guild/BTN_CreateGuild OnClick");
         Assert.Contains("Guild Create Gold 10000", MessageBox(master.Screen()));
         master.Session.Type("send MsgBtnOK OnClick");
@@ -101,7 +101,7 @@ public class GuildTests : IClassFixture<GuildGame>
         Assert.Matches(@"Label_MemberGrade ""Guild Master""", Rows(screen, "DragGuildMemberList"));
 
         // The other guest's guild screen opens on the search list, which shows the guild.
-        member.Chat("@level 10");
+        member.Level(10);
         OpenGuild(member);
         string rows = Rows(member.Screen(60), "DragSearchGuildList");
         Assert.Contains("Label_MemberName \"Lv.1 Knights\"", rows);
@@ -278,9 +278,9 @@ public class FullGuildTests : IClassFixture<FullGuildGame>
     {
         LobbyGame master = _game.Master, member = _game.Member;
         const string InputUI = "GlobalUI/FrontUIPanelPanel/FrontUIPanel/InputUI";
-        master.Chat("@level 10");
+        master.Level(10);
         master.Chat("@gold 20000");
-        member.Chat("@level 10");
+        member.Level(10);
         int from = _game.Server.Output.Length;
         master.Session.Type("send UI_Main/UIM_Main/MainBtnGuild OnClick", "wait 30", "send UI_Main/UIM_Guild/BTN_CreateGuild OnClick", "wait 10",
             "input " + InputUI + "/Input Solo", "send " + InputUI + "/BtnOK OnClick");

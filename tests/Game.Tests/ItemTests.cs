@@ -5,6 +5,7 @@ using Xunit;
 // The item jobs from the hero screen's inventory (LobbyGame: a new guest kept in the lobby; items
 // come from the chat's @item): equip, sell, and the checks the client makes before it sends (an
 // accessory on a hero never transcended, the trade's level gate).
+[TestCaseOrderer("ByName", "Game.Tests")] // levels only go up (@level): the lower gate first
 public class ItemTests : IClassFixture<LobbyGame>
 {
     private const string Inventory = HeroTests.HeroScreen + "/InventoryPanel";
@@ -82,7 +83,7 @@ public class ItemTests : IClassFixture<LobbyGame>
     [Fact]
     public void ATradeBelowTheTradeLevelIsRefused()
     {
-        _game.Chat("@level 5");
+        _game.Level(5);
         _game.Chat("@item 9"); // Mithril Sword, Epic: tradeable
         string screen = OpenInventory("Rico");
         int from = _game.Server.Output.Length;
@@ -97,7 +98,7 @@ public class ItemTests : IClassFixture<LobbyGame>
     [Fact]
     public void AnItemOfferedToNoSuchPlayerIsRefused()
     {
-        _game.Chat("@level 10");
+        _game.Level(10);
         _game.Chat("@item 9"); // Mithril Sword, Epic: tradeable
         string screen = OpenInventory("Rico");
         _game.Session.Type("send " + ItemCard(screen, "Mithril Sword") + " OnClick", "wait 10", "send " + Inventory + "/TradeItem OnClick", "wait 10",

@@ -69,6 +69,17 @@ public sealed class LobbyGame : IDisposable
         return Server.WaitFor(serverPattern, from);
     }
 
+    /// <summary>
+    /// Raises the character to level <paramref name="level"/> (at least) with `@level`, one level a
+    /// line, from the level the information bar shows.
+    /// </summary>
+    public void Level(int level)
+    {
+        Match now = Regex.Match(Screen(10), "Level \"Lv\\.(\\d+)");
+        for (int at = int.Parse(now.Groups[1].Value); at < level; )
+            at = int.Parse(Regex.Match(Chat("@level"), @"admin level .* -> level (\d+)").Groups[1].Value);
+    }
+
     /// <summary>Lets the game run this many frames, then returns its screen.</summary>
     public string Screen(int frames = 30)
     {

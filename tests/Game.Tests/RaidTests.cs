@@ -36,7 +36,7 @@ public class RaidTests : IClassFixture<LobbyGame>
     {
         _game.Server.Command("raid start 2003");
         _game.Server.WaitFor("raid season \\d+: start");
-        _game.Chat("@level 20");
+        _game.Level(20);
         Open("Btn_NormalRaid", "GetWorldRaidInfoAck");
         string screen = _game.Screen();
         Assert.Contains("        BossName \"Goblin Chief\"\n", screen);
@@ -76,7 +76,7 @@ public class RaidTests : IClassFixture<LobbyGame>
     [Fact]
     public void TheDarkDungeonSellsBuffsForGoldAndItsShopForDarkCoinsOnce()
     {
-        _game.Chat("@level 20");
+        _game.Level(20);
         _game.Chat("@gold 1000");
         _game.Chat("@material 3 50");
         Open("Btn_Dark", "GetDarkDungeonSeasonInfoAck");
