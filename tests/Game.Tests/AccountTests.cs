@@ -253,7 +253,7 @@ public class AccountTests
 
             Assert.Matches(@"character \d+ name Tutorial -> result 2", _s.Server.Output.Substring(from));
             string screen = LastScreen(output);
-            Assert.Contains("      Text \"This nickname is already taken. {Error}\"\n", screen);
+            Assert.Contains("      Text \"This nickname is already taken.\"\n", screen);
             Assert.Contains("\n    Panel_NickName\n", screen);
             Assert.False(ReachedLobby(output), output);
         }

@@ -152,7 +152,7 @@ public class ShopTests : IClassFixture<LobbyGame>
         string log = _game.Server.Output;
         Assert.Contains("nickname Takenname for 20 carats -> result 0", log);
         Assert.Contains("nickname Takenname for 20 carats -> result 1", log);
-        Assert.Contains("Text \"This nickname is already taken. {Error}\"", _game.Screen(20));
+        Assert.Contains("Text \"This nickname is already taken.\"", _game.Screen(20));
         _game.Session.Type("send MsgBtnOK OnClick", "send InputUI/BtnCancel OnClick", "wait 5");
         CloseShop();
     }
