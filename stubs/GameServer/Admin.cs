@@ -277,6 +277,9 @@ namespace GameServer
         void SendHeroLevel(Player player, Hero hero)
         {
             Send(new UpdateHeroLevelAndExpAck { tmp1 = player.No, id = hero.Id, level = hero.Level, exp = hero.Exp, result_gold = player.Gold });
+            // A hero at the top HeroLevel is mastered: the collection changes now (its reward can be taken).
+            if (hero.Level >= _server.Accounts.Start.Rows("HeroLevel").Max(r => (int)r["Key"]))
+                SendCollection(player); // Quests.cs
         }
 
         /// <summary>The player's battle record (also part of the state sent at login).</summary>

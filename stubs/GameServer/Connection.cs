@@ -285,6 +285,8 @@ namespace GameServer
                 cash_money_reward = player.CaratReward,
                 reason = (byte)reason,
                 deck_no = player.DeckNo,
+                buy_dark_coin_cnt = DarkCoinBuysToday(player), // Shop.cs
+                remain_dark_coin_buy_time = SecondsToNextDay(),
                 material = (int[])player.Materials.Clone(),
             });
         }

@@ -131,7 +131,8 @@ namespace GameServer
                 }
             }
             Send(collection);
-            Send(new GetPlayerExpandableInfoAck { tmp1 = (long)player.No, hero_slot = (byte)Math.Min(255, player.HeroSlots), time_attack_point = player.TimeAttackPoint });
+            Send(new GetPlayerExpandableInfoAck { tmp1 = (long)player.No, hero_slot = (byte)Math.Min(255, player.HeroSlots), time_attack_point = player.TimeAttackPoint,
+                novice_hero_shop_next_day_remain_time = SecondsToNextDay() }); // the free draws' daily reset (Shop.cs)
         }
 
         void SendDeck(Player player, byte deckNo)
@@ -242,7 +243,7 @@ namespace GameServer
             }
             Log("   hero " + hero.Id + " level " + from + " -> " + to + ", cost " + cost + ": " + (refusal ?? "done") + ", gold " + player.Gold);
             // The level and exp as the server keeps them, and the gold after (unchanged on a refusal).
-            Send(new UpdateHeroLevelAndExpAck { tmp1 = player.No, id = hero.Id, level = hero.Level, exp = hero.Exp, result_gold = player.Gold });
+            SendHeroLevel(player, hero); // Admin.cs
         }
 
         [On(PacketType.Packet_SellHeroReq)]

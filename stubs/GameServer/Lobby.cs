@@ -193,7 +193,10 @@ namespace GameServer
             if (recommender == null)
                 ack.result = 1;
             else if (player.RecommendDone || player.Recommend == 1)
+            {
                 ack.result = 3;
+                player.Recommend = 1; // a comeback player (2) who named one before: done, so the prompt does not come back
+            }
             else
             {
                 player.RecommendDone = true;

@@ -122,6 +122,8 @@ namespace GameServer
             Reset(player);
             finish.raid_season_no = raid.No;
             finish.raid_started = (byte)(raid.Started ? 2 : 0);
+            // No start is planned (the console's `raid start` opens one): a day off, as NotifyFinishWorldRaidAck tells; 0 while it runs.
+            finish.next_raid_start_time = raid.Started ? 0 : 86400;
             finish.next_raid_finish_time = raid.Started ? (long)(raid.Finish - DateTime.UtcNow).TotalSeconds : 0;
             finish.can_receive_reward = (byte)(raid.Finished && player.WorldRaidDamage > 0 && !player.WorldRaidRewarded ? 1 : 0);
             finish.raid_boss_key = (ushort)raid.BossKey;

@@ -24,7 +24,9 @@ namespace GameServer
         public DateTime ShopBuyDay = DateTime.UtcNow.Date;
         /// <summary>Legend-hero random shop per ShopItem key: its heroes, sold flags, buys and resets.</summary>
         public Dictionary<int, LegendShop> LegendShops = new Dictionary<int, LegendShop>();
+        /// <summary>Dark coins bought on DarkCoinDay (UTC); a new day starts at 0 (DarkCoinBuysToday).</summary>
         public int DarkCoinBuys;
+        public DateTime DarkCoinDay = DateTime.UtcNow.Date;
     }
 
     public class LegendShop
@@ -123,14 +125,17 @@ namespace GameServer
                     Send(new ExchangeGoldCaratAck { tmp1 = (long)p.No, result_gold = (uint)p.Gold, result_carat_purchase = p.CaratPurchase, result_carat_reward = p.CaratReward });
                     break;
                 case "Stamina":
-                    lock (p)
-                        p.Stamina += param1;
-                    Send(new ChargeStaminaAck { tmp1 = (long)p.No, stamina = (ushort)p.Stamina, carat_purchase = p.CaratPurchase, carat_reward = p.CaratReward, result_honor = (ushort)p.Honor });
-                    break;
                 case "Energy":
                     lock (p)
-                        p.Energy += param1;
-                    Send(new ChargeEnergyAck { tmp1 = (long)p.No, energy = (ushort)p.Energy, carat_purchase = p.CaratPurchase, carat_reward = p.CaratReward, result_honor = (ushort)p.Honor });
+                    {
+                        if (type == "Stamina") p.Stamina += param1; else p.Energy += param1;
+                    }
+                    // The seconds to the next point (0 at or above the level's most): the client's refill timer starts from them.
+                    _server.Accounts.Refill(p, DateTime.UtcNow, out int nextEnergy, out int nextStamina);
+                    if (type == "Stamina")
+                        Send(new ChargeStaminaAck { tmp1 = (long)p.No, stamina = (ushort)p.Stamina, next_stamina_update_second = (ushort)nextStamina, carat_purchase = p.CaratPurchase, carat_reward = p.CaratReward, result_honor = (ushort)p.Honor });
+                    else
+                        Send(new ChargeEnergyAck { tmp1 = (long)p.No, energy = (ushort)p.Energy, next_energy_update_second = (ushort)nextEnergy, carat_purchase = p.CaratPurchase, carat_reward = p.CaratReward, result_honor = (ushort)p.Honor });
                     break;
                 case "Speed4X":
                     Send(new ExtendSpeed4XAck { tmp1 = (long)p.No, expire_time = (uint)param1, carat_purchase = p.CaratPurchase, carat_reward = p.CaratReward });
@@ -518,7 +523,7 @@ namespace GameServer
             BuyDarkCoinAck ack = new BuyDarkCoinAck { tmp1 = p.No, material_no = DarkCoinMaterial };
             lock (p)
             {
-                int step = p.DarkCoinBuys + 1;
+                int step = DarkCoinBuysToday(p) + 1;
                 var cost = data.Rows("OtherType").Find(r => (string)r["Type"] == "DarkCoinBuy" && (int)r["Param1"] == step);
                 if (p.DarkCoinBuys >= data.Setting("DarkCoinMaximumNumber"))
                     ack.result = 1;
@@ -533,12 +538,29 @@ namespace GameServer
                 }
                 ack.material_value = p.Materials[DarkCoinMaterial];
                 ack.result_buy_count = p.DarkCoinBuys;
-                ack.remain_time = (long)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
+                ack.remain_time = SecondsToNextDay();
                 ack.result_carat_purchase = p.CaratPurchase;
                 ack.result_carat_reward = p.CaratReward;
             }
             Log("   dark coin buy " + req.step + " for " + req.use_carat + " carats -> result " + ack.result + ", dark coins " + ack.material_value);
             Send(ack);
+        }
+
+        /// <summary>The dark coin buys of today (UTC): a new day starts again at 0.</summary>
+        static int DarkCoinBuysToday(Player p)
+        {
+            if (p.DarkCoinDay != DateTime.UtcNow.Date)
+            {
+                p.DarkCoinDay = DateTime.UtcNow.Date;
+                p.DarkCoinBuys = 0;
+            }
+            return p.DarkCoinBuys;
+        }
+
+        /// <summary>The seconds to the next UTC day (the daily counts' reset).</summary>
+        static long SecondsToNextDay()
+        {
+            return (long)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
         }
     }
 }
