@@ -306,21 +306,11 @@ namespace GameServer
         [On(PacketType.Packet_CompleteTutorialReq)]
         void CompleteTutorial(CompleteTutorialReq req)
         {
-            ushort key = (ushort)req.tutorial_key;
             Player player = _account != null ? _account.Player : null;
-            byte result = 1;
             if (player != null)
-            {
-                lock (player)
-                {
-                    if (!player.CompletedTutorials.Contains(key))
-                        player.CompletedTutorials.Add(key);
-                }
-                result = 0;
-            }
-            Send(new CompleteTutorialAck { tmp1 = (long)PlayerNo(), result = result, tutorial_key = key });
-            if (player != null)
-                SendNextTutorial(player);
+                CompleteTutorial(player, (ushort)req.tutorial_key, true); // Tutorial.cs
+            else
+                Send(new CompleteTutorialAck { result = 1, tutorial_key = (ushort)req.tutorial_key });
         }
 
         [On(PacketType.Packet_UpdateEnergyStaminaReq)]

@@ -83,6 +83,8 @@ namespace GameServer
                 ResetShopDay(p);
                 int daily = (int)row["DailyBuyCount"];
                 p.ShopBuyCounts.TryGetValue(req.product_type, out int bought);
+                if (bought < (int)row["FreeBuyCount"])
+                    cash = 0; // the day's free buys (the novice summon)
                 if (daily > 0 && bought >= daily)
                     result = 3; // bought the most a day
                 else if (p.Honor < honor)
@@ -108,10 +110,14 @@ namespace GameServer
             bool byHonor = honor > 0;
             switch (type)
             {
-                case "Hero": case "HeroSummon": case "HeroAttacker": case "HeroDefender": case "HeroSupporter": case "HeroHyrid":
-                    int heroKey = PickHero(param1, type);
+                case "Hero": case "HeroSummon": case "HeroAttacker": case "HeroDefender": case "HeroSupporter": case "HeroHyrid": case "NoviceRandomHero":
+                    // A summon tutorial's summon gives its tutorial's reward hero and completes it (Tutorial.cs).
+                    int tutorial = SummonTutorial(p, type, byHonor);
+                    int heroKey = tutorial != 0 ? PickReward(TutorialReward(tutorial), "Hero") : PickHero(param1, type);
                     SendAdditoryInfo(p, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
-                    GiveHero(p, heroKey, byHonor ? AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_HONOR : AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_CARAT);
+                    GiveHero(p, heroKey, byHonor ? AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_HONOR : cash == 0 ? AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_FREE : AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_CARAT);
+                    if (tutorial != 0)
+                        CompleteTutorial(p, (ushort)tutorial, false);
                     break;
                 case "LegendRandomHero":
                     ushort legendKey = BuyLegendHero(p, req.product_type);
@@ -153,7 +159,7 @@ namespace GameServer
                     SendAdditoryInfo(p, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
                     break;
             }
-            if ((int)row["DailyBuyCount"] > 0 || (int)row["Term"] > 0)
+            if ((int)row["DailyBuyCount"] > 0 || (int)row["Term"] > 0 || (int)row["FreeBuyCount"] > 0)
                 TermProductInfo();
         }
 
@@ -449,7 +455,7 @@ namespace GameServer
                 foreach (var bought in p.ShopBuyCounts)
                 {
                     var row = _server.Accounts.Start.Row("ShopItem", bought.Key);
-                    if (row == null || ((int)row["DailyBuyCount"] == 0 && (int)row["Term"] == 0) || ack.term_product_info_count >= ack.term_product_info.Length)
+                    if (row == null || ((int)row["DailyBuyCount"] == 0 && (int)row["Term"] == 0 && (int)row["FreeBuyCount"] == 0) || ack.term_product_info_count >= ack.term_product_info.Length)
                         continue;
                     ack.term_product_info[ack.term_product_info_count++] = new TermProductionInfo { product_no = bought.Key, buy_cnt = (uint)bought.Value, remain_time = Math.Min(toNextDay, (int)row["Term"]) };
                 }

@@ -2,6 +2,10 @@
 // login, CompleteTutorialAck); the server starts the next lobby tutorial (StartTutorialAck) when its step
 // comes: the data's Tutorial rows in order (SequenceNum, then key), the first of those it starts that is not
 // completed, once the player has reached its Level. The community tutorial renames the character (TutorialChangeNickNameReq).
+// A tutorial done (CompleteTutorialReq) pays its row's RewardGroupKey1 (the prologue's gold and honor);
+// the summon tutorials (3 honor, 4 carats, 33 the free summon) are done when their summon is bought
+// while they run, and that summon gives their RewardGroupKey1 hero (the one the deck tutorial, 5, puts
+// in the deck).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +13,12 @@ using IxlaBex;
 
 namespace GameServer
 {
+    public partial class Player
+    {
+        /// <summary>The lobby tutorial the server started last (StartTutorialAck; 0: none).</summary>
+        public int StartedTutorial;
+    }
+
     public partial class Connection
     {
         /// <summary>The tutorials the server starts (fcTutorialManager.StartTutorial); the others the client checks itself.</summary>
@@ -28,9 +38,70 @@ namespace GameServer
                 if (row == null || (int)row["Level"] > player.Level)
                     return;
                 next = (int)row["TutorialIndex"];
+                player.StartedTutorial = next;
             }
             Log("   next tutorial " + next);
             Send(new StartTutorialAck { account_no = player.No, tutorial_key = (short)next });
+        }
+
+        /// <summary>A tutorial done: kept, its RewardGroupKey1 paid the first time (unless given already), then the next one started.</summary>
+        void CompleteTutorial(Player player, ushort key, bool pay)
+        {
+            bool first;
+            lock (player)
+            {
+                first = !player.CompletedTutorials.Contains(key);
+                if (first)
+                    player.CompletedTutorials.Add(key);
+            }
+            Log("   tutorial " + key + " done" + (first ? "" : " (before)"));
+            if (first && pay)
+                PayRewardGroup(player, TutorialReward(key), AddHeroAck.CreateHeroReason.CREATE_HERO_REWARD_TUTORIAL);
+            Send(new CompleteTutorialAck { tmp1 = (long)player.No, result = 0, tutorial_key = key });
+            SendNextTutorial(player);
+        }
+
+        /// <summary>The Tutorial row's RewardGroupKey1 (0: none).</summary>
+        int TutorialReward(int tutorial)
+        {
+            var row = _server.Accounts.Start.Rows("Tutorial").Find(r => (int)r["TutorialIndex"] == tutorial);
+            return row != null ? (int)row["RewardGroupKey1"] : 0;
+        }
+
+        /// <summary>
+        /// The summon tutorial a shop summon completes: 3 for one bought with honor, 4 with carats, 33 the
+        /// novice (free) summon, when the server started it and it is not done yet; else 0.
+        /// </summary>
+        int SummonTutorial(Player player, string type, bool byHonor)
+        {
+            int key = type == "NoviceRandomHero" ? 33 : type != "Hero" ? 0 : byHonor ? 3 : 4;
+            lock (player)
+                return key != 0 && player.StartedTutorial == key && !player.CompletedTutorials.Contains((ushort)key) ? key : 0;
+        }
+
+        /// <summary>Pays a Reward group: each of its Groups one reward drawn by Rate (gold, carats, honor, an item, a hero).</summary>
+        void PayRewardGroup(Player player, int group, AddHeroAck.CreateHeroReason reason)
+        {
+            StartData data = _server.Accounts.Start;
+            foreach (var part in data.Rows("Reward").Where(r => (int)r["GroupKey"] == group).GroupBy(r => (int)r["Group"]))
+            {
+                var rows = part.ToList();
+                int roll = Random.Shared.Next(Math.Max(1, rows.Sum(r => (int)r["Rate"])));
+                var pick = rows.FirstOrDefault(r => (roll -= (int)r["Rate"]) < 0) ?? rows.Last();
+                Enum.TryParse((string)pick["RewardType"], out fcE_REWARD_TYPE type);
+                int value = (int)pick["RewardKey"];
+                Log("   reward group " + group + ": " + type + " " + value);
+                if (type == fcE_REWARD_TYPE.Honor)
+                {
+                    lock (player)
+                        player.Honor += (short)value;
+                    SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
+                }
+                else if (type == fcE_REWARD_TYPE.Hero)
+                    GiveHero(player, value, reason);
+                else
+                    GiveReward(player, type, value); // Battle.cs: gold, carats, an item
+            }
         }
 
         [On(PacketType.Packet_TutorialChangeNickNameReq)]
