@@ -158,3 +158,75 @@ public class TutorialSkipTests : IClassFixture<LobbyGame>
         Assert.DoesNotContain("next tutorial", _game.Server.Output);
     }
 }
+
+/// <summary>
+/// The lobby tutorials after the nickname, on a guest kept in the lobby (LobbyGame) that takes them back
+/// with @tutorialremove (the server then starts the first one again) and the honor the prologue would pay
+/// with @honor: the honor, carat and free summons, each done by its summon, then the deck tutorial.
+/// </summary>
+public class SummonTutorialTests : IClassFixture<LobbyGame>
+{
+    readonly LobbyGame _game;
+
+    public SummonTutorialTests(LobbyGame game)
+    {
+        _game = game;
+    }
+
+    /// <summary>Clicks what the tutorial asks for: its box's OK, else the control it shows in TutorialControlPanel; returns the screen after.</summary>
+    public static string Tap(GameSession game, string screen, int frames = 90)
+    {
+        Match focus = Regex.Match(screen, @"\n        TutorialControlPanel\n +([^ \n]+)");
+        Assert.True(screen.Contains("\n      TutorialBtnOK") || focus.Success, screen);
+        game.Type("send " + (screen.Contains("\n      TutorialBtnOK") ? "TutorialBtnOK" : "TutorialControlPanel/" + focus.Groups[1].Value) + " OnClick");
+        return game.Screen(frames);
+    }
+
+    /// <summary>The summon tutorial's box, the shop's summon it shows (the shop button first when asked), the summon's confirm box and its result.</summary>
+    public static string Summon(GameSession game, string screen)
+    {
+        screen = Tap(game, screen);                          // the box's OK: the shop button, or the summon in the shop
+        if (screen.Contains("TutorialControlPanel\n          MainBtnShop"))
+            screen = Tap(game, screen, 120);
+        Tap(game, screen, 30);                               // the summon: its confirm box
+        game.Type("send MsgBtnOK OnClick", "wait 60", "send EffectNotifyMessage/CloseButton OnClick");
+        return game.Screen(90);
+    }
+
+    [Fact]
+    public void EachSummonTutorialIsDoneByItsSummonAndTheDeckTutorialPutsTheirHeroesInTheTeam()
+    {
+        LobbyGame game = _game;
+        game.Chat("@honor 100");
+        foreach (int tutorial in new[] { 5, 33, 4 })
+            game.Chat("@tutorialremove " + tutorial);
+        int from = game.Server.Output.Length;
+        game.Chat("@tutorialremove 3", "next tutorial 3");
+        string screen = game.Screen(60);
+        Assert.Contains("Text_Left \"Let's summon a new hero with honor.\"", screen);
+
+        // The honor summon gives the tutorial's reward hero (Reward group 300: Dorn) and completes it.
+        screen = Summon(game.Session, screen);
+        string log = game.Server.Output.Substring(from);
+        Assert.Contains("ShopItem 1 Honor Summon (Hero, 0 carats, 100 honor) -> result 0", log);
+        Assert.True(log.IndexOf("-> Packet_AddHeroAck", StringComparison.Ordinal) < log.IndexOf("tutorial 3 done", StringComparison.Ordinal)
+            && log.IndexOf("tutorial 3 done", StringComparison.Ordinal) < log.IndexOf("next tutorial 4", StringComparison.Ordinal), log);
+        Assert.Contains("Text_Left \"Carats summon stronger heroes.\"", screen);
+        screen = Summon(game.Session, screen);
+        Assert.Contains("ShopItem 2 Carat Summon (Hero, 30 carats, 0 honor) -> result 0", game.Server.Output.Substring(from));
+        Assert.Contains("Text_Left \"Your first summon is free!\"", screen);
+        screen = Summon(game.Session, screen);
+        // The novice summon's day's free buy: no carats.
+        Assert.Contains("ShopItem 7 Novice Summon (NoviceRandomHero, 0 carats, 0 honor) -> result 0, carats 70", game.Server.Output.Substring(from));
+        Assert.Contains("tutorial 33 done", game.Server.Output.Substring(from));
+
+        // The deck tutorial: out of the shop, to the hero screen, each summoned hero into the team.
+        Assert.Contains("Text_Left \"Put your new hero in the team.\"", screen);
+        for (int i = 0; i < 12 && (screen.Contains("\n      TutorialBtnOK") || screen.Contains("\n        TutorialControlPanel\n")); i++)
+            screen = Tap(game.Session, screen, 120);
+        log = game.Server.WaitFor("tutorial 5 done", from);
+        Assert.Matches(@"deck 0 <- [0-9,]+ -> result 0", log);
+        Assert.Contains("<- Packet_CompleteTutorialReq", log);
+        Assert.Contains("tutorial 5 done", log);
+    }
+}
