@@ -18,6 +18,8 @@ namespace GameServer
     {
         /// <summary>GetPlayerBasicInfoAck.is_recommend_done: 0 not yet, 1 done (RecommendPlayerReq), 2 coming back (console `comeback`).</summary>
         public byte Recommend;
+        /// <summary>Invited Facebook friends who came in through the invitation's deep link (InvitedFacebookFriendReq).</summary>
+        public int InvitesJoined;
     }
 
     public partial class Account
@@ -332,18 +334,33 @@ namespace GameServer
             Send(new UnregisterAccountAck { account_no = _account.AccountNo, result = 0 });
         }
 
+        /// <summary>
+        /// A Facebook deep link's invitation, answered from the record: the inviter is the player whose
+        /// app requests went to this account's Facebook user (InviteKakaoBuddyCheckResultReq, Friends.cs).
+        /// Counted once for the account (is_success 0: taken, the client forgets the link; also when
+        /// counted before); the inviter's invite count (GetPlayerBasicInfoAck total_invite_count, the
+        /// invite panel's count and reward marks) goes up by one. No inviter on record: is_success 1
+        /// (the client keeps the link).
+        /// </summary>
         [On(PacketType.Packet_InvitedFacebookFriendReq)]
         void InvitedFacebookFriend(InvitedFacebookFriendReq req)
         {
             if (!LoggedIn())
                 return;
-            // A deep link's invitation is counted once for the account; is_success 0: taken (the
-            // client then forgets the link), also when it was counted before.
             bool counted = _account.Invitations.Contains(req.invitation_no);
-            if (!counted)
+            long facebookId = 0;
+            if (_account.PublisherType != AccountStore.GuestPublisherType)
+                long.TryParse(_account.LoginId.Substring(_account.LoginId.IndexOf(':') + 1), out facebookId);
+            Player inviter = _server.Accounts.Players().Find(p => p != _account.Player && facebookId != 0 && p.Invited.Contains(facebookId));
+            byte success = (byte)(counted || inviter != null ? 0 : 1);
+            if (!counted && inviter != null)
+            {
                 _account.Invitations.Add(req.invitation_no);
-            Log("   invitation " + req.invitation_no + (counted ? " (counted before)" : " counted") + " -> is_success 0");
-            Send(new InvitedFacebookFriendAck { is_success = 0 });
+                lock (inviter)
+                    inviter.InvitesJoined++;
+            }
+            Log("   invitation " + req.invitation_no + (counted ? " (counted before)" : inviter != null ? " counted for " + inviter.Name + " (" + inviter.InvitesJoined + " joined)" : ": nobody invited this user") + " -> is_success " + success);
+            Send(new InvitedFacebookFriendAck { is_success = success });
         }
     }
 }

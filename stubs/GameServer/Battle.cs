@@ -855,6 +855,7 @@ namespace GameServer
                 SendStageSteps(player, first);
                 SendBattleRecord(player);
             }
+            TutorialMissionWon(battle); // Tutorial.cs
         }
 
         /// <summary>The history key of a mission: a dungeon's floor, a normal mission by grade, continent and mission.</summary>

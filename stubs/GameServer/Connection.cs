@@ -214,6 +214,7 @@ namespace GameServer
                 tutorial_done = (byte)(tutorialStep > 0 ? 1 : 0),
                 tutorial_step = (byte)tutorialStep,
                 is_recommend_done = player.Recommend,
+                total_invite_count = (uint)player.InvitesJoined, // Account.cs
                 guild_no = player.GuildNo,
                 event_date_time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
                 message = Wire.Chars(player.Message, 33),

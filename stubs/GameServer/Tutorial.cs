@@ -37,6 +37,9 @@ namespace GameServer
                     .FirstOrDefault(r => ServerStartedTutorials.Contains((int)r["TutorialIndex"]) && !player.CompletedTutorials.Contains((ushort)(int)r["TutorialIndex"]));
                 if (row == null || (int)row["Level"] > player.Level)
                     return;
+                // The second stage (6, "Well done ... The next stage awaits.") comes once the first mission is cleared.
+                if ((int)row["TutorialIndex"] == 6 && player.ClearPlanetKey == 0 && player.ClearStage == 0)
+                    return;
                 next = (int)row["TutorialIndex"];
                 player.StartedTutorial = next;
             }
@@ -59,6 +62,23 @@ namespace GameServer
                 PayRewardGroup(player, TutorialReward(key), AddHeroAck.CreateHeroReason.CREATE_HERO_REWARD_TUTORIAL);
             Send(new CompleteTutorialAck { tmp1 = (long)player.No, result = 0, tutorial_key = key });
             SendNextTutorial(player);
+        }
+
+        /// <summary>
+        /// A won normal mission (Battle.cs): the second stage tutorial (6) is done by the first continent's
+        /// mission 2 won while it runs (its reward: the hero the next deck tutorial, 31, puts in the team);
+        /// any other clear may bring a tutorial's step.
+        /// </summary>
+        public void TutorialMissionWon(Battle battle)
+        {
+            Player player = battle.Player;
+            bool second;
+            lock (player)
+                second = player.StartedTutorial == 6 && !player.CompletedTutorials.Contains(6);
+            if (second && battle.Mode == "Normal" && battle.Mission == 2 && (int)battle.Planet["ContinentIndex"] == 1)
+                CompleteTutorial(player, 6, true);
+            else
+                SendNextTutorial(player);
         }
 
         /// <summary>The Tutorial row's RewardGroupKey1 (0: none).</summary>

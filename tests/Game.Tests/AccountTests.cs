@@ -274,7 +274,8 @@ public class AccountTests
             device.Run(Lines(new[] { "facebook-link https://fb.me/ixlabex?request_ids=123456789" }, NewGuest, new[] { "wait 90", "quit" }));
 
             string log = _s.Server.Output;
-            Assert.Contains("   invitation 123456789 counted -> is_success 0", log);
+            // A guest is no Facebook user any player's app request went to: no inviter on record.
+            Assert.Contains("   invitation 123456789: nobody invited this user -> is_success 1", log);
             Assert.True(log.IndexOf("<- Packet_InvitedFacebookFriendReq", StringComparison.Ordinal)
                 > log.IndexOf("<- Packet_ActiveMainSceneReq", StringComparison.Ordinal), log);
         }
@@ -504,6 +505,18 @@ public class AccountTests
             string log = _s.Server.Output.Substring(from);
             Assert.Contains("recommended by Tutorial -> result 0", log);
             Assert.DoesNotContain("<- Packet_ActiveMainSceneReq", log); // the prompt comes instead
+
+            // Coming back again, having named one before: refused with 3, and the server's state follows
+            // the answer, so the next login asks no more.
+            from = _s.Server.Output.Length;
+            _s.Server.Command("comeback " + account);
+            _s.Server.WaitFor("comes back", from);
+            device.Run(Lines(Again, new[] { "wait 90", "input " + InputBox + "/Input Tutorial", "send " + InputBox + "/BtnOK OnClick", "wait 20", "quit" }));
+            Assert.Contains("recommended by Tutorial -> result 3", _s.Server.Output.Substring(from));
+            from = _s.Server.Output.Length;
+            output = device.Run(Lines(Again, new[] { "wait 90", "screen", "quit" }));
+            Assert.DoesNotContain("Regist Comeback Player", output);
+            Assert.Contains("<- Packet_ActiveMainSceneReq", _s.Server.Output.Substring(from));
         }
     }
 }

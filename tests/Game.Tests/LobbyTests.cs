@@ -83,6 +83,38 @@ public class LobbyTests : IClassFixture<LobbyGame>
         Assert.Equal(3, Bar(screen, "EnergyMount"));
         // Below the most, the server counts the seconds to the next point (OtherData EnergyTime 300 s).
         Assert.Matches(@"EnergyRefreshTime ""0[0-4]:[0-5][0-9]""", screen);
+
+        // The shop's Resource tab (where "Not Enough Energy" leads) sells energy: ShopItem 6.
+        Click(_game, "UI_Main/UIM_Main/MainBtnShop", 20);
+        _game.Session.Type("send UIM_Shop/Check_Resource OnClick", "wait 20");
+        Assert.Contains("Name \"Energy Refill\"", _game.Screen(10));
+        int from = _game.Server.Output.Length;
+        _game.Session.Type("send DragShopItemList/DragUIPanel/01SHOPDRAGITEM OnClick", "wait 5", "send MsgBtnOK OnClick");
+        _game.Server.WaitFor(@"ShopItem 6 Energy Refill \(Energy, 5 carats, 0 honor\) -> result 0", from);
+        screen = _game.Screen(30);
+        Assert.Equal(103, Bar(screen, "EnergyMount"));
+        _game.Session.Type("send MsgBtnOK OnClick", "send UIM_Shop/CloseButton OnClick", "wait 20");
+    }
+
+    [Fact]
+    public void TheLobbysTimersFindTheDailyResetAndRaidTimesTheLoginSent()
+    {
+        Lobby(_game);
+        _game.Screen(120);
+        // GetPlayerExpandableInfoAck's free-draw reset and PlayerInfoFinishAck's next raid are in the
+        // future: the game's one-second timer neither reaches the shop nor the raid alarm's effect.
+        Assert.DoesNotContain("fcGameManager.UpdateTimer", _game.Session.Output);
+        Assert.DoesNotContain("fcUIC_WorldRaidAlarm", _game.Session.Output);
+    }
+
+    [Fact]
+    public void AHeroReachingTheTopLevelChangesTheCollectionAtOnce()
+    {
+        Lobby(_game);
+        string log = _game.Chat("@herolevel 30");
+        Assert.Contains("-> Packet_CollectionInfoAck", log);
+        // One hero mastered: the most honor is StartMaxHonor + IncMaxHonor.
+        Assert.Matches(@"HonorMount ""\d+/110""", _game.Screen(20));
     }
 
     [Fact]

@@ -14,7 +14,7 @@ public sealed class TutorialFixture : IDisposable
     public readonly GameServerProcess Server = new GameServerProcess();
     public readonly PatchWebServer Web = new PatchWebServer();
     public readonly GameHost Game;
-    public readonly string Battle, Lobby, Box1, Box2, NameInput, Empty, TooLong, Confirm, Renamed, Next, Again;
+    public readonly string Battle, Lobby, Box1, Box2, NameInput, Empty, TooLong, Confirm, Renamed, Next, Summoned, Again;
     public readonly string FirstLog, AgainLog;
 
     public TutorialFixture()
@@ -55,6 +55,8 @@ public sealed class TutorialFixture : IDisposable
             Renamed = game.Screen(60);
             game.Type("send TutorialBtnOK OnClick");
             Next = game.Screen(60);
+            // The honor summon, with the honor the prologue paid.
+            Summoned = SummonTutorialTests.Summon(game, Next);
         }
         FirstLog = Server.Output;
         using (GameSession game = Game.Start())
@@ -117,6 +119,20 @@ public class TutorialTests : IClassFixture<TutorialFixture>
     }
 
     [Fact]
+    public void TheProloguePaysItsRewardGroupAndTheHonorSummonTutorialSpendsItsHonor()
+    {
+        // Tutorial 2's RewardGroupKey1 (Reward group 202): the gold its result shows and 100 honor.
+        Assert.Contains("   reward group 202: Gold 100", _f.FirstLog);
+        Assert.Contains("   reward group 202: Honor 100", _f.FirstLog);
+        Assert.Contains("GoldMount \"1,100\"", _f.Lobby);
+        Assert.Contains("HonorMount \"100/100\"", _f.Lobby);
+        // The honor summon's summon completes tutorial 3; the carat summon comes next.
+        Assert.Contains("ShopItem 1 Honor Summon (Hero, 0 carats, 100 honor) -> result 0", _f.FirstLog);
+        Assert.Contains("   tutorial 3 done", _f.FirstLog);
+        Assert.Contains("Text_Left \"Carats summon stronger heroes.\"", _f.Summoned);
+    }
+
+    [Fact]
     public void TheNicknameInputRefusesAnEmptyOrTooLongNameWithoutAsking()
     {
         Assert.Contains("Text \"Enter a nickname.\"", _f.Empty);
@@ -129,12 +145,13 @@ public class TutorialTests : IClassFixture<TutorialFixture>
     public void TheSameGuestAgainDoesNotReplayFinishedTutorials()
     {
         Assert.Contains("-> Packet_GetTutorialInfoAck", _f.AgainLog);
-        Assert.Contains("   next tutorial 3", _f.AgainLog);
+        Assert.Contains("   next tutorial 4", _f.AgainLog);
         Assert.DoesNotContain("next tutorial 14", _f.AgainLog);
+        Assert.DoesNotContain("next tutorial 3", _f.AgainLog);
         Assert.Contains("MainSceneObject", _f.Again);
         Assert.Contains("Level \"Lv.1 Aurora\"", _f.Again);
         Assert.DoesNotContain("TutorialBattle", _f.Again);
-        Assert.Contains("Text_Left \"Let's summon a new hero with honor.\"", _f.Again);
+        Assert.Contains("Text_Left \"Carats summon stronger heroes.\"", _f.Again);
     }
 }
 
