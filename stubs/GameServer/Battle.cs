@@ -698,6 +698,8 @@ namespace GameServer
             Log("   finish: " + (battle.Won ? "won" : req.bGiveup ? "given up" : "lost"));
             if (!battle.OwnFinish)
                 Send(new FinishBattleAck { result = 0 });
+            if (battle.Won)
+                TutorialMissionWon(battle); // Tutorial.cs
         }
 
         [On(PacketType.Packet_BattleTimeScaleReq)]
@@ -855,7 +857,6 @@ namespace GameServer
                 SendStageSteps(player, first);
                 SendBattleRecord(player);
             }
-            TutorialMissionWon(battle); // Tutorial.cs
         }
 
         /// <summary>The history key of a mission: a dungeon's floor, a normal mission by grade, continent and mission.</summary>

@@ -147,6 +147,8 @@ namespace GameServer
             if (ack.result == 0 && ack.item_key != 0)
                 GiveItem(p, ack.item_key, AddItemAck.CreateItemReason.CREATE_ITEM_OPEN_PRESENT);
             Send(ack);
+            if (ack.result == 0 && ack.item_key != 0)
+                TutorialPresentOpened(p, ack.item_key); // Tutorial.cs
         }
 
         /// <summary>

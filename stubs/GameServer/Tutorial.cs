@@ -65,9 +65,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A won normal mission (Battle.cs): the second stage tutorial (6) is done by the first continent's
-        /// mission 2 won while it runs (its reward: the hero the next deck tutorial, 31, puts in the team);
-        /// any other clear may bring a tutorial's step.
+        /// A won battle, finished (Battle.cs; the client leaves the battle: a tutorial started earlier would
+        /// run in the battle scene): the second stage tutorial (6) is done by the first continent's mission 2
+        /// won while it runs (its reward: the hero the next deck tutorial, 31, puts in the team); any other
+        /// win may bring a tutorial's step.
         /// </summary>
         public void TutorialMissionWon(Battle battle)
         {
@@ -76,9 +77,24 @@ namespace GameServer
             lock (player)
                 second = player.StartedTutorial == 6 && !player.CompletedTutorials.Contains(6);
             if (second && battle.Mode == "Normal" && battle.Mission == 2 && (int)battle.Planet["ContinentIndex"] == 1)
+            {
+                // The stage's bonus: the equipment of tutorial 7's reward (the client's "received" popup)
+                // in the gift box, which the gift tutorial (8) takes out and the equip tutorial (9) puts on.
+                _server.SendPresent(player.No, fcE_PRESENT_TYPE.ItemKey, PickReward(TutorialReward(7), "Item"), "Tutorial", "Stage bonus"); // Mail.cs
                 CompleteTutorial(player, 6, true);
+            }
             else
                 SendNextTutorial(player);
+        }
+
+        /// <summary>An item present opened (Mail.cs): the gift tutorial (8) is done when it takes out the stage bonus while it runs.</summary>
+        public void TutorialPresentOpened(Player player, int itemKey)
+        {
+            bool gift;
+            lock (player)
+                gift = player.StartedTutorial == 8 && !player.CompletedTutorials.Contains(8);
+            if (gift && itemKey == PickReward(TutorialReward(7), "Item"))
+                CompleteTutorial(player, 8, true);
         }
 
         /// <summary>The Tutorial row's RewardGroupKey1 (0: none).</summary>
