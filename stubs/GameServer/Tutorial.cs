@@ -60,6 +60,8 @@ namespace GameServer
             Log("   tutorial " + key + " done" + (first ? "" : " (before)"));
             if (first && pay)
                 PayRewardGroup(player, TutorialReward(key), AddHeroAck.CreateHeroReason.CREATE_HERO_REWARD_TUTORIAL);
+            if (first && key == 2)
+                PrologueCleared(player);
             Send(new CompleteTutorialAck { tmp1 = (long)player.No, result = 0, tutorial_key = key });
             SendNextTutorial(player);
         }
@@ -85,6 +87,25 @@ namespace GameServer
             }
             else
                 SendNextTutorial(player);
+        }
+
+        /// <summary>
+        /// The prologue counts as the first mission of the first planet: the second stage tutorial (6,
+        /// "Well done ... The next stage awaits.") leads to its Stage_2.
+        /// </summary>
+        void PrologueCleared(Player player)
+        {
+            int planet = CurrentPlanet(player); // Battle.cs
+            lock (player)
+            {
+                if (player.ClearPlanetKey != 0 || player.ClearStage != 0 || planet == 0)
+                    return;
+                player.ClearStage = 1;
+                player.StageSteps[planet] = 1;
+                SendStageSteps(player);
+                SendBattleRecord(player);
+            }
+            Log("   the prologue clears planet " + planet + " mission 1");
         }
 
         /// <summary>An item present opened (Mail.cs): the gift tutorial (8) is done when it takes out the stage bonus while it runs.</summary>
