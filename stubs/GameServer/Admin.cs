@@ -136,10 +136,10 @@ namespace GameServer
                     return "hero " + hero.Id + " level " + hero.Level + ", exp " + hero.Exp;
                 }
                 case Cmd.heroupgrade:
-                    // One reinforcement step for every hero of the current deck.
+                    // One reinforcement level (level x 100 + points, as the game keeps it) for every hero of the current deck.
                     foreach (Hero hero in DeckHeroes(player))
                     {
-                        hero.Reinforcement++;
+                        hero.Reinforcement = (ushort)((hero.Reinforcement / 100 + 1) * 100);
                         Send(new ReinforceHeroAck
                         {
                             tmp1 = player.No, success = true, master_hero_id = hero.Id,

@@ -313,6 +313,9 @@ namespace GameServer
             Send(new ExpandHeroSlotAck { tmp1 = (long)player.No, result = result, result_slot = (byte)Math.Min(255, player.HeroSlots), result_gold = player.Gold });
         }
 
+        /// <summary>The game keeps a hero's reinforcement as level x 100 + points (fcCharacterObject
+        /// p_iUpgradeLevel / p_iUpgradePoint): up to fcE_HERO_UPGRADE.Max levels; a failure adds the OtherType
+        /// UpgradeFailed points of the two grades, and 100 points make the next try succeed.</summary>
         [On(PacketType.Packet_ReinforceHeroReq)]
         void ReinforceHero(ReinforceHeroReq req)
         {
@@ -320,28 +323,39 @@ namespace GameServer
             if (player == null) return;
             Hero master = FindHero(player, req.master_hero_id), slave = FindHero(player, req.slave_hero_id);
             fcE_GRADE_TYPE grade = master != null ? GradeOf(master.Key) : fcE_GRADE_TYPE.Normal;
-            int cost = master != null ? UpgradeGold(grade, master.Reinforcement) : 0;
+            int level = master != null ? master.Reinforcement / 100 : 0, points = master != null ? master.Reinforcement % 100 : 0;
+            int cost = master != null ? UpgradeGold(grade, level) : 0;
             string refusal = master == null ? "no hero " + req.master_hero_id
                 : slave == master ? "the hero itself as material"
-                : MaterialRefusal(player, slave) ?? (master.Reinforcement >= fcFormula.UpgradeCount(grade) ? "reinforced to the most" : null)
+                : MaterialRefusal(player, slave) ?? (level >= (int)fcE_HERO_UPGRADE.Max ? "reinforced to the most" : null)
                 ?? (cost > player.Gold ? "not enough gold (" + cost + ")" : null);
             bool success = false;
             if (refusal == null)
             {
                 // The chance falls with each grade the material stands below the hero.
-                success = Dice.NextDouble() * 100 < fcFormula.UpgradeRate(grade, GradeOf(slave.Key));
+                int failPoints = UpgradeFailedPoints(grade, GradeOf(slave.Key));
+                success = points + failPoints >= 100 || Dice.NextDouble() * 100 < fcFormula.UpgradeRate(grade, GradeOf(slave.Key));
                 player.Gold -= cost;
                 player.Heroes.Remove(slave);
-                if (success)
-                    master.Reinforcement++;
+                master.Reinforcement = (ushort)(success ? (level + 1) * 100 : level * 100 + Math.Min(99, points + failPoints));
             }
-            Log("   reinforce " + req.master_hero_id + " with " + req.slave_hero_id + ": " + (refusal ?? (success ? "success" : "failed")) + ", gold " + player.Gold);
+            Log("   reinforce " + req.master_hero_id + " with " + req.slave_hero_id + ": " + (refusal ?? (success ? "success" : "failed"))
+                + ", +" + (master != null ? master.Reinforcement / 100 : 0) + " " + (master != null ? master.Reinforcement % 100 : 0) + "/100, gold " + player.Gold);
             Send(new ReinforceHeroAck
             {
                 tmp1 = player.No, result = (byte)(refusal == null ? 0 : 1), success = success, master_hero_id = req.master_hero_id,
                 result_reinforcement = master != null ? master.Reinforcement : (ushort)0, slave_hero_id = refusal == null ? req.slave_hero_id : 0,
                 result_money = (uint)player.Gold,
             });
+        }
+
+        /// <summary>The points a failed reinforcement adds: OtherType UpgradeFailed (Param1 points, Param2 the hero's
+        /// grade + 1, Param3 the material's grade + 1).</summary>
+        int UpgradeFailedPoints(fcE_GRADE_TYPE grade, fcE_GRADE_TYPE material)
+        {
+            var row = _server.Accounts.Start.Rows("OtherType").Find(r => (string)r["Type"] == "UpgradeFailed"
+                && (int)r["Param2"] == (int)grade + 1 && (int)r["Param3"] == (int)material + 1);
+            return row != null && grade != material ? (int)row["Param1"] : 0;
         }
 
         /// <summary>fcFormula.UpgradeGold of the GLOBAL service, with OtherData HeroUpgradeGoldRate (Float1).</summary>
@@ -438,9 +452,7 @@ namespace GameServer
             Player player = Me;
             if (player == null) return;
             Hero first = FindHero(player, req.hero_no1), second = FindHero(player, req.hero_no2);
-            string refusal = first == null || second == null || first == second ? "two heroes needed"
-                : MaterialRefusal(player, first) ?? MaterialRefusal(player, second)
-                ?? (GradeOf(first.Key) != GradeOf(second.Key) ? "heroes of two grades" : null);
+            string refusal = CombineRefusal(player, first, second);
             ushort[] offer = new ushort[4];
             if (refusal == null)
             {
@@ -453,6 +465,17 @@ namespace GameServer
                 account_no = player.No, result = (byte)(refusal == null ? 0 : 1), hero_no1 = req.hero_no1, hero_no2 = req.hero_no2,
                 select_hero_key1 = offer[0], select_hero_key2 = offer[1], select_hero_key3 = offer[2], select_hero_key4 = offer[3],
             });
+        }
+
+        /// <summary>Two heroes of one grade, free to use, each of level 30 and reinforced to the most
+        /// (fcUIM_Hero.CheckCombination).</summary>
+        string CombineRefusal(Player player, Hero first, Hero second)
+        {
+            return first == null || second == null || first == second ? "two heroes needed"
+                : MaterialRefusal(player, first) ?? MaterialRefusal(player, second)
+                ?? (GradeOf(first.Key) != GradeOf(second.Key) ? "heroes of two grades" : null)
+                ?? (first.Level < 30 || second.Level < 30 || first.Reinforcement / 100 < (int)fcE_HERO_UPGRADE.Max
+                    || second.Reinforcement / 100 < (int)fcE_HERO_UPGRADE.Max ? "not level 30 and +" + (int)fcE_HERO_UPGRADE.Max : null);
         }
 
         /// <summary>Up to four heroes of the grade above the hero's (of its own grade when the data has none higher).</summary>
@@ -478,9 +501,7 @@ namespace GameServer
             // The hero chosen from SetCombineHeroReq's offer; with none chosen (the combine screen
             // that asks for no offer) the first of a new offer.
             player.CombineOffers.TryGetValue((req.first_hero_no, req.second_hero_no), out ushort[] offer);
-            string refusal = first == null || second == null || first == second ? "two heroes needed"
-                : MaterialRefusal(player, first) ?? MaterialRefusal(player, second)
-                ?? (GradeOf(first.Key) != GradeOf(second.Key) ? "heroes of two grades" : null)
+            string refusal = CombineRefusal(player, first, second)
                 ?? (req.select_hero_Key != 0 && (offer == null || !offer.Contains(req.select_hero_Key)) ? "hero " + req.select_hero_Key + " not offered" : null);
             ushort key = req.select_hero_Key != 0 || refusal != null ? req.select_hero_Key : CombineOffer(first)[0];
             if (refusal == null && key == 0)

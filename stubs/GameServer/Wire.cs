@@ -4,8 +4,8 @@
 // writes or reads them (which is often not the order they are declared in), taken from the method's
 // own IL (the order of its field loads when writing, of its field stores when reading; a record or an
 // array read in place counts at its load), and every value goes through the class's own
-// SerializedObject.Serialize/Deserialize. A nested record (HeroInfo, LoginPlayerList, ...) is written
-// and read by its own Serialize/Deserialize.
+// SerializedObject.Serialize/Deserialize. A nested record (HeroInfo, LoginPlayerList, ...) is written in
+// the order its own Deserialize reads it (its Serialize may write another order, as ItemExchangeInfo's does).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -38,7 +38,7 @@ namespace GameServer
             {
                 if (Layouts.TryGetValue(type, out FieldInfo[] known))
                     return known;
-                // A record that only the client reads (no Serialize of its own): its Deserialize.
+                // A nested record: its Deserialize.
                 MethodInfo method = type.GetMethod("ByteToPacket") ?? type.GetMethod("PacketToByte")
                     ?? type.GetMethod("Deserialize", new[] { typeof(ByteStream).MakeByRefType() });
                 bool reading = method.Name != "PacketToByte";
@@ -85,25 +85,34 @@ namespace GameServer
         {
             ByteStream stream = new ByteStream();
             packet.Serialize(ref stream);
-            foreach (FieldInfo field in Layout(packet.GetType()))
+            WriteFields(packet, packet, ref stream);
+            byte[] data = stream.Data;
+            BitConverter.GetBytes((ushort)data.Length).CopyTo(data, 0);
+            return data;
+        }
+
+        // A packet's or a nested record's fields in the order the client reads them (ByteToPacket, Deserialize).
+        static void WriteFields(SerializedObject owner, SerializedObject writer, ref ByteStream stream)
+        {
+            foreach (FieldInfo field in Layout(owner.GetType()))
             {
-                object value = field.GetValue(packet);
+                object value = field.GetValue(owner);
                 if (value is SerializedObject record)
-                    WriteRecord(record, ref stream);
+                    WriteFields(record, writer, ref stream);
                 else if (value is SerializedObject[] records)
                 {
                     Type element = field.FieldType.GetElementType();
                     for (int i = 0; i < records.Length; i++)
-                        WriteRecord(records[i] ?? (SerializedObject)Activator.CreateInstance(element), ref stream);
+                        WriteFields(records[i] ?? (SerializedObject)Activator.CreateInstance(element), writer, ref stream);
                 }
+                else if (value is char[][] rows) // a block of fixed char arrays (a guild's tags)
+                    foreach (char[] row in rows)
+                        writer.Serialize(ref stream, row);
                 else if (value is sbyte signed)
-                    packet.Serialize(ref stream, (byte)signed); // the client reads an sbyte, but writes none
-                else
-                    packet.Serialize(ref stream, value);
+                    writer.Serialize(ref stream, (byte)signed); // the client reads an sbyte, but writes none
+                else if (field.FieldType != typeof(DateTime)) // worked out from the times read, not on the wire
+                    writer.Serialize(ref stream, value);
             }
-            byte[] data = stream.Data;
-            BitConverter.GetBytes((ushort)data.Length).CopyTo(data, 0);
-            return data;
         }
 
         /// <summary>A request (its body already XORed back) read field by field as its PacketToByte wrote it.</summary>
@@ -121,23 +130,6 @@ namespace GameServer
                     field.SetValue(packet, packet.Deserialize(ref stream, field.GetValue(packet)));
             }
             return packet;
-        }
-
-        static void WriteRecord(SerializedObject record, ref ByteStream stream)
-        {
-            MethodInfo serialize = record.GetType().GetMethod("Serialize", new[] { typeof(ByteStream).MakeByRefType() });
-            if (serialize == null)
-            {
-                foreach (FieldInfo field in Layout(record.GetType()))
-                {
-                    if (field.FieldType != typeof(DateTime)) // worked out from the times read, not on the wire
-                        record.Serialize(ref stream, field.GetValue(record));
-                }
-                return;
-            }
-            object[] args = { stream };
-            serialize.Invoke(record, args);
-            stream = (ByteStream)args[0];
         }
 
         /// <summary>A string as a fixed char array, NUL padded (the last char always NUL).</summary>
