@@ -118,6 +118,7 @@ namespace GameServer
                         hero.Exp = 0;
                         SendHeroLevel(player, hero);
                     }
+                    SendCollection(player); // the heroes mastered (Quests.cs)
                     return "deck heroes " + string.Join(",", deck.Select(h => h.Id + " level " + h.Level));
                 case Cmd.heroexp:
                 {

@@ -85,10 +85,14 @@ namespace GameServer
             return null;
         }
 
+        /// <summary>A hero of this level is mastered (the collection's flag 2); the data's HeroLevel rows go on
+        /// for transcended heroes.</summary>
+        public const int MasterLevel = 30;
+
         /// <summary>The highest level a hero may reach: 30, and 3 more for each transcendence.</summary>
         static int MaxLevel(Hero hero)
         {
-            return 30 + 3 * hero.Transcend;
+            return MasterLevel + 3 * hero.Transcend;
         }
 
         public static HeroInfo HeroInfoOf(Hero hero)
@@ -127,7 +131,7 @@ namespace GameServer
                     var row = CharacterRow(hero.Key);
                     int index = row != null ? (int)row["PlayerIndex"] - 1 : -1;
                     if (index >= 0 && index < collection.collection.Length)
-                        collection.collection[index] = (byte)Math.Max(collection.collection[index], hero.Level >= 30 ? 2 : 1);
+                        collection.collection[index] = (byte)Math.Max(collection.collection[index], hero.Level >= MasterLevel ? 2 : 1);
                 }
             }
             Send(collection);
@@ -243,6 +247,8 @@ namespace GameServer
             Log("   hero " + hero.Id + " level " + from + " -> " + to + ", cost " + cost + ": " + (refusal ?? "done") + ", gold " + player.Gold);
             // The level and exp as the server keeps them, and the gold after (unchanged on a refusal).
             Send(new UpdateHeroLevelAndExpAck { tmp1 = player.No, id = hero.Id, level = hero.Level, exp = hero.Exp, result_gold = player.Gold });
+            if (refusal == null && from < MasterLevel && to >= MasterLevel)
+                SendCollection(player); // mastered (Quests.cs)
         }
 
         [On(PacketType.Packet_SellHeroReq)]

@@ -14,8 +14,8 @@
 // Achievements (GetPlayerAchievementReq): every Quest row with the count of its kind (NewHero: the
 // heroes the account owns, or the NewHero count when higher; Tutorial: tutorials done);
 // ReceivePlayerAchievementRewardReq pays a completed one's RewardGold/Honor/Carat once.
-// Hero collection: the heroes the account ever owned (CollectionInfoAck: 1 owned, 2 at the highest
-// HeroLevel); HeroCollectionRewardReq pays a group whose heroes are all mastered, once;
+// Hero collection: the heroes the account ever owned (CollectionInfoAck: 1 owned, 2 at the
+// master level 30); HeroCollectionRewardReq pays a group whose heroes are all mastered, once;
 // BuyCollectionHeroReq buys a collected hero again for the price of its grade (OtherType
 // CollectionBuyHero: Param1 grade + 1, Param2 0 gold / 1 carats, Param3 the price).
 using System;
@@ -196,7 +196,7 @@ namespace GameServer
         void SendCollection(Player player)
         {
             StartData data = _server.Accounts.Start;
-            int master = data.Rows("HeroLevel").Max(r => (int)r["Key"]);
+            int master = MasterLevel;
             CollectionInfoAck info = new CollectionInfoAck { tmp1 = (long)player.No };
             HeroCollectionRewardListAck paid = new HeroCollectionRewardListAck { tmp1 = player.No };
             lock (player)
@@ -225,7 +225,7 @@ namespace GameServer
             if (player == null)
                 return;
             StartData data = _server.Accounts.Start;
-            int master = data.Rows("HeroLevel").Max(r => (int)r["Key"]);
+            int master = MasterLevel;
             Dictionary<string, object> row = data.Row("HeroCollection", (int)req.collection_key);
             HeroCollectionRewardAck ack = new HeroCollectionRewardAck { tmp1 = player.No, collection_key = req.collection_key };
             lock (player)
