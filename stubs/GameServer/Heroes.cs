@@ -448,7 +448,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The combination rule: two heroes of the same grade give one of up to four heroes of the
+        /// The combination rule: two heroes of the same grade give one of four heroes of the
         /// next grade (of the same grade when the data has none higher), offered by SetCombineHeroReq
         /// and chosen by CombineHeroReq.
         /// </summary>
@@ -484,7 +484,8 @@ namespace GameServer
                     || second.Reinforcement / 100 < (int)fcE_HERO_UPGRADE.Max ? "not level 30 and +" + (int)fcE_HERO_UPGRADE.Max : null);
         }
 
-        /// <summary>Up to four heroes of the grade above the hero's (of its own grade when the data has none higher).</summary>
+        /// <summary>Four heroes of the grade above the hero's (of its own grade when the data has none higher), drawn
+        /// at random, a hero again when there are fewer (the result panel shows four, fcUIM_Hero_Combine_ResultPanel).</summary>
         ushort[] CombineOffer(Hero hero)
         {
             fcE_GRADE_TYPE grade = GradeOf(hero.Key);
@@ -492,9 +493,9 @@ namespace GameServer
             if (keys.Count == 0)
                 keys = HeroKeysOfGrade(grade, 0);
             ushort[] offer = new ushort[4];
-            keys = keys.OrderBy(k => Dice.Next()).Take(4).ToList();
-            for (int i = 0; i < keys.Count; i++)
-                offer[i] = (ushort)keys[i];
+            keys = keys.OrderBy(k => Dice.Next()).ToList();
+            for (int i = 0; i < offer.Length && keys.Count > 0; i++)
+                offer[i] = (ushort)keys[i % keys.Count];
             return offer;
         }
 
