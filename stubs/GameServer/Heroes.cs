@@ -302,11 +302,12 @@ namespace GameServer
             if (player == null) return;
             if (player.HeroSlots == 0)
                 player.HeroSlots = Setting("StartHeroSlot", 40);
-            // Each new slot costs fcFormula.ExpandSlotNeedGold(slot - 20) gold; -1 past the last slot.
+            // The price the client's slot panel shows: fcFormula.ExpandSlotNeedGold of the slots held, one more
+            // for each further slot; -1 past the last slot.
             long cost = 0;
-            for (int slot = player.HeroSlots + 1; slot <= player.HeroSlots + req.slot_count; slot++)
+            for (int slot = player.HeroSlots; slot < player.HeroSlots + req.slot_count; slot++)
             {
-                int gold = fcFormula.ExpandSlotNeedGold(slot - 20);
+                int gold = fcFormula.ExpandSlotNeedGold(slot);
                 cost = gold < 0 || cost < 0 ? -1 : cost + gold;
             }
             byte result = (byte)(req.slot_count == 0 || cost < 0 ? 2 : cost > player.Gold ? 1 : 0);

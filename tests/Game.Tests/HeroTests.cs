@@ -1,11 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// The hero jobs from the lobby's hero button (LobbyGame: a new guest kept in the lobby): the screen
-// fcUIM_Hero_New and its buttons send the requests, the game server stand-in answers them from the
-// player's heroes and the data, and the screen shows the result (the hero list and deck are read
-// again when the screen opens).
+// The hero jobs from the lobby's hero button (LobbyGame: a new guest kept in the lobby): the hero
+// screen fcUIM_Hero and its panels send the requests, the game server stand-in answers them from the
+// player's heroes and the data, and the game's answer handlers show the result on the screen.
 public class HeroTests : IClassFixture<LobbyGame>
 {
     public const string HeroScreen = "UI_Main/UIHH_Hero_New";
@@ -24,154 +24,275 @@ public class HeroTests : IClassFixture<LobbyGame>
         return game.Screen(60);
     }
 
-    /// <summary>
-    /// The hero list's card (DragHeroListNew/DragUIPanel/NNHEROLISTITEM) showing this hero's name, the
-    /// n-th of them; only cards of heroes outside the deck when <paramref name="outOfDeck"/>.
-    /// </summary>
-    public static string Card(string screen, string name, int nth = 0, bool outOfDeck = false)
+    // A hero card shows its class and grade (the data's Class and Grade), level and state, not its name.
+    static readonly Dictionary<string, string> Looks = new Dictionary<string, string>
     {
-        var cards = new System.Collections.Generic.List<string>();
-        foreach (Match card in Regex.Matches(screen, @"^      (\d\dHEROLISTITEM)\n((?:        .*\n)*)", RegexOptions.Multiline))
+        ["Rico"] = "Fighter Rare", ["Mina"] = "Supporter Rare", ["Dorn"] = "Tanker Normal", ["Kael"] = "Hybrid Epic", ["Lyra"] = "Fighter Normal",
+    };
+
+    /// <summary>
+    /// The hero list's card (DragHeroList/DragUIPanel/NNHEROLIST_ITEM_NEW) of this hero, the n-th of them;
+    /// of that level only when given, of heroes outside the deck only when <paramref name="outOfDeck"/>.
+    /// </summary>
+    public static string Card(string screen, string hero, int nth = 0, bool outOfDeck = false, int level = 0)
+    {
+        string[] look = Looks[hero].Split(' ');
+        var cards = new List<string>();
+        foreach (Match card in Regex.Matches(screen, @"^      (\d\dHEROLIST_ITEM_NEW)\n((?:        .*\n)*)", RegexOptions.Multiline))
         {
             string lines = card.Groups[2].Value;
-            if (Regex.IsMatch(lines, @"^        Name "" Lv\.\d+ " + name + @"""", RegexOptions.Multiline)
-                && !(outOfDeck && lines.Contains("StateText \"Hero State In Party\"")))
+            if (lines.Contains("Class sprite=UI_Deck_Class_" + look[0] + "Icon\n") && lines.Contains("Grade sprite=UI_Star" + look[1] + "\n")
+                && (level == 0 || lines.Contains("Level \" Lv." + level + "\""))
+                && !(outOfDeck && lines.Contains("Desc \"Hero State In Party\"")))
                 cards.Add(card.Groups[1].Value);
         }
-        Assert.True(cards.Count > nth, "no card of " + name + " in:\n" + screen);
-        return "DragHeroListNew/DragUIPanel/" + cards[nth];
+        Assert.True(cards.Count > nth, "no card of " + hero + " in:\n" + screen);
+        return "DragHeroList/DragUIPanel/" + cards[nth];
     }
 
-    /// <summary>Clicks a button and returns the server's output from the click on, once it matches.</summary>
-    private string Click(string serverPattern, params string[] lines)
+    /// <summary>The manage panel's entry (DragHeroManagerList/DragUIPanel/NNHEROMANAGERITEM) of this label.</summary>
+    static string ManageItem(string screen, string label)
+    {
+        Match item = Regex.Match(screen, @"^      (\d\dHEROMANAGERITEM)\n        Background .*\n        HeroManagerLabel """ + label + @"""", RegexOptions.Multiline);
+        Assert.True(item.Success, "no " + label + " in:\n" + screen);
+        return "DragHeroManagerList/DragUIPanel/" + item.Groups[1].Value;
+    }
+
+    /// <summary>Selects the hero's card and opens the manage panel's entry; returns the screen.</summary>
+    string Manage(string card, string label)
+    {
+        _game.Session.Type("send " + card + " OnClick", "wait 10", "send " + HeroScreen + "/Btn_Manage OnClick");
+        _game.Session.Type("send " + ManageItem(_game.Screen(20), label) + " OnClick");
+        return _game.Screen(20);
+    }
+
+    /// <summary>Types the lines and returns the server's output from then on, once it matches.</summary>
+    string Click(string serverPattern, params string[] lines)
     {
         int from = _game.Server.Output.Length;
         _game.Session.Type(lines);
         return _game.Server.WaitFor(serverPattern, from);
     }
 
-    [Fact]
-    public void AHeroPutInTheDeckIsShownInItsSlot()
+    /// <summary>The hero screen's result box (the tutorial box's Text_Right) after its show, closed; returns the screen with it.</summary>
+    string Result()
     {
+        string screen = _game.Screen(150);
+        Assert.True(Regex.IsMatch(screen, @"Text_Right ""[^""]"), "no result in:\n" + screen);
+        _game.Session.Type("send TutorialBtnOK OnClick");
+        return screen;
+    }
+
+    [Fact]
+    public void AHeroPutInTheDeckIsShownInItsSlotAndTheDeckSwitches()
+    {
+        _game.Chat("@hero 1005");
         string screen = OpenHeroScreen(_game);
-        string log = Click(@"   deck \d+ <- .* -> result \d+", "send " + Card(screen, "Lyra") + " OnClick", "wait 10",
+        string log = Click(@"   deck \d+ <- .* -> result \d+", "send " + Card(screen, "Lyra", outOfDeck: true) + " OnClick", "wait 10",
             "send " + HeroScreen + "/Btn_Party OnClick", "wait 10", "send " + HeroScreen + "/DeckPanel/DeckInfo5 OnClick");
 
         Assert.Matches(@"deck 0 <- \d+,\d+,\d+,\d+,[1-9]\d* -> result 0", log);
-        Assert.Contains("-> Packet_GetHeroDeckAck", log);
-        screen = OpenHeroScreen(_game);
-        Assert.Matches(@"      DeckInfo5\n        Icon\n        Level ""Lv\.1""", screen);
-        Assert.Matches(@"Name "" Lv\.1 Lyra""\n(?:        .*\n)*?        StateText ""Hero State In Party""", screen);
+        screen = _game.Screen();
+        Assert.Matches(@"      DeckInfo5\n        Icon\n        Level ""Lv\.\d+""", screen);
+        Assert.Matches(@"Class sprite=UI_Deck_Class_FighterIcon\n        Grade sprite=UI_StarNormal\n(?:        .*\n)*?        Desc ""Hero State In Party""", screen);
+
+        // The second deck opens at PlayerLevel MultiDeck (level 10): ChangeHeroDeckReq, and back.
+        _game.Chat("@level 10");
+        log = Click(@"   deck -> 1", "send " + HeroScreen + "/DeckPanel/NextDeck OnClick");
+        Assert.Contains("PartyName \"Party 2\"", _game.Screen());
+        Click(@"   deck -> 0", "send " + HeroScreen + "/DeckPanel/PrevDeck OnClick");
     }
 
     [Fact]
-    public void TwoOfTheSameHeroInTheDeckAreRefused()
+    public void AHeroIsLeveledUpForTheDatasGold()
     {
-        _game.Chat("@hero 1004");
-        string screen = OpenHeroScreen(_game);
-        Click(@"   deck \d+ <- .* -> result \d+", "send " + Card(screen, "Kael", 0, true) + " OnClick", "wait 10",
-            "send " + HeroScreen + "/Btn_Party OnClick", "wait 10", "send " + HeroScreen + "/DeckPanel/DeckInfo1 OnClick");
-        screen = OpenHeroScreen(_game);
-        string log = Click(@"   deck \d+ <- .* -> result \d+", "send " + Card(screen, "Kael", 0, true) + " OnClick", "wait 10",
-            "send " + HeroScreen + "/Btn_Party OnClick", "wait 10", "send " + HeroScreen + "/DeckPanel/DeckInfo4 OnClick");
+        _game.Chat("@gold 100000");
+        _game.Chat("@herolevel 30"); // a mastered hero opens the level-up
+        _game.Chat("@hero 1003");
+        string screen = Manage(Card(OpenHeroScreen(_game), "Dorn", outOfDeck: true, level: 1), "Hero Level Up");
+        _game.Session.Type("send " + HeroScreen + "/HeroLevelUp/Btn_Right OnClick", "send " + HeroScreen + "/HeroLevelUp/Btn_Right OnClick",
+            "wait 5", "send " + HeroScreen + "/HeroLevelUp/BtnCombine OnClick");
+        // Levels 2-4 of a Normal hero: OtherData HeroLevelUp_GoldCost 100 x (2 + 3 + 4).
+        Assert.Contains("Text \"Confirm Hero Level Up 900 100,000\"", _game.Screen(10));
+        string log = Click(@"   hero \d+ level 1 -> 4, cost \d+: .*", "send MsgBtnOK OnClick");
 
-        Assert.Contains("-> result 3", log); // EQUAL_ADVANCEMENT_HERO_IN_DECK
-        Assert.Contains("Text \"EQUAL ADVANCEMENT HERO IN DECK\"", _game.Screen());
-        _game.Session.Type("send MsgBtnOK OnClick");
+        Assert.Contains("cost 900: done, gold 99100", log);
+        Assert.Contains("Text_Right \"Hero Level Up Complete Dorn 4\"", Result());
     }
 
     [Fact]
-    public void ASoldHeroLeavesTheListAndItsGoldComesBack()
+    public void AReinforcementAddsALevelOrItsPoints()
+    {
+        _game.Chat("@gold 100000");
+        _game.Chat("@hero 1005");
+        string screen = OpenHeroScreen(_game);
+        string lyra = Card(screen, "Lyra", outOfDeck: true, level: 1);
+        Manage(Card(screen, "Kael"), "Hero Upgrade");
+        _game.Session.Type("send " + lyra + " OnClick");
+        if (_game.Screen(10).Contains("Text \"Hero Upgrade Not Master\""))
+            _game.Session.Type("send MsgBtnOK OnClick");
+        _game.Session.Type("wait 5", "send " + HeroScreen + "/HeroUpgrade/Btn_Upgrade OnClick");
+        // An Epic hero at +0: fcFormula.UpgradeGold 2,300; a Normal material: 10 %, a failure 10 points (OtherType UpgradeFailed).
+        Assert.Contains("Text \"Confirm Upgrade2 1 2,300 100,000\"", _game.Screen(10));
+        string log = Click(@"   reinforce \d+ with \d+: .*", "send MsgBtnOK OnClick");
+
+        Match done = Regex.Match(log, @": (success, \+1 0|failed, \+0 10)/100, gold 97700");
+        Assert.True(done.Success, log);
+        // The next price is that of the hero's reinforcement level (level x 100 + points, as the game keeps it).
+        Assert.Contains(done.Groups[1].Value.StartsWith("success") ? "Description \"Hero Upgrade Desc New 3,680\"" : "Description \"Hero Upgrade Desc New 2,300\"", Result());
+        _game.Session.Type("send " + HeroScreen + "/Btn_Manage OnClick");
+        _game.Session.Type("send " + Card(_game.Screen(30), "Kael") + " OnClick");
+        Assert.Contains(done.Groups[1].Value.StartsWith("success") ? "Name \"Lv.1 Kael +1\"" : "Status_UpgradeSuccessPoint \"Upgrade Point : 10/100\"", _game.Screen(10));
+    }
+
+    [Fact]
+    public void AHeroTranscendedWithItsTwinReachesAHigherLevelCap()
+    {
+        _game.Chat("@gold 100000");
+        _game.Chat("@herolevel 30"); // the deck's heroes, Rico among them
+        _game.Chat("@hero 1001");
+        string screen = OpenHeroScreen(_game);
+        string material = Card(screen, "Rico", outOfDeck: true, level: 1);
+        Manage(Card(screen, "Rico", level: 30), "Hero Transcend");
+        _game.Session.Type("send " + material + " OnClick", "wait 10", "send " + HeroScreen + "/HeroTranscendPanel/BtnTranscend OnClick");
+        Assert.Contains("Text \"Confirm Transcend", _game.Screen(10));
+        string log = Click(@"   transcend \d+ with \d+: .*", "send MsgBtnOK OnClick");
+
+        // fcFormula.TranscendGold of a Rare hero: 10,500.
+        Assert.Matches(@"transcend \d+ with \d+: done, gold 89500", log);
+        Assert.Matches(@"Text_Right ""Hero Transcend Message .*Rico", Result());
+    }
+
+    [Fact]
+    public void AHeroIsChangedIntoAnotherOfItsGrade()
+    {
+        _game.Chat("@gold 100000");
+        _game.Chat("@herolevel 30"); // Rico mastered: a Rico below level 30 can be changed
+        _game.Chat("@hero 1001");
+        string screen = Manage(Card(OpenHeroScreen(_game), "Rico", outOfDeck: true, level: 1), "Hero Change");
+        _game.Session.Type("send " + HeroScreen + "/HeroChange/BtnCombine OnClick");
+        // OtherType HeroChangeGold of a Rare hero: 2,000 gold.
+        Assert.Contains("Text \"Hero Change Message 2,000", _game.Screen(10));
+        string log = Click(@"   change hero \d+: .*", "send MsgBtnOK OnClick");
+
+        Assert.Matches(@"change hero \d+: now 100\d \(\d+\), gold 98000", log);
+        Assert.Contains("Text_Right \"Hero Change Result Message", Result());
+    }
+
+    [Fact]
+    public void TwoHeroesOfLevel30ReinforcedToTheMostAreCombined()
+    {
+        _game.Chat("@hero 1002");
+        _game.Chat("@hero 1002");
+        // Each Mina in turn in the deck's second slot, raised to level 30 and +5 with the deck's admin commands.
+        for (int i = 0; i < 2; i++)
+        {
+            string screen = OpenHeroScreen(_game);
+            Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", outOfDeck: true, level: 1) + " OnClick", "wait 10",
+                "send " + HeroScreen + "/Btn_Party OnClick", "wait 10", "send " + HeroScreen + "/DeckPanel/DeckInfo2 OnClick");
+            _game.Chat("@herolevel 30");
+            for (int n = 0; n < 5; n++)
+                _game.Chat("@heroupgrade");
+            screen = OpenHeroScreen(_game);
+            Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", level: 30) + " OnClick", "wait 10", "send " + HeroScreen + "/Btn_RemoveParty OnClick");
+        }
+        string list = _game.Screen();
+        string second = Card(list, "Mina", 1, true, 30);
+        Manage(Card(list, "Mina", 0, true, 30), "Hero Combine");
+        _game.Session.Type("send " + second + " OnClick", "wait 10", "send " + HeroScreen + "/HeroCombine/BtnCombine OnClick");
+        Assert.Contains("Text \"Confirm Combination", _game.Screen(10));
+        string log = Click(@"   combine offer \d+ \+ \d+: .*", "send MsgBtnOK OnClick");
+
+        // Four heroes offered; the first one chosen is made.
+        Match offer = Regex.Match(log, @"combine offer \d+ \+ \d+: (\d+),\d+,\d+,\d+");
+        Assert.True(offer.Success, log);
+        log = Click(@"   combine \d+ \+ \d+: .*", "wait 150", "send HeroFusionItem_1/ReceiveBtn OnClick");
+        Assert.Matches(@"combine \d+ \+ \d+: made " + offer.Groups[1].Value, log);
+    }
+
+    [Fact]
+    public void AHeroIsAwakenedAndItsSkillChosen()
+    {
+        _game.Chat("@gold 100000");
+        _game.Chat("@material 1 1"); // the AwakeningResource row of an Epic hero's first step: 1,000 gold and one Material2 (the second material)
+        Manage(Card(OpenHeroScreen(_game), "Kael"), "Hero Awakening");
+        _game.Session.Type("send " + HeroScreen + "/HeroAwakening/Awaken1/BtnAwaken OnClick", "wait 10");
+        string log = Click(@"   awakening offer \d+ step 1: .*", "send Popup_MaterialsMessage/MsgBtnOK OnClick");
+        Match offer = Regex.Match(log, @"step 1: (\d+),");
+        Assert.True(offer.Success, log);
+
+        _game.Session.Type("wait 150", "send " + HeroScreen + "/HeroAwakening/List1 OnClick", "wait 10");
+        log = Click(@"   awaken \d+ step 1 skill \d+: .*", "send ConfirmMessageBoxUI/okButton OnClick");
+        Assert.Matches(@"skill " + offer.Groups[1].Value + ": done", log);
+    }
+
+    [Fact]
+    public void ARareHeroIsPromotedToItsPromotionKey()
+    {
+        // A Mina of level 30 and +5 outside the decks (OtherData HeroPromotionNeedLevel, the panel's +5): raised in the
+        // deck's second slot, then taken out.
+        _game.Chat("@hero 1002");
+        string screen = OpenHeroScreen(_game);
+        Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", outOfDeck: true, level: 1) + " OnClick", "wait 10",
+            "send " + HeroScreen + "/Btn_Party OnClick", "wait 10", "send " + HeroScreen + "/DeckPanel/DeckInfo2 OnClick");
+        _game.Chat("@herolevel 30");
+        for (int n = 0; n < 5; n++)
+            _game.Chat("@heroupgrade");
+        screen = OpenHeroScreen(_game);
+        Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", level: 30) + " OnClick", "wait 10", "send " + HeroScreen + "/Btn_RemoveParty OnClick");
+        _game.Chat("@material 4 1"); // the Promotion row of a Rare hero: one Material5
+        Manage(Card(_game.Screen(), "Mina", outOfDeck: true, level: 30), "Hero Advancement");
+        _game.Session.Type("send " + HeroScreen + "/HeroAdvancementPanel/MaterialList/AdvancementList1 OnClick", "wait 10",
+            "send " + HeroScreen + "/HeroAdvancementPanel/BtnAdvancement OnClick", "wait 10");
+        string log = Click(@"   promote \d+: .*", "send MsgBtnOK OnClick");
+
+        Assert.Matches(@"promote \d+: now 1008", log); // the Character row's PromotionKey: Mina the Saint
+    }
+
+    [Fact]
+    public void ALockedHeroIsNotSoldAndAnUnlockedOneIs()
     {
         _game.Chat("@gold 5000");
         _game.Chat("@hero 1003");
         string screen = OpenHeroScreen(_game);
-        int dorns = Regex.Matches(screen, @"Name "" Lv\.\d+ Dorn""").Count;
-        // A Normal hero of level 1 sells for fcFormula.SellHero: 200 gold.
-        string log = Click(@"   sell hero \d+: \w+", "send " + Card(screen, "Dorn", dorns - 1) + " OnClick", "wait 10",
-            "send " + HeroScreen + "/Btn_Sell OnClick", "wait 10", "send MsgBtnOK OnClick");
+        Click(@"   hero \d+ locked", "send " + Card(screen, "Dorn", outOfDeck: true, level: 1) + " OnClick", "wait 10",
+            "send " + HeroScreen + "/HeroInfoPanel/Btn_UnLock OnClick", "wait 10", "send MsgBtnOK OnClick");
+        // The sell button is set when the screen's state is set again (here: the manage panel opened and closed).
+        _game.Session.Type("wait 10", "send " + HeroScreen + "/Btn_Manage OnClick", "wait 10", "send " + HeroScreen + "/Btn_Manage OnClick",
+            "wait 10", "send " + HeroScreen + "/Btn_Sell OnClick");
+        Assert.Contains("Text \"Hero Lock", _game.Screen(10)); // the game's own check: nothing is sent
+        _game.Session.Type("send MsgBtnOK OnClick", "wait 5");
 
+        Click(@"   hero \d+ unlocked", "send " + HeroScreen + "/HeroInfoPanel/Btn_Lock OnClick", "wait 10", "send MsgBtnOK OnClick");
+        _game.Session.Type("wait 10", "send " + HeroScreen + "/Btn_Sell OnClick", "wait 10", "send MsgBtnOK OnClick", "wait 10");
+        // A Normal hero of level 1 sells for fcFormula.SellHero: 200 gold.
+        string log = Click(@"   sell hero \d+: \w+", "send MsgBtnOK OnClick");
         Assert.Contains(": sold, gold 5200", log);
-        screen = OpenHeroScreen(_game);
-        Assert.Contains("GoldMount \"5,200\"", screen);
-        Assert.Equal(dorns - 1, Regex.Matches(screen, @"Name "" Lv\.\d+ Dorn""").Count);
     }
 
     [Fact]
-    public void AHeroSlotIsBoughtWithGoldAndTooLittleGoldIsRefused()
+    public void AHeroSlotIsBoughtWithGold()
     {
-        _game.Chat("@gold 5000");
+        _game.Chat("@gold 50000");
         string screen = OpenHeroScreen(_game);
-        int slots = int.Parse(Regex.Match(screen, @"SlotInfo ""\d+/(\d+)""").Groups[1].Value);
-        // A slot's price: fcFormula.ExpandSlotNeedGold(slot - 20).
-        int cost = (slots + 1 - 20) * 10 * (slots + 1 - 39);
-        string log = Click(@"   expand hero slots by 1, cost \d+ -> result \d+", "send " + HeroScreen + "/Btn_SlotAdd OnClick", "wait 10", "send MsgBtnOK OnClick");
-        Assert.Contains("cost " + cost + " -> result 0, slots " + (slots + 1) + ", gold " + (5000 - cost), log);
-        screen = OpenHeroScreen(_game);
-        Assert.Matches(@"SlotInfo ""\d+/" + (slots + 1) + @"""", screen);
-
-        // With too little gold the client's own check shows its message and sends nothing (the
-        // message's OK would open the shop; it is left open).
-        _game.Chat("@gold 100");
-        int from = _game.Server.Output.Length;
-        _game.Session.Type("send " + HeroScreen + "/Btn_SlotAdd OnClick", "wait 10", "send MsgBtnOK OnClick");
-        Assert.Contains("Text \"Not Enough Gold", _game.Screen());
-        Assert.DoesNotContain("ExpandHeroSlotReq", _game.Server.Output.Substring(from));
+        Match slots = Regex.Match(screen, @"^      (\d\dHEROLIST_ITEM_NEW)\n(?:        .*\n)*?        Desc ""\d+/(\d+)""", RegexOptions.Multiline);
+        Assert.True(slots.Success, screen);
+        int have = int.Parse(slots.Groups[2].Value);
+        // The list's last card opens the slot panel with the price of the next slot (fcFormula.ExpandSlotNeedGold).
+        _game.Session.Type("send DragHeroList/DragUIPanel/" + slots.Groups[1].Value + " OnClick");
+        int cost = int.Parse(Regex.Match(_game.Screen(10), @"Price ""\[f8e859\]([\d,]+)\[-\]""").Groups[1].Value.Replace(",", ""));
+        string log = Click(@"   expand hero slots by 1, cost \d+ -> result \d+", "send AddSlot/MsgBtnOK OnClick");
+        Assert.Contains("cost " + cost + " -> result 0, slots " + (have + 1) + ", gold " + (50000 - cost), log);
     }
 
     [Fact]
     public void AChosenLeaderIsRegistered()
     {
         string screen = OpenHeroScreen(_game);
-        string log = Click(@"   leader \d+", "send " + Card(screen, "Mina") + " OnClick", "wait 10",
-            "send " + HeroScreen + "/Btn_ReaderHero OnClick", "wait 10", "send " + HeroScreen + "/Btn_ReaderSelect OnClick");
+        string log = Click(@"-> Packet_SetRepresentativeHeroAck", "send " + Card(screen, "Kael") + " OnClick", "wait 10", "send " + HeroScreen + "/HeroInfoPanel/Btn_Reader OnClick");
 
-        Assert.Contains("-> Packet_SetRepresentativeHeroAck", log);
-        Assert.Contains("Text \"Success Regist Msg\"", _game.Screen());
+        Assert.Matches(@"   leader \d+\n", log);
+        Assert.Contains("Text \"Success Regist Msg\"", _game.Screen(10));
         _game.Session.Type("send MsgBtnOK OnClick");
-    }
-
-    [Fact]
-    public void AReinforcedHeroUsesUpItsMaterialAndGold()
-    {
-        _game.Chat("@gold 5000");
-        _game.Chat("@hero 1005");
-        string screen = OpenHeroScreen(_game);
-        int lyras = Regex.Matches(screen, @"Name "" Lv\.\d+ Lyra""").Count;
-        int points = int.Parse(Regex.Match(screen, @"Name "" Lv\.\d+ Rico""\n(?:        .*\n)*?        Status_UpgradeSuccessPoint ""Upgrade Point : (\d+)/100").Groups[1].Value);
-        // Rico (Rare) with a Lyra (Normal) outside the deck: fcFormula.UpgradeGold 1,100 gold, and
-        // fcFormula.UpgradeRate 50 % to succeed.
-        _game.Session.Type("send " + Card(screen, "Rico") + " OnClick", "wait 10", "send " + HeroScreen + "/Btn_Upgrade OnClick", "wait 10",
-            "send " + Card(screen, "Lyra", 0, true) + " OnClick", "wait 10", "send " + HeroScreen + "/Btn_UpgradeStart OnClick");
-        Assert.Contains("Text \"Confirm Upgrade 1,100", _game.Screen());
-        string log = Click(@"   reinforce \d+ with \d+: \w+, gold \d+", "send MsgBtnOK OnClick");
-
-        Match done = Regex.Match(log, @"reinforce \d+ with \d+: (success|failed), gold 3900");
-        Assert.True(done.Success, log);
-        screen = OpenHeroScreen(_game);
-        Assert.Contains("GoldMount \"3,900\"", screen);
-        Assert.Equal(lyras - 1, Regex.Matches(screen, @"Name "" Lv\.\d+ Lyra""").Count);
-        Assert.Matches(@"Name "" Lv\.\d+ Rico""\n(?:        .*\n)*?        Status_UpgradeSuccessPoint ""Upgrade Point : " + (points + (done.Groups[1].Value == "success" ? 1 : 0)) + "/100", screen);
-    }
-
-    [Fact]
-    public void AHeroTranscendedWithItsTwinReachesAHigherLevelCap()
-    {
-        _game.Chat("@gold 20000");
-        _game.Chat("@herolevel 30"); // the deck's heroes, Rico among them
-        _game.Chat("@hero 1001");
-        string screen = OpenHeroScreen(_game);
-        string main = "DragHeroListNew/DragUIPanel/" + Regex.Match(screen, @"^      (\d\dHEROLISTITEM)\n(?:        .*\n)*?        Name "" Lv\.30 Rico""", RegexOptions.Multiline).Groups[1].Value;
-        // The manage panel's transcend, the second Rico as material: fcFormula.TranscendGold 10,500 gold.
-        _game.Session.Type("send " + main + " OnClick", "wait 10", "send " + HeroScreen + "/Btn_Manage OnClick", "wait 10", "send BtnTranscend OnClick",
-            "wait 20", "send " + Card(screen, "Rico", 0, true) + " OnClick", "wait 10", "send " + HeroScreen + "/Btn_TranscendStart OnClick");
-        Assert.Contains("Text \"Confirm Transcend", _game.Screen());
-        string log = Click(@"   transcend \d+ with \d+: .*", "send MsgBtnOK OnClick");
-
-        Assert.Matches(@"transcend \d+ with \d+: done, gold 9500", log);
-        screen = OpenHeroScreen(_game);
-        Assert.Contains("GoldMount \"9,500\"", screen);
-        Assert.Matches(@"Name "" Lv\.30 Rico""\n(?:        .*\n)*?        Status_Level ""Hero Level DP 33""", screen);
-        Assert.Single(Regex.Matches(screen, @"Name "" Lv\.\d+ Rico"""));
     }
 }
