@@ -120,6 +120,7 @@ namespace GameServer
                         hero.Exp = 0;
                         SendHeroLevel(player, hero);
                     }
+                    SendCollection(player); // the heroes mastered (Quests.cs)
                     return "deck heroes " + string.Join(",", deck.Select(h => h.Id + " level " + h.Level));
                 case Cmd.heroexp:
                 {
@@ -138,10 +139,10 @@ namespace GameServer
                     return "hero " + hero.Id + " level " + hero.Level + ", exp " + hero.Exp;
                 }
                 case Cmd.heroupgrade:
-                    // One reinforcement step for every hero of the current deck.
+                    // One reinforcement level (level x 100 + points, as the game keeps it) for every hero of the current deck.
                     foreach (Hero hero in DeckHeroes(player))
                     {
-                        hero.Reinforcement++;
+                        hero.Reinforcement = (ushort)((hero.Reinforcement / 100 + 1) * 100);
                         Send(new ReinforceHeroAck
                         {
                             tmp1 = player.No, success = true, master_hero_id = hero.Id,
@@ -279,9 +280,6 @@ namespace GameServer
         void SendHeroLevel(Player player, Hero hero)
         {
             Send(new UpdateHeroLevelAndExpAck { tmp1 = player.No, id = hero.Id, level = hero.Level, exp = hero.Exp, result_gold = player.Gold });
-            // A hero at the top HeroLevel is mastered: the collection changes now (its reward can be taken).
-            if (hero.Level >= _server.Accounts.Start.Rows("HeroLevel").Max(r => (int)r["Key"]))
-                SendCollection(player); // Quests.cs
         }
 
         /// <summary>The player's battle record (also part of the state sent at login).</summary>

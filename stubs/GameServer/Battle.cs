@@ -1042,6 +1042,7 @@ namespace GameServer
                 Hero hero = player.Heroes.Find(h => h.Id == id);
                 if (hero == null || data.Row("HeroLevel", hero.Level + 1) == null)
                     continue;
+                int before = hero.Level;
                 lock (player)
                 {
                     hero.Exp += exp;
@@ -1053,6 +1054,8 @@ namespace GameServer
                 }
                 Log("   hero " + hero.Key + " exp +" + exp + " -> level " + hero.Level + ", exp " + hero.Exp);
                 SendHeroLevel(player, hero);
+                if (before < MasterLevel && hero.Level >= MasterLevel)
+                    SendCollection(player); // mastered in a battle (Quests.cs)
             }
         }
 

@@ -85,10 +85,14 @@ namespace GameServer
             return null;
         }
 
+        /// <summary>A hero of this level is mastered (the collection's flag 2); the data's HeroLevel rows go on
+        /// for transcended heroes.</summary>
+        public const int MasterLevel = 30;
+
         /// <summary>The highest level a hero may reach: 30, and 3 more for each transcendence.</summary>
         static int MaxLevel(Hero hero)
         {
-            return 30 + 3 * hero.Transcend;
+            return MasterLevel + 3 * hero.Transcend;
         }
 
         public static HeroInfo HeroInfoOf(Hero hero)
@@ -127,7 +131,7 @@ namespace GameServer
                     var row = CharacterRow(hero.Key);
                     int index = row != null ? (int)row["PlayerIndex"] - 1 : -1;
                     if (index >= 0 && index < collection.collection.Length)
-                        collection.collection[index] = (byte)Math.Max(collection.collection[index], hero.Level >= 30 ? 2 : 1);
+                        collection.collection[index] = (byte)Math.Max(collection.collection[index], hero.Level >= MasterLevel ? 2 : 1);
                 }
             }
             Send(collection);
@@ -243,7 +247,9 @@ namespace GameServer
             }
             Log("   hero " + hero.Id + " level " + from + " -> " + to + ", cost " + cost + ": " + (refusal ?? "done") + ", gold " + player.Gold);
             // The level and exp as the server keeps them, and the gold after (unchanged on a refusal).
-            SendHeroLevel(player, hero); // Admin.cs
+            Send(new UpdateHeroLevelAndExpAck { tmp1 = player.No, id = hero.Id, level = hero.Level, exp = hero.Exp, result_gold = player.Gold });
+            if (refusal == null && from < MasterLevel && to >= MasterLevel)
+                SendCollection(player); // mastered (Quests.cs)
         }
 
         [On(PacketType.Packet_SellHeroReq)]
@@ -297,11 +303,12 @@ namespace GameServer
             if (player == null) return;
             if (player.HeroSlots == 0)
                 player.HeroSlots = Setting("StartHeroSlot", 40);
-            // Each new slot costs fcFormula.ExpandSlotNeedGold(slot - 20) gold; -1 past the last slot.
+            // The price the client's slot panel shows: fcFormula.ExpandSlotNeedGold of the slots held, one more
+            // for each further slot; -1 past the last slot.
             long cost = 0;
-            for (int slot = player.HeroSlots + 1; slot <= player.HeroSlots + req.slot_count; slot++)
+            for (int slot = player.HeroSlots; slot < player.HeroSlots + req.slot_count; slot++)
             {
-                int gold = fcFormula.ExpandSlotNeedGold(slot - 20);
+                int gold = fcFormula.ExpandSlotNeedGold(slot);
                 cost = gold < 0 || cost < 0 ? -1 : cost + gold;
             }
             byte result = (byte)(req.slot_count == 0 || cost < 0 ? 2 : cost > player.Gold ? 1 : 0);
@@ -314,6 +321,9 @@ namespace GameServer
             Send(new ExpandHeroSlotAck { tmp1 = (long)player.No, result = result, result_slot = (byte)Math.Min(255, player.HeroSlots), result_gold = player.Gold });
         }
 
+        /// <summary>The game keeps a hero's reinforcement as level x 100 + points (fcCharacterObject
+        /// p_iUpgradeLevel / p_iUpgradePoint): up to fcE_HERO_UPGRADE.Max levels; a failure adds the OtherType
+        /// UpgradeFailed points of the two grades, and 100 points make the next try succeed.</summary>
         [On(PacketType.Packet_ReinforceHeroReq)]
         void ReinforceHero(ReinforceHeroReq req)
         {
@@ -321,28 +331,39 @@ namespace GameServer
             if (player == null) return;
             Hero master = FindHero(player, req.master_hero_id), slave = FindHero(player, req.slave_hero_id);
             fcE_GRADE_TYPE grade = master != null ? GradeOf(master.Key) : fcE_GRADE_TYPE.Normal;
-            int cost = master != null ? UpgradeGold(grade, master.Reinforcement) : 0;
+            int level = master != null ? master.Reinforcement / 100 : 0, points = master != null ? master.Reinforcement % 100 : 0;
+            int cost = master != null ? UpgradeGold(grade, level) : 0;
             string refusal = master == null ? "no hero " + req.master_hero_id
                 : slave == master ? "the hero itself as material"
-                : MaterialRefusal(player, slave) ?? (master.Reinforcement >= fcFormula.UpgradeCount(grade) ? "reinforced to the most" : null)
+                : MaterialRefusal(player, slave) ?? (level >= (int)fcE_HERO_UPGRADE.Max ? "reinforced to the most" : null)
                 ?? (cost > player.Gold ? "not enough gold (" + cost + ")" : null);
             bool success = false;
             if (refusal == null)
             {
                 // The chance falls with each grade the material stands below the hero.
-                success = Dice.NextDouble() * 100 < fcFormula.UpgradeRate(grade, GradeOf(slave.Key));
+                int failPoints = UpgradeFailedPoints(grade, GradeOf(slave.Key));
+                success = points + failPoints >= 100 || Dice.NextDouble() * 100 < fcFormula.UpgradeRate(grade, GradeOf(slave.Key));
                 player.Gold -= cost;
                 player.Heroes.Remove(slave);
-                if (success)
-                    master.Reinforcement++;
+                master.Reinforcement = (ushort)(success ? (level + 1) * 100 : level * 100 + Math.Min(99, points + failPoints));
             }
-            Log("   reinforce " + req.master_hero_id + " with " + req.slave_hero_id + ": " + (refusal ?? (success ? "success" : "failed")) + ", gold " + player.Gold);
+            Log("   reinforce " + req.master_hero_id + " with " + req.slave_hero_id + ": " + (refusal ?? (success ? "success" : "failed"))
+                + ", +" + (master != null ? master.Reinforcement / 100 : 0) + " " + (master != null ? master.Reinforcement % 100 : 0) + "/100, gold " + player.Gold);
             Send(new ReinforceHeroAck
             {
                 tmp1 = player.No, result = (byte)(refusal == null ? 0 : 1), success = success, master_hero_id = req.master_hero_id,
                 result_reinforcement = master != null ? master.Reinforcement : (ushort)0, slave_hero_id = refusal == null ? req.slave_hero_id : 0,
                 result_money = (uint)player.Gold,
             });
+        }
+
+        /// <summary>The points a failed reinforcement adds: OtherType UpgradeFailed (Param1 points, Param2 the hero's
+        /// grade + 1, Param3 the material's grade + 1).</summary>
+        int UpgradeFailedPoints(fcE_GRADE_TYPE grade, fcE_GRADE_TYPE material)
+        {
+            var row = _server.Accounts.Start.Rows("OtherType").Find(r => (string)r["Type"] == "UpgradeFailed"
+                && (int)r["Param2"] == (int)grade + 1 && (int)r["Param3"] == (int)material + 1);
+            return row != null && grade != material ? (int)row["Param1"] : 0;
         }
 
         /// <summary>fcFormula.UpgradeGold of the GLOBAL service, with OtherData HeroUpgradeGoldRate (Float1).</summary>
@@ -429,7 +450,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The combination rule: two heroes of the same grade give one of up to four heroes of the
+        /// The combination rule: two heroes of the same grade give one of four heroes of the
         /// next grade (of the same grade when the data has none higher), offered by SetCombineHeroReq
         /// and chosen by CombineHeroReq.
         /// </summary>
@@ -439,9 +460,7 @@ namespace GameServer
             Player player = Me;
             if (player == null) return;
             Hero first = FindHero(player, req.hero_no1), second = FindHero(player, req.hero_no2);
-            string refusal = first == null || second == null || first == second ? "two heroes needed"
-                : MaterialRefusal(player, first) ?? MaterialRefusal(player, second)
-                ?? (GradeOf(first.Key) != GradeOf(second.Key) ? "heroes of two grades" : null);
+            string refusal = CombineRefusal(player, first, second);
             ushort[] offer = new ushort[4];
             if (refusal == null)
             {
@@ -456,7 +475,19 @@ namespace GameServer
             });
         }
 
-        /// <summary>Up to four heroes of the grade above the hero's (of its own grade when the data has none higher).</summary>
+        /// <summary>Two heroes of one grade, free to use, each of level 30 and reinforced to the most
+        /// (fcUIM_Hero.CheckCombination).</summary>
+        string CombineRefusal(Player player, Hero first, Hero second)
+        {
+            return first == null || second == null || first == second ? "two heroes needed"
+                : MaterialRefusal(player, first) ?? MaterialRefusal(player, second)
+                ?? (GradeOf(first.Key) != GradeOf(second.Key) ? "heroes of two grades" : null)
+                ?? (first.Level < 30 || second.Level < 30 || first.Reinforcement / 100 < (int)fcE_HERO_UPGRADE.Max
+                    || second.Reinforcement / 100 < (int)fcE_HERO_UPGRADE.Max ? "not level 30 and +" + (int)fcE_HERO_UPGRADE.Max : null);
+        }
+
+        /// <summary>Four heroes of the grade above the hero's (of its own grade when the data has none higher), drawn
+        /// at random, a hero again when there are fewer (the result panel shows four, fcUIM_Hero_Combine_ResultPanel).</summary>
         ushort[] CombineOffer(Hero hero)
         {
             fcE_GRADE_TYPE grade = GradeOf(hero.Key);
@@ -464,9 +495,9 @@ namespace GameServer
             if (keys.Count == 0)
                 keys = HeroKeysOfGrade(grade, 0);
             ushort[] offer = new ushort[4];
-            keys = keys.OrderBy(k => Dice.Next()).Take(4).ToList();
-            for (int i = 0; i < keys.Count; i++)
-                offer[i] = (ushort)keys[i];
+            keys = keys.OrderBy(k => Dice.Next()).ToList();
+            for (int i = 0; i < offer.Length && keys.Count > 0; i++)
+                offer[i] = (ushort)keys[i % keys.Count];
             return offer;
         }
 
@@ -479,9 +510,7 @@ namespace GameServer
             // The hero chosen from SetCombineHeroReq's offer; with none chosen (the combine screen
             // that asks for no offer) the first of a new offer.
             player.CombineOffers.TryGetValue((req.first_hero_no, req.second_hero_no), out ushort[] offer);
-            string refusal = first == null || second == null || first == second ? "two heroes needed"
-                : MaterialRefusal(player, first) ?? MaterialRefusal(player, second)
-                ?? (GradeOf(first.Key) != GradeOf(second.Key) ? "heroes of two grades" : null)
+            string refusal = CombineRefusal(player, first, second)
                 ?? (req.select_hero_Key != 0 && (offer == null || !offer.Contains(req.select_hero_Key)) ? "hero " + req.select_hero_Key + " not offered" : null);
             ushort key = req.select_hero_Key != 0 || refusal != null ? req.select_hero_Key : CombineOffer(first)[0];
             if (refusal == null && key == 0)
