@@ -71,12 +71,13 @@ public sealed class LobbyGame : IDisposable
 
     /// <summary>
     /// Raises the character to level <paramref name="level"/> (at least) with `@level`, one level a
-    /// line, from the level the information bar shows.
+    /// line, from the level the information bar shows (when a screen hides the bar, from the server's
+    /// answer to the first line).
     /// </summary>
     public void Level(int level)
     {
         Match now = Regex.Match(Screen(10), "Level \"Lv\\.(\\d+)");
-        for (int at = int.Parse(now.Groups[1].Value); at < level; )
+        for (int at = now.Success ? int.Parse(now.Groups[1].Value) : 0; at < level; )
             at = int.Parse(Regex.Match(Chat("@level"), @"admin level .* -> level (\d+)").Groups[1].Value);
     }
 
