@@ -58,6 +58,8 @@ namespace GameServer
             lock (player)
                 done = Admin(player, command, req, data);
             Log("   admin " + command + " " + req.value_int8 + " " + req.value_int16 + " " + req.value_int32 + " -> " + done);
+            if (command == Cmd.tutorialclear || command == Cmd.tutorialremove)
+                SendNextTutorial(player); // the next lobby tutorial whose step has come (Tutorial.cs)
         }
 
         /// <summary>Runs one admin command on the player and pushes its updates; returns what it did (for the log).</summary>
@@ -67,8 +69,8 @@ namespace GameServer
             switch (command)
             {
                 case Cmd.level:
-                    // The level asked for (the next one when none), within the data's levels.
-                    player.Level = (short)Math.Clamp(req.value_int16 > 0 ? req.value_int16 : player.Level + 1, 1, maxLevel);
+                    // One level up (the client sends no value), within the data's levels.
+                    player.Level = (short)Math.Min(player.Level + 1, maxLevel);
                     player.Exp = 0;
                     SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
                     SendEnergyStamina(player);
@@ -118,6 +120,7 @@ namespace GameServer
                         hero.Exp = 0;
                         SendHeroLevel(player, hero);
                     }
+                    SendCollection(player); // the heroes mastered (Quests.cs)
                     return "deck heroes " + string.Join(",", deck.Select(h => h.Id + " level " + h.Level));
                 case Cmd.heroexp:
                 {
@@ -136,10 +139,10 @@ namespace GameServer
                     return "hero " + hero.Id + " level " + hero.Level + ", exp " + hero.Exp;
                 }
                 case Cmd.heroupgrade:
-                    // One reinforcement step for every hero of the current deck.
+                    // One reinforcement level (level x 100 + points, as the game keeps it) for every hero of the current deck.
                     foreach (Hero hero in DeckHeroes(player))
                     {
-                        hero.Reinforcement++;
+                        hero.Reinforcement = (ushort)((hero.Reinforcement / 100 + 1) * 100);
                         Send(new ReinforceHeroAck
                         {
                             tmp1 = player.No, success = true, master_hero_id = hero.Id,

@@ -782,6 +782,8 @@ namespace GameServer
             DarkDungeonLeft(battle); // DarkDungeon.cs
             if (!battle.OwnFinish)
                 Send(new FinishBattleAck { result = 0 });
+            if (battle.Won)
+                TutorialMissionWon(battle); // Tutorial.cs
         }
 
         [On(PacketType.Packet_BattleTimeScaleReq)]
@@ -1321,6 +1323,7 @@ namespace GameServer
                 Hero hero = player.Heroes.Find(h => h.Id == id);
                 if (hero == null || data.Row("HeroLevel", hero.Level + 1) == null)
                     continue;
+                int before = hero.Level;
                 lock (player)
                 {
                     hero.Exp += exp;
@@ -1332,6 +1335,8 @@ namespace GameServer
                 }
                 Log("   hero " + hero.Key + " exp +" + exp + " -> level " + hero.Level + ", exp " + hero.Exp);
                 SendHeroLevel(player, hero);
+                if (before < MasterLevel && hero.Level >= MasterLevel)
+                    SendCollection(player); // mastered in a battle (Quests.cs)
             }
         }
 

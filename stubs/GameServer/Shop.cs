@@ -24,7 +24,9 @@ namespace GameServer
         public DateTime ShopBuyDay = DateTime.UtcNow.Date;
         /// <summary>Legend-hero random shop per ShopItem key: its heroes, sold flags, buys and resets.</summary>
         public Dictionary<int, LegendShop> LegendShops = new Dictionary<int, LegendShop>();
+        /// <summary>Dark coins bought on DarkCoinDay (UTC); a new day starts at 0 (DarkCoinBuysToday).</summary>
         public int DarkCoinBuys;
+        public DateTime DarkCoinDay = DateTime.UtcNow.Date;
     }
 
     public class LegendShop
@@ -85,6 +87,8 @@ namespace GameServer
                 ResetShopDay(p);
                 int daily = (int)row["DailyBuyCount"];
                 p.ShopBuyCounts.TryGetValue(req.product_type, out int bought);
+                if (bought < (int)row["FreeBuyCount"])
+                    cash = 0; // the day's free buys (the novice summon)
                 if (daily > 0 && bought >= daily)
                     result = 3; // bought the most a day
                 else if (p.Honor < honor)
@@ -110,12 +114,16 @@ namespace GameServer
             bool byHonor = honor > 0;
             switch (type)
             {
-                case "Hero": case "HeroSummon": case "HeroAttacker": case "HeroDefender": case "HeroSupporter": case "HeroHyrid":
-                    int heroKey = PickHero(param1, type);
+                case "Hero": case "HeroSummon": case "HeroAttacker": case "HeroDefender": case "HeroSupporter": case "HeroHyrid": case "NoviceRandomHero":
+                    // A summon tutorial's summon gives its tutorial's reward hero and completes it (Tutorial.cs).
+                    int tutorial = SummonTutorial(p, type, byHonor);
+                    int heroKey = tutorial != 0 ? PickReward(TutorialReward(tutorial), "Hero") : PickHero(param1, type);
                     SendAdditoryInfo(p, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
-                    var reason = byHonor ? AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_HONOR : AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_CARAT;
+                    var reason = byHonor ? AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_HONOR : cash == 0 ? AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_FREE : AddHeroAck.CreateHeroReason.CREATE_HERO_PURCHASE_CARAT;
                     if (!GiveHeroesWithBonus(p, heroKey, param1, type, reason)) // Notices.cs: a hero event's more heroes
                         GiveHero(p, heroKey, reason);
+                    if (tutorial != 0)
+                        CompleteTutorial(p, (ushort)tutorial, false);
                     break;
                 case "LegendRandomHero":
                     ushort legendKey = BuyLegendHero(p, req.product_type);
@@ -129,14 +137,17 @@ namespace GameServer
                     Send(new ExchangeGoldCaratAck { tmp1 = (long)p.No, result_gold = (uint)p.Gold, result_carat_purchase = p.CaratPurchase, result_carat_reward = p.CaratReward });
                     break;
                 case "Stamina":
-                    lock (p)
-                        p.Stamina += param1;
-                    Send(new ChargeStaminaAck { tmp1 = (long)p.No, stamina = (ushort)p.Stamina, carat_purchase = p.CaratPurchase, carat_reward = p.CaratReward, result_honor = (ushort)p.Honor });
-                    break;
                 case "Energy":
                     lock (p)
-                        p.Energy += param1;
-                    Send(new ChargeEnergyAck { tmp1 = (long)p.No, energy = (ushort)p.Energy, carat_purchase = p.CaratPurchase, carat_reward = p.CaratReward, result_honor = (ushort)p.Honor });
+                    {
+                        if (type == "Stamina") p.Stamina += param1; else p.Energy += param1;
+                    }
+                    // The seconds to the next point (0 at or above the level's most): the client's refill timer starts from them.
+                    _server.Accounts.Refill(p, DateTime.UtcNow, out int nextEnergy, out int nextStamina);
+                    if (type == "Stamina")
+                        Send(new ChargeStaminaAck { tmp1 = (long)p.No, stamina = (ushort)p.Stamina, next_stamina_update_second = (ushort)nextStamina, carat_purchase = p.CaratPurchase, carat_reward = p.CaratReward, result_honor = (ushort)p.Honor });
+                    else
+                        Send(new ChargeEnergyAck { tmp1 = (long)p.No, energy = (ushort)p.Energy, next_energy_update_second = (ushort)nextEnergy, carat_purchase = p.CaratPurchase, carat_reward = p.CaratReward, result_honor = (ushort)p.Honor });
                     break;
                 case "Speed4X":
                     Send(new ExtendSpeed4XAck { tmp1 = (long)p.No, expire_time = (uint)param1, carat_purchase = p.CaratPurchase, carat_reward = p.CaratReward });
@@ -154,7 +165,7 @@ namespace GameServer
                     SendAdditoryInfo(p, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
                     break;
             }
-            if ((int)row["DailyBuyCount"] > 0 || (int)row["Term"] > 0)
+            if ((int)row["DailyBuyCount"] > 0 || (int)row["Term"] > 0 || (int)row["FreeBuyCount"] > 0)
                 TermProductInfo();
         }
 
@@ -451,7 +462,7 @@ namespace GameServer
                 foreach (var bought in p.ShopBuyCounts)
                 {
                     var row = _server.Accounts.Start.Row("ShopItem", bought.Key);
-                    if (row == null || ((int)row["DailyBuyCount"] == 0 && (int)row["Term"] == 0) || ack.term_product_info_count >= ack.term_product_info.Length)
+                    if (row == null || ((int)row["DailyBuyCount"] == 0 && (int)row["Term"] == 0 && (int)row["FreeBuyCount"] == 0) || ack.term_product_info_count >= ack.term_product_info.Length)
                         continue;
                     ack.term_product_info[ack.term_product_info_count++] = new TermProductionInfo { product_no = bought.Key, buy_cnt = (uint)bought.Value, remain_time = Math.Min(toNextDay, (int)row["Term"]) };
                 }
@@ -525,7 +536,7 @@ namespace GameServer
             BuyDarkCoinAck ack = new BuyDarkCoinAck { tmp1 = p.No, material_no = DarkCoinMaterial };
             lock (p)
             {
-                int step = p.DarkCoinBuys + 1;
+                int step = DarkCoinBuysToday(p) + 1;
                 var cost = data.Rows("OtherType").Find(r => (string)r["Type"] == "DarkCoinBuy" && (int)r["Param1"] == step);
                 if (p.DarkCoinBuys >= data.Setting("DarkCoinMaximumNumber"))
                     ack.result = 1;
@@ -540,12 +551,29 @@ namespace GameServer
                 }
                 ack.material_value = p.Materials[DarkCoinMaterial];
                 ack.result_buy_count = p.DarkCoinBuys;
-                ack.remain_time = (long)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
+                ack.remain_time = SecondsToNextDay();
                 ack.result_carat_purchase = p.CaratPurchase;
                 ack.result_carat_reward = p.CaratReward;
             }
             Log("   dark coin buy " + req.step + " for " + req.use_carat + " carats -> result " + ack.result + ", dark coins " + ack.material_value);
             Send(ack);
+        }
+
+        /// <summary>The dark coin buys of today (UTC): a new day starts again at 0.</summary>
+        static int DarkCoinBuysToday(Player p)
+        {
+            if (p.DarkCoinDay != DateTime.UtcNow.Date)
+            {
+                p.DarkCoinDay = DateTime.UtcNow.Date;
+                p.DarkCoinBuys = 0;
+            }
+            return p.DarkCoinBuys;
+        }
+
+        /// <summary>The seconds to the next UTC day (the daily counts' reset).</summary>
+        static long SecondsToNextDay()
+        {
+            return (long)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
         }
     }
 }

@@ -31,7 +31,7 @@ public class ExpeditionTests : IClassFixture<LobbyGame>
     [Fact]
     public void AnExpeditionOfFiveHeroesIsStartedReturnedForCaratsAndRewarded()
     {
-        _game.Chat("@level 5");
+        _game.Level(5);
         _game.Chat("@hero 1006"); // a fifth hero outside the deck (the start hero Rico is in it)
         System.Threading.Thread.Sleep(1100); // fcUIM_Main takes one click a second (real time)
         string log = Click("UI_Main/UIM_SelectMission/Expedition", @"expedition slot 0 reset: map \d+ \(free\)",

@@ -77,7 +77,7 @@ public class RaidTests : IClassFixture<LobbyGame>
         // Without a key the season's boss is the data's WorldBossInfo (the Goblin Chief, 2003).
         _game.Server.Command("raid start");
         _game.Server.WaitFor("raid season \\d+: start, boss 2003");
-        _game.Chat("@level 20");
+        _game.Level(20);
         Open("Btn_NormalRaid", "GetWorldRaidInfoAck");
         string screen = _game.Screen();
         Assert.Contains("        BossName \"Goblin Chief\"\n", screen);
@@ -110,7 +110,7 @@ public class RaidTests : IClassFixture<LobbyGame>
     {
         _game.Server.Command("darkraid start");
         _game.Server.WaitFor("darkraid season \\d+: start, boss 2003");
-        _game.Chat("@level 20");
+        _game.Level(20);
         Open("Btn_DarkRaid", "GetDarkRaidInfoAck");
         string screen = _game.Screen();
         Assert.Contains("        WorldBossName \"Goblin Chief\"\n", screen);
@@ -140,7 +140,7 @@ public class RaidTests : IClassFixture<LobbyGame>
     [Fact]
     public void TheDarkDungeonSellsBuffsForGoldAndItsShopForDarkCoinsOnce()
     {
-        _game.Chat("@level 20");
+        _game.Level(20);
         _game.Chat("@gold 1000");
         _game.Chat("@material 3 50");
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck");
@@ -168,12 +168,12 @@ public class RaidTests : IClassFixture<LobbyGame>
     public void AnotherGuestsDefenceIsFoughtAndTheCoinsItEarnsAreCollected()
     {
         using LobbyGame rival = _game.Another();
-        rival.Chat("@level 20");
+        rival.Level(20);
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck", rival);
         SetDefence(rival);
 
         // The attack team: the start button finds it not full and its message's OK opens the hero screen's attack part.
-        _game.Chat("@level 20");
+        _game.Level(20);
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck");
         _game.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 20");
         Assert.Contains("      Text \"Dark Dungeon Attack Team Not Full\"\n", _game.Screen());
