@@ -664,6 +664,8 @@ namespace GameServer
             Log("   planet " + req.planet + " mission " + mission + " (" + mode + "), " + waves.Count + " sectors, cost " + cost
                 + (stamina ? " stamina -> " + player.Stamina : " energy -> " + player.Energy));
             SendEnergyStamina(player);
+            if (stamina)
+                EarnStaminaGuildPoints(player, cost);
             Send(ack);
         }
 

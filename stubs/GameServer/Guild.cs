@@ -4,7 +4,10 @@
 // master or a staff member accepts (GuildMaxMember members, Int2 more per guild level), run by its
 // master (introduction, notice, tags, join settings, level up with the GuildLevel rows' Exp in guild
 // points, dissolve) and its staff (GuildMaxStaff of them); buffs are the EventBuff rows with a
-// GuildLevel, bought with guild points (GuildPoint) for GuildBuffDuration minutes. Changes are pushed
+// GuildLevel, bought with guild points (GuildPoint) for GuildBuffDuration minutes. Guild points are
+// earned by the members' play (OtherData StaminaGuildPointRate points a stamina spent on a map) and
+// the guild raid (GuildBossDamageGuildPointRate percent of the damage, GuildBossKillGuildPoint for the
+// boss's fall), up to GuildMaxPoint, and pushed to the member (GetGuildPointAck). Changes are pushed
 // to the members logged in (NotifyGuildMemberInfoAck, NotifyGuildScalarAck).
 using System;
 using System.Collections.Generic;
@@ -614,6 +617,31 @@ namespace GameServer
             Send(new LevelUpGuildAck { tmp1 = (long)PlayerNo(), result = result, guild_point = guild != null ? guild.Point : 0 });
             if (result == 0)
                 NotifyScalar(guild, GuildNotify.CHANGE_LEVEL, 0, guild.Level, 0);
+        }
+
+        /// <summary>
+        /// Guild points a member earns: added to the guild's (up to OtherData GuildMaxPoint) and the
+        /// member's own, and pushed to the member (GetGuildPointAck; the battle's result shows them).
+        /// </summary>
+        public void EarnGuildPoints(Player player, int points, string why)
+        {
+            Guild guild = _server.Accounts.Guild(player.GuildNo);
+            if (guild == null || points <= 0)
+                return;
+            lock (guild)
+            {
+                points = Math.Min(points, Math.Max(0, _server.Accounts.Start.Setting("GuildMaxPoint", int.MaxValue) - guild.Point));
+                guild.Point += points;
+                guild.MemberPoints[player.No] = guild.MemberPoints.GetValueOrDefault(player.No) + points;
+            }
+            Log("   guild points: " + guild.Name + " +" + points + " (" + why + ") -> " + guild.Point);
+            _server.ConnectionOf(player.No)?.Send(new GetGuildPointAck { tmp1 = (long)player.No, acquire_guild_point = points });
+        }
+
+        /// <summary>A member's stamina spent on a map earns StaminaGuildPointRate guild points a stamina.</summary>
+        public void EarnStaminaGuildPoints(Player player, int stamina)
+        {
+            EarnGuildPoints(player, stamina * _server.Accounts.Start.Setting("StaminaGuildPointRate"), "stamina " + stamina);
         }
 
         GuildBuffInfo BuffInfo(int key, DateTime until)

@@ -7,7 +7,9 @@
 // guild's raid points, ranked among the guilds of this server (GetGuildRaidRankInfoReq). A member
 // buys the attack buff for the raid (BuyGuildRaidBuffReq: GuildBossRaid_BuyBuffCaratCost carats,
 // at most GuildBossRaid_BuyBuffCount times); each step adds GuildBossRaid_DamageBuffPlusValue
-// percent to the damage of the player's fights (GuildRaidBuffInfoAck).
+// percent to the damage of the player's fights (GuildRaidBuffInfoAck). A fight earns the guild points
+// (Guild.cs EarnGuildPoints): GuildBossDamageGuildPointRate percent of its damage, GuildBossKillGuildPoint
+// more for the blow that fells the boss.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -208,15 +210,20 @@ namespace GameServer
             battle.Ended += b =>
             {
                 int damage = (int)(b.DamageDealt * (100 + DamageBuff(raid)) / 100);
+                bool killed;
                 lock (raid)
                 {
                     raid.Points[guild.No] = raid.Points.GetValueOrDefault(guild.No) + damage;
                     if (!raid.Fighters.ContainsKey(guild.No))
                         raid.Fighters[guild.No] = new HashSet<ulong>();
                     raid.Fighters[guild.No].Add(playerNo);
+                    killed = raid.Hp > 0 && raid.Hp <= damage;
                     raid.Hp = Math.Max(0, raid.Hp - damage);
                     Log("   guild raid: " + guild.Name + " +" + damage + " -> " + raid.Points[guild.No] + " points, boss HP " + raid.Hp + "/" + raid.MaxHp);
                 }
+                StartData data = _server.Accounts.Start;
+                EarnGuildPoints(b.Player, (int)((long)damage * data.Setting("GuildBossDamageGuildPointRate") / 100) + (killed ? data.Setting("GuildBossKillGuildPoint") : 0),
+                    "guild raid damage " + damage + (killed ? ", the boss fell" : ""));
                 Send(new GuildRaidInfoAck { account_no = (long)playerNo, planet_grade = (ushort)raid.Grade, planet_index = (ushort)raid.Index, boss_key = (ushort)raid.BossKey, boss_hp = raid.Hp, boss_max_hp = raid.MaxHp });
                 SendGuildRaidRank(raid);
             };

@@ -70,8 +70,11 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
         Assert.Contains("planet 901 mission 1 (GuildBossRaid)", log);
         _game.Session.Type("wait 60", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
         log = _game.Server.WaitFor("-> Packet_FinishBattleAck", from, 60);
-        string points = Regex.Match(log, @"guild raid: Raiders \+\d+ -> (\d+) points").Groups[1].Value;
+        Match damage = Regex.Match(log, @"guild raid: Raiders \+(\d+) -> (\d+) points");
+        string points = damage.Groups[2].Value;
         Assert.NotEqual("0", points);
+        // The fight earns the guild GuildBossDamageGuildPointRate (10) percent of its damage in guild points.
+        Assert.Contains("guild points: Raiders +" + int.Parse(damage.Groups[1].Value) / 10 + " (guild raid damage", log);
         _game.Screen(300);
 
         _game.Session.Type("send " + Missions + "Stage_GuildBoss OnClick");
@@ -93,5 +96,34 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
         _game.Session.Type("wait 10", "send " + Raid + "Buff/BuyBtn OnClick", "wait 10");
         Assert.Contains("Guild Boss Battle Buy Buff Error4", _game.Screen(10));
         Assert.Single(Regex.Matches(_game.Server.Output.Substring(from), "<- Packet_BuyGuildRaidBuffReq"));
+    }
+
+    [Fact]
+    public void T4_PlayEarnsGuildPointsThatLevelTheGuildUpAndBuyABuff()
+    {
+        // A stage's stamina earns StaminaGuildPointRate (500) guild points a stamina; the result shows them.
+        _game.Session.Type("send " + Raid + "CloseBtn OnClick", "wait 10", "send " + Missions + "Stage_1 OnClick", "wait 30",
+            "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        int from = _game.Server.Output.Length;
+        Assert.Contains("guild points: Raiders +2500 (stamina 5)", _game.Server.WaitFor(@"guild points: .*", from));
+        _game.Server.WaitFor("-> Packet_RewardAck", from, 180);
+        string result = GameSession.WaitFor(() => _game.Screen(30), @"4BTN_CloseButton", 0, 60);
+        Assert.Contains("Guild Point + 2500", result);
+        _game.Session.Type("send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick", "wait 300",
+            "send " + Missions + "HomeButton OnClick", "wait 60", "send UI_Main/UIM_Main/MainBtnGuild OnClick", "wait 60");
+
+        // The master levels the guild up (GuildLevel 2: 2000 points) ...
+        _game.Session.Type("send UI_Main/UIM_Guild/BTN_GuildOption OnClick", "wait 30", "send UI_Main/UIM_Guild/Option/BTN_GuildLevelup OnClick",
+            "wait 10", "send MsgBtnOK OnClick");
+        Assert.Matches(@"-> result 0, level 2, points \d+", _game.Server.WaitFor(@"<- Packet_LevelUpGuildReq\n.*", from));
+        Assert.Contains("Label_GuildLevel \"Guild Level : 2\"", _game.Screen(30));
+        // ... and buys the shop's level-2 buff, then applies it.
+        _game.Session.Type("send MsgBtnOK OnClick", "send UI_Main/UIM_Guild/BTN_GuildShop OnClick", "wait 40");
+        string shop = _game.Screen(10);
+        Assert.Matches(@"00GUILDBUFFLIST\n(?: +.*\n)*? +Label_Desc ""HP \+10%""", shop);
+        _game.Session.Type("send DragGuildShopBuffList/DragUIPanel/00GUILDBUFFLIST OnClick", "wait 10", "send MsgBtnOK OnClick");
+        Assert.Matches(@"buff 4 -> result 0, points \d+", _game.Server.WaitFor(@"buff 4 -> result \d+.*", from));
+        _game.Session.Type("wait 30", "send DragGuildShopBuffList/DragUIPanel/00GUILDBUFFLIST OnClick", "wait 10", "send MsgBtnOK OnClick");
+        Assert.Contains("buff 4 -> applied", _game.Server.WaitFor(@"buff 4 -> applied", from));
     }
 }
