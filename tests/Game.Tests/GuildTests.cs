@@ -167,6 +167,27 @@ public class GuildTests : IClassFixture<GuildGame>
     }
 
     [Fact]
+    public void T5b_AJoinRequestTakenBackLeavesTheMastersList()
+    {
+        LobbyGame master = _game.Master, member = _game.Member;
+        int from = master.Server.Output.Length;
+        member.Session.Type("wait 30", "send UI_Main/UIM_Main/MainBtnGuild OnClick", "wait 30",
+            "send DragSearchGuildList/DragUIPanel/00GUILDINFO/BTN_GuildVisit OnClick", "wait 30",
+            "send UI_Main/UIM_Guild/Info/BTN_JoinRequest OnClick", "wait 5", "send MsgBtnOK OnClick");
+        master.Server.WaitFor(@"guild \d+ -> result 0\n.*RequestToJoinGuildAck", from);
+        Assert.Contains("BTN_Accept", Rows(master.Screen(), "DragGuildRequestList"));
+
+        // The member takes it back (the guild screen's request part, after the visit and the search):
+        // the master's list is pushed again, without it.
+        from = master.Server.Output.Length;
+        member.Session.Type("wait 10", "send UI_Main/UIM_Guild/BTN_Close OnClick", "wait 20", "send UI_Main/UIM_Guild/BTN_Close OnClick", "wait 20",
+            "send UI_Main/UIM_Guild/BTN_RequestCancel OnClick");
+        master.Server.WaitFor(@"<- Packet_CancelRequestToJoinGuildReq\n.*-> result 0(.|\n)*-> Packet_GetRequestsToJoinGuildAck", from);
+        Assert.DoesNotContain("BTN_Accept", Rows(master.Screen(), "DragGuildRequestList"));
+        member.Session.Type("wait 10", "send UI_Main/UIM_Guild/BTN_Close OnClick", "wait 10");
+    }
+
+    [Fact]
     public void T6_TheMasterSetsTheIntroductionNoticeTagsAndJoinLevel()
     {
         LobbyGame master = _game.Master;
@@ -209,7 +230,7 @@ public class GuildTests : IClassFixture<GuildGame>
         master.Session.Type("send MsgBtnOK OnClick");
 
         // The ranking ranks every guild of the server by points.
-        master.Session.Type("send UI_Main/UIM_Guild Event_Click BTN_GuildRanking");
+        master.Session.Type("send UI_Main/UIM_Guild/BTN_GuildRanking OnClick");
         master.Server.WaitFor(@"-> Packet_GetGuildRankingAck", from);
         Assert.Contains("Knights", Rows(master.Screen(30), "DragGuildRankingList"));
     }
