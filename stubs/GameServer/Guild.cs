@@ -320,7 +320,12 @@ namespace GameServer
             if (ack.result != 0)
                 return;
             Send(new GetGuildInfoRequestedToJoinAck { tmp1 = (long)me.No, guild_info = FullInfo(guild) });
-            // The master and staff logged in see the request at once.
+            PushJoinRequests(guild);
+        }
+
+        /// <summary>The master and staff logged in see the guild's join requests at once.</summary>
+        void PushJoinRequests(Guild guild)
+        {
             List<ulong> managers;
             lock (guild)
                 managers = guild.Members.Where(no => guild.Grades[no] > 0).ToList();
@@ -369,6 +374,8 @@ namespace GameServer
             me.RequestedGuildNo = 0;
             Log("   -> result " + result);
             Send(new CancelRequestToJoinGuildAck { tmp1 = (long)me.No, result = result });
+            if (guild != null)
+                PushJoinRequests(guild);
         }
 
         [On(PacketType.Packet_AcceptRequestToJoinGuildReq)]
