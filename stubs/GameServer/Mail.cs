@@ -150,9 +150,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Gives a friend the carats of a carat present (Carat, which the gift box offers to give, or
-        /// PT_CaratPresent) of one's own box: it goes to
-        /// the friend's box as carats. The giver must be of level CaratPresentPlayerLevel or more.
+        /// Gives a friend the carats of a Carat present of one's own box (the one the gift box offers to
+        /// give): it goes to the friend's box as a carat present (PT_CaratPresent), which the gift box
+        /// only opens, so it is not given on again. The giver must be of level CaratPresentPlayerLevel or more.
         /// </summary>
         [On(PacketType.Packet_SendCaratPresentReq)]
         void SendCaratPresent(SendCaratPresentReq req)
@@ -166,7 +166,7 @@ namespace GameServer
             int gate = _server.Accounts.Start.Setting("CaratPresentPlayerLevel");
             lock (p)
             {
-                present = p.Presents.Find(x => x.Id == req.mail_no && (x.Type == fcE_PRESENT_TYPE.Carat || x.Type == fcE_PRESENT_TYPE.PT_CaratPresent));
+                present = p.Presents.Find(x => x.Id == req.mail_no && x.Type == fcE_PRESENT_TYPE.Carat);
                 if (present == null)
                     ack.result = 1; // no such carat present
                 else if (friend == null || !p.Friends.Contains(friend.No))
@@ -178,7 +178,7 @@ namespace GameServer
             }
             Log("   carat present " + req.mail_no + " to " + req.recv_account_no + " (giver level " + p.Level + ", gate " + gate + ") -> result " + ack.result);
             if (ack.result == 0)
-                _server.SendPresent(friend.No, fcE_PRESENT_TYPE.Carat, present.Value, p.Name, "A present from " + p.Name);
+                _server.SendPresent(friend.No, fcE_PRESENT_TYPE.PT_CaratPresent, present.Value, p.Name, "A present from " + p.Name);
             Send(ack);
         }
 

@@ -283,12 +283,15 @@ public class FriendTests : IClassFixture<TwoGuests>
         Assert.Contains("Text \"Carat Present Succeed\"", a.Screen(20));
         a.Session.Type("send MsgBtnOK OnClick", "send UIM_Mail/CloseButton OnClick", "wait 20");
 
-        // B's gift box holds the carats from A.
+        // B's gift box holds the carats from A as a carat present, with the days it is kept and no
+        // give button (it is not given on again).
         from = b.Server.Output.Length;
         b.Session.Type("wait 30", "send MainBtnPost OnClick", "wait 30", "send UIM_Mail/GiftButton OnClick");
         b.Server.WaitFor(@"page 1: [1-9] presents", from);
         string box = b.Screen(30);
         Assert.True(box.Contains("A present from Tutorial") && box.Contains("Count \"50\""), box);
+        Assert.Contains("Delete Gift Message Day ", box);
+        Assert.DoesNotContain("GifttButton", box);
         b.Session.Type("send UIM_Mail/CloseButton OnClick", "wait 20");
     }
 
