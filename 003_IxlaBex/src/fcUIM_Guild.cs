@@ -197,7 +197,6 @@ public class fcUIM_Guild : fcUIScene
 		_chkGuildManagement = _goGuildManagementBtn.GetComponent<UIToggle>();
 		fcUIManager.Instance.SetUILabel(_goGuildManagementBtn, fcGameText.Instance.GetText("UI_Label_Guild_Management"));
 
-		_goGuildOptionBtn = fcUIEventButtonClick.AddCompoent(gameObject, _strGuildBtnOption);
 		_goGuildShopBtn = fcUIEventButtonClick.AddCompoent(gameObject, _strGuildBtnShop);
 		_chkGuildShop = _goGuildShopBtn.GetComponent<UIToggle>();
 		fcUIManager.Instance.SetUILabel(_goGuildShopBtn, fcGameText.Instance.GetText("UI_Label_Guild_Shop"));
@@ -584,7 +583,7 @@ public class fcUIM_Guild : fcUIScene
 		}
 		else if (strObjectName == _strGuildBtnOption)
 		{
-			fcUIManager.Instance.ChangeScene(8, (int)fcE_GUILD_PART.Option);
+			fcUIManager.Instance.ChangeScene(8, (int)fcE_GUILD_PART.Managment);
 		}
 		else if (strObjectName == _strGuildBtnRequestCancel)
 		{

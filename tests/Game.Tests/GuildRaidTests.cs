@@ -99,7 +99,7 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
-    public void T4_PlayEarnsGuildPointsThatLevelTheGuildUpAndBuyABuff()
+    public void T4_PlayEarnsGuildPointsThatBuyABuff()
     {
         // A stage's stamina earns StaminaGuildPointRate (500) guild points a stamina; the result shows them.
         _game.Session.Type("send " + Raid + "CloseBtn OnClick", "wait 10", "send " + Missions + "Stage_1 OnClick", "wait 30",
@@ -112,18 +112,13 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
         _game.Session.Type("send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick", "wait 300",
             "send " + Missions + "HomeButton OnClick", "wait 60", "send UI_Main/UIM_Main/MainBtnGuild OnClick", "wait 60");
 
-        // The master levels the guild up (GuildLevel 2: 2000 points) ...
-        _game.Session.Type("send UI_Main/UIM_Guild/BTN_GuildOption OnClick", "wait 30", "send UI_Main/UIM_Guild/Option/BTN_GuildLevelup OnClick",
-            "wait 10", "send MsgBtnOK OnClick");
-        Assert.Matches(@"-> result 0, level 2, points \d+", _game.Server.WaitFor(@"<- Packet_LevelUpGuildReq\n.*", from));
-        Assert.Contains("Label_GuildLevel \"Guild Level : 2\"", _game.Screen(30));
-        // ... and buys the shop's level-2 buff, then applies it.
-        _game.Session.Type("send MsgBtnOK OnClick", "send UI_Main/UIM_Guild/BTN_GuildShop OnClick", "wait 40");
+        // The master buys a shop buff with the points, then applies it.
+        _game.Session.Type("send UI_Main/UIM_Guild/BTN_GuildShop OnClick", "wait 40");
         string shop = _game.Screen(10);
-        Assert.Matches(@"00GUILDBUFFLIST\n(?: +.*\n)*? +Label_Desc ""HP \+10%""", shop);
+        Assert.Matches(@"00GUILDBUFFLIST\n(?: +.*\n)*? +Label_Desc ""Attack \+10%""", shop);
         _game.Session.Type("send DragGuildShopBuffList/DragUIPanel/00GUILDBUFFLIST OnClick", "wait 10", "send MsgBtnOK OnClick");
-        Assert.Matches(@"buff 4 -> result 0, points \d+", _game.Server.WaitFor(@"buff 4 -> result \d+.*", from));
+        Assert.Matches(@"buff 1 -> result 0, points \d+", _game.Server.WaitFor(@"buff 1 -> result \d+.*", from));
         _game.Session.Type("wait 30", "send DragGuildShopBuffList/DragUIPanel/00GUILDBUFFLIST OnClick", "wait 10", "send MsgBtnOK OnClick");
-        Assert.Contains("buff 4 -> applied", _game.Server.WaitFor(@"buff 4 -> applied", from));
+        Assert.Contains("buff 1 -> applied", _game.Server.WaitFor(@"buff 1 -> applied", from));
     }
 }

@@ -36,8 +36,10 @@ public sealed class ByName : ITestCaseOrderer
 }
 
 // The guild jobs from the lobby's guild button (MainBtnGuild) with two guests on one server: the first
-// makes the guild "Knights", the second finds it, asks to join and is taken in; then the guild is
-// run (introduction, notice, tags, join level), its shop and ranking looked at, and it is dissolved.
+// makes the guild "Knights", the second finds it, asks to join and is taken in, leaves, asks again and
+// takes the request back; then the master sets the introduction and notice, and looks at the shop and
+// the ranking (the option part, with tags, join level, level up and dissolve, is opened by no button of
+// the first commit's guild screen: its BTN_GuildOption opens the management part).
 // Both guests keep the code's placeholder name "Tutorial" (the nickname tutorial is done by
 // @tutorialclearall), so the screens take every member row for the player's own: the expel and
 // promote buttons, which the screens show only on other players' rows, do not show here.
@@ -188,7 +190,7 @@ public class GuildTests : IClassFixture<GuildGame>
     }
 
     [Fact]
-    public void T6_TheMasterSetsTheIntroductionNoticeTagsAndJoinLevel()
+    public void T6_TheMasterSetsTheIntroductionAndNotice()
     {
         LobbyGame master = _game.Master;
         int from = master.Server.Output.Length;
@@ -200,17 +202,7 @@ public class GuildTests : IClassFixture<GuildGame>
             "input UI_Main/UIM_Guild/Info/Label_GuildNotice Raid at nine", "send UI_Main/UIM_Guild/Info/BTN_GuildNoticeModify OnClick");
         master.Server.WaitFor("\"Raid at nine\"", from);
         master.Session.Type("wait 10", "send MsgBtnOK OnClick");
-
-        // The option part: tags and the join level.
-        master.Session.Type("send UI_Main/UIM_Guild/BTN_GuildOption OnClick", "wait 10",
-            "input UI_Main/UIM_Guild/Option/Input1 pvp", "input UI_Main/UIM_Guild/Option/Input2 raid",
-            "send UI_Main/UIM_Guild/Option/BTN_TagModify OnClick");
-        master.Server.WaitFor("tags pvp,raid,,,", from);
-        master.Session.Type("wait 10", "send MsgBtnOK OnClick", "input UI_Main/UIM_Guild/Option/LevelInput 12",
-            "send UI_Main/UIM_Guild/Option/BTN_LevelModify OnClick");
-        master.Server.WaitFor(@"join type \d+, level 12", from);
-        string screen = master.Screen();
-        Assert.Contains("-> Packet_SetGuildInfoAck", master.Server.Output.Substring(from));
+        Assert.Contains("-> Packet_SetGuildNoticeAck", master.Server.Output.Substring(from));
     }
 
     [Fact]
@@ -233,20 +225,6 @@ public class GuildTests : IClassFixture<GuildGame>
         master.Session.Type("send UI_Main/UIM_Guild/BTN_GuildRanking OnClick");
         master.Server.WaitFor(@"-> Packet_GetGuildRankingAck", from);
         Assert.Contains("Knights", Rows(master.Screen(30), "DragGuildRankingList"));
-    }
-
-    [Fact]
-    public void T8_TheMasterAloneDissolvesTheGuild()
-    {
-        LobbyGame master = _game.Master;
-        int from = master.Server.Output.Length;
-        master.Session.Type("send UI_Main/UIM_Guild/BTN_GuildOption OnClick", "wait 10", "send UI_Main/UIM_Guild/Option/BTN_GuildQuit OnClick",
-            "wait 5", "input " + InputUI + "/Input Guild Dissolution Keyword", "send " + InputUI + "/BtnOK OnClick");
-        master.Server.WaitFor(@"<- Packet_DeleteGuildReq\n.*-> result 0", from);
-        string screen = master.Screen(30);
-        Assert.Contains("Guild Dissolution Success", MessageBox(screen));
-        Assert.Contains("  UIM_Main\n", screen);
-        master.Session.Type("send MsgBtnOK OnClick");
     }
 }
 
