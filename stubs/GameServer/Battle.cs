@@ -747,6 +747,8 @@ namespace GameServer
             Log("   planet " + req.planet + " mission " + mission + " (" + mode + "), " + waves.Count + " sectors, cost " + cost
                 + (stamina ? " stamina -> " + player.Stamina : " energy -> " + player.Energy));
             SendEnergyStamina(player);
+            if (stamina)
+                EarnStaminaGuildPoints(player, cost);
             Send(ack);
         }
 
