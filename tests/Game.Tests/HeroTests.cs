@@ -19,6 +19,12 @@ public class HeroTests : IClassFixture<LobbyGame>
     /// <summary>Opens the hero screen afresh (closing it first when open) and returns its screen.</summary>
     public static string OpenHeroScreen(LobbyGame game)
     {
+        // What an earlier job left open (its result box, a message) is closed first.
+        string screen = game.Screen(10);
+        if (screen.Contains("\n    TutorialBox\n"))
+            game.Session.Type("send TutorialBtnOK OnClick", "wait 10");
+        if (screen.Contains("\n    MessageBox\n"))
+            game.Session.Type("send MsgBtnOK OnClick", "wait 10");
         game.Session.Type("send " + HeroScreen + "/HeroMainCloseButton OnClick", "wait 30",
             "send UI_Main/UIM_Main/MainBtnHero OnClick");
         return game.Screen(60);
@@ -74,12 +80,13 @@ public class HeroTests : IClassFixture<LobbyGame>
         return _game.Server.WaitFor(serverPattern, from);
     }
 
-    /// <summary>The hero screen's result box (the tutorial box's Text_Right) after its show, closed; returns the screen with it.</summary>
+    /// <summary>The hero screen's result box (the tutorial box's Text_Right) after its show, closed, and the job's panel left
+    /// (the manage button goes back to the list); returns the screen with the result.</summary>
     string Result()
     {
         string screen = _game.Screen(150);
         Assert.True(Regex.IsMatch(screen, @"Text_Right ""[^""]"), "no result in:\n" + screen);
-        _game.Session.Type("send TutorialBtnOK OnClick");
+        _game.Session.Type("send TutorialBtnOK OnClick", "wait 10", "send " + HeroScreen + "/Btn_Manage OnClick");
         return screen;
     }
 
@@ -140,7 +147,6 @@ public class HeroTests : IClassFixture<LobbyGame>
         Assert.True(done.Success, log);
         // The next price is that of the hero's reinforcement level (level x 100 + points, as the game keeps it).
         Assert.Contains(done.Groups[1].Value.StartsWith("success") ? "Description \"Hero Upgrade Desc New 3,680\"" : "Description \"Hero Upgrade Desc New 2,300\"", Result());
-        _game.Session.Type("send " + HeroScreen + "/Btn_Manage OnClick");
         _game.Session.Type("send " + Card(_game.Screen(30), "Kael") + " OnClick");
         Assert.Contains(done.Groups[1].Value.StartsWith("success") ? "Name \"Lv.1 Kael +1\"" : "Status_UpgradeSuccessPoint \"Upgrade Point : 10/100\"", _game.Screen(10));
     }
@@ -208,6 +214,7 @@ public class HeroTests : IClassFixture<LobbyGame>
         Assert.True(offer.Success, log);
         log = Click(@"   combine \d+ \+ \d+: .*", "wait 150", "send HeroFusionItem_1/ReceiveBtn OnClick");
         Assert.Matches(@"combine \d+ \+ \d+: made " + offer.Groups[1].Value, log);
+        _game.Session.Type("wait 150", "send " + HeroScreen + "/Btn_Manage OnClick");
     }
 
     [Fact]
@@ -224,6 +231,7 @@ public class HeroTests : IClassFixture<LobbyGame>
         _game.Session.Type("wait 150", "send " + HeroScreen + "/HeroAwakening/List1 OnClick", "wait 10");
         log = Click(@"   awaken \d+ step 1 skill \d+: .*", "send ConfirmMessageBoxUI/okButton OnClick");
         Assert.Matches(@"skill " + offer.Groups[1].Value + ": done", log);
+        _game.Session.Type("wait 150", "send " + HeroScreen + "/Btn_Manage OnClick");
     }
 
     [Fact]
@@ -247,6 +255,7 @@ public class HeroTests : IClassFixture<LobbyGame>
         string log = Click(@"   promote \d+: .*", "send MsgBtnOK OnClick");
 
         Assert.Matches(@"promote \d+: now 1008", log); // the Character row's PromotionKey: Mina the Saint
+        Result();
     }
 
     [Fact]
