@@ -636,7 +636,12 @@ namespace GameServer
                 hero.Key = (short)next;
             }
             Log("   promote " + req.hero_no + ": " + (refusal ?? "now " + next));
-            Send(new PromotionHeroAck { account_no = player.No, result = (byte)(refusal == null ? 0 : 1), hero_no = req.hero_no, result_material_value = player.Materials[material] });
+            // The client puts new_hero_data in place of the hero (the same uid, the new key).
+            Send(new PromotionHeroAck
+            {
+                account_no = player.No, result = (byte)(refusal == null ? 0 : 1), hero_no = req.hero_no, reuslt_material_no = material,
+                result_material_value = player.Materials[material], new_hero_data = hero != null ? HeroInfoOf(hero) : null,
+            });
         }
 
         [On(PacketType.Packet_RandomPromotionHeroReq)]

@@ -97,6 +97,8 @@ namespace GameServer
             foreach (FieldInfo field in Layout(owner.GetType()))
             {
                 object value = field.GetValue(owner);
+                if (value == null && typeof(SerializedObject).IsAssignableFrom(field.FieldType))
+                    value = Activator.CreateInstance(field.FieldType); // a record left null goes as an empty one
                 if (value is SerializedObject record)
                     WriteFields(record, writer, ref stream);
                 else if (value is SerializedObject[] records)

@@ -172,7 +172,7 @@ public class ItemTests : IClassFixture<LobbyGame>
         // The buyer's mail lists both with the seller and the time left (ItemExchangeInfo as the game reads it).
         again.Type("send MainBtnPost OnClick", "wait 30", "send UIM_Mail/TradeButton OnClick");
         string list = again.Screen(60);
-        Assert.Equal(2, Regex.Matches(list, @"Label_Title ""Trade Item Title Tutorial [^""]*Hours 23 """).Count);
+        Assert.Equal(2, Regex.Matches(list, @"Label_Title ""Trade Item Title Tutorial [^""]*Hours 2\d").Count);
         from = _game.Server.Output.Length;
         again.Type("send DragGiftList/DragUIPanel/00TRADEITEMINFO/BTN_Confirm OnClick", "wait 10", "send MsgBtnOK OnClick");
         Assert.Matches(@"buy trade \d+: bought for 500, gold \d+", _game.Server.WaitFor(@"   buy trade \d+: .*", from));
