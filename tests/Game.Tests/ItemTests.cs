@@ -177,7 +177,9 @@ public class ItemTests : IClassFixture<LobbyGame>
         again.Type("send DragGiftList/DragUIPanel/00TRADEITEMINFO/BTN_Confirm OnClick", "wait 10", "send MsgBtnOK OnClick");
         Assert.Matches(@"buy trade \d+: bought for 500, gold \d+", _game.Server.WaitFor(@"   buy trade \d+: .*", from));
         from = _game.Server.Output.Length;
-        again.Type("wait 30", "send DragGiftList/DragUIPanel/00TRADEITEMINFO/BTN_Close OnClick", "wait 10", "send MsgBtnOK OnClick");
+        // The other one (its card keeps its name) is refused: the item goes back to the seller.
+        string other = Regex.Match(again.Screen(30), @"^      (\d\dTRADEITEMINFO)$", RegexOptions.Multiline).Groups[1].Value;
+        again.Type("send DragGiftList/DragUIPanel/" + other + "/BTN_Close OnClick", "wait 10", "send MsgBtnOK OnClick");
         Assert.Contains("item back to Tutorial", _game.Server.WaitFor(@"   refuse trade \d+: .*", from));
 
         // The seller: the price less OtherData TradeItemCommission 10 %.
