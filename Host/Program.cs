@@ -53,6 +53,9 @@ public static class Program
         EngineLoop.RegisterPrefab("UI_Main", "UIM_Collection", typeof(fcUIM_Collection));
         EngineLoop.RegisterPrefab("UI_Main", "UIM_History", typeof(fcUIM_History));
         // The main scene's screens fcUIManager makes from prefabs of their own (slots 8-10).
+        // The guild screen's tabs BTN_GuildRanking and BTN_GuildSearch, and its ranking panel's own buttons of the same names.
+        foreach (string name in new[] { "BTN_GuildRanking", "BTN_GuildSearch", "GuildRanking/BTN_GuildRanking", "GuildRanking/BTN_GuildSearch" })
+            EngineLoop.RegisterPrefab("UIM_Guild", name, null);
         EngineLoop.RegisterPrefab("UIM_Guild", null, typeof(fcUIM_Guild));
         EngineLoop.RegisterPrefab("Panel_InviteFriendPanel_FaceBook2", null, typeof(fcUIM_Friend_Invite_Facebook));
         EngineLoop.RegisterPrefab("UIHH_Hero_New", null, typeof(fcUIM_Hero));

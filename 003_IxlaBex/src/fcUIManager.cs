@@ -878,12 +878,12 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	/// <summary>
 	/// Includes obj itself and returns the first depth-first match.
 	/// </summary>
-	public GameObject FindChild(GameObject obj, string strName, GameObject goFrom = null)
+	public GameObject FindChild(GameObject obj, string strName, bool bNested = false)
 	{
 		if (null == obj)
 			return null;
 
-		if (obj.name == strName && !IsOthersButton(obj, goFrom))
+		if (obj.name == strName)
 			return obj;
 			
 		foreach (Transform child in obj.transform)
@@ -891,43 +891,15 @@ public class fcUIManager : fcSingleton<fcUIManager>
 			if (null == child)
 				continue;
 
-			GameObject thisObj = FindChild(child.gameObject, strName, goFrom ?? obj);
+			GameObject thisObj = FindChild(child.gameObject, strName, true);
 			if (thisObj != null)
 				return thisObj;
 		}
 
 		// Not among the children: the engine's own lookup answers (an object of the unwritten scene).
-		Transform found = goFrom != null ? null : obj.transform.Find(strName);
-		if (found != null && !_dicMadeFor.ContainsKey(found.gameObject))
-			_dicMadeFor[found.gameObject] = obj;
+		Transform found = bNested ? null : obj.transform.Find(strName);
 		return found == null ? null : found.gameObject;
 	}
-
-	/// <summary>
-	/// An unwritten scene object the engine made for another object's lookup, which that object had
-	/// already made its button when a lookup from above (goFrom) first met it: that lookup does not
-	/// take it but gets its own (fcUIM_Guild's tabs BTN_GuildRanking and BTN_GuildSearch are not
-	/// fcUIM_Guild_Ranking's buttons of the same names). An object met before it was a button is
-	/// shared with the looker, as before.
-	/// </summary>
-	bool IsOthersButton(GameObject obj, GameObject goFrom)
-	{
-		GameObject goOwner;
-		if (goFrom == null || !_dicMadeFor.TryGetValue(obj, out goOwner) || goOwner == goFrom)
-			return false;
-		HashSet<GameObject> setShared;
-		if (!_dicSharedWith.TryGetValue(obj, out setShared))
-			_dicSharedWith[obj] = setShared = new HashSet<GameObject>();
-		if (setShared.Contains(goFrom))
-			return false;
-		if (obj.GetComponents<fcUIEventButtonClick>().Length > 0)
-			return true;
-		setShared.Add(goFrom);
-		return false;
-	}
-
-	readonly Dictionary<GameObject, GameObject> _dicMadeFor = new Dictionary<GameObject, GameObject>();
-	readonly Dictionary<GameObject, HashSet<GameObject>> _dicSharedWith = new Dictionary<GameObject, HashSet<GameObject>>();
 
 	/// <summary>
 	/// Looks only at direct children. A deeper object with the same name is never returned.
