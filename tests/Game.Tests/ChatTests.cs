@@ -116,8 +116,8 @@ public class ChatTests : IClassFixture<LobbyGame>
         _game.Server.Command("event 3 60");
         string no = Regex.Match(_game.Server.WaitFor(@"GameServer event \d+: Hero One More", from), @"event (\d+):").Groups[1].Value;
         _game.Session.Type("wait 30", "send MainBtnShop OnClick", "wait 20", "send UIM_Shop/Check_Hero OnClick", "wait 20",
-            "send DragShopItemList/DragUIPanel/03SHOPDRAGITEM OnClick", "wait 10", "send MsgBtnOK OnClick");
-        // ShopItem 31 Legend Summon (Reward group 302: a Legend hero, Seraph): the game asks for the notice.
+            "send DragShopItemList/DragUIPanel/04SHOPDRAGITEM OnClick", "wait 10", "send MsgBtnOK OnClick");
+        // ShopItem 31 Legend Summon (Reward group 304: a Legend hero, Seraph): the game asks for the notice.
         string log = _game.Server.WaitFor(@"worldnotify 0 1006 " + name + @" -> \d+ players", from);
         Assert.Contains("heroes 1006 1006 (1 more: a hero event)", log);
         Assert.Contains("<- Packet_NotifyHeroReq", log);

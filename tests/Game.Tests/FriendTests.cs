@@ -198,7 +198,7 @@ public class FriendTests : IClassFixture<TwoGuests>
         a.Server.WaitFor(@"\d+ heroes of " + TwoGuests.BName, from);
         // The hero screen lists B's heroes; the visit's hero panel closes back to the visit, whose BackMain to the lobby.
         string heroes = a.Screen(60);
-        Assert.Matches(@"DragHeroListNew\n(?: {4,}.*\n)*? +Name "" Lv\.7 \w+""", heroes);
+        Assert.Matches(@"DragHeroList\n(?: {4,}.*\n)*? +Level "" Lv\.7""", heroes);
         a.Session.Type("send VistHeroPanel/CloseButton OnClick", "wait 30", "send UIM_Visit/BackMain OnClick", "wait 30");
         Assert.Contains("UIM_Main", a.Screen(10));
     }
