@@ -104,7 +104,7 @@ public class HeroTests : IClassFixture<LobbyGame>
         Assert.Matches(@"Class sprite=UI_Deck_Class_FighterIcon\n        Grade sprite=UI_StarNormal\n(?:        .*\n)*?        Desc ""Hero State In Party""", screen);
 
         // The second deck opens at PlayerLevel MultiDeck (level 10): ChangeHeroDeckReq, and back.
-        _game.Chat("@level 10");
+        _game.Level(10);
         log = Click(@"   deck -> 1", "send " + HeroScreen + "/DeckPanel/NextDeck OnClick");
         Assert.Contains("PartyName \"Party 2\"", _game.Screen());
         Click(@"   deck -> 0", "send " + HeroScreen + "/DeckPanel/PrevDeck OnClick");
