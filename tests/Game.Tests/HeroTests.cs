@@ -90,6 +90,21 @@ public class HeroTests : IClassFixture<LobbyGame>
         return screen;
     }
 
+    /// <summary>A new Mina of level 30 and +5 outside the decks: raised in the deck's second slot with the deck's
+    /// admin commands, then taken out.</summary>
+    void MasteredMinaOutsideTheDecks()
+    {
+        _game.Chat("@hero 1002");
+        string screen = OpenHeroScreen(_game);
+        Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", outOfDeck: true, level: 1) + " OnClick", "wait 10",
+            "send " + HeroScreen + "/Btn_Party OnClick", "wait 10", "send " + HeroScreen + "/DeckPanel/DeckInfo2 OnClick");
+        _game.Chat("@herolevel 30");
+        for (int n = 0; n < 5; n++)
+            _game.Chat("@heroupgrade");
+        screen = OpenHeroScreen(_game);
+        Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", level: 30) + " OnClick", "wait 10", "send " + HeroScreen + "/Btn_RemoveParty OnClick");
+    }
+
     [Fact]
     public void AHeroPutInTheDeckIsShownInItsSlotAndTheDeckSwitches()
     {
@@ -188,20 +203,8 @@ public class HeroTests : IClassFixture<LobbyGame>
     [Fact]
     public void TwoHeroesOfLevel30ReinforcedToTheMostAreCombined()
     {
-        _game.Chat("@hero 1002");
-        _game.Chat("@hero 1002");
-        // Each Mina in turn in the deck's second slot, raised to level 30 and +5 with the deck's admin commands.
-        for (int i = 0; i < 2; i++)
-        {
-            string screen = OpenHeroScreen(_game);
-            Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", outOfDeck: true, level: 1) + " OnClick", "wait 10",
-                "send " + HeroScreen + "/Btn_Party OnClick", "wait 10", "send " + HeroScreen + "/DeckPanel/DeckInfo2 OnClick");
-            _game.Chat("@herolevel 30");
-            for (int n = 0; n < 5; n++)
-                _game.Chat("@heroupgrade");
-            screen = OpenHeroScreen(_game);
-            Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", level: 30) + " OnClick", "wait 10", "send " + HeroScreen + "/Btn_RemoveParty OnClick");
-        }
+        MasteredMinaOutsideTheDecks();
+        MasteredMinaOutsideTheDecks();
         string list = _game.Screen();
         string second = Card(list, "Mina", 1, true, 30);
         Manage(Card(list, "Mina", 0, true, 30), "Hero Combine");
@@ -237,17 +240,8 @@ public class HeroTests : IClassFixture<LobbyGame>
     [Fact]
     public void ARareHeroIsPromotedToItsPromotionKey()
     {
-        // A Mina of level 30 and +5 outside the decks (OtherData HeroPromotionNeedLevel, the panel's +5): raised in the
-        // deck's second slot, then taken out.
-        _game.Chat("@hero 1002");
-        string screen = OpenHeroScreen(_game);
-        Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", outOfDeck: true, level: 1) + " OnClick", "wait 10",
-            "send " + HeroScreen + "/Btn_Party OnClick", "wait 10", "send " + HeroScreen + "/DeckPanel/DeckInfo2 OnClick");
-        _game.Chat("@herolevel 30");
-        for (int n = 0; n < 5; n++)
-            _game.Chat("@heroupgrade");
-        screen = OpenHeroScreen(_game);
-        Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", level: 30) + " OnClick", "wait 10", "send " + HeroScreen + "/Btn_RemoveParty OnClick");
+        // OtherData HeroPromotionNeedLevel and the panel's +5.
+        MasteredMinaOutsideTheDecks();
         _game.Chat("@material 4 1"); // the Promotion row of a Rare hero: one Material5
         Manage(Card(_game.Screen(), "Mina", outOfDeck: true, level: 30), "Hero Advancement");
         _game.Session.Type("send " + HeroScreen + "/HeroAdvancementPanel/MaterialList/AdvancementList1 OnClick", "wait 10",
