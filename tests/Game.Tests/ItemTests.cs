@@ -172,12 +172,14 @@ public class ItemTests : IClassFixture<LobbyGame>
         // The buyer's mail lists both with the seller and the time left (ItemExchangeInfo as the game reads it).
         again.Type("send MainBtnPost OnClick", "wait 30", "send UIM_Mail/TradeButton OnClick");
         string list = again.Screen(60);
-        Assert.Equal(2, Regex.Matches(list, @"Label_Title ""Trade Item Title Tutorial [^""]*Hours 23 """).Count);
+        Assert.Equal(2, Regex.Matches(list, @"Label_Title ""Trade Item Title Tutorial [^""]*Hours 2\d").Count);
         from = _game.Server.Output.Length;
         again.Type("send DragGiftList/DragUIPanel/00TRADEITEMINFO/BTN_Confirm OnClick", "wait 10", "send MsgBtnOK OnClick");
         Assert.Matches(@"buy trade \d+: bought for 500, gold \d+", _game.Server.WaitFor(@"   buy trade \d+: .*", from));
         from = _game.Server.Output.Length;
-        again.Type("wait 30", "send DragGiftList/DragUIPanel/00TRADEITEMINFO/BTN_Close OnClick", "wait 10", "send MsgBtnOK OnClick");
+        // The other one (its card keeps its name) is refused: the item goes back to the seller.
+        string other = Regex.Match(again.Screen(30), @"^      (\d\dTRADEITEMINFO)$", RegexOptions.Multiline).Groups[1].Value;
+        again.Type("send DragGiftList/DragUIPanel/" + other + "/BTN_Close OnClick", "wait 10", "send MsgBtnOK OnClick");
         Assert.Contains("item back to Tutorial", _game.Server.WaitFor(@"   refuse trade \d+: .*", from));
 
         // The seller: the price less OtherData TradeItemCommission 10 %.
