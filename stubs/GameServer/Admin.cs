@@ -58,8 +58,8 @@ namespace GameServer
             lock (player)
                 done = Admin(player, command, req, data);
             Log("   admin " + command + " " + req.value_int8 + " " + req.value_int16 + " " + req.value_int32 + " -> " + done);
-            if (command == Cmd.tutorialclear || command == Cmd.tutorialremove)
-                SendNextTutorial(player); // the next lobby tutorial whose step has come (Tutorial.cs)
+            if (command == Cmd.tutorialclear || command == Cmd.tutorialremove || command == Cmd.level || command == Cmd.exp)
+                SendNextTutorial(player); // the next lobby tutorial whose step (or Level) has come (Tutorial.cs)
         }
 
         /// <summary>Runs one admin command on the player and pushes its updates; returns what it did (for the log).</summary>

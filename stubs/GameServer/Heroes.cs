@@ -333,7 +333,10 @@ namespace GameServer
             Hero master = FindHero(player, req.master_hero_id), slave = FindHero(player, req.slave_hero_id);
             fcE_GRADE_TYPE grade = master != null ? GradeOf(master.Key) : fcE_GRADE_TYPE.Normal;
             int level = master != null ? master.Reinforcement / 100 : 0, points = master != null ? master.Reinforcement % 100 : 0;
-            int cost = master != null ? UpgradeGold(grade, level) : 0;
+            // During the combine tutorial (12) the client skips the gold check and goes on only after a
+            // success: that reinforcement is free, succeeds, and completes the tutorial (Tutorial.cs).
+            bool tutorial = RunningTutorial(player) == 12;
+            int cost = master != null && !tutorial ? UpgradeGold(grade, level) : 0;
             string refusal = master == null ? "no hero " + req.master_hero_id
                 : slave == master ? "the hero itself as material"
                 : MaterialRefusal(player, slave) ?? (level >= (int)fcE_HERO_UPGRADE.Max ? "reinforced to the most" : null)
@@ -343,7 +346,7 @@ namespace GameServer
             {
                 // The chance falls with each grade the material stands below the hero.
                 int failPoints = UpgradeFailedPoints(grade, GradeOf(slave.Key));
-                success = points + failPoints >= 100 || Dice.NextDouble() * 100 < fcFormula.UpgradeRate(grade, GradeOf(slave.Key));
+                success = tutorial || points + failPoints >= 100 || Dice.NextDouble() * 100 < fcFormula.UpgradeRate(grade, GradeOf(slave.Key));
                 player.Gold -= cost;
                 player.Heroes.Remove(slave);
                 master.Reinforcement = (ushort)(success ? (level + 1) * 100 : level * 100 + Math.Min(99, points + failPoints));
@@ -356,6 +359,8 @@ namespace GameServer
                 result_reinforcement = master != null ? master.Reinforcement : (ushort)0, slave_hero_id = refusal == null ? req.slave_hero_id : 0,
                 result_money = (uint)player.Gold,
             });
+            if (tutorial && success)
+                CompleteTutorial(player, 12, true); // Tutorial.cs
         }
 
         /// <summary>The points a failed reinforcement adds: OtherType UpgradeFailed (Param1 points, Param2 the hero's

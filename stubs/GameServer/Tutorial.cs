@@ -5,7 +5,9 @@
 // A tutorial done (CompleteTutorialReq) pays its row's RewardGroupKey1 (the prologue's gold and honor);
 // the summon tutorials (3 honor, 4 carats, 33 the free summon) are done when their summon is bought
 // while they run, and that summon gives their RewardGroupKey1 hero (the one the deck tutorial, 5, puts
-// in the deck).
+// in the deck). A "received" tutorial (11, 23, which the client does not run) comes as its
+// StartRewardGroupKey1 (the hero the next one trains), paid and done when its turn comes; the combine
+// tutorial (12) is done by its reinforcement (Heroes.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,21 +29,32 @@ namespace GameServer
         /// <summary>Starts the player's next lobby tutorial, if one's step has come (after the prologue, tutorial 2).</summary>
         void SendNextTutorial(Player player)
         {
-            int next = 0;
+            int next = 0, received = 0;
             lock (player)
             {
                 if (!player.CompletedTutorials.Contains(2))
                     return;
                 var row = _server.Accounts.Start.Rows("Tutorial")
                     .OrderBy(r => (int)r["SequenceNum"]).ThenBy(r => (int)r["Key"])
-                    .FirstOrDefault(r => ServerStartedTutorials.Contains((int)r["TutorialIndex"]) && !player.CompletedTutorials.Contains((ushort)(int)r["TutorialIndex"]));
+                    .FirstOrDefault(r => (ServerStartedTutorials.Contains((int)r["TutorialIndex"]) || (int)r["StartRewardGroupKey1"] != 0)
+                        && !player.CompletedTutorials.Contains((ushort)(int)r["TutorialIndex"]));
                 if (row == null || (int)row["Level"] > player.Level)
                     return;
+                next = (int)row["TutorialIndex"];
+                if (!ServerStartedTutorials.Contains(next))
+                    received = (int)row["StartRewardGroupKey1"];
                 // The second stage (6, "Well done ... The next stage awaits.") comes once the first mission is cleared.
                 if ((int)row["TutorialIndex"] == 6 && player.ClearPlanetKey == 0 && player.ClearStage == 0)
                     return;
-                next = (int)row["TutorialIndex"];
                 player.StartedTutorial = next;
+            }
+            if (received != 0)
+            {
+                // A "received" tutorial (11, 23: the hero the next one trains) the client does not run: its
+                // StartRewardGroupKey1 paid, done, and the next one started.
+                PayRewardGroup(player, received, AddHeroAck.CreateHeroReason.CREATE_HERO_REWARD_TUTORIAL);
+                CompleteTutorial(player, (ushort)next, false);
+                return;
             }
             Log("   next tutorial " + next);
             Send(new StartTutorialAck { account_no = player.No, tutorial_key = (short)next });
@@ -117,6 +130,13 @@ namespace GameServer
                 gift = player.StartedTutorial == 8 && !player.CompletedTutorials.Contains(8);
             if (gift && itemKey == PickReward(TutorialReward(7), "Item"))
                 CompleteTutorial(player, 8, true);
+        }
+
+        /// <summary>The lobby tutorial the server started and that is not done yet (0: none).</summary>
+        int RunningTutorial(Player player)
+        {
+            lock (player)
+                return player.CompletedTutorials.Contains((ushort)player.StartedTutorial) ? 0 : player.StartedTutorial;
         }
 
         /// <summary>The Tutorial row's RewardGroupKey1 (0: none).</summary>
