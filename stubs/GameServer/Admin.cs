@@ -58,7 +58,7 @@ namespace GameServer
             lock (player)
                 done = Admin(player, command, req, data);
             Log("   admin " + command + " " + req.value_int8 + " " + req.value_int16 + " " + req.value_int32 + " -> " + done);
-            if (command == Cmd.tutorialclear || command == Cmd.tutorialremove || command == Cmd.level || command == Cmd.exp)
+            if (command == Cmd.tutorialclear || command == Cmd.tutorialremove || command == Cmd.level || command == Cmd.exp || command == Cmd.herolevel)
                 SendNextTutorial(player); // the next lobby tutorial whose step (or Level) has come (Tutorial.cs)
         }
 

@@ -234,7 +234,10 @@ namespace GameServer
             // Per level: OtherData HeroLevelUp_GoldCost times the grade's HeroLevelUp_HeroGradeConstant_<Grade>,
             // for each level from the next to the wanted one.
             int unit = Setting("HeroLevelUp_GoldCost") * Setting("HeroLevelUp_HeroGradeConstant_" + grade);
-            long cost = (long)(to * (to + 1) - from * (from + 1)) / 2 * unit;
+            // During the level-up tutorial (24) the client skips the gold check: that level-up is free and
+            // completes the tutorial (Tutorial.cs).
+            bool tutorial = RunningTutorial(player) == 24;
+            long cost = tutorial ? 0 : (long)(to * (to + 1) - from * (from + 1)) / 2 * unit;
             int limit = Setting("HeroLevelUp_LimitHeroGrade", (int)fcE_GRADE_TYPE.Count);
             string refusal = to <= from || to > MaxLevel(hero) ? "level " + to + " out of " + (from + 1) + ".." + MaxLevel(hero)
                 : (int)grade > limit ? "grade " + grade + " above " + (fcE_GRADE_TYPE)limit
@@ -251,6 +254,8 @@ namespace GameServer
             Send(new UpdateHeroLevelAndExpAck { tmp1 = player.No, id = hero.Id, level = hero.Level, exp = hero.Exp, result_gold = player.Gold });
             if (refusal == null && from < MasterLevel && to >= MasterLevel)
                 SendCollection(player); // mastered (Quests.cs)
+            if (refusal == null && tutorial)
+                CompleteTutorial(player, 24, true);
         }
 
         [On(PacketType.Packet_SellHeroReq)]

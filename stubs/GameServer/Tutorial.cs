@@ -7,7 +7,7 @@
 // while they run, and that summon gives their RewardGroupKey1 hero (the one the deck tutorial, 5, puts
 // in the deck). A "received" tutorial (11, 23, which the client does not run) comes as its
 // StartRewardGroupKey1 (the hero the next one trains), paid and done when its turn comes; the combine
-// tutorial (12) is done by its reinforcement (Heroes.cs).
+// tutorial (12) is done by its reinforcement, the level-up one (24) by its level-up (Heroes.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +45,12 @@ namespace GameServer
                     received = (int)row["StartRewardGroupKey1"];
                 // The second stage (6, "Well done ... The next stage awaits.") comes once the first mission is cleared.
                 if ((int)row["TutorialIndex"] == 6 && player.ClearPlanetKey == 0 && player.ClearStage == 0)
+                    return;
+                // The first stage all clear (22) comes once the first planet's missions are all cleared.
+                if ((int)row["TutorialIndex"] == 22 && player.ClearPlanetKey == 0)
+                    return;
+                // The level-up ones (23, 24) once a hero is mastered: the hero menu offers the level-up only then.
+                if (((int)row["TutorialIndex"] == 23 || (int)row["TutorialIndex"] == 24) && !player.Heroes.Exists(h => h.Level >= MasterLevel))
                     return;
                 player.StartedTutorial = next;
             }
