@@ -52,6 +52,9 @@ namespace GameServer
                 // The level-up ones (23, 24) once a hero is mastered: the hero menu offers the level-up only then.
                 if (((int)row["TutorialIndex"] == 23 || (int)row["TutorialIndex"] == 24) && !player.Heroes.Exists(h => h.Level >= MasterLevel))
                     return;
+                // The first wanted boss (26) once one has come (a won mission, Battle.cs MakeWanted).
+                if ((int)row["TutorialIndex"] == 26 && player.WantedBoss == 0)
+                    return;
                 player.StartedTutorial = next;
             }
             if (received != 0)

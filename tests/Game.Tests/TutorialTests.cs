@@ -246,4 +246,41 @@ public class SummonTutorialTests : IClassFixture<LobbyGame>
         Assert.Contains("<- Packet_CompleteTutorialReq", log);
         Assert.Contains("tutorial 5 done", log);
     }
+
+    /// <summary>
+    /// Level 2 starts the level-up tutorial (10); once it is done the server gives tutorial 11's hero
+    /// (Reward group 311) and starts the combine tutorial (12), which trains Harold (Character 239) with
+    /// it: its reinforcement, free and sure, completes it.
+    /// </summary>
+    [Fact]
+    public void TheCombineTutorialTrainsHaroldWithTheHeroTutorial11Gives()
+    {
+        LobbyGame game = _game;
+        game.Chat("@hero 239");
+        foreach (int tutorial in new[] { 10, 11, 12 })
+            game.Chat("@tutorialremove " + tutorial);
+        int from = game.Server.Output.Length;
+        game.Chat("@level", "next tutorial 10");
+        string screen = game.Screen(60);
+        Assert.Contains("Text_Left \"Tutorial: LevelUp2.\"", screen);
+        // Each box's OK, focused control or message box (the upgrade's confirm, the review offer) in turn,
+        // until the tutorial is done and its last box closed.
+        for (int i = 0; i < 30 && (!game.Server.Output.Substring(from).Contains("tutorial 12 done")
+            || screen.Contains("\n    MessageBox\n") || screen.Contains("\n      TutorialBtnOK")); i++)
+        {
+            if (screen.Contains("\n    MessageBox\n"))
+            {
+                // The review offer declined: its carats would change the summon test's count.
+                game.Session.Type(screen.Contains("Text \"Review Message\"") ? "send MsgBtnCancel OnClick" : "send MsgBtnOK OnClick");
+                screen = game.Screen(90);
+            }
+            else if (screen.Contains("\n      TutorialBtnOK") || screen.Contains("\n        TutorialControlPanel\n"))
+                screen = Tap(game.Session, screen, 120);
+            else
+                screen = game.Screen(30);
+        }
+        string log = game.Server.WaitFor("tutorial 12 done", from);
+        Assert.Matches(@"reward group 311: Hero 1005[\s\S]*tutorial 11 done[\s\S]*next tutorial 12[\s\S]*reinforce \d+ with \d+: success", log);
+        game.Session.Type("send " + HeroTests.HeroScreen + "/HeroMainCloseButton OnClick", "wait 60");
+    }
 }
