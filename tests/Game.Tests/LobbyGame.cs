@@ -35,6 +35,9 @@ public sealed class LobbyGame : IDisposable
         Host = new GameHost(Web);
         Session = Host.Start();
         int from = Server.Output.Length;
+        // The start notice's OK (_ClickAccept) moves on only once the notice (its Clause) shows; on a busy machine
+        // that can take longer than NewGuest's first wait.
+        GameSession.WaitFor(() => Session.Screen(10), @"^  Clause$", 0, 120);
         Session.Type(NewGuest);
         Server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
         Chat("@tutorialclearall");
