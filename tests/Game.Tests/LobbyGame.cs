@@ -35,10 +35,14 @@ public sealed class LobbyGame : IDisposable
         Host = new GameHost(Web);
         Session = Host.Start();
         int from = Server.Output.Length;
-        // The start notice's OK (_ClickAccept) moves on only once the notice (its Clause) shows; on a busy machine
-        // that can take longer than NewGuest's first wait.
+        // NewGuest's steps, each once its screen shows (on a busy machine later than NewGuest's waits): the start
+        // notice (its Clause), the login screen's guest button, the guest-login message box.
         GameSession.WaitFor(() => Session.Screen(10), @"^  Clause$", 0, 120);
-        Session.Type(NewGuest);
+        Session.Type(NewGuest[1]);
+        GameSession.WaitFor(() => Session.Screen(10), @"^    GuestLoginButton ", 0, 120);
+        Session.Type("wait 30", NewGuest[3]);
+        GameSession.WaitFor(() => Session.Screen(10), @"^      MsgBtnOK \[button\]", 0, 60);
+        Session.Type(NewGuest[5]);
         Server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
         Chat("@tutorialclearall");
         Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
