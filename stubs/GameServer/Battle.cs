@@ -625,9 +625,11 @@ namespace GameServer
         void Reward(bool win)
         {
             var reward = win ? Connection.RewardOf(_data, Waves.Count > 0 ? _data.Rows("MonsterTeam").Where(r => (int)r["PlanetKey"] == PlanetKey && (int)r["Mission"] == Mission).Select(r => (int)r["RewardKey"]).FirstOrDefault() : 0, _random) : null;
-            // A running Gold Rush (game event ADD_GOLD_DROP_RATE) adds its percent to the battle's gold.
+            // A running Gold Rush (game event ADD_GOLD_DROP_RATE) and a time-attack buff in force
+            // (EventBuff AllGoldDrop) add their percents to the battle's gold.
             if (reward != null && reward.Item1 == fcE_REWARD_TYPE.Gold)
-                reward = Tuple.Create(reward.Item1, reward.Item2 * (100 + _connection.EventValue(fcE_GAME_EVENT_REWARD_TYPE.ADD_GOLD_DROP_RATE)) / 100);
+                reward = Tuple.Create(reward.Item1, reward.Item2 * (100 + _connection.EventValue(fcE_GAME_EVENT_REWARD_TYPE.ADD_GOLD_DROP_RATE)
+                    + _connection.TimeAttackBuffValue(Player, "AllGoldDrop")) / 100);
             if (win && TimeAttack)
                 reward = _connection.RecordTimeAttack(this, _random);
             if (win)
@@ -921,6 +923,16 @@ namespace GameServer
             Log("   time attack: level " + battle.ClearLevel + ", score " + battle.Score + ", kills " + battle.Kills + " -> points " + player.TimeAttackPoint + ", buff " + buff);
             Progress(player, "EnterTimeAttack", 1);
             return buff != 0 ? Tuple.Create(fcE_REWARD_TYPE.EventBuff, buff) : null;
+        }
+
+        /// <summary>The Param1 of the player's time-attack buff while it lasts, when its BuffType is the one asked (AllGoldDrop 20: gold +20%), else 0.</summary>
+        public int TimeAttackBuffValue(Player player, string buffType)
+        {
+            int key;
+            lock (player)
+                key = player.TimeAttackBuffUntil > DateTime.UtcNow ? player.TimeAttackBuffKey : 0;
+            var row = key != 0 ? _server.Accounts.Start.Row("EventBuff", key) : null;
+            return row != null && (string)row["BuffType"] == buffType ? (int)row["Param1"] : 0;
         }
 
         /// <summary>

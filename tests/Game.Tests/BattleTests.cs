@@ -148,6 +148,18 @@ public class BattleTests : IClassFixture<LobbyGame>
         string result = GameSession.WaitFor(() => guest.Screen(30), @"\n {10}4BTN_CloseButton", 0, 60);
         Assert.Contains("Desc \"Gold drop +20%\"", result);
         Assert.Matches(@"UIB_Battle_TimeAttack\n.*\n.*\n\s+Score ""(\[ffff00\])?" + run.Groups[2].Value, result);
+
+        // The buff taken (AllGoldDrop 20) adds 20% to a battle's gold: mission 1's 100 pays 120, shown and paid.
+        int gold = LobbyTests.Bar(result, "GoldMount");
+        guest.Session.Type("send " + Result + "Buttons/4BTN_CloseButton OnClick", "wait 300");
+        if (!guest.Screen(10).Contains("\n  UIM_SelectMission\n"))
+            LobbyTests.Click(guest, StartButton, 60);
+        from = guest.Server.Output.Length;
+        guest.Session.Type("send " + Stage + "1 OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/Speed2_Button OnClick", "send " + EnterOK + " OnClick");
+        guest.Server.WaitFor(@"-> Packet_RewardAck", from, 180);
+        result = GameSession.WaitFor(() => guest.Screen(30), @"\n {10}4BTN_CloseButton", 0, 60);
+        Assert.Contains("Desc \"Gold +120\"", result);
+        Assert.Equal(gold + 120, LobbyTests.Bar(result, "GoldMount"));
     }
 
     [Fact]
