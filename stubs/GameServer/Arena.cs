@@ -4,7 +4,8 @@
 // account's PVP deck (deck 99) in the server's battle (Battle.cs), its heroes' HP scaled by OtherData
 // PVPHpRate; the result moves the points (OtherData ArenaWinScore / ArenaLoseScore / ArenaDrawScore
 // from ArenaStartScore). Rankings are the accounts' points; the season reward (OtherType ArenaPrice
-// rows, by the top percent of the last season's ranking) is paid once. A duel request by name
+// rows, by the top percent of the last season's ranking) is paid once. A win earns the player's guild
+// ArenaGuildPointRate percent of its points (Guild.cs EarnGuildPoints). A duel request by name
 // (RequestPVPReq) reaches the named player when logged in.
 using System;
 using System.Collections.Generic;
@@ -246,6 +247,7 @@ namespace GameServer
             {
                 SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
                 Progress(player, "WinPVP", 1);
+                EarnGuildPoints(player, change * data.Setting("ArenaGuildPointRate") / 100, "arena points " + change); // Guild.cs
             }
         }
 

@@ -5,7 +5,8 @@
 // master (introduction, notice, tags, join settings, level up with the GuildLevel rows' Exp in guild
 // points, dissolve) and its staff (GuildMaxStaff of them); buffs are the EventBuff rows with a
 // GuildLevel, bought with guild points (GuildPoint) for GuildBuffDuration minutes. Guild points are
-// earned by the members' play (OtherData StaminaGuildPointRate points a stamina spent on a map) and
+// earned by the members' play (OtherData StaminaGuildPointRate points a stamina spent on a map, an
+// arena win's ArenaGuildPointRate and a world raid fight's WorldBossGuildPointRate percent) and
 // the guild raid (GuildBossDamageGuildPointRate percent of the damage, GuildBossKillGuildPoint for the
 // boss's fall), up to GuildMaxPoint, and pushed to the member (GetGuildPointAck). Changes are pushed
 // to the members logged in (NotifyGuildMemberInfoAck, NotifyGuildScalarAck).

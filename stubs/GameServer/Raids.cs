@@ -4,7 +4,8 @@
 //   darkraid start [bossKey] | darkraid end                the dark raid
 // A season's start pushes its boss (RaidInfoAck, DarkRaidBattleInfoAck), its end the finish notice.
 // A player's damage, attendances and reward of the season are kept on the player; ranks are the
-// players of this server ordered by damage. A raid fight adds its damage through AddRaidDamage.
+// players of this server ordered by damage. A raid fight adds its damage through AddRaidDamage;
+// a world raid fight earns the player's guild WorldBossGuildPointRate percent of it (Guild.cs EarnGuildPoints).
 // Rewards come from the data: world raid OtherType RaidPrice rows (Param1 carats, Param2 the grade
 // key of the RaidGrade row, Param3 the last rank the row pays), dark raid DarkBossReward rows (Param2
 // the last rank, Param3 the dark coins).
@@ -210,6 +211,8 @@ namespace GameServer
             }
             lock (season)
                 season.BossHp = season.BossHp > damage ? season.BossHp - damage : 0;
+            if (!darkRaid)
+                EarnGuildPoints(player, (int)((long)damage * _server.Accounts.Start.Setting("WorldBossGuildPointRate") / 100), "world raid damage " + damage); // Guild.cs
         }
 
         /// <summary>

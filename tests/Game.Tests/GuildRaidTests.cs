@@ -121,4 +121,21 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
         _game.Session.Type("wait 30", "send DragGuildShopBuffList/DragUIPanel/00GUILDBUFFLIST OnClick", "wait 10", "send MsgBtnOK OnClick");
         Assert.Contains("buff 1 -> applied", _game.Server.WaitFor(@"buff 1 -> applied", from));
     }
+
+    [Fact]
+    public void T5_AWorldRaidFightEarnsGuildPoints()
+    {
+        // A member's world raid fight earns the guild WorldBossGuildPointRate (10) percent of its damage.
+        _game.Server.Command("raid start");
+        _game.Level(20);
+        _game.Session.Type("send UI_Main/UIM_Guild/BTN_Close OnClick", "wait 60");
+        System.Threading.Thread.Sleep(1100);
+        int from = _game.Server.Output.Length;
+        _game.Session.Type("send UI_Main/UIM_Main/MainBtnStart OnClick", "wait 60", "send UI_Main/UIM_SelectMission/Btn_NormalRaid OnClick", "wait 30",
+            "send UI_Main/UIM_SelectMission/RaidPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        string log = _game.Server.WaitFor(@"guild points: Raiders \+\d+ \(world raid damage \d+\)", from, 240);
+        Match earned = Regex.Match(log, @"guild points: Raiders \+(\d+) \(world raid damage (\d+)\)");
+        Assert.Equal(int.Parse(earned.Groups[2].Value) / 10, int.Parse(earned.Groups[1].Value));
+        Assert.Contains("-> Packet_GetGuildPointAck", _game.Server.WaitFor("-> Packet_GetGuildPointAck", from));
+    }
 }
