@@ -127,7 +127,6 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
     {
         // A member's world raid fight earns the guild WorldBossGuildPointRate (10) percent of its damage.
         _game.Server.Command("raid start");
-        _game.Level(20);
         _game.Session.Type("send UI_Main/UIM_Guild/BTN_Close OnClick", "wait 60");
         System.Threading.Thread.Sleep(1100);
         int from = _game.Server.Output.Length;
