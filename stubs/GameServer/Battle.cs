@@ -871,8 +871,10 @@ namespace GameServer
             battle.Revive();
         }
 
-        /// <summary>The stage step of each normal planet played (SetPlayerStageInfoAck, planet_no its continent).</summary>
-        public void SendStageSteps(Player player, bool firstClear = false)
+        /// <summary>The stage step of each normal planet played (SetPlayerStageInfoAck, planet_no its continent);
+        /// first_clear is false only for <paramref name="clearedAgain"/>, a planet cleared whole again after a reset
+        /// (the client then shows its repeat-clear reward, the carats RecordClear pays).</summary>
+        public void SendStageSteps(Player player, int clearedAgain = 0)
         {
             StartData data = _server.Accounts.Start;
             foreach (var step in player.StageSteps.ToList())
@@ -884,7 +886,7 @@ namespace GameServer
                     mission_grade = (short)(int)planet["MissionGrade"],
                     planet_no = (short)(int)planet["ContinentIndex"],
                     stage_no = (short)step.Value,
-                    first_clear = firstClear,
+                    first_clear = step.Key != clearedAgain,
                 });
             }
         }
@@ -935,7 +937,7 @@ namespace GameServer
         public void RecordClear(Battle battle)
         {
             Player player = battle.Player;
-            bool first, planetCleared = false;
+            bool first = true, planetCleared = false;
             AddWantedAck wanted = null;
             string present = null;
             int presentValue = 0;
@@ -943,14 +945,14 @@ namespace GameServer
             {
                 player.Clears.TryGetValue(battle.PlanetKey * 100 + battle.Mission, out int count);
                 player.Clears[battle.PlanetKey * 100 + battle.Mission] = count + 1;
-                first = count == 0;
                 if (battle.Mode == "Normal")
                 {
                     wanted = MakeWanted(player, battle);
                     planetCleared = ClearMission(player, battle.PlanetKey, battle.Mission);
                     if (planetCleared)
                     {
-                        present = player.PlanetsPaid.Add(battle.PlanetKey) ? (string)battle.Planet["PresentType"] : "Carat";
+                        first = player.PlanetsPaid.Add(battle.PlanetKey);
+                        present = first ? (string)battle.Planet["PresentType"] : "Carat";
                         presentValue = (int)battle.Planet["PresentValue"];
                         Pay(player, present, presentValue); // Lobby.cs
                     }
@@ -967,7 +969,7 @@ namespace GameServer
             _server.AddClear(ClearKey(battle), player.Name, battle.Heroes);
             lock (player)
             {
-                SendStageSteps(player, first);
+                SendStageSteps(player, first ? 0 : battle.PlanetKey);
                 SendBattleRecord(player);
             }
             if (wanted != null)
