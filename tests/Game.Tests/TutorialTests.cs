@@ -250,10 +250,11 @@ public class SummonTutorialTests : IClassFixture<LobbyGame>
     /// <summary>
     /// Level 2 starts the level-up tutorial (10); once it is done the server gives tutorial 11's hero
     /// (Reward group 311) and starts the combine tutorial (12), which trains Harold (Character 239) with
-    /// it: its reinforcement, free and sure, completes it.
+    /// it: its reinforcement, free and sure, completes it. Then a wanted boss brings the first wanted boss
+    /// tutorial (26), the last the server starts, done by its box's OK.
     /// </summary>
     [Fact]
-    public void TheCombineTutorialTrainsHaroldWithTheHeroTutorial11Gives()
+    public void TheCombineTutorialTrainsHaroldWithTheHeroTutorial11GivesAndAWantedBossBringsTutorial26()
     {
         LobbyGame game = _game;
         game.Chat("@hero 239");
@@ -282,5 +283,21 @@ public class SummonTutorialTests : IClassFixture<LobbyGame>
         string log = game.Server.WaitFor("tutorial 12 done", from);
         Assert.Matches(@"reward group 311: Hero 1005[\s\S]*tutorial 11 done[\s\S]*next tutorial 12[\s\S]*reinforce \d+ with \d+: success", log);
         game.Session.Type("send " + HeroTests.HeroScreen + "/HeroMainCloseButton OnClick", "wait 60");
+
+        // The first wanted boss tutorial (26) once a wanted boss has come (as in BattleTests' wanted boss), at
+        // that battle's close; no planet-clear notice (the planets cleared by @clear are first clears) holds it.
+        foreach (string line in new[] { "@tutorialremove 26", "@herolevel 30", "@clear", "@clear" })
+            game.Chat(line);
+        LobbyTests.Click(game, "UI_Main/UIM_Main/MainBtnStart", 60);
+        from = game.Server.Output.Length;
+        game.Session.Type("send UI_Main/UIM_SelectMission/SelectMissionPanel/Stage_1 OnClick", "wait 30",
+            "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        game.Server.WaitFor(@"-> Packet_AddWantedAck", from, 180);
+        const string close = "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick";
+        GameSession.WaitFor(() => game.Screen(30), @"\n {10}4BTN_CloseButton", 0, 60);
+        game.Session.Type(close, "wait 60", close);      // the result, then its wanted boss
+        screen = GameSession.WaitFor(() => game.Screen(30), "Text_Left \"Tutorial: FirstWantedMonster.\"", 0, 60);
+        Tap(game.Session, screen);
+        Assert.Contains("next tutorial 26", game.Server.WaitFor("tutorial 26 done", from));
     }
 }
