@@ -227,6 +227,7 @@ namespace GameServer
             int master = MasterLevel;
             Dictionary<string, object> row = data.Row("HeroCollection", (int)req.collection_key);
             HeroCollectionRewardAck ack = new HeroCollectionRewardAck { tmp1 = player.No, collection_key = req.collection_key };
+            bool first;
             lock (player)
             {
                 bool complete = row != null && Enumerable.Range(1, 8).Select(i => (int)row["Hero" + i]).Where(k => k != 0)
@@ -237,11 +238,16 @@ namespace GameServer
                     ack.result = 2;
                 else
                     Pay(player, (string)row["PresentType"], (int)row["PresentValue"]);
+                first = ack.result == 0 && !player.CompletedTutorials.Contains(25);
             }
             Log("   collection " + req.collection_key + " reward -> result " + ack.result);
             if (ack.result == 0)
                 SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
             Send(ack);
+            // The first collection paid is tutorial 25 (COMPLETED_COLLECTION), which the client's
+            // fcTutorial_FirstHeroCollection waits for after taking it.
+            if (first)
+                CompleteTutorial(player, 25, true); // Tutorial.cs
         }
 
         /// <summary>
