@@ -7,7 +7,8 @@
 // while they run, and that summon gives their RewardGroupKey1 hero (the one the deck tutorial, 5, puts
 // in the deck). A "received" tutorial (11, 23, which the client does not run) comes as its
 // StartRewardGroupKey1 (the hero the next one trains), paid and done when its turn comes; the combine
-// tutorial (12) is done by its reinforcement, the level-up one (24) by its level-up (Heroes.cs).
+// tutorial (12) is done by its reinforcement, the level-up one (24) by its level-up (Heroes.cs), the first
+// collection one (25, which the client starts itself) by the first collection reward paid (Quests.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
