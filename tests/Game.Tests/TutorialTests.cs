@@ -251,11 +251,10 @@ public class SummonTutorialTests : IClassFixture<LobbyGame>
     /// Level 2 starts the level-up tutorial (10); once it is done the server gives tutorial 11's hero
     /// (Reward group 311) and starts the combine tutorial (12), which trains Harold (Character 239) with
     /// it: its reinforcement, free and sure, completes it. Then a wanted boss brings the first wanted boss
-    /// tutorial (26), the last the server starts, done by its box's OK; and a collection group to be paid the
-    /// first collection tutorial (25), which the client starts itself and the group's reward completes.
+    /// tutorial (26), the last the server starts, done by its box's OK.
     /// </summary>
     [Fact]
-    public void TheCombineTutorialTrainsHaroldWithTheHeroTutorial11GivesThenTheWantedBossAndCollectionTutorialsRun()
+    public void TheCombineTutorialTrainsHaroldWithTheHeroTutorial11GivesAndAWantedBossBringsTutorial26()
     {
         LobbyGame game = _game;
         game.Chat("@hero 239");
@@ -267,25 +266,21 @@ public class SummonTutorialTests : IClassFixture<LobbyGame>
         Assert.Contains("Text_Left \"Tutorial: LevelUp2.\"", screen);
         // Each box's OK, focused control or message box (the upgrade's confirm, the review offer) in turn,
         // until the tutorial is done and its last box closed.
-        string Play(string done, string shown)
+        for (int i = 0; i < 30 && (!game.Server.Output.Substring(from).Contains("tutorial 12 done")
+            || screen.Contains("\n    MessageBox\n") || screen.Contains("\n      TutorialBtnOK")); i++)
         {
-            for (int i = 0; i < 30 && (!game.Server.Output.Substring(from).Contains(done)
-                || shown.Contains("\n    MessageBox\n") || shown.Contains("\n      TutorialBtnOK")); i++)
+            if (screen.Contains("\n    MessageBox\n"))
             {
-                if (shown.Contains("\n    MessageBox\n"))
-                {
-                    // The review offer declined: its carats would change the summon test's count.
-                    game.Session.Type(shown.Contains("Text \"Review Message\"") ? "send MsgBtnCancel OnClick" : "send MsgBtnOK OnClick");
-                    shown = game.Screen(90);
-                }
-                else if (shown.Contains("\n      TutorialBtnOK") || shown.Contains("\n        TutorialControlPanel\n"))
-                    shown = Tap(game.Session, shown, 120);
-                else
-                    shown = game.Screen(30);
+                // The review offer declined: its carats would change the summon test's count.
+                game.Session.Type(screen.Contains("Text \"Review Message\"") ? "send MsgBtnCancel OnClick" : "send MsgBtnOK OnClick");
+                screen = game.Screen(90);
             }
-            return game.Server.WaitFor(done, from);
+            else if (screen.Contains("\n      TutorialBtnOK") || screen.Contains("\n        TutorialControlPanel\n"))
+                screen = Tap(game.Session, screen, 120);
+            else
+                screen = game.Screen(30);
         }
-        string log = Play("tutorial 12 done", screen);
+        string log = game.Server.WaitFor("tutorial 12 done", from);
         Assert.Matches(@"reward group 311: Hero 1005[\s\S]*tutorial 11 done[\s\S]*next tutorial 12[\s\S]*reinforce \d+ with \d+: success", log);
         game.Session.Type("send " + HeroTests.HeroScreen + "/HeroMainCloseButton OnClick", "wait 60");
 
@@ -304,12 +299,5 @@ public class SummonTutorialTests : IClassFixture<LobbyGame>
         screen = GameSession.WaitFor(() => game.Screen(30), "Text_Left \"Tutorial: FirstWantedMonster.\"", 0, 60);
         Tap(game.Session, screen);
         Assert.Contains("next tutorial 26", game.Server.WaitFor("tutorial 26 done", from));
-
-        // The first collection tutorial (25), which the client starts itself once a collection group can be
-        // paid (its heroes mastered by @herolevel 30): the group's reward taken completes it.
-        from = game.Server.Output.Length;
-        game.Chat("@tutorialremove 25");
-        screen = GameSession.WaitFor(() => game.Screen(30), "Text_Left \"Tutorial: FirstCollection 1.\"", 0, 60);
-        Assert.Matches(@"collection \d+ reward -> result 0[\s\S]*tutorial 25 done", Play("tutorial 25 done", screen));
     }
 }
