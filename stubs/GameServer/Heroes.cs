@@ -118,7 +118,7 @@ namespace GameServer
 
         /// <summary>
         /// Pushed with the player's state at login: the heroes collected (1 owned, 2 mastered at the
-        /// highest level) by the data's PlayerIndex, and the hero slots.
+        /// highest level) by the data's PlayerIndex, the hero slots and the time-attack buff in force.
         /// </summary>
         void SendHeroState(Player player)
         {
@@ -137,7 +137,8 @@ namespace GameServer
             }
             Send(collection);
             Send(new GetPlayerExpandableInfoAck { tmp1 = (long)player.No, hero_slot = (byte)Math.Min(255, player.HeroSlots), time_attack_point = player.TimeAttackPoint,
-                novice_hero_shop_next_day_remain_time = SecondsToNextDay() }); // the free draws' daily reset (Shop.cs)
+                novice_hero_shop_next_day_remain_time = SecondsToNextDay(), // the free draws' daily reset (Shop.cs)
+                timeattack_buff_key = (ushort)player.TimeAttackBuffKey, timeattack_buff_time = Math.Max(0, (long)(player.TimeAttackBuffUntil - DateTime.UtcNow).TotalSeconds) }); // Battle.cs
         }
 
         void SendDeck(Player player, byte deckNo)
