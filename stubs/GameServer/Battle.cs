@@ -927,6 +927,12 @@ namespace GameServer
             return buff != 0 ? Tuple.Create(fcE_REWARD_TYPE.EventBuff, buff) : null;
         }
 
+        /// <summary>The seconds the player's time-attack buff has left (0 when none is in force).</summary>
+        public static long TimeAttackBuffSeconds(Player player)
+        {
+            return Math.Max(0, (long)(player.TimeAttackBuffUntil - DateTime.UtcNow).TotalSeconds);
+        }
+
         /// <summary>The Param1 of the player's time-attack buff while it lasts, when its BuffType is the one asked (AllGoldDrop 20: gold +20%), else 0.</summary>
         public int TimeAttackBuffValue(Player player, string buffType)
         {
@@ -1156,7 +1162,7 @@ namespace GameServer
                 if (player.TimeAttackBuffUntil <= DateTime.UtcNow)
                     player.TimeAttackBuffKey = 0;
             }
-            long left = player.TimeAttackBuffKey != 0 ? (long)(player.TimeAttackBuffUntil - DateTime.UtcNow).TotalSeconds : 0;
+            long left = TimeAttackBuffSeconds(player);
             Log("   time-attack buff " + (req.is_use != 0 ? "taken" : "kept") + ": " + player.TimeAttackBuffKey + " for " + left + " s, points " + player.TimeAttackPoint);
             Send(new TimeAttackRewardSelectAck { tmp1 = player.No, buff_key = (ushort)player.TimeAttackBuffKey, buff_time = left, point = player.TimeAttackPoint });
         }

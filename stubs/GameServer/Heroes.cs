@@ -138,7 +138,7 @@ namespace GameServer
             Send(collection);
             Send(new GetPlayerExpandableInfoAck { tmp1 = (long)player.No, hero_slot = (byte)Math.Min(255, player.HeroSlots), time_attack_point = player.TimeAttackPoint,
                 novice_hero_shop_next_day_remain_time = SecondsToNextDay(), // the free draws' daily reset (Shop.cs)
-                timeattack_buff_key = (ushort)player.TimeAttackBuffKey, timeattack_buff_time = Math.Max(0, (long)(player.TimeAttackBuffUntil - DateTime.UtcNow).TotalSeconds) }); // Battle.cs
+                timeattack_buff_key = (ushort)player.TimeAttackBuffKey, timeattack_buff_time = TimeAttackBuffSeconds(player) }); // Battle.cs
         }
 
         void SendDeck(Player player, byte deckNo)
