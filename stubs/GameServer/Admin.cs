@@ -139,17 +139,18 @@ namespace GameServer
                     return "hero " + hero.Id + " level " + hero.Level + ", exp " + hero.Exp;
                 }
                 case Cmd.heroupgrade:
-                    // One reinforcement level (level x 100 + points, as the game keeps it) for every hero of the current deck.
+                    // One reinforcement level (level x 100 + points, as the game keeps it) for every hero of the current deck,
+                    // up to fcE_HERO_UPGRADE.Max as ReinforceHeroReq.
                     foreach (Hero hero in DeckHeroes(player))
                     {
-                        hero.Reinforcement = (ushort)((hero.Reinforcement / 100 + 1) * 100);
+                        hero.Reinforcement = (ushort)(Math.Min(hero.Reinforcement / 100 + 1, (int)fcE_HERO_UPGRADE.Max) * 100);
                         Send(new ReinforceHeroAck
                         {
                             tmp1 = player.No, success = true, master_hero_id = hero.Id,
                             result_reinforcement = hero.Reinforcement, result_money = (uint)player.Gold,
                         });
                     }
-                    return "deck heroes upgraded";
+                    return "deck heroes " + string.Join(",", DeckHeroes(player).Select(h => h.Id + " +" + h.Reinforcement / 100));
                 case Cmd.item:
                 {
                     if (data.Row("Item", req.value_int16) == null)

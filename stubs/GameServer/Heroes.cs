@@ -17,7 +17,7 @@ namespace GameServer
         public bool Locked;
         /// <summary>fcE_HERO_STATE (None, Expedition).</summary>
         public byte State;
-        /// <summary>fcE_HERO_ALIVE_STATE: set Dead by a lost battle, Revive while a revival runs.</summary>
+        /// <summary>fcE_HERO_ALIVE_STATE: Revive while a revival runs (no code of this version makes a hero Dead).</summary>
         public fcE_HERO_ALIVE_STATE Alive;
         /// <summary>The time a started revival ends.</summary>
         public DateTime RevivedAt;
@@ -89,10 +89,11 @@ namespace GameServer
         /// for transcended heroes.</summary>
         public const int MasterLevel = 30;
 
-        /// <summary>The highest level a hero may reach: 30, and 3 more for each transcendence.</summary>
-        static int MaxLevel(Hero hero)
+        /// <summary>The highest level a hero may reach: 30, and OtherData TranscendPlusMaxLevel more for each transcendence
+        /// (fcCharacterObject.p_iMaxLevel).</summary>
+        int MaxLevel(Hero hero)
         {
-            return MasterLevel + 3 * hero.Transcend;
+            return MasterLevel + Setting("TranscendPlusMaxLevel") * hero.Transcend;
         }
 
         public static HeroInfo HeroInfoOf(Hero hero)
@@ -367,6 +368,8 @@ namespace GameServer
             });
             if (tutorial && success)
                 CompleteTutorial(player, 12, true); // Tutorial.cs
+            if (refusal == null)
+                Progress(player, "UpgradeHero", 1); // Quests.cs
         }
 
         /// <summary>The points a failed reinforcement adds: OtherType UpgradeFailed (Param1 points, Param2 the hero's

@@ -156,10 +156,12 @@ public class HeroTests : IClassFixture<LobbyGame>
         _game.Session.Type("wait 5", "send " + HeroScreen + "/HeroUpgrade/Btn_Upgrade OnClick");
         // An Epic hero at +0: fcFormula.UpgradeGold 2,300; a Normal material: 10 %, a failure 10 points (OtherType UpgradeFailed).
         Assert.Contains("Text \"Confirm Upgrade2 1 2,300 100,000\"", _game.Screen(10));
+        int from = _game.Server.Output.Length;
         string log = Click(@"   reinforce \d+ with \d+: .*", "send MsgBtnOK OnClick");
 
         Match done = Regex.Match(log, @": (success, \+1 0|failed, \+0 10)/100, gold 97700");
         Assert.True(done.Success, log);
+        _game.Server.WaitFor(@"progress UpgradeHero \+1 ", from); // Sunday's daily quest (DailyQuest 7)
         // The next price is that of the hero's reinforcement level (level x 100 + points, as the game keeps it).
         Assert.Contains(done.Groups[1].Value.StartsWith("success") ? "Description \"Hero Upgrade Desc New 3,680\"" : "Description \"Hero Upgrade Desc New 2,300\"", Result());
         _game.Session.Type("send " + Card(_game.Screen(30), "Kael") + " OnClick");
@@ -181,7 +183,8 @@ public class HeroTests : IClassFixture<LobbyGame>
 
         // fcFormula.TranscendGold of a Rare hero: 10,500.
         Assert.Matches(@"transcend \d+ with \d+: done, gold 89500", log);
-        Assert.Matches(@"Text_Right ""Hero Transcend Message .*Rico", Result());
+        // The level cap the client shows: 30 + OtherData TranscendPlusMaxLevel 3, as the server keeps it.
+        Assert.Matches(@"Text_Right ""Hero Transcend Message .*Rico(?s).*Status_Level ""Hero Level DP 33""", Result());
     }
 
     [Fact]
@@ -205,7 +208,9 @@ public class HeroTests : IClassFixture<LobbyGame>
     {
         MasteredMinaOutsideTheDecks();
         MasteredMinaOutsideTheDecks();
-        string list = _game.Screen();
+        // One more: the deck's heroes stay at +5 at most (fcE_HERO_UPGRADE.Max, as ReinforceHeroReq).
+        Assert.Matches(@"(?m)-> deck heroes (\d+ \+[0-5],?)+\r?$", _game.Chat("@heroupgrade"));
+        string list = OpenHeroScreen(_game);
         string second = Card(list, "Mina", 1, true, 30);
         Manage(Card(list, "Mina", 0, true, 30), "Hero Combine");
         _game.Session.Type("send " + second + " OnClick", "wait 10", "send " + HeroScreen + "/HeroCombine/BtnCombine OnClick");
