@@ -15,11 +15,13 @@ namespace GameServer
         /// <summary>Listed for trade (position 1) until this time.</summary>
         public DateTime TradeUntil;
         public bool Traded { get { return TradeUntil > DateTime.UtcNow; } }
+        /// <summary>How often the item was taken off a hero (fcItemObject.m_unEquipCnt, against OtherType ItemDisarmCount).</summary>
+        public short Disarmed;
     }
 
     public partial class Hero
     {
-        /// <summary>How often the item in each slot was taken off (of both tabs).</summary>
+        /// <summary>How often the item in each slot was taken off (of both tabs): the worn item's own count.</summary>
         public short[][] Disarmed = { new short[3], new short[3] };
     }
 
@@ -70,11 +72,11 @@ namespace GameServer
             return id == 0 ? null : player.Items.Find(i => i.Id == id);
         }
 
-        Item NewItem(Player player, int key, AddItemAck.CreateItemReason reason)
+        Item NewItem(Player player, int key, AddItemAck.CreateItemReason reason, short disarmed = 0)
         {
-            Item item = new Item { Id = player.NextUid++, Key = (short)key };
+            Item item = new Item { Id = player.NextUid++, Key = (short)key, Disarmed = disarmed };
             player.Items.Add(item);
-            Send(new AddItemAck { tmp1 = player.No, id = item.Id, key = (uint)key, reason = (byte)reason });
+            Send(new AddItemAck { tmp1 = player.No, id = item.Id, key = (uint)key, reason = (byte)reason, unequipcnt = (ushort)disarmed });
             return item;
         }
 
@@ -90,6 +92,7 @@ namespace GameServer
                     Item item = player.Items[i];
                     items.item_info[i].id = item.Id;
                     items.item_info[i].key = item.Key;
+                    items.item_info[i].unequipcnt = (ushort)item.Disarmed;
                     if (item.Traded)
                     {
                         items.item_info[i].position = 1;
@@ -131,9 +134,9 @@ namespace GameServer
                 : pos == fcE_ITEM_TYPE.Accessory && hero.Transcend == 0 ? "an accessory needs a transcended hero" : null;
             if (refusal == null)
             {
-                // The item worn before in that slot is replaced (gone).
+                // The item worn before in that slot is replaced (gone); the slot keeps the item's take-off count.
                 hero.Worn[hero.ItemTab][(int)pos] = item.Key;
-                hero.Disarmed[hero.ItemTab][(int)pos] = 0;
+                hero.Disarmed[hero.ItemTab][(int)pos] = item.Disarmed;
                 player.Items.Remove(item);
             }
             Log("   equip item " + req.item_id + " on hero " + req.hero_id + ": " + (refusal ?? pos + " of tab " + hero.ItemTab));
@@ -175,7 +178,7 @@ namespace GameServer
             short count = (short)(hero.Disarmed[hero.ItemTab][req.pos] + 1);
             hero.Worn[hero.ItemTab][req.pos] = 0;
             hero.Disarmed[hero.ItemTab][req.pos] = 0;
-            Item item = NewItem(player, key, AddItemAck.CreateItemReason.CREATE_ITEM_UNEQUIP);
+            Item item = NewItem(player, key, AddItemAck.CreateItemReason.CREATE_ITEM_UNEQUIP, count);
             Log("   take off slot " + req.pos + " of hero " + req.hero_no + ": item " + item.Id + " back, gold " + player.Gold + " (" + count + " of " + most + ")");
             Send(new UnEquipItemAck { account_no = player.No, hero_no = hero.Id, result_gold = player.Gold, pos = req.pos });
         }
@@ -310,10 +313,10 @@ namespace GameServer
         {
             Player player = Me;
             if (player == null) return;
-            // Six Unique (Legend) items become one Unique (Legend) piece.
+            // Six Epic (Unique) items become one Unique (Legend) piece, as the crafting panel takes them.
             string refusal = CraftRefusal(player, req.items, out List<Item> items, out fcE_GRADE_TYPE grade, out int cost);
-            int type = grade == fcE_GRADE_TYPE.Unique ? (int)fcE_ITEM_PIECE_TYPE.Unique : grade == fcE_GRADE_TYPE.Legend ? (int)fcE_ITEM_PIECE_TYPE.Legend : -1;
-            if (refusal == null && type < 0) refusal = "pieces only of Unique or Legend items";
+            int type = grade == fcE_GRADE_TYPE.Epic ? (int)fcE_ITEM_PIECE_TYPE.Unique : grade == fcE_GRADE_TYPE.Unique ? (int)fcE_ITEM_PIECE_TYPE.Legend : -1;
+            if (refusal == null && type < 0) refusal = "pieces only of Epic or Unique items";
             if (refusal == null)
             {
                 player.Gold -= cost;
@@ -458,7 +461,7 @@ namespace GameServer
                     seller.Send(new DeleteItemAck { tmp1 = trade.Seller.No, id = trade.Item.Id });
                     seller.SendAdditoryInfo(trade.Seller, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
                 }
-                NewItem(player, trade.Item.Key, AddItemAck.CreateItemReason.CREATE_ITEM_TRADE);
+                NewItem(player, trade.Item.Key, AddItemAck.CreateItemReason.CREATE_ITEM_TRADE, trade.Item.Disarmed);
             }
             Log("   buy trade " + req.trade_no + ": " + (refusal ?? "bought for " + trade.Gold) + ", gold " + player.Gold);
             Send(new AcceptBuyItemAck { tmp1 = player.No, result = refusal == null ? 0 : 1, trade_no = req.trade_no, result_gold = (uint)player.Gold });

@@ -82,6 +82,14 @@ public class ItemTests : IClassFixture<LobbyGame>
 
         Assert.Matches(@"item \d+ back, gold 8000 \(1 of 3\)", log);
         Assert.Contains("Status_Attack \"Attack : 80\"", _game.Screen(30)); // Mina without the blade
+
+        // The blade keeps its count (AddItemAck unequipcnt): shown when it is put on again, and counted on from there.
+        _game.Session.Type("send " + ItemCards(_game.Screen(), "Stat Attack 80")[0] + " OnClick", "wait 10", "send " + HeroScreen + "/EquipItem OnClick", "wait 10");
+        Assert.Contains("Item Disarm Count 1 3", _game.Screen(10));
+        Click(@"   equip item \d+ on hero \d+: .*", "input FrontUIPanel/InputUI/Input Confirm", "send FrontUIPanel/InputUI/BtnOK OnClick");
+        _game.Session.Type("wait 30", "send " + HeroScreen + "/HeroInfoPanel/Item1 OnPress", "wait 10",
+            "send Popup_AccessoryOff/MsgBtnConfirm OnClick", "wait 10", "input FrontUIPanel/InputUI/Input Item Disarm Keyword");
+        Assert.Matches(@"gold 6000 \(2 of 3\)", Click(@"   take off slot 0 of hero \d+: .*", "send FrontUIPanel/InputUI/BtnOK OnClick"));
     }
 
     [Fact]
@@ -96,18 +104,18 @@ public class ItemTests : IClassFixture<LobbyGame>
         Assert.Matches(@"sell item \d+: sold, gold 1100", log);
     }
 
-    /// <summary>Six Bronze Swords in the crafting panel's slots for one of its makes; returns the server's log.</summary>
-    string Craft(string menuButton, string serverPattern)
+    /// <summary>Six items (Bronze Swords when not given) in the crafting panel's slots for one of its makes; returns the server's log.</summary>
+    string Craft(string menuButton, string serverPattern, int key = 1, string stat = "Stat Attack 10", string price = "500")
     {
         _game.Chat("@gold 10000");
-        Give(1, 6); // Bronze Sword, Normal (PromotionKey 4, the Iron Sword)
+        Give(key, 6); // Bronze Sword, Normal (PromotionKey 4, the Iron Sword)
         OpenInventory(_game);
         _game.Session.Type("send " + HeroScreen + "/Btn_Accessory OnClick", "wait 20", "send " + HeroScreen + "/AccessoryPanel/" + menuButton + " OnClick");
-        foreach (string card in ItemCards(_game.Screen(20), "Stat Attack 10").GetRange(0, 6))
+        foreach (string card in ItemCards(_game.Screen(20), stat).GetRange(0, 6))
             _game.Session.Type("send " + card + " OnClick", "wait 5");
         _game.Session.Type("send " + HeroScreen + "/AccessoryPanel/MakingStartBtn OnClick");
-        // OtherType AccessoryMakeGold of Normal items: 500 gold.
-        Assert.Contains(" 500\"", Regex.Match(_game.Screen(10), @"Text ""[^""]*""").Value);
+        // OtherType AccessoryMakeGold of the items' grade (Normal: 500 gold).
+        Assert.Contains(" " + price + "\"", Regex.Match(_game.Screen(10), @"Text ""[^""]*""").Value);
         string log = Click(serverPattern, "send MsgBtnOK OnClick");
         if (_game.Screen(150).Contains("      EffectNotifyMessage\n"))
             _game.Session.Type("send EffectNotifyMessage/CloseButton OnClick");
@@ -126,6 +134,14 @@ public class ItemTests : IClassFixture<LobbyGame>
     {
         string log = Craft("Btn_ItemEvolution", @"   promote items [\d,]+: .*");
         Assert.Matches(@"made 4 \(\d+\), gold 9500", log); // Iron Sword
+    }
+
+    [Fact]
+    public void SixEpicItemsMakeAUniquePiece()
+    {
+        // Mithril Swords (Epic), as the panel takes them; OtherType AccessoryMakeGold of Epic: 3,000 gold.
+        string log = Craft("Btn_UniqueItemPieceMake", @"   items [\d,]+ to a piece: .*", 9, "Stat Attack 40", "3,000");
+        Assert.Matches(@"pieces 1,0, gold 7000", log);
     }
 
     [Fact]
