@@ -268,6 +268,8 @@ namespace GameServer
             byte result = (byte)(Help(_account.Player, req.buddy_account_no) ? 0 : 1); // 1: not a friend, or helped today already
             Log("   help " + req.buddy_account_no + " -> result " + result);
             Send(new HelpBuddyAck { tmp1 = _account.Player.No, result = result, buddy_account_no = req.buddy_account_no });
+            if (result == 0)
+                Progress(_account.Player, "HelpFriend", 1); // Quests.cs
         }
 
         [On(PacketType.Packet_ReceiveBuddyHelpReq)]
@@ -296,6 +298,7 @@ namespace GameServer
             ack.result = (byte)(ack.buddy_count > 0 ? 0 : 1);
             Log("   helped " + ack.buddy_count + " friends");
             Send(ack);
+            Progress(p, "HelpFriend", ack.buddy_count); // Quests.cs
         }
 
         [On(PacketType.Packet_AllReceiveHelpBuddyReq)]

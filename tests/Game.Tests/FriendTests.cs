@@ -160,6 +160,7 @@ public class FriendTests : IClassFixture<TwoGuests>
         string card = TwoGuests.Card(TwoGuests.OpenFriends(b, "BtnList"), "Give Honor");
         b.Session.Type("send " + card + "/ButtonSpr OnClick", "wait 20");
         Assert.Matches(@"help \d+ -> result 0", b.Server.WaitFor(@"help \d+ -> result", from));
+        b.Server.WaitFor(@"progress HelpFriend \+1 ", from); // Thursday's daily quest (DailyQuest 4)
         TwoGuests.Card(b.Screen(20), "Normal");
         TwoGuests.CloseFriends(b);
         TwoGuests.Card(TwoGuests.OpenFriends(b, "BtnList"), "Normal");
@@ -173,6 +174,7 @@ public class FriendTests : IClassFixture<TwoGuests>
         TwoGuests.Card(honor, "Give Honor");
         a.Session.Type("send " + HonorExchange + "/BtnSend OnClick");
         Assert.Contains("helped 1 friends", a.Server.WaitFor(@"helped \d+ friends", from));
+        a.Server.WaitFor(@"progress HelpFriend \+1 ", from);
         TwoGuests.Card(a.Screen(20), "Take Honor");
         a.Session.Type("send " + HonorExchange + "/BtnReceive OnClick");
         Assert.Contains("took help of 1 friends: +10 honor, 10", a.Server.WaitFor(@"took help of \d+ friends", from));
