@@ -197,6 +197,8 @@ public class fcUIM_Guild : fcUIScene
 		_chkGuildManagement = _goGuildManagementBtn.GetComponent<UIToggle>();
 		fcUIManager.Instance.SetUILabel(_goGuildManagementBtn, fcGameText.Instance.GetText("UI_Label_Guild_Management"));
 
+		_goGuildOptionBtn = fcUIEventButtonClick.AddCompoent(gameObject, _strGuildBtnOption);
+
 		_goGuildShopBtn = fcUIEventButtonClick.AddCompoent(gameObject, _strGuildBtnShop);
 		_chkGuildShop = _goGuildShopBtn.GetComponent<UIToggle>();
 		fcUIManager.Instance.SetUILabel(_goGuildShopBtn, fcGameText.Instance.GetText("UI_Label_Guild_Shop"));
@@ -583,7 +585,7 @@ public class fcUIM_Guild : fcUIScene
 		}
 		else if (strObjectName == _strGuildBtnOption)
 		{
-			fcUIManager.Instance.ChangeScene(8, (int)fcE_GUILD_PART.Managment);
+			fcUIManager.Instance.ChangeScene(8, (int)fcE_GUILD_PART.Option);
 		}
 		else if (strObjectName == _strGuildBtnRequestCancel)
 		{
