@@ -276,7 +276,18 @@ namespace GameServer
                 return;
             }
             Send(new GetGuildInfoAck { tmp1 = (long)Me.No, guild_info = FullInfo(guild) });
+            if (guild.No == Me.GuildNo)
+                SendTags(guild);
             SendMembers(guild);
+        }
+
+        /// <summary>The guild's tags as the option part shows them (the client keeps GetGuildTagsAck's, not the guild info's).</summary>
+        void SendTags(Guild guild)
+        {
+            GetGuildTagsAck ack = new GetGuildTagsAck { tmp1 = (long)Me.No };
+            for (int i = 0; i < 5; i++)
+                ack.tags[i] = Wire.Chars(guild.Tags[i], 13);
+            Send(ack);
         }
 
         /// <summary>The guild's members in blocks of 5 (sequence 0, 1, ...), then an empty block 255.</summary>
@@ -560,6 +571,8 @@ namespace GameServer
                 Log("   tags " + string.Join(",", guild.Tags));
             }
             Send(new SetGuildTagsAck { tmp1 = (long)PlayerNo(), result = (byte)(guild != null ? 0 : GuildFailed) });
+            if (guild != null)
+                SendTags(guild);
         }
 
         [On(PacketType.Packet_SetGuildInfoReq)]
