@@ -37,9 +37,8 @@ public sealed class ByName : ITestCaseOrderer
 
 // The guild jobs from the lobby's guild button (MainBtnGuild) with two guests on one server: the first
 // makes the guild "Knights", the second finds it, asks to join and is taken in, leaves, asks again and
-// takes the request back; then the master sets the introduction and notice, and looks at the shop and
-// the ranking (the option part, with tags, join level, level up and dissolve, is opened by no button of
-// the first commit's guild screen: its BTN_GuildOption opens the management part).
+// takes the request back; then the master sets the introduction and notice, looks at the shop and the
+// ranking, and sets a join level on the option part (BTN_GuildOption) that refuses the other guest.
 // Both guests keep the code's placeholder name "Tutorial" (the nickname tutorial is done by
 // @tutorialclearall), so the screens take every member row for the player's own: the expel and
 // promote buttons, which the screens show only on other players' rows, do not show here.
@@ -225,6 +224,23 @@ public class GuildTests : IClassFixture<GuildGame>
         master.Session.Type("send UI_Main/UIM_Guild/BTN_GuildRanking OnClick");
         master.Server.WaitFor(@"-> Packet_GetGuildRankingAck", from);
         Assert.Contains("Knights", Rows(master.Screen(30), "DragGuildRankingList"));
+    }
+
+    [Fact]
+    public void T8_AJoinLevelSetOnTheOptionPartRefusesAGuestBelowIt()
+    {
+        LobbyGame master = _game.Master, member = _game.Member;
+        int from = master.Server.Output.Length;
+        master.Session.Type("send UI_Main/UIM_Guild/BTN_GuildOption OnClick", "wait 20",
+            "input UI_Main/UIM_Guild/Option/LevelInput 20", "send UI_Main/UIM_Guild/Option/BTN_LevelModify OnClick");
+        master.Server.WaitFor(@"join type \d+, level 20\n.*-> Packet_SetGuildInfoAck", from);
+
+        // The level 10 guest's join request is refused with result 8 and the game's message.
+        member.Session.Type("wait 30", "send UI_Main/UIM_Main/MainBtnGuild OnClick", "wait 30",
+            "send DragSearchGuildList/DragUIPanel/00GUILDINFO/BTN_GuildVisit OnClick", "wait 30",
+            "send UI_Main/UIM_Guild/Info/BTN_JoinRequest OnClick", "wait 5", "send MsgBtnOK OnClick");
+        member.Server.WaitFor(@"<- Packet_RequestToJoinGuildReq\n.*guild \d+ -> result 8", from);
+        Assert.Contains("Guild Join Level", MessageBox(member.Screen()));
     }
 }
 
