@@ -94,6 +94,9 @@ public static class Program
             ("AccessoryPanel", typeof(fcUIM_Hero_AccessoryPanel_New)), ("HeroAdvancementPanel", typeof(fcUIM_Hero_AdvancementPanel)) })
             EngineLoop.RegisterPrefab("UIHH_Hero_New", name, script);
         EngineLoop.RegisterPrefab("UIHH_Hero_New", "HeroInfoPanel/EquipArrow/NotifyArrow", null);
+        // The dark dungeon's defence tab carries its script in the prefab: the dungeon's Awake finds it and its drag
+        // list (DragDefenseList, still shown) before the tab's own Awake, which waits until Show turns the tab on.
+        EngineLoop.RegisterPrefab("UI_Main", "UIM_SelectMission/DarkDungeonPanel/DefensePanel", typeof(fcUIM_DarkDungeon_Defense));
         // Mail and friends: the friend search panel's input (its Input_limit field and SearchButton) carries
         // its script, which nothing adds.
         EngineLoop.RegisterPrefab("UI_Main", "UIM_Friend/UIM_SearchFriendPanel/SearchInput", typeof(fcUIM_Friend_Search_Input));

@@ -199,7 +199,10 @@ public class RaidTests : IClassFixture<LobbyGame>
 
         // The rival's defence part shows the coins; its button takes them.
         Click(DarkDungeon + "MainPanel/DefenseBtn", "-> Packet_GetDarkDungeonDefenceHistoryAck", rival);
-        Assert.Contains("        DarkCoin\n          Label \"5\"\n", rival.Screen());
+        string defence = rival.Screen();
+        Assert.Contains("        DarkCoin\n          Label \"5\"\n", defence);
+        // Its history: a row of the attacker and the fight's end (the defence won).
+        Assert.Matches(@"  DragDefenseList\n    DragUIPanel\n      00DUNGEONDECKINFO\n        Name ""Lv.20 Tutorial""\n(.*\n)*?          Label ""Dark Dungeon Defense Win""\n", defence);
         Click(DarkDungeon + "DefensePanel/CoinRecieveBtn", @"defence coins 5 -> dark coins 5", rival);
         Assert.Contains("        DarkCoin\n          Label \"0\"\n", rival.Screen());
     }
