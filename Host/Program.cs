@@ -39,6 +39,8 @@ public static class Program
         };
         foreach ((string name, Type script) in globalUI)
             EngineLoop.RegisterPrefab("GlobalUI", name + "Panel/" + name, script);
+        // The raid alarm over the lobby (EffectNotifyMessage finds it by name once): GlobalUI's, so it lives on from scene to scene.
+        EngineLoop.RegisterPrefab("GlobalUI", "WorldRaidAlarmPanel/WorldRaidAlarm", null);
         // The chat's widgets outside its panel, found by name in every scene.
         foreach (string name in new[] { "ChatPanelToggleButton", "MainOneLineChat", "MainLineChatShowPos", "MainLineChatHidePos", "ChatInput" })
             EngineLoop.RegisterPrefab("GlobalUI", "ChatPanel/" + name, null);
