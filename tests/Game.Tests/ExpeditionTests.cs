@@ -39,7 +39,7 @@ public class ExpeditionTests : IClassFixture<LobbyGame>
             "send UI_Main/UIM_Main/MainBtnStart OnClick", "wait 60");
         Assert.Contains("expedition slots: EST_ABLE, EST_UNABLE, EST_UNABLE, EST_UNABLE, EST_UNABLE, EST_UNABLE", log);
         string screen = _game.Screen(60);
-        Assert.Matches(@"        Desc ""Expedition Map Name Valley (Patrol|Hunt) \{Score\}""\n", screen);
+        Assert.Matches(@"        Desc ""Expedition Map Name Valley (Patrol|Hunt)""\n", screen);
 
         // Two heroes are too few: the game says so and sends nothing.
         _game.Session.Type(Hero(0), "wait 10", Hero(2), "wait 10", "send " + Expedition + "BTN1 OnClick");
