@@ -39,6 +39,8 @@ public static class Program
         };
         foreach ((string name, Type script) in globalUI)
             EngineLoop.RegisterPrefab("GlobalUI", name + "Panel/" + name, script);
+        // The raid alarm over the lobby (EffectNotifyMessage finds it by name once): GlobalUI's, so it lives on from scene to scene.
+        EngineLoop.RegisterPrefab("GlobalUI", "WorldRaidAlarmPanel/WorldRaidAlarm", null);
         // The chat's widgets outside its panel, found by name in every scene.
         foreach (string name in new[] { "ChatPanelToggleButton", "MainOneLineChat", "MainLineChatShowPos", "MainLineChatHidePos", "ChatInput" })
             EngineLoop.RegisterPrefab("GlobalUI", "ChatPanel/" + name, null);
@@ -94,6 +96,9 @@ public static class Program
             ("AccessoryPanel", typeof(fcUIM_Hero_AccessoryPanel_New)), ("HeroAdvancementPanel", typeof(fcUIM_Hero_AdvancementPanel)) })
             EngineLoop.RegisterPrefab("UIHH_Hero_New", name, script);
         EngineLoop.RegisterPrefab("UIHH_Hero_New", "HeroInfoPanel/EquipArrow/NotifyArrow", null);
+        // The dark dungeon's defence tab carries its script in the prefab: the dungeon's Awake finds it and its drag
+        // list (DragDefenseList, still shown) before the tab's own Awake, which waits until Show turns the tab on.
+        EngineLoop.RegisterPrefab("UI_Main", "UIM_SelectMission/DarkDungeonPanel/DefensePanel", typeof(fcUIM_DarkDungeon_Defense));
         // Mail and friends: the friend search panel's input (its Input_limit field and SearchButton) carries
         // its script, which nothing adds.
         EngineLoop.RegisterPrefab("UI_Main", "UIM_Friend/UIM_SearchFriendPanel/SearchInput", typeof(fcUIM_Friend_Search_Input));
