@@ -1070,7 +1070,7 @@ public class fcUIC_EffectNotifyMessage : MonoBehaviour
 	private void UIClose()
 	{
 		RemoveEffect();
-		fcSingleton<fcUIManager>.Instance.ShowPopupUI(this.gameObject, false, _goParant);
+		fcSingleton<fcUIManager>.Instance.ShowPopupUI(this.gameObject, false, true, _goParant);
 		UpdateNotify();
 		
 		// The sale screens open only after the last queued notice. Big sale wins when both flags
