@@ -190,7 +190,7 @@ public static class Program
                 break;
             case "input":
                 if (parts.Length < 3) { Console.WriteLine("input <object path> <text>"); break; }
-                GameObject target = GameObject.Find(parts[1]);
+                GameObject target = EngineLoop.FindGameObject(parts[1], false);
                 UIInput input = target != null ? target.GetComponent<UIInput>() : null;
                 if (input == null) { Console.WriteLine("input: no active input " + parts[1]); break; }
                 input.value = parts[2];
@@ -207,7 +207,7 @@ public static class Program
     static void Send(string path, string rest)
     {
         string[] parts = rest.Split(' ', 2);
-        GameObject target = GameObject.Find(path);
+        GameObject target = EngineLoop.FindGameObject(path, false);
         if (target == null)
         {
             Console.WriteLine("send: no active object " + path);

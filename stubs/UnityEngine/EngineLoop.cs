@@ -302,8 +302,9 @@ namespace UnityEngine
         }
 
         // GameObject.Find: an active object of that name (or "a/b" path); a name no object has gives a new
-        // placeholder (the unwritten scene object), made along the path.
-        internal static GameObject FindGameObject(string name)
+        // placeholder (the unwritten scene object), made along the path; the host's send and input (make
+        // false) make none.
+        public static GameObject FindGameObject(string name, bool make = true)
         {
             if (string.IsNullOrEmpty(name)) return null;
             bool rooted = name[0] == '/';
@@ -317,7 +318,7 @@ namespace UnityEngine
                 if (g.activeInHierarchy) return g;
                 inactiveMatch = true;
             }
-            if (inactiveMatch) return null;
+            if (inactiveMatch || !make) return null;
             // A registered prefab's object is no scene object: it exists only once the code makes a copy.
             if (parts.Length == 1 && s_prefabs.ContainsKey(last)) return null;
             Transform t = null;
