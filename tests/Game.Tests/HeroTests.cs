@@ -90,14 +90,14 @@ public class HeroTests : IClassFixture<LobbyGame>
         return screen;
     }
 
-    /// <summary>A new Mina of level 30 and +5 outside the decks: raised in the deck's second slot with the deck's
+    /// <summary>A new Mina of level 30 and +5 outside the decks: raised in the deck's first slot with the deck's
     /// admin commands, then taken out.</summary>
     void MasteredMinaOutsideTheDecks()
     {
         _game.Chat("@hero 1002");
         string screen = OpenHeroScreen(_game);
         Click(@"   deck 0 <- ", "send " + Card(screen, "Mina", outOfDeck: true, level: 1) + " OnClick", "wait 10",
-            "send " + HeroScreen + "/Btn_Party OnClick", "wait 10", "send " + HeroScreen + "/DeckPanel/DeckInfo2 OnClick");
+            "send " + HeroScreen + "/Btn_Party OnClick", "wait 10", "send " + HeroScreen + "/DeckPanel/DeckInfo1 OnClick");
         _game.Chat("@herolevel 30");
         for (int n = 0; n < 5; n++)
             _game.Chat("@heroupgrade");
