@@ -7,7 +7,8 @@ using Xunit;
 /// A new guest played once through the tutorials (Host against both stand-ins): the prologue (its story
 /// cut scene, the tutorial battle on the client, its result) back to the lobby, then the community
 /// tutorial the server starts next, with the nickname input's refusals and the new name; then the same
-/// guest logs in again. The tests read what each step showed.
+/// guest logs in again and plays on by the tutorials' clicks to the stage bonus gift (8). The tests read
+/// what each step showed.
 /// </summary>
 public sealed class TutorialFixture : IDisposable
 {
@@ -15,7 +16,7 @@ public sealed class TutorialFixture : IDisposable
     public readonly PatchWebServer Web = new PatchWebServer();
     public readonly GameHost Game;
     public readonly string Battle, Lobby, Box1, Box2, NameInput, Empty, TooLong, Confirm, Renamed, Next, Summoned, Again;
-    public readonly string FirstLog, AgainLog;
+    public readonly string FirstLog, AgainLog, ChainLog, Gift, Equip;
 
     public TutorialFixture()
     {
@@ -67,8 +68,39 @@ public sealed class TutorialFixture : IDisposable
             game.Type("wait 90", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
             Server.WaitFor("-> Packet_ActiveMainSceneAck", FirstLog.Length);
             Again = game.Screen(300);
+            AgainLog = Server.Output.Substring(FirstLog.Length);
+            // On as a new user plays, by the tutorials' clicks alone: the carat and free summons, the deck
+            // tutorial (5), the second stage (6) with the team it built, the second deck tutorial (31), and
+            // the stage bonus gift (8), whose item notice comes after that battle.
+            int from = Server.Output.Length;
+            string screen = SummonTutorialTests.Summon(game, SummonTutorialTests.Summon(game, Again));
+            TapUntil(game, screen, @"TutorialControlPanel\n +BattleStartMessage");
+            game.Type("send TutorialControlPanel/BattleStartMessage/Panel/MsgBtnOK OnClick");
+            GameSession.WaitFor(() => game.Screen(30), @"\n {10}4BTN_CloseButton", 0, 600);
+            game.Type("send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
+            if (Server.WaitFor(@"   finish: \w+", from).Contains("finish: won"))
+            {
+                Server.WaitFor("next tutorial 31", from, 60);
+                game.Type("wait 150", "send UI_Main/UIM_SelectMission/SelectMissionPanel/HomeButton OnClick");
+                TapUntil(game, game.Screen(150), @"\n +UIM_Mail\n");         // tutorial 31, then 8's box and the mail button
+                game.Type("send UIM_Mail/GiftButton OnClick");
+                TapUntil(game, game.Screen(), @"TutorialControlPanel\n +TakeItButton");
+                game.Type("send TutorialControlPanel/TakeItButton OnClick");
+                Gift = game.Screen(60);
+                game.Type("send EffectNotifyMessage/CloseButton OnClick");
+                Equip = game.Screen(150);
+            }
         }
-        AgainLog = Server.Output.Substring(FirstLog.Length);
+        ChainLog = Server.Output.Substring(FirstLog.Length + AgainLog.Length);
+    }
+
+    /// <summary>Clicks what the tutorials ask for (SummonTutorialTests.Tap) until the screen matches; returns it.</summary>
+    static string TapUntil(GameSession game, string screen, string pattern)
+    {
+        for (int i = 0; i < 40 && !Regex.IsMatch(screen, pattern); i++)
+            screen = screen.Contains("\n      TutorialBtnOK") || screen.Contains("\n        TutorialControlPanel\n") ? SummonTutorialTests.Tap(game, screen, 120) : game.Screen();
+        Assert.Matches(pattern, screen);
+        return screen;
     }
 
     public void Dispose()
@@ -130,6 +162,24 @@ public class TutorialTests : IClassFixture<TutorialFixture>
         Assert.Contains("ShopItem 1 Honor Summon (Hero, 0 carats, 100 honor) -> result 0", _f.FirstLog);
         Assert.Contains("   tutorial 3 done", _f.FirstLog);
         Assert.Contains("Text_Left \"Carats summon stronger heroes.\"", _f.Summoned);
+    }
+
+    [Fact]
+    public void TheDeckTutorialPutsTheSummonedHeroesBesideRicoAndThatTeamWinsTheSecondStage()
+    {
+        // Tutorial 5: the summoned heroes (3, 4, 33: 6, 7, 8) into slots 4, 3 and 1; Rico (1) stays in slot 2.
+        Assert.Contains("deck 0 <- 8,1,7,6,0 -> result 0", _f.ChainLog);
+        Assert.Matches(@"tutorial 5 done[\s\S]*planet 1 mission 2 \(Normal\)[\s\S]*finish: won[\s\S]*tutorial 6 done", _f.ChainLog);
+        Assert.Contains("deck 0 <- 8,1,7,6,9 -> result 0", _f.ChainLog);
+    }
+
+    [Fact]
+    public void ANoticeClosedBeforeTheSecondStageShowsAgainAfterItAndTutorial9Follows()
+    {
+        // The summons' notices were closed before the battle; the gift's item notice still shows after it.
+        Assert.Contains("   tutorial 8 done", _f.ChainLog);
+        Assert.Contains("EffectNotifyMessage", _f.Gift);
+        Assert.Contains("Text_Left \"Tutorial: SecondStage 3.\"", _f.Equip);
     }
 
     [Fact]
@@ -222,7 +272,7 @@ public class SummonTutorialTests : IClassFixture<LobbyGame>
         string screen = game.Screen(60);
         Assert.Contains("Text_Left \"Let's summon a new hero with honor.\"", screen);
 
-        // The honor summon gives the tutorial's reward hero (Reward group 300: Dorn) and completes it.
+        // The honor summon gives the tutorial's reward hero (Reward group 305: Brann) and completes it.
         screen = Summon(game.Session, screen);
         string log = game.Server.Output.Substring(from);
         Assert.Contains("ShopItem 1 Honor Summon (Hero, 0 carats, 100 honor) -> result 0", log);
