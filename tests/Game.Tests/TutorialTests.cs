@@ -86,7 +86,7 @@ public sealed class TutorialFixture : IDisposable
                 game.Type("send UIM_Mail/GiftButton OnClick");
                 TapUntil(game, game.Screen(), @"TutorialControlPanel\n +TakeItButton");
                 game.Type("send TutorialControlPanel/TakeItButton OnClick");
-                Gift = game.Screen(60);
+                for (int i = 0; i < 10 && !(Gift = game.Screen()).Contains("\n      EffectNotifyMessage\n"); i++) { }
                 game.Type("send EffectNotifyMessage/CloseButton OnClick");
                 Equip = game.Screen(150);
             }
@@ -178,7 +178,7 @@ public class TutorialTests : IClassFixture<TutorialFixture>
     {
         // The summons' notices were closed before the battle; the gift's item notice still shows after it.
         Assert.Contains("   tutorial 8 done", _f.ChainLog);
-        Assert.Contains("EffectNotifyMessage", _f.Gift);
+        Assert.Matches(@"\n      EffectNotifyMessage\n[\s\S]*Desc ""[^""\n]*Bronze Sword""", _f.Gift);
         Assert.Contains("Text_Left \"Tutorial: SecondStage 3.\"", _f.Equip);
     }
 
