@@ -108,7 +108,7 @@ public class ItemTests : IClassFixture<LobbyGame>
     string Craft(string menuButton, string serverPattern, int key = 1, string stat = "Stat Attack 10", string price = "500")
     {
         _game.Chat("@gold 10000");
-        Give(key, 6); // Bronze Sword, Normal (PromotionKey 4, the Iron Sword)
+        Give(key, 6); // by default the Bronze Sword, Normal (PromotionKey 4, the Iron Sword)
         OpenInventory(_game);
         _game.Session.Type("send " + HeroScreen + "/Btn_Accessory OnClick", "wait 20", "send " + HeroScreen + "/AccessoryPanel/" + menuButton + " OnClick");
         foreach (string card in ItemCards(_game.Screen(20), stat).GetRange(0, 6))
