@@ -7,8 +7,8 @@ using Xunit;
 /// A new guest played once through the tutorials (Host against both stand-ins): the prologue (its story
 /// cut scene, the tutorial battle on the client, its result) back to the lobby, then the community
 /// tutorial the server starts next, with the nickname input's refusals and the new name; then the same
-/// guest logs in again and plays on by the tutorials' clicks to the stage bonus gift (8). The tests read
-/// what each step showed.
+/// guest logs in again and plays on by the tutorials' clicks through the second stage's tutorials (6, 8,
+/// 9, 31). The tests read what each step showed.
 /// </summary>
 public sealed class TutorialFixture : IDisposable
 {
@@ -70,8 +70,8 @@ public sealed class TutorialFixture : IDisposable
             Again = game.Screen(300);
             AgainLog = Server.Output.Substring(FirstLog.Length);
             // On as a new user plays, by the tutorials' clicks alone: the carat and free summons, the deck
-            // tutorial (5), the second stage (6) with the team it built, the second deck tutorial (31), and
-            // the stage bonus gift (8), whose item notice comes after that battle.
+            // tutorial (5), the second stage (6) with the team it built, the stage bonus gift (8), whose item
+            // notice comes after that battle, the equip tutorial (9) and the second deck tutorial (31).
             int from = Server.Output.Length;
             string screen = SummonTutorialTests.Summon(game, SummonTutorialTests.Summon(game, Again));
             TapUntil(game, screen, @"TutorialControlPanel\n +BattleStartMessage");
@@ -80,15 +80,20 @@ public sealed class TutorialFixture : IDisposable
             game.Type("send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
             if (Server.WaitFor(@"   finish: \w+", from).Contains("finish: won"))
             {
-                Server.WaitFor("next tutorial 31", from, 60);
-                game.Type("wait 150", "send UI_Main/UIM_SelectMission/SelectMissionPanel/HomeButton OnClick");
-                TapUntil(game, game.Screen(150), @"\n +UIM_Mail\n");         // tutorial 31, then 8's box and the mail button
+                Server.WaitFor("next tutorial 8", from, 60);
+                TapUntil(game, game.Screen(150), @"\n +UIM_Mail\n");         // 8's box, the home and mail buttons
                 game.Type("send UIM_Mail/GiftButton OnClick");
                 TapUntil(game, game.Screen(), @"TutorialControlPanel\n +TakeItButton");
                 game.Type("send TutorialControlPanel/TakeItButton OnClick");
                 for (int i = 0; i < 10 && !(Gift = game.Screen()).Contains("\n      EffectNotifyMessage\n"); i++) { }
                 game.Type("send EffectNotifyMessage/CloseButton OnClick");
                 Equip = game.Screen(150);
+                // The equip tutorial (9), then the second deck tutorial (31) on the hero screen.
+                TapUntil(game, Equip, @"\n    MessageBox\n");
+                game.Type("send MsgBtnOK OnClick");
+                TapUntil(game, game.Screen(90), @"TutorialControlPanel\n +HeroMainCloseButton");
+                game.Type("send TutorialControlPanel/HeroMainCloseButton OnClick");
+                Server.WaitFor("tutorial 31 done", from);
             }
         }
         ChainLog = Server.Output.Substring(FirstLog.Length + AgainLog.Length);
@@ -171,6 +176,14 @@ public class TutorialTests : IClassFixture<TutorialFixture>
         Assert.Contains("deck 0 <- 8,1,7,6,0 -> result 0", _f.ChainLog);
         Assert.Matches(@"tutorial 5 done[\s\S]*planet 1 mission 2 \(Normal\)[\s\S]*finish: won[\s\S]*tutorial 6 done", _f.ChainLog);
         Assert.Contains("deck 0 <- 8,1,7,6,9 -> result 0", _f.ChainLog);
+    }
+
+    [Fact]
+    public void TheSecondStagesTutorialsComeAsTheirBoxesNumberThem()
+    {
+        // After 6 (box SecondStage_1): the stage bonus gift (8, _2), the equip tutorial (9, _3), the second deck tutorial (31, _4).
+        string after = _f.ChainLog.Substring(_f.ChainLog.IndexOf("tutorial 6 done", StringComparison.Ordinal));
+        Assert.Equal(new[] { "8", "9", "31" }, Regex.Matches(after, @"next tutorial (\d+)").Select(m => m.Groups[1].Value).Take(3));
     }
 
     [Fact]
