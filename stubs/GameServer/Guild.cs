@@ -92,7 +92,7 @@ namespace GameServer
     public partial class Connection
     {
         const byte GuildFailed = 1, GuildNameTaken = 2, GuildRequestPending = 4, GuildAlreadyRequested = 6,
-            GuildLowLevel = 8, GuildFull = 9, GuildWrongText = 20;
+            GuildLowLevel = 8, GuildFull = 9, GuildWrongText = 20, GuildInviteOnly = 2;
 
         Player Me { get { return _account != null ? _account.Player : null; } }
 
@@ -319,6 +319,8 @@ namespace GameServer
                 ack.result = GuildFailed;
             else if (me.RequestedGuildNo != 0)
                 ack.result = GuildAlreadyRequested;
+            else if (guild.JoinType == 2)
+                ack.result = GuildInviteOnly;
             else if (me.Level < guild.LimitLevel)
                 ack.result = GuildLowLevel;
             else

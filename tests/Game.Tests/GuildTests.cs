@@ -38,7 +38,8 @@ public sealed class ByName : ITestCaseOrderer
 // The guild jobs from the lobby's guild button (MainBtnGuild) with two guests on one server: the first
 // makes the guild "Knights", the second finds it, asks to join and is taken in, leaves, asks again and
 // takes the request back; then the master sets the introduction and notice, looks at the shop and the
-// ranking, and sets a join level on the option part (BTN_GuildOption) that refuses the other guest.
+// ranking, and sets a join level on the option part (BTN_GuildOption), then turns join requests off:
+// each refuses the other guest.
 // Both guests keep the code's placeholder name "Tutorial" (the nickname tutorial is done by
 // @tutorialclearall), so the screens take every member row for the player's own: the expel and
 // promote buttons, which the screens show only on other players' rows, do not show here.
@@ -227,7 +228,7 @@ public class GuildTests : IClassFixture<GuildGame>
     }
 
     [Fact]
-    public void T8_AJoinLevelSetOnTheOptionPartRefusesAGuestBelowIt()
+    public void T8_AJoinLevelOrRequestsTurnedOffOnTheOptionPartRefuseAGuest()
     {
         LobbyGame master = _game.Master, member = _game.Member;
         int from = master.Server.Output.Length;
@@ -241,6 +242,14 @@ public class GuildTests : IClassFixture<GuildGame>
             "send UI_Main/UIM_Guild/Info/BTN_JoinRequest OnClick", "wait 5", "send MsgBtnOK OnClick");
         member.Server.WaitFor(@"<- Packet_RequestToJoinGuildReq\n.*guild \d+ -> result 8", from);
         Assert.Contains("Guild Join Level", MessageBox(member.Screen()));
+
+        // Join requests turned off (the switch's second click gives join type 2) refuse it with 2.
+        master.Session.Type("send UI_Main/UIM_Guild/Option/Off OnClick", "wait 5", "send UI_Main/UIM_Guild/Option/Off OnClick", "wait 5",
+            "send UI_Main/UIM_Guild/Option/BTN_LevelModify OnClick");
+        master.Server.WaitFor(@"join type 2, level 20", from);
+        member.Session.Type("send MsgBtnOK OnClick", "wait 10", "send UI_Main/UIM_Guild/Info/BTN_JoinRequest OnClick", "wait 5", "send MsgBtnOK OnClick");
+        member.Server.WaitFor(@"guild \d+ -> result 2", from);
+        Assert.Contains("Guild Join Request Faile", MessageBox(member.Screen()));
     }
 }
 
