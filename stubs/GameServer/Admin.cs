@@ -2,7 +2,7 @@
 // fcGameAdmin sends as AdminCommandReq). Each changes the account kept in memory and pushes the
 // updates the client's handlers take: GetPlayerAdditoryInfoAck (information bar: level, exp, honor,
 // gold, carats, materials), UpdateEnergyStaminaAck, AddHeroAck / UpdateHeroLevelAndExpAck /
-// ReinforceHeroAck / DeleteHeroAck (hero list), AddItemAck (item list), GetPlayerBattleRecordAck
+// GetHeroListAck / DeleteHeroAck (hero list), AddItemAck (item list), GetPlayerBattleRecordAck
 // (cleared planet, mission, dungeon) and GetTutorialInfoAck (completed tutorials). The client sends
 // no answer type of its own (AdminCommandAck has no class), so a command that cannot apply is only
 // logged. speed, dd_*, dr_notify and bn* never leave the client; autobattle, die and buff act on a
@@ -140,16 +140,15 @@ namespace GameServer
                 }
                 case Cmd.heroupgrade:
                     // One reinforcement level (level x 100 + points, as the game keeps it) for every hero of the current deck,
-                    // up to fcE_HERO_UPGRADE.Max as ReinforceHeroReq.
+                    // up to fcE_HERO_UPGRADE.Max as ReinforceHeroReq; pushed as the hero list (GetHeroListAck), not as
+                    // ReinforceHeroAck, which the client takes as the result of the hero screen's own upgrade.
+                    GetHeroListAck upgraded = new GetHeroListAck { tmp1 = player.No };
                     foreach (Hero hero in DeckHeroes(player))
                     {
                         hero.Reinforcement = (ushort)(Math.Min(hero.Reinforcement / 100 + 1, (int)fcE_HERO_UPGRADE.Max) * 100);
-                        Send(new ReinforceHeroAck
-                        {
-                            tmp1 = player.No, success = true, master_hero_id = hero.Id,
-                            result_reinforcement = hero.Reinforcement, result_money = (uint)player.Gold,
-                        });
+                        upgraded.hero_data[upgraded.hero_count++] = HeroInfoOf(hero);
                     }
+                    Send(upgraded);
                     return "deck heroes " + string.Join(",", DeckHeroes(player).Select(h => h.Id + " +" + h.Reinforcement / 100));
                 case Cmd.item:
                 {

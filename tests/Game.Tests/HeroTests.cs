@@ -169,6 +169,19 @@ public class HeroTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
+    public void HeroupgradeOnTheShownScreenRaisesTheDeckWithNoResult()
+    {
+        OpenHeroScreen(_game);
+        int from = _game.Session.Output.Length;
+        Match up = Regex.Match(_game.Chat("@heroupgrade"), @"deck heroes \d+ \+(\d)");
+        Assert.True(up.Success);
+        // The hero list's push: no result of the screen's own upgrade plays, nothing throws.
+        Assert.DoesNotMatch(@"Text_Right ""[^""]", _game.Screen(30));
+        Assert.DoesNotContain("Exception", _game.Session.Output.Substring(from));
+        Assert.Contains("Upgrade \" +" + up.Groups[1].Value + "\"", OpenHeroScreen(_game));
+    }
+
+    [Fact]
     public void AHeroTranscendedWithItsTwinReachesAHigherLevelCap()
     {
         _game.Chat("@gold 100000");
