@@ -1,7 +1,7 @@
 // Stand-in for the game server: the battle, played by the server as the client's battle scene expects
 // (the order of the messages follows the first commit's offline emulator fcServerBattleRoom): after
-// ActiveBattleReq the status Wait, Move (stamina maps), then per sector the enemy team
-// (SetBattleTeamAck), Run and the attack order (SetNormalAttackOrderListAck); then one action at a
+// ActiveBattleReq the status Wait (TeamHeroHPAck when heroes start hurt), Move (stamina maps), then per
+// sector the enemy team (SetBattleTeamAck), Run and the attack order (SetNormalAttackOrderListAck); then one action at a
 // time: BattleAttackActionAck and SetHeroBattleStatusAck (hit points after the hit, damage from the
 // data's Character/LevelStat stats and Skill rows), the next action once the client reports the end
 // of the last one (BattleAttackActionEndReq) or its play time has passed; when every enemy of a sector
@@ -389,6 +389,8 @@ namespace GameServer
             try
             {
                 Status(fcE_BATTLE_STATUS.Wait);
+                if (Heroes.Any(h => h != null && h.Hp < h.MaxHp))
+                    Send(new TeamHeroHPAck { team_id = 0, hp = Heroes.Select(h => h != null ? h.Hp : 0).ToArray() }); // the dark dungeon's vitality
                 Pause(2f);
                 if (TimeAttack)
                     SendTimeAttackInfo();

@@ -17,7 +17,7 @@ namespace GameServer
         public bool DarkDungeonDead;
         public byte DarkDungeonResurrects;
         public byte DarkDungeonRecoveries;
-        /// <summary>The hero's dark dungeon vitality (the game lets a hero below 30 not attack): 100, 0 once fallen, 100 again revived.</summary>
+        /// <summary>The hero's dark dungeon vitality (the game lets a hero below 30 not attack): the share of its HP left at its last fight's end, 0 once fallen, 100 again revived or recovered.</summary>
         public ushort DarkDungeonVitality = 100;
     }
 
@@ -107,8 +107,9 @@ namespace GameServer
 
         /// <summary>
         /// A dark dungeon fight: the attack deck (when set) against the opponent's defence deck, else
-        /// the floor's monsters. Its end: the heroes that fell are dead until revived; the opponent's
-        /// defence keeps the fight in its history and, when it held, earns OtherData
+        /// the floor's monsters; each hero starts with its vitality's share of its HP. Its end: the
+        /// heroes that fell are dead until revived, the others keep their HP's share as vitality; the
+        /// opponent's defence keeps the fight in its history and, when it held, earns OtherData
         /// DarkDungeonDefenceReward dark coins; a win clears the floor.
         /// </summary>
         Battle DarkDungeonBattle(int planetKey, int mission, Fighter[] heroes, List<Fighter[]> waves)
@@ -118,6 +119,12 @@ namespace GameServer
             Player opponent = player.DarkDungeonOpponent != 0 ? _server.Accounts.Players().Find(p => p.No == player.DarkDungeonOpponent) : null;
             if (Array.Exists(player.DarkDungeonAttackDeck, id => id != 0))
                 heroes = Battle.DeckHeroes(data, player, player.DarkDungeonAttackDeck);
+            foreach (Fighter fighter in heroes)
+            {
+                Hero hero = fighter != null ? player.Heroes.Find(h => h.Id == fighter.HeroId) : null;
+                if (hero != null)
+                    fighter.Hp = fighter.MaxHp * hero.DarkDungeonVitality / 100;
+            }
             if (opponent != null)
             {
                 Fighter[] defence = Battle.DeckHeroes(data, opponent, opponent.DarkDungeonDefenceDeck);
@@ -141,7 +148,7 @@ namespace GameServer
                         if (hero == null)
                             continue;
                         hero.DarkDungeonDead = !b.Heroes[i].Live;
-                        hero.DarkDungeonVitality = (ushort)(hero.DarkDungeonDead ? 0 : 100);
+                        hero.DarkDungeonVitality = (ushort)(hero.DarkDungeonDead ? 0 : Math.Max(1, b.Heroes[i].Hp * 100 / b.Heroes[i].MaxHp));
                         ack.hero_no[i] = hero.Id;
                         ack.is_dead[i] = hero.DarkDungeonDead;
                         ack.vitality[i] = hero.DarkDungeonVitality;
@@ -166,7 +173,7 @@ namespace GameServer
                     }
                 }
                 Log("   dark dungeon " + (b.Won ? "won" : "lost") + " against " + (opponent != null ? opponent.Name + "'s defence" : "the monsters")
-                    + ", heroes fallen " + Array.FindAll(ack.is_dead, dead => dead).Length + (opponent != null && !b.Won ? ", the defence earns " + data.Setting("DarkDungeonDefenceReward") + " dark coins" : ""));
+                    + ", heroes fallen " + Array.FindAll(ack.is_dead, dead => dead).Length + ", vitality " + string.Join(",", ack.vitality) + (opponent != null && !b.Won ? ", the defence earns " + data.Setting("DarkDungeonDefenceReward") + " dark coins" : ""));
                 Send(ack);
             };
             return battle;

@@ -195,7 +195,7 @@ public class RaidTests : IClassFixture<LobbyGame>
         Assert.Matches(@"planet 303 mission 1 \(DarkDungeon\)", _game.Server.WaitFor(@"-> Packet_SetBattleTeamAck", from, 60));
         _game.Session.Type("wait 60", "send UI_Battle/UIB_Battle/BackMain OnClick", "wait 10",
             "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Menu/Button_Giveup OnClick", "wait 10", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick");
-        _game.Server.WaitFor(@"dark dungeon lost against Tutorial's defence, heroes fallen 0, the defence earns 5 dark coins", from, 60);
+        _game.Server.WaitFor(@"dark dungeon lost against Tutorial's defence, heroes fallen 0, vitality [\d,]+, the defence earns 5 dark coins", from, 60);
 
         // The rival's defence part shows the coins; its button takes them.
         Click(DarkDungeon + "MainPanel/DefenseBtn", "-> Packet_GetDarkDungeonDefenceHistoryAck", rival);
