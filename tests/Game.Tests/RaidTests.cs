@@ -206,4 +206,32 @@ public class RaidTests : IClassFixture<LobbyGame>
         Click(DarkDungeon + "DefensePanel/CoinRecieveBtn", @"defence coins 5 -> dark coins 5", rival);
         Assert.Contains("        DarkCoin\n          Label \"0\"\n", rival.Screen());
     }
+
+    [Fact]
+    public void AHeroHurtInADarkDungeonFightKeepsItsVitalityUntilItIsRecoveredForCarats()
+    {
+        using LobbyGame me = _game.Another();
+        me.Level(20);
+        Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck", me);
+        int from = me.Server.Output.Length;
+        me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 20", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");
+        me.Session.Type(PartyOfFive());
+        me.Server.WaitFor("dark dungeon attack deck -> result 0", from);
+
+        // The fight against the floor's monsters, left after their first blows (on the first hero): its HP's share stays its vitality.
+        from = me.Server.Output.Length;
+        me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        me.Server.WaitFor(@"(-> Packet_BattleAttackActionAck[\s\S]*){7}", from, 120);
+        me.Session.Type("send UI_Battle/UIB_Battle/BackMain OnClick", "wait 10",
+            "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Menu/Button_Giveup OnClick", "wait 10", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick");
+        Assert.Matches(@"dark dungeon lost against the monsters, heroes fallen 0, vitality [1-9]\d?,100,100,100,100", me.Server.WaitFor(@"dark dungeon lost", from, 60));
+
+        // Tapped on the panel's party, it is recovered for DarkDungeonHeroRefreshCarat1 (5) carats; then it is full.
+        me.Session.Type("wait 60", "send " + DarkDungeon + "BattlePanel/Party/DeckInfo1 OnClick");
+        Assert.Contains("      Text \"Dark Dungeon Hero Recover 100 Kael 5 3\"\n", me.Screen());
+        Click("GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK", @"recover dark dungeon hero \d+ -> done", me);
+        Assert.Contains("      CaratMount \"95\"\n", me.Screen());
+        me.Session.Type("send " + DarkDungeon + "BattlePanel/Party/DeckInfo1 OnClick");
+        Assert.Contains("      Text \"Dark Dungeon Hero No Need Recover\"\n", me.Screen());
+    }
 }
