@@ -947,7 +947,7 @@ namespace GameServer
 
         /// <summary>
         /// A won battle moves the record on (as the emulator's _SetBattleGameClear): a normal mission
-        /// through ClearMission, a dungeon's next floor; the record is pushed so the next mission
+        /// through ClearMission, a dungeon's or the dark dungeon's next floor; the record is pushed so the next mission
         /// opens. A planet's tenth mission pays the planet's clear reward as the mission select's
         /// reward message shows it (fcUIC_StageRewardMessage): the Planet row's PresentType /
         /// PresentValue the first time, PresentValue carats when cleared again after a reset.
@@ -985,6 +985,8 @@ namespace GameServer
                 }
                 else if (battle.Mode == "Event")
                     CountEventDungeonClear(player, battle.PlanetKey); // Lobby.cs
+                else if (battle.Mode == "DarkDungeon")
+                    player.ClearDarkDungeon++;
             }
             _server.AddClear(ClearKey(battle), player.Name, battle.Heroes);
             lock (player)

@@ -89,8 +89,9 @@ namespace GameServer
             {
                 if (player.DarkDungeonSeason != _server.DarkDungeonSeason)
                 {
-                    // A new season: buffs, opponents and the dead heroes start again.
+                    // A new season: the cleared floor, buffs, opponents and the dead heroes start again (fcPlayerInfo.ResetDarkDungeon).
                     player.DarkDungeonSeason = _server.DarkDungeonSeason;
+                    player.ClearDarkDungeon = 0;
                     player.DarkDungeonBuff = new ushort[4];
                     player.DarkDungeonOpponent = 0;
                     player.Heroes.ForEach(h => { h.DarkDungeonDead = false; h.DarkDungeonResurrects = 0; h.DarkDungeonRecoveries = 0; h.DarkDungeonVitality = 100; });
@@ -153,8 +154,6 @@ namespace GameServer
                         ack.is_dead[i] = hero.DarkDungeonDead;
                         ack.vitality[i] = hero.DarkDungeonVitality;
                     }
-                    if (b.Won)
-                        player.ClearDarkDungeon++;
                     player.DarkDungeonOpponent = 0;
                 }
                 if (opponent != null)

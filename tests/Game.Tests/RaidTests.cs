@@ -233,5 +233,13 @@ public class RaidTests : IClassFixture<LobbyGame>
         Assert.Contains("      CaratMount \"95\"\n", me.Screen());
         me.Session.Type("send " + DarkDungeon + "BattlePanel/Party/DeckInfo1 OnClick");
         Assert.Contains("      Text \"Dark Dungeon Hero No Need Recover\"\n", me.Screen());
+
+        // A won fight (auto) clears the data's one floor, and the game knows it as soon as it is back on the panel.
+        from = me.Server.Output.Length;
+        me.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 10", "send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 30",
+            "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/AutoSkill_Button OnClick", "wait 5", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        me.Server.WaitFor(@"dark dungeon won against the monsters", from, 300);
+        me.Session.Type("wait 200", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
+        Assert.Contains("ClearLabel \"Dark Dungeon Battle All Clear\"", me.Screen(200));
     }
 }
