@@ -72,7 +72,7 @@ public static class Program
         for (int team = 1; team <= 2; team++)
             for (int slot = 1; slot <= 5; slot++)
                 EngineLoop.RegisterPrefab("Spawn_Character", "Spawn_" + team + "_" + slot, typeof(SpawnPoint));
-        foreach (string name in new[] { "Hero_Aurelia", "Hero_Garrick", "Hero_Rico", "Hero_Mina", "Monster_Goblin", "Monster_GoblinChief" })
+        foreach (string name in new[] { "Hero_Aurelia", "Hero_Garrick", "Hero_Rico", "Hero_Lyra", "Hero_Mina", "Monster_Goblin", "Monster_GoblinChief" })
             EngineLoop.RegisterPrefab(name, null, typeof(CapsuleCollider));
 
         // Account jobs: the message box's cancel button, whose prefab sets its confirm type to CANCEL
