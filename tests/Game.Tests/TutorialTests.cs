@@ -17,6 +17,7 @@ public sealed class TutorialFixture : IDisposable
     public readonly GameHost Game;
     public readonly string Battle, Lobby, Box1, Box2, NameInput, Empty, TooLong, Confirm, Renamed, Next, Summoned, Again;
     public readonly string FirstLog, AgainLog, ChainLog, Gift, Equip;
+    public readonly string Prologue = "";
 
     public TutorialFixture()
     {
@@ -31,13 +32,25 @@ public sealed class TutorialFixture : IDisposable
             Battle = game.Screen(150);
             for (int i = 0; i < 20 && !Battle.Contains("LeftText"); i++)
                 Battle = game.Screen(30);
-            // Touch on through the cut scenes, and close the result, until the game is back in the lobby.
-            for (int i = 0; i < 200 && Regex.Matches(Server.Output, "<- Packet_ActiveMainSceneReq").Count < 2; i++)
+            // The script's steps as a new user plays them, until the game is back in the lobby: touch on through
+            // each cut scene (Prologue keeps its line and the heroes on the field), tap each skill button it
+            // focuses, close the result.
+            string screen = Battle;
+            for (int i = 0; i < 600 && !screen.Contains("\nMainSceneObject\n"); i++, screen = game.Screen(15))
             {
-                int from = game.Output.Length;
-                game.Type("send fcUIB_Battle_Scenario/Collision OnClick",
-                    "send fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick", "wait 60", "echo tick");
-                game.WaitFor("^tick$", from);
+                Match line = Regex.Match(screen, @"(Left|Right)Text ""[^""]*""");
+                if (screen.Contains("TutorialControlPanel\n          Skill_Main"))
+                {
+                    Prologue += "Skill_Main\n";
+                    game.Type("send TutorialControlPanel/Skill_Main OnPress");
+                }
+                else if (line.Success)
+                {
+                    Prologue += line.Value + string.Concat(Regex.Matches(screen, @"\n(Hero_\w+)").Select(m => " " + m.Groups[1].Value)) + "\n";
+                    game.Type("send fcUIB_Battle_Scenario/Collision OnClick");
+                }
+                else if (screen.Contains("4BTN_CloseButton"))
+                    game.Type("send fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
             }
             Lobby = game.Screen(150);
             game.Type("send TutorialBtnOK OnClick");
@@ -121,11 +134,16 @@ public class TutorialTests : IClassFixture<TutorialFixture>
     }
 
     [Fact]
-    public void ThePrologueRunsItsCutSceneAndBattleThenCompletesAndReturnsToTheLobby()
+    public void ThePrologueRunsItsStepsInOrderThenCompletesAndReturnsToTheLobby()
     {
         // The story cut scene of the tutorial battle (the data's Scenario rows of map 111, stage 1).
         Assert.Contains("TutorialBattleSceneObject", _f.Battle);
         Assert.Contains("LeftText \"The goblins are at the gate. Hold the line!\"", _f.Battle);
+        // Every step's cut scene (stages 2-9) in turn, none skipped by the script's fallback clock: the first team
+        // falls, the new team of four comes, the guided skill, the chief's skill fells a hero, the second guided
+        // skill, the boss phase, the ending.
+        Assert.Matches(@"chief!"".*\n.*Rico and Lyra are down!.* Hero_Rico Hero_Lyra\n.*Up, Rico.*"" Hero_Aurelia Hero_Garrick Hero_Rico Hero_Mina\n"
+            + @"Skill_Main\n.*club.*\n.*Rico is hit!.*\nSkill_Main\n.*Behind my shield.*\n.*The chief is beaten.*\n.*new heroes", _f.Prologue);
         // The client completes tutorial 2 at the battle's end; the server starts the next one.
         Assert.Contains("<- Packet_CompleteTutorialReq", _f.FirstLog);
         Assert.Contains("   next tutorial 14", _f.FirstLog);
