@@ -1,7 +1,7 @@
 // Stand-in for the game server: the battle, played by the server as the client's battle scene expects
 // (the order of the messages follows the first commit's offline emulator fcServerBattleRoom): after
-// ActiveBattleReq the status Wait, Move (stamina maps), then per sector the enemy team
-// (SetBattleTeamAck), Run and the attack order (SetNormalAttackOrderListAck); then one action at a
+// ActiveBattleReq the status Wait (TeamHeroHPAck when heroes start hurt), Move (stamina maps), then per
+// sector the enemy team (SetBattleTeamAck), Run and the attack order (SetNormalAttackOrderListAck); then one action at a
 // time: BattleAttackActionAck and SetHeroBattleStatusAck (hit points after the hit, damage from the
 // data's Character/LevelStat stats and Skill rows), the next action once the client reports the end
 // of the last one (BattleAttackActionEndReq) or its play time has passed; when every enemy of a sector
@@ -389,6 +389,8 @@ namespace GameServer
             try
             {
                 Status(fcE_BATTLE_STATUS.Wait);
+                if (Heroes.Any(h => h != null && h.Hp < h.MaxHp))
+                    Send(new TeamHeroHPAck { team_id = 0, hp = Heroes.Select(h => h != null ? h.Hp : 0).ToArray() }); // the dark dungeon's vitality
                 Pause(2f);
                 if (TimeAttack)
                     SendTimeAttackInfo();
@@ -945,7 +947,7 @@ namespace GameServer
 
         /// <summary>
         /// A won battle moves the record on (as the emulator's _SetBattleGameClear): a normal mission
-        /// through ClearMission, a dungeon's next floor; the record is pushed so the next mission
+        /// through ClearMission, a dungeon's or the dark dungeon's next floor; the record is pushed so the next mission
         /// opens. A planet's tenth mission pays the planet's clear reward as the mission select's
         /// reward message shows it (fcUIC_StageRewardMessage): the Planet row's PresentType /
         /// PresentValue the first time, PresentValue carats when cleared again after a reset.
@@ -983,6 +985,8 @@ namespace GameServer
                 }
                 else if (battle.Mode == "Event")
                     CountEventDungeonClear(player, battle.PlanetKey); // Lobby.cs
+                else if (battle.Mode == "DarkDungeon")
+                    player.ClearDarkDungeon++;
             }
             _server.AddClear(ClearKey(battle), player.Name, battle.Heroes);
             lock (player)
