@@ -1,7 +1,7 @@
 // Stand-in for the game server: the battle, played by the server as the client's battle scene expects
 // (the order of the messages follows the first commit's offline emulator fcServerBattleRoom): after
 // ActiveBattleReq the status Wait (TeamHeroHPAck when heroes start hurt), Move (stamina maps), then per
-// sector the enemy team (SetBattleTeamAck), Run and the attack order (SetNormalAttackOrderListAck); then one action at a
+// sector Run, the enemy team (SetBattleTeamAck) and the attack order (SetNormalAttackOrderListAck); then one action at a
 // time: BattleAttackActionAck and SetHeroBattleStatusAck (hit points after the hit, damage from the
 // data's Character/LevelStat stats and Skill rows), the next action once the client reports the end
 // of the last one (BattleAttackActionEndReq) or its play time has passed; when every enemy of a sector
@@ -404,8 +404,9 @@ namespace GameServer
                     Enemies = Waves[Sector];
                     foreach (Fighter f in Enemies.Concat(Heroes).Where(f => f != null))
                         f.Gauge = 0;
-                    Send(new SetBattleTeamAck { team_id = 1, sector = (byte)(Sector + 1), hero_data = Enemies.Select(Info).ToArray() });
+                    // Run first: the client's Run clears the enemy team it holds, the team then makes the new one (fcServerBattleRoom).
                     Status(fcE_BATTLE_STATUS.Run);
+                    Send(new SetBattleTeamAck { team_id = 1, sector = (byte)(Sector + 1), hero_data = Enemies.Select(Info).ToArray() });
                     SendOrder();
                     Pause(2f);
                     while (!Finished)
@@ -423,8 +424,8 @@ namespace GameServer
                             }
                             if (Finished)
                                 return;
-                            Send(new SetBattleTeamAck { team_id = 1, sector = (byte)(Sector + 1), hero_data = Enemies.Select(Info).ToArray() });
                             Status(fcE_BATTLE_STATUS.Run);
+                            Send(new SetBattleTeamAck { team_id = 1, sector = (byte)(Sector + 1), hero_data = Enemies.Select(Info).ToArray() });
                             SendOrder();
                             continue;
                         }

@@ -114,6 +114,7 @@ namespace GameServer
             Array.Copy(hero.Disarmed[hero.ItemTab], info.unequipcnt, 3);
             Array.Copy(hero.Awakening, info.awakening_skill_key, 3);
             DarkDungeonHeroInfo(hero, info); // DarkDungeon.cs
+            DarkRaidHeroInfo(hero, info); // Raids.cs
             return info;
         }
 

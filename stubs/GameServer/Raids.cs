@@ -1,8 +1,10 @@
 // Stand-in for the game server: the world raid and the dark raid. Each has a season kept by the
 // server (number, started or finished, boss, boss HP); a season starts and ends by console lines:
 //   raid start [bossKey] | raid end | raid powerup        the world raid
-//   darkraid start [bossKey] | darkraid end                the dark raid
+//   darkraid start [bossKey] | darkraid end | darkraid powerup   the dark raid
 // A season's start pushes its boss (RaidInfoAck, DarkRaidBattleInfoAck), its end the finish notice.
+// A dark raid fight counts for each hero of its deck until the daily reset: a hero rests at OtherData
+// DarkRaidBattleCount fights (HeroInfo dark_raid_attend_cnt and time, UpdateHeroResurrectionTimeAck).
 // A player's damage, attendances and reward of the season are kept on the player; ranks are the
 // players of this server ordered by damage. A raid fight adds its damage through AddRaidDamage;
 // a world raid fight earns the player's guild WorldBossGuildPointRate percent of it (Guild.cs EarnGuildPoints).
@@ -38,6 +40,13 @@ namespace GameServer
         public ushort DarkRaidAttends;
         public bool DarkRaidRewarded;
         public ulong[] DarkRaidDeck = new ulong[5];
+    }
+
+    public partial class Hero
+    {
+        /// <summary>The hero's dark raid fights, counted until DarkRaidUntil (the next daily reset).</summary>
+        public int DarkRaidFights;
+        public DateTime DarkRaidUntil;
     }
 
     public partial class Server
@@ -88,10 +97,15 @@ namespace GameServer
                 }
                 else
                 {
-                    Console.WriteLine("GameServer " + name + " start [bossKey] | end" + (season == WorldRaid ? " | powerup" : ""));
+                    Console.WriteLine("GameServer " + name + " start [bossKey] | end | powerup");
                     return;
                 }
             }
+            // The heroes' dark raid fights start again with a season, as the game's start notice resets them.
+            if (season == DarkRaid && what == "start")
+                foreach (Player player in Accounts.Players())
+                    lock (player)
+                        player.Heroes.ForEach(h => h.DarkRaidFights = 0);
             Console.WriteLine("GameServer " + name + " season " + season.No + ": " + what + ", boss " + season.BossKey + " HP " + season.BossHp + "/" + season.BossMaxHp);
             foreach (Connection connection in Connections())
                 connection.SeasonChanged(season, what);
@@ -111,9 +125,14 @@ namespace GameServer
                 Send(new WorldRaidBossPowerUpAck { tmp1 = (long)PlayerNo() });
             else if (season == _server.DarkRaid && what == "start")
             {
-                Send(new DarkRaidBattleInfoAck { account_no = PlayerNo(), dark_raid_boss_key = (ushort)season.BossKey, dark_raid_current_hp = season.BossHp, dark_raid_max_hp = season.BossMaxHp, dark_raid_battle_id = (int)season.No });
+                // The boss's battle id: the first of the enemy team (Battle.cs MissionWaves, the raid map's Monster1).
+                Send(new DarkRaidBattleInfoAck { account_no = PlayerNo(), dark_raid_boss_key = (ushort)season.BossKey, dark_raid_current_hp = season.BossHp, dark_raid_max_hp = season.BossMaxHp, dark_raid_battle_id = new Fighter { Team = 1, Slot = 0 }.Uid });
                 Send(new NotifyStartDarkRaidAck { dark_raid_no = season.No });
+                // Every player takes part (the game's m_bDarkRaidPlayer: the lobby's raid alarm, the Start button).
+                Send(new DarkRaidPlayerAck { is_dark_raid = true, dark_raid_no = season.No });
             }
+            else if (season == _server.DarkRaid && what == "powerup")
+                Send(new DarkRaidBossPowerUpAck { account_no = PlayerNo() });
             else if (season == _server.DarkRaid && what == "end")
                 Send(new NotifyFinishDarkRaidAck { dark_raid_no = season.No, next_dark_raid_start_time = 86400 });
         }
@@ -233,9 +252,44 @@ namespace GameServer
                 ulong seasonNo = (mode == "DarkRaid" ? _server.DarkRaid : _server.WorldRaid).No;
                 battle.Ended += b => AddRaidDamage(mode == "DarkRaid", (ulong)b.DamageDealt, seasonNo);
             }
+            if (mode == "DarkRaid")
+                battle.Ended += CountDarkRaidFight;
             if (mode == "GuildBossRaid")
                 GuildRaidBattle(battle);
             return battle;
+        }
+
+        /// <summary>A hero's dark raid fights and the seconds until they reset (HeroInfo; Heroes.cs HeroInfoOf).</summary>
+        static void DarkRaidHeroInfo(Hero hero, HeroInfo info)
+        {
+            if (DateTime.UtcNow >= hero.DarkRaidUntil)
+                return;
+            info.dark_raid_attend_cnt = hero.DarkRaidFights;
+            info.time = (long)(hero.DarkRaidUntil - DateTime.UtcNow).TotalSeconds;
+        }
+
+        /// <summary>A dark raid fight counts for each hero that fought it until the daily reset; the counts are pushed.</summary>
+        void CountDarkRaidFight(Battle battle)
+        {
+            Player player = battle.Player;
+            UpdateHeroResurrectionTimeAck ack = new UpdateHeroResurrectionTimeAck { account_no = player.No, resurrection_time = (ulong)SecondsToNextDay() };
+            lock (player)
+            {
+                for (int slot = 0; slot < 5; slot++)
+                {
+                    Hero hero = battle.Heroes[slot] != null ? FindHero(player, battle.Heroes[slot].HeroId) : null;
+                    if (hero == null)
+                        continue;
+                    if (DateTime.UtcNow >= hero.DarkRaidUntil)
+                        hero.DarkRaidFights = 0;
+                    hero.DarkRaidFights++;
+                    hero.DarkRaidUntil = DateTime.UtcNow.Date.AddDays(1);
+                    ack.hero_no[slot] = hero.Id;
+                    ack.dark_raid_attend_cnt[slot] = hero.DarkRaidFights;
+                }
+            }
+            Log("   dark raid fights of the heroes " + string.Join(",", ack.dark_raid_attend_cnt) + " of " + Setting("DarkRaidBattleCount") + " until the daily reset");
+            Send(ack);
         }
 
         /// <summary>The players of this server with damage in the season, best first.</summary>

@@ -60,14 +60,16 @@ public class RaidTests : IClassFixture<LobbyGame>
     }
 
     /// <summary>A raid's start button and the start message's OK: the fight, played to its end by the server, and the result's close button.</summary>
-    string Fight(string startButton)
+    string Fight(string startButton, LobbyGame game = null, Action during = null, string beforeOk = "wait 1")
     {
-        int from = _game.Server.Output.Length;
-        _game.Session.Type("send " + startButton + " OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
-        string log = _game.Server.WaitFor(@"-> Packet_RewardAck", from, 240);
-        _game.Session.Type("wait 60", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
-        _game.Server.WaitFor(@"-> Packet_FinishBattleAck", from, 60);
-        _game.Screen(300);
+        game ??= _game;
+        int from = game.Server.Output.Length;
+        game.Session.Type("send " + startButton + " OnClick", "wait 30", beforeOk, "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        during?.Invoke();
+        string log = game.Server.WaitFor(@"-> Packet_RewardAck", from, 240);
+        game.Session.Type("wait 60", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
+        game.Server.WaitFor(@"-> Packet_FinishBattleAck", from, 60);
+        game.Screen(300);
         return log;
     }
 
@@ -135,6 +137,59 @@ public class RaidTests : IClassFixture<LobbyGame>
         Assert.Contains("rank 1 -> result 0, dark coins 30", Click(Missions + "DarkRaidPanel/RewardPanel/TakeitBtn", "dark raid reward"));
         Assert.Contains("      Text \"Dark Raid Reward Receive\"\n", _game.Screen());
         _game.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick");
+    }
+
+    [Fact]
+    public void ADarkRaidStartedWhileAGuestIsInTheLobbyShowsItTheRaidAlarm()
+    {
+        using LobbyGame guest = _game.Another();
+        guest.Session.Type("send UI_Main/UIM_Main/UIM_PackageShop/X_Button OnClick", "wait 60");
+        int from = guest.Session.Output.Length;
+        _game.Server.Command("darkraid start");
+        guest.Session.WaitFor(@"type\(12311\)", from); // NotifyStartDarkRaidAck
+        // The start marks every player as taking part (DarkRaidPlayerAck): the lobby's alarm shows at once.
+        Assert.Contains("    WorldRaidAlarm\n      Raid [button]\n        Label \"Mission Dark Raid\"\n", guest.Screen(120));
+    }
+
+    [Fact]
+    public void ADarkRaidHeroRestsAfterItsFightsOfTheDayAndTheBossPowersUpInAFight()
+    {
+        using LobbyGame me = _game.Another();
+        me.Level(20);
+        int from = me.Server.Output.Length;
+        me.Server.Command("darkraid start");
+        me.Server.WaitFor("darkraid season \\d+: start", from);
+        Open("Btn_DarkRaid", "GetDarkRaidInfoAck", me);
+        // The hero screen's dark raid part: the hero's fights out of OtherData DarkRaidBattleCount (3).
+        string[] hero = { "send " + Missions + "DarkRaidPanel/HeroBtn OnClick", "wait 60", "send DragHeroList/DragUIPanel/00HEROLIST_ITEM_NEW OnClick", "wait 10" };
+        me.Session.Type(hero);
+        Assert.Contains("      VitalPercentLabel \"Dark Raid Battle Attend Count 0 3\"\n", me.Screen());
+        // Closed, the hero screen sends the deck; the panel is back when it asks for the raid's info.
+        string back = "-> Packet_GetDarkRaidInfoAck";
+        Click("UI_Main/UIHH_Hero_New/HeroMainCloseButton", back, me,
+            "send UI_Main/UIHH_Hero_New/Btn_Party OnClick", "wait 10", "send UI_Main/UIHH_Hero_New/DeckPanel/DeckInfo1 OnClick", "wait 10");
+
+        // In the fight, `darkraid powerup`: the boss's fury message.
+        Fight(Missions + "DarkRaidPanel/StartBtn", me, () =>
+        {
+            // Once the game has played a blow (its teams are in place).
+            me.Server.WaitFor("<- Packet_BattleAttackActionEndReq", me.Server.Output.Length, 120);
+            me.Server.Command("darkraid powerup");
+            GameSession.WaitFor(() => me.Screen(10), @"^    UIB_Battle_Raid\n(.*\n)*?      WorldBossMessage\n", 0, 20);
+        }, "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/Speed2_Button OnClick"); // twice the speed, kept for the next fights
+        me.Session.Type(hero);
+        Assert.Contains("      VitalPercentLabel \"Dark Raid Battle Attend Count 1 3\"\n", me.Screen());
+        Click("UI_Main/UIHH_Hero_New/HeroMainCloseButton", back, me);
+        from = me.Server.Output.Length;
+        Fight(Missions + "DarkRaidPanel/StartBtn", me);
+        Fight(Missions + "DarkRaidPanel/StartBtn", me);
+        me.Server.WaitFor("dark raid fights of the heroes 3,0,0,0,0 of 3 ", from);
+
+        // At its count the hero rests until the daily reset: its rest time shows and the deck refuses it.
+        me.Session.Type(hero);
+        Assert.Contains("      VitalPercentLabel \"Dark Raid Info Hero Resurrect Remain Time\"\n", me.Screen());
+        me.Session.Type("send UI_Main/UIHH_Hero_New/HeroMainCloseButton OnClick");
+        Assert.Contains("      Text \"Dark Raid Hero Cant Regist Party\"\n", me.Screen());
     }
 
     [Fact]
