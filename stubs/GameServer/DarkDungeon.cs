@@ -1,5 +1,6 @@
 // Stand-in for the game server: the dark dungeon. Its season is the server's (DarkDungeonSeasonDays
-// of OtherData long; the console line `darkdungeon end` starts the next one). A player keeps an
+// of OtherData long; at its end, or on the console line `darkdungeon end`, the next one starts and
+// FinishDarkDungeonAck tells the players logged in). A player keeps an
 // attack and a defence deck, the buff grades bought with gold (EventBuff rows of the four dark
 // dungeon buff types, price Param2 by grade), the dark coins of its defences and its heroes' dark
 // dungeon state (dead, resurrected, recovered for carats: OtherData DarkDungeonRevivalCarat1-3,
@@ -8,6 +9,8 @@
 // for dark coins (a row's Param1 is its price).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Threading;
 using IxlaBex;
 
 namespace GameServer
@@ -41,16 +44,49 @@ namespace GameServer
     {
         public int DarkDungeonSeason = 1;
         public DateTime DarkDungeonSeasonEnd = DateTime.MinValue;
+        Timer _darkDungeonTimer;
 
-        /// <summary>The season's length in seconds and what is left of it.</summary>
+        /// <summary>The season's length in seconds and what is left of it; the season's first ask starts its timer.</summary>
         public void DarkDungeonTimes(out int total, out long remain)
         {
             total = Accounts.Start.Setting("DarkDungeonSeasonDays", 7) * 86400;
             lock (this)
             {
                 if (DarkDungeonSeasonEnd == DateTime.MinValue)
+                {
                     DarkDungeonSeasonEnd = DateTime.UtcNow.AddSeconds(total);
+                    int season = DarkDungeonSeason;
+                    _darkDungeonTimer?.Dispose();
+                    _darkDungeonTimer = new Timer(_ => EndDarkDungeonSeason(season), null, TimeSpan.FromSeconds(total), Timeout.InfiniteTimeSpan);
+                }
                 remain = Math.Max(0, (long)(DarkDungeonSeasonEnd - DateTime.UtcNow).TotalSeconds);
+            }
+        }
+
+        /// <summary>
+        /// The end of season <paramref name="season"/> (its timer's, or the console's): the next season
+        /// starts, and FinishDarkDungeonAck tells the players logged in (the game resets its dark dungeon).
+        /// </summary>
+        void EndDarkDungeonSeason(int season)
+        {
+            lock (this)
+            {
+                if (season != DarkDungeonSeason)
+                    return;
+                DarkDungeonSeason++;
+                DarkDungeonSeasonEnd = DateTime.MinValue;
+            }
+            Console.WriteLine("GameServer dark dungeon season " + DarkDungeonSeason);
+            foreach (Connection connection in Connections())
+            {
+                try
+                {
+                    connection.Send(new FinishDarkDungeonAck());
+                }
+                catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                {
+                    // a connection closing now
+                }
             }
         }
 
@@ -62,12 +98,7 @@ namespace GameServer
                 Console.WriteLine("GameServer darkdungeon end");
                 return;
             }
-            lock (this)
-            {
-                DarkDungeonSeason++;
-                DarkDungeonSeasonEnd = DateTime.MinValue;
-            }
-            Console.WriteLine("GameServer dark dungeon season " + DarkDungeonSeason);
+            EndDarkDungeonSeason(DarkDungeonSeason);
         }
     }
 
@@ -89,15 +120,23 @@ namespace GameServer
             {
                 if (player.DarkDungeonSeason != _server.DarkDungeonSeason)
                 {
-                    // A new season: the cleared floor, buffs, opponents and the dead heroes start again (fcPlayerInfo.ResetDarkDungeon).
+                    // A new season: the cleared floor, buffs, decks, opponents and the dead heroes start again (fcPlayerInfo.ResetDarkDungeon).
                     player.DarkDungeonSeason = _server.DarkDungeonSeason;
                     player.ClearDarkDungeon = 0;
                     player.DarkDungeonBuff = new ushort[4];
+                    player.DarkDungeonAttackDeck = new ulong[5];
+                    player.DarkDungeonDefenceDeck = new ulong[5];
                     player.DarkDungeonOpponent = 0;
                     player.Heroes.ForEach(h => { h.DarkDungeonDead = false; h.DarkDungeonResurrects = 0; h.DarkDungeonRecoveries = 0; h.DarkDungeonVitality = 100; });
                 }
             }
             return player;
+        }
+
+        /// <summary>The player's defence deck is set in the season now (an older season's is emptied at its next dark dungeon request).</summary>
+        bool DarkDungeonDefenceSet(Player player)
+        {
+            return player.DarkDungeonSeason == _server.DarkDungeonSeason && Array.Exists(player.DarkDungeonDefenceDeck, id => id != 0);
         }
 
         DarkDungeonInfo DarkDungeonSeasonInfo()
@@ -214,10 +253,10 @@ namespace GameServer
                     player.Gold -= cost;
                     player.DarkDungeonOpponent = 0;
                 }
-                // The next opponent: another player with a defence deck (the one fought before until
-                // a rematch), else the monsters.
+                // The next opponent: another player with a defence deck set this season (the one fought
+                // before until a rematch), else the monsters.
                 Player opponent = _server.Accounts.Players().Find(p => p.No == player.DarkDungeonOpponent)
-                    ?? _server.Accounts.Players().Find(p => p != player && Array.Exists(p.DarkDungeonDefenceDeck, id => id != 0));
+                    ?? _server.Accounts.Players().Find(p => p != player && DarkDungeonDefenceSet(p));
                 player.DarkDungeonOpponent = opponent != null ? opponent.No : 0;
                 ack.is_monster = opponent == null;
                 if (opponent != null)

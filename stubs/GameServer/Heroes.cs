@@ -139,7 +139,8 @@ namespace GameServer
             Send(collection);
             Send(new GetPlayerExpandableInfoAck { tmp1 = (long)player.No, hero_slot = (byte)Math.Min(255, player.HeroSlots), time_attack_point = player.TimeAttackPoint,
                 novice_hero_shop_next_day_remain_time = SecondsToNextDay(), // the free draws' daily reset (Shop.cs)
-                timeattack_buff_key = (ushort)player.TimeAttackBuffKey, timeattack_buff_time = TimeAttackBuffSeconds(player) }); // Battle.cs
+                timeattack_buff_key = (ushort)player.TimeAttackBuffKey, timeattack_buff_time = TimeAttackBuffSeconds(player), // Battle.cs
+                is_set_dark_dungeon_defence_deck = DarkDungeonDefenceSet(player) }); // DarkDungeon.cs
         }
 
         void SendDeck(Player player, byte deckNo)

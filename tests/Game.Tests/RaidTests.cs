@@ -167,6 +167,8 @@ public class RaidTests : IClassFixture<LobbyGame>
     [Fact]
     public void AnotherGuestsDefenceIsFoughtAndTheCoinsItEarnsAreCollected()
     {
+        // A season of its own: the rival's defence is the only other one set in it.
+        _game.Server.Command("darkdungeon end");
         using LobbyGame rival = _game.Another();
         rival.Level(20);
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck", rival);
@@ -208,11 +210,43 @@ public class RaidTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
+    public void ADarkDungeonSeasonsEndReachesTheOpenPanelAndItsDefencesAreNoOpponentsInTheNext()
+    {
+        using LobbyGame rival = _game.Another();
+        rival.Level(20);
+        Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck", rival);
+        SetDefence(rival);
+        Assert.DoesNotContain("Dark Dungeon Battle Need Set Defense Team", rival.Screen());
+
+        // The end, pushed (FinishDarkDungeonAck): the rival's open panel starts the next season without its defence.
+        _game.Server.Command("darkdungeon end");
+        GameSession.WaitFor(() => rival.Screen(10), @"^          Label ""Dark Dungeon Battle Need Set Defense Team""$", 0, 30);
+
+        // A defence set in the new season meets none of the last one's: the monsters.
+        _game.Level(20);
+        Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck");
+        int from = _game.Server.Output.Length;
+        SetDefence(_game);
+        Assert.Contains("dark dungeon opponent: the monsters", _game.Server.WaitFor(@"dark dungeon opponent: .*", from));
+    }
+
+    [Fact]
     public void AHeroHurtInADarkDungeonFightKeepsItsVitalityUntilItIsRecoveredForCarats()
     {
         using LobbyGame me = _game.Another();
+        // A season of its own: no other guest's defence is set in it, so the opponent is the floor's monsters.
+        me.Server.Command("darkdungeon end");
         me.Level(20);
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck", me);
+        // Start is on once the player's own defence is set. The server keeps it: logged in again, the panel asks for the opponent at once.
+        SetDefence(me);
+        System.Threading.Thread.Sleep(1100);
+        me.Session.Type("send " + DarkDungeon + "MainPanel/CloseButton OnClick", "wait 30", "send " + Missions + "SelectMissionPanel/HomeButton OnClick", "wait 60",
+            "send UI_Main/UIM_Main/MainBtnOption OnClick", "wait 30", "send OptionPanelPanel/OptionPanel/ServerChangeBtn OnClick", "wait 10", "send MsgBtnOK OnClick", "wait 150",
+            "send UI_Login_Root/UIL_Login/ValreVoStart OnClick");
+        GameSession.WaitFor(() => me.Screen(10), @"^EventSceneObject$", 0, 90);
+        me.Session.Type("send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick", "wait 100");
+        Assert.Contains("dark dungeon opponent: the monsters", Open("Btn_Dark", "GetDarkDungeonInfoAck", me));
         int from = me.Server.Output.Length;
         me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 20", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");
         me.Session.Type(PartyOfFive());
