@@ -258,7 +258,9 @@ public class BattleTests : IClassFixture<LobbyGame>
     [Fact]
     public void AnOpenEventDungeonIsEnteredFromItsListAndItsClearsAreCounted()
     {
-        // The console line opens Planet 401 (MissionType Event, MaxClearCount 3) to every player.
+        // The console line opens Planet 401 (MissionType Event, MaxClearCount 3) to every player; the
+        // event dungeon takes players from OtherData SpecialDungeonLevel 5.
+        _game.Level(5);
         _game.Server.Command("eventdungeon 401 30");
         _game.Session.WaitFor(@"_NET_RECV_ : type\(11506\)");
         if (!_game.Screen(60).Contains("\n  UIM_SelectMission\n"))
@@ -278,6 +280,22 @@ public class BattleTests : IClassFixture<LobbyGame>
         // Back to the list, which counts the clear.
         Assert.Contains("progress \"1/3\"", Close());
         _game.Session.Type("send UI_Main/UIM_SelectMission/EventDungeonPanel/CloseButton OnClick");
+    }
+
+    [Fact]
+    public void TheEventDungeonOpensAtTheDatasSpecialDungeonLevel()
+    {
+        // A new guest (level 1) is refused below OtherData SpecialDungeonLevel 5; at level 5 the event dungeons' panel opens.
+        using LobbyGame guest = _game.Another();
+        LobbyTests.Click(guest, StartButton, 60);
+        guest.Session.Type("send UI_Main/UIM_SelectMission/EventDungeon OnClick");
+        string below = guest.Screen(10);
+        Assert.Contains("Text \"ENTER SPECIALDUNGEON LEVEL 5\"", below);
+        Assert.DoesNotContain("\n    EventDungeonPanel\n", below);
+        guest.Session.Type("send MsgBtnOK OnClick");
+        guest.Chat("@exp 3000");
+        guest.Session.Type("send UI_Main/UIM_SelectMission/EventDungeon OnClick");
+        Assert.Contains("\n    EventDungeonPanel\n", guest.Screen(30));
     }
 
     [Fact]

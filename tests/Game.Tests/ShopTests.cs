@@ -136,6 +136,20 @@ public class ShopTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
+    public void ABannerButtonOpensTheShopOnItsItem()
+    {
+        // The banner opens on a session's first shop visit (a new guest's); button 2 names ShopItem 5 (OtherData ShopQuickBannerKey2).
+        using LobbyGame other = _game.Another();
+        other.Session.Type("wait 30", "send MainBtnShop OnClick", "wait 20");
+        Assert.Contains("\n      Popup_Recommendation\n", other.Screen(20));
+        other.Session.Type("send Popup_Recommendation/Button_02 OnClick", "wait 20");
+        string screen = other.Screen(30);
+        Assert.DoesNotContain("Popup_Recommendation\n", screen);
+        Assert.Contains("Check_Item [on]", screen);
+        Assert.Contains("Name \"Equipment Box\"", screen);
+    }
+
+    [Fact]
     public void ANicknameTicketRefusesATakenNameAndRenamesForItsCarats()
     {
         using LobbyGame other = _game.Another();
