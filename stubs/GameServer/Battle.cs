@@ -171,7 +171,7 @@ namespace GameServer
 
         public bool TimeAttack { get { return Mode == "TimeAttack"; } }
 
-        float SettingFloat(string name)
+        public float SettingFloat(string name)
         {
             var row = _data.Rows("OtherData").Find(r => (string)r["Name"] == name);
             return row != null ? (float)row["Float1"] : 0f;
@@ -184,6 +184,15 @@ namespace GameServer
         }
 
         bool TimeUp { get { return TimeAttack && TimeLeft <= 0f; } }
+
+        // ---- the dark dungeon's time ----
+        //
+        // A dark dungeon fight lasts OtherData DarkDungeonFailTime seconds of battle time, counted as the
+        // client's clock counts it (fcBattleManagerBase: in Move, Run and Reward, so from the end of the
+        // first 2 s wait), again from a retry (a revival); when it runs out the fight is lost (GameOver).
+        float _darkDungeonClock = 2f;
+
+        bool DarkDungeonTimeUp { get { return Mode == "DarkDungeon" && _battleTime - _darkDungeonClock >= _data.Setting("DarkDungeonFailTime"); } }
 
         /// <summary>A wave cleared (after the status Reward, on which the client counts it too).</summary>
         void ClearTimeAttackLevel()
@@ -336,6 +345,7 @@ namespace GameServer
                     hero.StunTurns = 0;
                 }
                 RevivalCount++;
+                _darkDungeonClock = _battleTime;
                 Over = false;
                 Monitor.PulseAll(_lock);
             }
@@ -410,8 +420,10 @@ namespace GameServer
                     Pause(2f);
                     while (!Finished)
                     {
-                        if (!Heroes.Any(h => h != null && h.Live))
+                        if (!Heroes.Any(h => h != null && h.Live) || DarkDungeonTimeUp)
                         {
+                            if (DarkDungeonTimeUp)
+                                _connection.Log("   dark dungeon time out");
                             Over = true;
                             Status(fcE_BATTLE_STATUS.GameOver);
                             Reward(false);
@@ -873,6 +885,8 @@ namespace GameServer
                 SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
             SendEnergyStamina(player);
             battle.Revive();
+            if (battle.Mode == "DarkDungeon")
+                SendDarkDungeonBattleInfo(battle); // DarkDungeon.cs: the retry's time
         }
 
         /// <summary>The stage step of each normal planet played (SetPlayerStageInfoAck, planet_no its continent);

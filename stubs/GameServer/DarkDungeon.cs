@@ -111,7 +111,10 @@ namespace GameServer
         /// the floor's monsters; each hero starts with its vitality's share of its HP. Its end: the
         /// heroes that fell are dead until revived, the others keep their HP's share as vitality; the
         /// opponent's defence keeps the fight in its history and, when it held, earns OtherData
-        /// DarkDungeonDefenceReward dark coins; a win clears the floor.
+        /// DarkDungeonDefenceReward dark coins; a win clears the floor. Against a defence the hit points
+        /// change as the game's (fcCharacterObject.ComputeTotalStates): the attack team's by OtherData
+        /// DarkDungeonHPRate, the defence's by the OtherType DarkDungeonHP row of the floor (Param4; 1 without one).
+        /// The fight's time and state go to the game at its start (NotifyDarkDungeonBattleInfoAck).
         /// </summary>
         Battle DarkDungeonBattle(int planetKey, int mission, Fighter[] heroes, List<Fighter[]> waves)
         {
@@ -137,6 +140,13 @@ namespace GameServer
                 waves = new List<Fighter[]> { defence };
             }
             Battle battle = StartBattle(planetKey, mission, heroes, waves);
+            if (opponent != null)
+            {
+                var floorRate = data.Rows("OtherType").Find(r => (string)r["Type"] == "DarkDungeonHP" && (int)r["Param1"] == player.ClearDarkDungeon + 1);
+                DarkDungeonHp(heroes, battle.SettingFloat("DarkDungeonHPRate"));
+                DarkDungeonHp(waves[0], floorRate != null ? (float)floorRate["Param4"] : 1f);
+            }
+            SendDarkDungeonBattleInfo(battle);
             battle.Ended += _darkDungeonResult = b =>
             {
                 _darkDungeonResult = null;
@@ -176,6 +186,39 @@ namespace GameServer
                 Send(ack);
             };
             return battle;
+        }
+
+        static void DarkDungeonHp(Fighter[] team, float rate)
+        {
+            foreach (Fighter fighter in team)
+            {
+                if (fighter == null)
+                    continue;
+                int hp = (int)(fighter.MaxHp * rate);
+                fighter.Hp = fighter.Hp * hp / Math.Max(1, fighter.MaxHp);
+                fighter.MaxHp = hp;
+            }
+        }
+
+        /// <summary>The dark dungeon fight's state for the game: buffs, season and fight time left (a whole OtherData DarkDungeonFailTime, at the start and a retry), opponent and retries.</summary>
+        void SendDarkDungeonBattleInfo(Battle battle)
+        {
+            Player player = battle.Player;
+            _server.DarkDungeonTimes(out _, out long remain);
+            var ack = new NotifyDarkDungeonBattleInfoAck
+            {
+                account_no = player.No,
+                season_remain_time = (uint)remain,
+                battle_remain_time = (ushort)_server.Accounts.Start.Setting("DarkDungeonFailTime"),
+                is_monster = Array.TrueForAll(battle.Waves[0], f => f == null || f.HeroId == 0), // a defence's fighters are heroes
+                dark_dungeon_retry_cnt = (byte)battle.RevivalCount,
+            };
+            lock (player)
+            {
+                for (int i = 0; i < ack.buffGrade.Length; i++)
+                    ack.buffGrade[i] = (byte)player.DarkDungeonBuff[i];
+            }
+            Send(ack);
         }
 
         /// <summary>The result of the dark dungeon fight running (null once counted).</summary>

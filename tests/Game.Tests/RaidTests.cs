@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -241,5 +242,35 @@ public class RaidTests : IClassFixture<LobbyGame>
         me.Server.WaitFor(@"dark dungeon won against the monsters", from, 300);
         me.Session.Type("wait 200", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
         Assert.Contains("ClearLabel \"Dark Dungeon Battle All Clear\"", me.Screen(200));
+    }
+
+    [Fact]
+    public void ADarkDungeonFightCountsDownItsTimeAndIsLostWhenItRunsOut()
+    {
+        // A server of its own on a copy of the data whose fights last 10 s (OtherData DarkDungeonFailTime;
+        // the data's own is 300): the floor's monsters, not fought on auto, last longer.
+        string dir = Directory.CreateTempSubdirectory("darkdata").FullName, data = Path.Combine(GameHost.RepoRoot, "003_IxlaBex", "Data");
+        File.WriteAllText(Path.Combine(dir, "Data.txt"), Regex.Replace(File.ReadAllText(Path.Combine(data, "GameData_Client.txt")), @"(\tDarkDungeonFailTime\t)\d+", "${1}10"));
+        System.Diagnostics.Process.Start("python3", new[] { Path.Combine(data, "make_gamedata.py"), Path.Combine(dir, "Data.txt"), Path.Combine(dir, "Data.bytes") }).WaitForExit();
+        using var server = new GameServerProcess("--data", Path.Combine(dir, "Data.bytes"));
+        using var web = new PatchWebServer();
+        web.SetVer("server1", server.VerLine());
+        using var me = new LobbyGame(server, web);
+        me.Level(20);
+        Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck", me);
+        SetDefence(me); // the game's Start wants it
+        int from = me.Server.Output.Length;
+        me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 20", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");
+        me.Session.Type(PartyOfFive());
+        me.Server.WaitFor("dark dungeon attack deck -> result 0", from);
+
+        // The fight's panel counts down from the server's time (NotifyDarkDungeonBattleInfoAck); at its end the fight is lost.
+        me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        me.Server.WaitFor(@"-> Packet_SetBattleTeamAck", from, 60);
+        Assert.Matches(@"\n {6}Time ""0:(10|0\d)""\n", me.Screen());
+        string log = me.Server.WaitFor(@"dark dungeon lost", from, 60);
+        Assert.Matches(@"dark dungeon time out\n(.*\n)*.*dark dungeon lost against the monsters, heroes fallen 0", log.Replace("\r", ""));
+        Assert.Contains("\n      Time \"0 : 00\"\n", me.Screen(60));
+        Directory.Delete(dir, true);
     }
 }
