@@ -144,6 +144,8 @@ public class RaidTests : IClassFixture<LobbyGame>
     public void ADarkRaidStartedWhileAGuestIsInTheLobbyShowsItTheRaidAlarm()
     {
         using LobbyGame guest = _game.Another();
+        // The lobby's package offer closed (the alarm waits for no window to be open).
+        GameSession.WaitFor(() => guest.Screen(10), @"^    UIM_PackageShop\n", 0, 30);
         guest.Session.Type("send UI_Main/UIM_Main/UIM_PackageShop/X_Button OnClick", "wait 60");
         int from = guest.Session.Output.Length;
         _game.Server.Command("darkraid start");
