@@ -51,6 +51,15 @@ public sealed class GameServerProcess : IDisposable
         Port = port;
     }
 
+    /// <summary>A server on a copy of the game data in <paramref name="dir"/> whose text <paramref name="pattern"/> is replaced (an OtherData value, ...).</summary>
+    public static GameServerProcess OnChangedData(string dir, string pattern, string replacement)
+    {
+        string data = Path.Combine(GameHost.RepoRoot, "003_IxlaBex", "Data");
+        File.WriteAllText(Path.Combine(dir, "GameData_Client.txt"), Regex.Replace(File.ReadAllText(Path.Combine(data, "GameData_Client.txt")), pattern, replacement));
+        Process.Start("python3", new[] { Path.Combine(data, "make_gamedata.py"), Path.Combine(dir, "GameData_Client.txt"), Path.Combine(dir, "GameData_Client.bytes") }).WaitForExit();
+        return new GameServerProcess("--data", Path.Combine(dir, "GameData_Client.bytes"));
+    }
+
     /// <summary>The ver.txt server line for this server.</summary>
     public string VerLine(string name = "Local")
     {

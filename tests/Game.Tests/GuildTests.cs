@@ -264,12 +264,7 @@ public sealed class FullGuildGame : IDisposable
 
     public FullGuildGame()
     {
-        string text = File.ReadAllText(Path.Combine(GameHost.RepoRoot, "003_IxlaBex", "Data", "GameData_Client.txt"));
-        File.WriteAllText(Path.Combine(_dir, "GameData_Client.txt"), Regex.Replace(text, @"(\tGuildMaxMember\t)\d+\t\d+", "${1}1\t0"));
-        var make = System.Diagnostics.Process.Start("python3", new[] { Path.Combine(GameHost.RepoRoot, "003_IxlaBex", "Data", "make_gamedata.py"),
-            Path.Combine(_dir, "GameData_Client.txt"), Path.Combine(_dir, "GameData_Client.bytes") });
-        make.WaitForExit();
-        Server = new GameServerProcess("--data", Path.Combine(_dir, "GameData_Client.bytes"));
+        Server = GameServerProcess.OnChangedData(_dir, @"(\tGuildMaxMember\t)\d+\t\d+", "${1}1\t0");
         Web = new PatchWebServer();
         Web.SetVer("server1", Server.VerLine());
         Master = new LobbyGame(Server, Web);

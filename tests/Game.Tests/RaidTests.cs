@@ -340,10 +340,8 @@ public class RaidTests : IClassFixture<LobbyGame>
     {
         // A server of its own on a copy of the data whose fights last 10 s (OtherData DarkDungeonFailTime;
         // the data's own is 300): the floor's monsters, not fought on auto, last longer.
-        string dir = Directory.CreateTempSubdirectory("darkdata").FullName, data = Path.Combine(GameHost.RepoRoot, "003_IxlaBex", "Data");
-        File.WriteAllText(Path.Combine(dir, "Data.txt"), Regex.Replace(File.ReadAllText(Path.Combine(data, "GameData_Client.txt")), @"(\tDarkDungeonFailTime\t)\d+", "${1}10"));
-        System.Diagnostics.Process.Start("python3", new[] { Path.Combine(data, "make_gamedata.py"), Path.Combine(dir, "Data.txt"), Path.Combine(dir, "Data.bytes") }).WaitForExit();
-        using var server = new GameServerProcess("--data", Path.Combine(dir, "Data.bytes"));
+        string dir = Directory.CreateTempSubdirectory("darkdata").FullName;
+        using var server = GameServerProcess.OnChangedData(dir, @"(\tDarkDungeonFailTime\t)\d+", "${1}10");
         using var web = new PatchWebServer();
         web.SetVer("server1", server.VerLine());
         using var me = new LobbyGame(server, web);
