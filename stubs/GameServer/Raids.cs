@@ -2,7 +2,8 @@
 // server (number, started or finished, boss, boss HP); a season starts and ends by console lines:
 //   raid start [bossKey] | raid end | raid powerup        the world raid
 //   darkraid start [bossKey] | darkraid end | darkraid powerup   the dark raid
-// A season's start pushes its boss (RaidInfoAck, DarkRaidBattleInfoAck), its end the finish notice.
+// A season's start pushes its boss (RaidInfoAck, DarkRaidBattleInfoAck), its end the finish notice;
+// a login while a season runs pushes its boss too.
 // A dark raid fight counts for each hero of its deck until the daily reset: a hero rests at OtherData
 // DarkRaidBattleCount fights (HeroInfo dark_raid_attend_cnt and time, UpdateHeroResurrectionTimeAck).
 // A player's damage, attendances and reward of the season are kept on the player; ranks are the
@@ -118,15 +119,14 @@ namespace GameServer
         public void SeasonChanged(RaidSeason season, string what)
         {
             if (season == _server.WorldRaid && what == "start")
-                Send(new RaidInfoAck { tmp1 = (long)PlayerNo(), boss_key = season.BossKey, battle_id = (int)season.No, current_hp = (int)season.BossHp });
+                SendBoss(season);
             else if (season == _server.WorldRaid && what == "end")
                 Send(new NotifyFinishWorldRaidAck { raid_no = season.No, next_start_time = 86400 });
             else if (season == _server.WorldRaid && what == "powerup")
                 Send(new WorldRaidBossPowerUpAck { tmp1 = (long)PlayerNo() });
             else if (season == _server.DarkRaid && what == "start")
             {
-                // The boss's battle id: the first of the enemy team (Battle.cs MissionWaves, the raid map's Monster1).
-                Send(new DarkRaidBattleInfoAck { account_no = PlayerNo(), dark_raid_boss_key = (ushort)season.BossKey, dark_raid_current_hp = season.BossHp, dark_raid_max_hp = season.BossMaxHp, dark_raid_battle_id = new Fighter { Team = 1, Slot = 0 }.Uid });
+                SendBoss(season);
                 Send(new NotifyStartDarkRaidAck { dark_raid_no = season.No });
                 // Every player takes part (the game's m_bDarkRaidPlayer: the lobby's raid alarm, the Start button).
                 Send(new DarkRaidPlayerAck { is_dark_raid = true, dark_raid_no = season.No });
@@ -137,11 +137,28 @@ namespace GameServer
                 Send(new NotifyFinishDarkRaidAck { dark_raid_no = season.No, next_dark_raid_start_time = 86400 });
         }
 
-        /// <summary>The raid and dark dungeon seasons in the player's PlayerInfoFinishAck.</summary>
+        /// <summary>
+        /// A season's boss: its key, HP and battle id, the first of the enemy team (Battle.cs MissionWaves,
+        /// the raid map's Monster1). The world raid's HP goes as the boss's share of 100, as the game shows it.
+        /// </summary>
+        void SendBoss(RaidSeason season)
+        {
+            int battleId = new Fighter { Team = 1, Slot = 0 }.Uid;
+            if (season == _server.WorldRaid)
+                Send(new RaidInfoAck { tmp1 = (long)PlayerNo(), boss_key = season.BossKey, battle_id = battleId, current_hp = (int)(season.BossMaxHp > 0 ? season.BossHp * 100 / season.BossMaxHp : 0) });
+            else
+                Send(new DarkRaidBattleInfoAck { account_no = PlayerNo(), dark_raid_boss_key = (ushort)season.BossKey, dark_raid_current_hp = season.BossHp, dark_raid_max_hp = season.BossMaxHp, dark_raid_battle_id = battleId });
+        }
+
+        /// <summary>The raid and dark dungeon seasons in the player's PlayerInfoFinishAck; a running season's boss is pushed before it.</summary>
         void SeasonState(Player player, PlayerInfoFinishAck finish)
         {
             RaidSeason raid = _server.WorldRaid, dark = _server.DarkRaid;
             Reset(player);
+            if (raid.Started)
+                SendBoss(raid);
+            if (dark.Started)
+                SendBoss(dark);
             finish.raid_season_no = raid.No;
             finish.raid_started = (byte)(raid.Started ? 2 : 0);
             // No start is planned (the console's `raid start` opens one): a day off, as NotifyFinishWorldRaidAck tells; 0 while it runs.

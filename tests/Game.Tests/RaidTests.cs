@@ -74,6 +74,17 @@ public class RaidTests : IClassFixture<LobbyGame>
         return log;
     }
 
+    /// <summary>Once the fight has played a blow (its teams are in place), the boss's power-up typed on the console: the battle's raid part shows its fury message.</summary>
+    static Action PowerUp(LobbyGame game, string line)
+    {
+        return () =>
+        {
+            game.Server.WaitFor("<- Packet_BattleAttackActionEndReq", game.Server.Output.Length, 120);
+            game.Server.Command(line);
+            GameSession.WaitFor(() => game.Screen(10), @"^    UIB_Battle_Raid\n(.*\n)*?      WorldBossMessage\n", 0, 20);
+        };
+    }
+
     [Fact]
     public void AWorldRaidFightCountsItsDamageInTheRankingAndTheSeasonsRewardIsPaidOnceAfterIt()
     {
@@ -89,7 +100,8 @@ public class RaidTests : IClassFixture<LobbyGame>
         // No reward while the season runs.
         Assert.Contains("rank 0 -> result 1", Click(Missions + "RaidPanel/RewardPanel/TakeitBtn", "world raid reward"));
 
-        string log = Fight(Missions + "RaidPanel/StartBtn");
+        // In the fight, `raid powerup`: the boss's fury message.
+        string log = Fight(Missions + "RaidPanel/StartBtn", during: PowerUp(_game, "raid powerup"));
         Assert.Matches(@"planet 301 mission 1 \(Raid\)", log);
 
         // The ranking (its last page, 255, redraws the list): the player first with its damage.
@@ -157,11 +169,12 @@ public class RaidTests : IClassFixture<LobbyGame>
     [Fact]
     public void ADarkRaidHeroRestsAfterItsFightsOfTheDayAndTheBossPowersUpInAFight()
     {
+        // A guest logged in while the season runs: the login brings it the boss.
+        int from = _game.Server.Output.Length;
+        _game.Server.Command("darkraid start");
+        _game.Server.WaitFor("darkraid season \\d+: start", from);
         using LobbyGame me = _game.Another();
         me.Level(20);
-        int from = me.Server.Output.Length;
-        me.Server.Command("darkraid start");
-        me.Server.WaitFor("darkraid season \\d+: start", from);
         Open("Btn_DarkRaid", "GetDarkRaidInfoAck", me);
         // The hero screen's dark raid part: the hero's fights out of OtherData DarkRaidBattleCount (3).
         string[] hero = { "send " + Missions + "DarkRaidPanel/HeroBtn OnClick", "wait 60", "send DragHeroList/DragUIPanel/00HEROLIST_ITEM_NEW OnClick", "wait 10" };
@@ -173,13 +186,8 @@ public class RaidTests : IClassFixture<LobbyGame>
             "send UI_Main/UIHH_Hero_New/Btn_Party OnClick", "wait 10", "send UI_Main/UIHH_Hero_New/DeckPanel/DeckInfo1 OnClick", "wait 10");
 
         // In the fight, `darkraid powerup`: the boss's fury message.
-        Fight(Missions + "DarkRaidPanel/StartBtn", me, () =>
-        {
-            // Once the game has played a blow (its teams are in place).
-            me.Server.WaitFor("<- Packet_BattleAttackActionEndReq", me.Server.Output.Length, 120);
-            me.Server.Command("darkraid powerup");
-            GameSession.WaitFor(() => me.Screen(10), @"^    UIB_Battle_Raid\n(.*\n)*?      WorldBossMessage\n", 0, 20);
-        }, "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/Speed2_Button OnClick"); // twice the speed, kept for the next fights
+        Fight(Missions + "DarkRaidPanel/StartBtn", me, PowerUp(me, "darkraid powerup"),
+            "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/Speed2_Button OnClick"); // twice the speed, kept for the next fights
         me.Session.Type(hero);
         Assert.Contains("      VitalPercentLabel \"Dark Raid Battle Attend Count 1 3\"\n", me.Screen());
         Click("UI_Main/UIHH_Hero_New/HeroMainCloseButton", back, me);
