@@ -151,6 +151,24 @@ namespace GameServer
             Planet = data.Row("Planet", planetKey);
             Heroes = heroes;
             Waves = waves;
+            // The guild buffs the player used, while they last, raise its heroes' stats as the game's
+            // fcCharacterStates.SetEventBuffStat with fcCharacterObject's totals: Attack, Defense and HP
+            // by Param1 percent, AttackSpeed by Param1 (the server has no stats for the other types).
+            foreach (var buff in player.GuildBuffs.Where(b => b.Value > DateTime.UtcNow).Select(b => data.Row("EventBuff", b.Key)).Where(r => r != null).ToList())
+            {
+                string type = (string)buff["BuffType"];
+                int value = (int)buff["Param1"];
+                foreach (Fighter hero in heroes.Where(h => h != null))
+                {
+                    int attack = hero.Attack, defense = hero.Defense, hp = type == "HP" ? hero.MaxHp * value / 100 : 0;
+                    hero.Attack += type == "Attack" ? attack * value / 100 : 0;
+                    hero.Defense += type == "Defense" ? defense * value / 100 : 0;
+                    hero.MaxHp += hp;
+                    hero.Hp += hp;
+                    hero.Speed += type == "AttackSpeed" ? value : 0;
+                    connection.Log("   guild buff " + buff["Key"] + " (" + type + " " + value + "): hero " + hero.Key + " attack " + attack + " -> " + hero.Attack + ", defense " + defense + " -> " + hero.Defense);
+                }
+            }
         }
 
         public string Mode { get { return Planet != null ? (string)Planet["MissionType"] : "Normal"; } }

@@ -4,7 +4,8 @@
 // master or a staff member accepts (GuildMaxMember members, Int2 more per guild level), run by its
 // master (introduction, notice, tags, join settings, level up with the GuildLevel rows' Exp in guild
 // points, dissolve) and its staff (GuildMaxStaff of them); buffs are the EventBuff rows with a
-// GuildLevel, bought with guild points (GuildPoint) for GuildBuffDuration minutes. Guild points are
+// GuildLevel, bought with guild points (GuildPoint) for GuildBuffDuration minutes, used by a member
+// once each GuildBuffCooltime minutes (its heroes' stats raised in battle). Guild points are
 // earned by the members' play (OtherData StaminaGuildPointRate points a stamina spent on a map, an
 // arena win's ArenaGuildPointRate and a world raid fight's WorldBossGuildPointRate percent) and
 // the guild raid (GuildBossDamageGuildPointRate percent of the damage, GuildBossKillGuildPoint for the
@@ -24,6 +25,8 @@ namespace GameServer
         public long RequestedGuildNo;
         /// <summary>Guild buff key to the time its effect on this player ends.</summary>
         public Dictionary<int, DateTime> GuildBuffs = new Dictionary<int, DateTime>();
+        /// <summary>Guild buff key to the end of its cool-down for this player (OtherData GuildBuffCooltime minutes from a use).</summary>
+        public Dictionary<int, DateTime> GuildBuffCooltimes = new Dictionary<int, DateTime>();
     }
 
     public class Guild
@@ -670,7 +673,8 @@ namespace GameServer
         GuildBuffInfo BuffInfo(int key, DateTime until)
         {
             int left = Math.Max(0, (int)(until - DateTime.UtcNow).TotalSeconds);
-            return new GuildBuffInfo { buff_key = (short)key, remain_time_seconds = left };
+            int cooltime = Me != null ? (int)Math.Max(0, (Me.GuildBuffCooltimes.GetValueOrDefault(key) - DateTime.UtcNow).TotalSeconds) : 0;
+            return new GuildBuffInfo { buff_key = (short)key, remain_time_seconds = left, remain_cooltime_seconds = cooltime };
         }
 
         [On(PacketType.Packet_GetGuildBuffListReq)]
@@ -718,14 +722,19 @@ namespace GameServer
         [On(PacketType.Packet_ApplyGuildBuffReq)]
         void ApplyGuildBuff(ApplyGuildBuffReq req)
         {
-            // A member takes a buff the guild has bought, for the time it has left.
+            // A member takes a buff the guild has bought, for the time it has left, and starts its
+            // own cool-down of OtherData GuildBuffCooltime minutes, during which a use is refused.
             Guild guild = MyGuild();
             DateTime until = DateTime.MinValue;
             bool active = guild != null && guild.Buffs.TryGetValue(req.buff_key, out until) && until > DateTime.UtcNow;
-            if (active)
+            bool cooling = active && Me.GuildBuffCooltimes.GetValueOrDefault(req.buff_key) > DateTime.UtcNow;
+            if (active && !cooling)
+            {
                 Me.GuildBuffs[req.buff_key] = until;
-            Log("   buff " + req.buff_key + " -> " + (active ? "applied" : "not bought"));
-            Send(new ApplyGuildBuffAck { tmp1 = (long)PlayerNo(), result = (byte)(active ? 0 : GuildFailed), buff_info = BuffInfo(req.buff_key, until) });
+                Me.GuildBuffCooltimes[req.buff_key] = DateTime.UtcNow.AddMinutes(_server.Accounts.Start.Setting("GuildBuffCooltime"));
+            }
+            Log("   buff " + req.buff_key + " -> " + (!active ? "not bought" : cooling ? "cooling down" : "applied"));
+            Send(new ApplyGuildBuffAck { tmp1 = (long)PlayerNo(), result = (byte)(active && !cooling ? 0 : GuildFailed), buff_info = BuffInfo(req.buff_key, until) });
         }
 
         [On(PacketType.Packet_GetGuildRankingReq)]

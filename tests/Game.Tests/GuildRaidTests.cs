@@ -120,6 +120,12 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
         Assert.Matches(@"buff 1 -> result 0, points \d+", _game.Server.WaitFor(@"buff 1 -> result \d+.*", from));
         _game.Session.Type("wait 30", "send DragGuildShopBuffList/DragUIPanel/00GUILDBUFFLIST OnClick", "wait 10", "send MsgBtnOK OnClick");
         Assert.Contains("buff 1 -> applied", _game.Server.WaitFor(@"buff 1 -> applied", from));
+
+        // The use starts the player's cool-down (GuildBuffCooltime): the row shows it and takes no use.
+        Assert.Matches(@"00GUILDBUFFLIST\n +BG sprite=UI_GuildShopBG02\n(?: +.*\n)*? +Label_State ""Guild Shop Remain Cool Time""", _game.Screen(30));
+        _game.Session.Type("send DragGuildShopBuffList/DragUIPanel/00GUILDBUFFLIST OnClick", "wait 10", "send MsgBtnOK OnClick");
+        _game.Screen(30);
+        Assert.Single(Regex.Matches(_game.Server.Output.Substring(from), "<- Packet_ApplyGuildBuffReq"));
     }
 
     [Fact]
@@ -135,6 +141,9 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
         string log = _game.Server.WaitFor(@"guild points: Raiders \+\d+ \(world raid damage \d+\)", from, 240);
         Match earned = Regex.Match(log, @"guild points: Raiders \+(\d+) \(world raid damage (\d+)\)");
         Assert.Equal(int.Parse(earned.Groups[2].Value) / 10, int.Parse(earned.Groups[1].Value));
+        // The guild buff used before (Attack +10%) raised the fighting hero's attack.
+        Match buffed = Regex.Match(log, @"guild buff 1 \(Attack 10\): hero \d+ attack (\d+) -> (\d+)");
+        Assert.Equal(int.Parse(buffed.Groups[1].Value) * 110 / 100, int.Parse(buffed.Groups[2].Value));
         Assert.Contains("-> Packet_GetGuildPointAck", _game.Server.WaitFor("-> Packet_GetGuildPointAck", from));
     }
 }
