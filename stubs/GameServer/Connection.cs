@@ -224,7 +224,7 @@ namespace GameServer
 
         /// <summary>
         /// The player's state, pushed after a successful GetPlayerBasicInfoAck: completed tutorials,
-        /// level and money, heroes, decks, items, battle record, and PlayerInfoFinishAck last.
+        /// level and money, heroes, decks, items, battle record, the day's shop buys, and PlayerInfoFinishAck last.
         /// </summary>
         void SendPlayerState(Player player)
         {
@@ -255,6 +255,7 @@ namespace GameServer
             lock (player)
                 SendBattleRecord(player);
             SendLoginNews(player); // Lobby.cs
+            TermProductInfo(); // Shop.cs: the day's free and daily buys left
             PlayerInfoFinishAck finish = new PlayerInfoFinishAck { tmp1 = (long)player.No, next_receive_carat_time = FreeCaratSeconds(player) };
             SeasonState(player, finish);
             ArenaState(player, finish);

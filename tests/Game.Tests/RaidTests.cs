@@ -190,7 +190,7 @@ public class RaidTests : IClassFixture<LobbyGame>
 
         // At its count the hero rests until the daily reset: its rest time shows and the deck refuses it.
         me.Session.Type(hero);
-        Assert.Contains("      VitalPercentLabel \"Dark Raid Info Hero Resurrect Remain Time\"\n", me.Screen());
+        Assert.Matches(@"      VitalPercentLabel ""Dark Raid Info Hero Resurrect Remain Time (Hours|Minutes|Seconds) \d+", me.Screen());
         me.Session.Type("send UI_Main/UIHH_Hero_New/HeroMainCloseButton OnClick");
         Assert.Contains("      Text \"Dark Raid Hero Cant Regist Party\"\n", me.Screen());
     }

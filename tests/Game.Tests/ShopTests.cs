@@ -71,6 +71,40 @@ public class ShopTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
+    public void ATakenFreeSummonShowsTheTimeToItsReset()
+    {
+        OpenShop("Check_Hero");
+        int from = _game.Server.Output.Length;
+        _game.Session.Type("send " + Item + "03SHOPDRAGITEM OnClick", "wait 10", "send MsgBtnOK OnClick");
+        _game.Server.WaitFor(@"-> Packet_TermProductInfoAck", from);
+        Assert.Matches(@"Desc ""Novice Hero Random Reset Desc \d+[hms]( \d+[ms])?""", _game.Screen(30));
+        CloseShop();
+    }
+
+    [Fact]
+    public void AFreeSummonTakenIsChargedAfterANewLoginTheSameDay()
+    {
+        using LobbyGame other = _game.Another();
+        string[] novice = { "wait 30", "send MainBtnShop OnClick", "wait 20", "send Popup_Recommendation/CloseButton OnClick", "wait 20",
+            "send UIM_Shop/Check_Hero OnClick", "wait 20", "send " + Item + "03SHOPDRAGITEM OnClick", "wait 10" };
+        int from = other.Server.Output.Length;
+        other.Session.Type(novice);
+        other.Session.Type("send MsgBtnOK OnClick");
+        other.Server.WaitFor(@"ShopItem 7 Novice Summon \(NoviceRandomHero, 0 carats", from);
+        other.Session.Dispose();
+
+        // The same device again: the server sends the day's buys at login.
+        from = other.Server.Output.Length;
+        using GameSession again = other.Host.Start();
+        again.Type(LobbyTests.SameGuest);
+        other.Server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
+        again.Type("wait 100", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
+        other.Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
+        again.Type(novice);
+        Assert.Contains("Text \"Shop Confirm Buy \"Novice Summon\"  Shop Buy Carat 30 \"", again.Screen(5));
+    }
+
+    [Fact]
     public void ARealMoneyPurchaseIsNotPaidHereAndGivesNoCarats()
     {
         _game.Chat("@cash 100");
