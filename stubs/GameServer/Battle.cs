@@ -881,7 +881,8 @@ namespace GameServer
                 player.CaratPurchase -= carats - fromReward;
             }
             Send(new ResponseRevivalHeroesInBattleAck { tmp1 = player.No, result_carat_paid = player.CaratPurchase, result_carat_reward = player.CaratReward,
-                mission_mode_type = (byte)(Enum.TryParse(battle.Mode, out fcE_MISSION_MODE_TYPE mode) ? mode : 0) });
+                mission_mode_type = (byte)(Enum.TryParse(battle.Mode, out fcE_MISSION_MODE_TYPE mode) ? mode : 0),
+                dark_dungeon_retry_cnt = (byte)(battle.RevivalCount + 1), dark_dungeon_hero_vitality = Enumerable.Repeat((byte)100, 5).ToArray() }); // this retry counted; the heroes stand with full HP
             if (gold > 0)
                 SendAdditoryInfo(player, GetPlayerAdditoryInfoAck.MakeMoneyReason.MAKE_MONEY_DEFAULT);
             SendEnergyStamina(player);

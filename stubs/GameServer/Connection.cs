@@ -250,6 +250,7 @@ namespace GameServer
 
             SendItemList(player); // Items.cs
             SendHeroState(player);
+            SendDarkDungeonDecks(); // DarkDungeon.cs
             lock (player)
                 SendStageSteps(player);
             lock (player)

@@ -147,8 +147,10 @@ namespace GameServer
 
         /// <summary>
         /// A dark dungeon fight: the attack deck (when set) against the opponent's defence deck, else
-        /// the floor's monsters; each hero starts with its vitality's share of its HP. Its end: the
-        /// heroes that fell are dead until revived, the others keep their HP's share as vitality; the
+        /// the floor's monsters; each hero starts with its vitality's share of its HP. Its end (a lost
+        /// fight's once it is left, as a retry fights on): the heroes that fell are dead until revived,
+        /// the others keep their HP's share as vitality, and on a win the living heroes that did not
+        /// fight regain OtherData DarkDungeonRecoverVitality (as the game, FinishBattleDarkDungeonAck); the
         /// opponent's defence keeps the fight in its history and, when it held, earns OtherData
         /// DarkDungeonDefenceReward dark coins; a win clears the floor. Against a defence the hit points
         /// change as the game's (fcCharacterObject.ComputeTotalStates): the attack team's by OtherData
@@ -188,8 +190,11 @@ namespace GameServer
             SendDarkDungeonBattleInfo(battle);
             battle.Ended += _darkDungeonResult = b =>
             {
+                if (b.Over && !b.Finished)
+                    return; // lost: a retry may fight on, the result waits for the fight's end (DarkDungeonLeft)
                 _darkDungeonResult = null;
                 FinishBattleDarkDungeonAck ack = new FinishBattleDarkDungeonAck { account_no = player.No, is_win = b.Won };
+                List<Hero> leftOut;
                 lock (player)
                 {
                     for (int i = 0; i < b.Heroes.Length && i < ack.hero_no.Length; i++)
@@ -203,6 +208,8 @@ namespace GameServer
                         ack.is_dead[i] = hero.DarkDungeonDead;
                         ack.vitality[i] = hero.DarkDungeonVitality;
                     }
+                    leftOut = b.Won ? player.Heroes.FindAll(h => !h.DarkDungeonDead && Array.IndexOf(ack.hero_no, h.Id) < 0) : new List<Hero>();
+                    leftOut.ForEach(h => h.DarkDungeonVitality = (ushort)Math.Min(100, h.DarkDungeonVitality + data.Setting("DarkDungeonRecoverVitality")));
                     player.DarkDungeonOpponent = 0;
                 }
                 if (opponent != null)
@@ -221,7 +228,8 @@ namespace GameServer
                     }
                 }
                 Log("   dark dungeon " + (b.Won ? "won" : "lost") + " against " + (opponent != null ? opponent.Name + "'s defence" : "the monsters")
-                    + ", heroes fallen " + Array.FindAll(ack.is_dead, dead => dead).Length + ", vitality " + string.Join(",", ack.vitality) + (opponent != null && !b.Won ? ", the defence earns " + data.Setting("DarkDungeonDefenceReward") + " dark coins" : ""));
+                    + ", heroes fallen " + Array.FindAll(ack.is_dead, dead => dead).Length + ", vitality " + string.Join(",", ack.vitality)
+                    + (leftOut.Count > 0 ? ", left out " + string.Join(",", leftOut.ConvertAll(h => h.DarkDungeonVitality)) : "") + (opponent != null && !b.Won ? ", the defence earns " + data.Setting("DarkDungeonDefenceReward") + " dark coins" : ""));
                 Send(ack);
             };
             return battle;
@@ -263,12 +271,27 @@ namespace GameServer
         /// <summary>The result of the dark dungeon fight running (null once counted).</summary>
         Action<Battle> _darkDungeonResult;
 
-        /// <summary>A dark dungeon fight left before its end (the battle menu's exit) is lost: its result is counted then.</summary>
+        /// <summary>A dark dungeon fight left before its end (the battle menu's exit) or after its loss (no retry) is lost: its result is counted then.</summary>
         void DarkDungeonLeft(Battle battle)
         {
             Action<Battle> result = _darkDungeonResult;
-            if (result != null && !battle.Won && !battle.Over)
+            if (result != null && !battle.Won)
                 result(battle);
+        }
+
+        /// <summary>The attack and defence decks the server holds, pushed with the player's state at login: the game fills its teams from SetDarkDungeonHeroDeckAck only.</summary>
+        void SendDarkDungeonDecks()
+        {
+            Player player = DarkDungeonPlayer();
+            lock (player)
+            {
+                foreach (bool attack in new[] { true, false })
+                {
+                    ulong[] deck = attack ? player.DarkDungeonAttackDeck : player.DarkDungeonDefenceDeck;
+                    if (Array.Exists(deck, id => id != 0))
+                        Send(new SetDarkDungeonHeroDeckAck { account_no = player.No, is_attack_deck = attack, hero_no = (ulong[])deck.Clone(), is_set_dark_dungeon_defence_deck = DarkDungeonDefenceSet(player) });
+                }
+            }
         }
 
         [On(PacketType.Packet_GetDarkDungeonSeasonInfoReq)]

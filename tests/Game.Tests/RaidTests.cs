@@ -26,12 +26,14 @@ public class RaidTests : IClassFixture<LobbyGame>
         try { return game.Server.WaitFor("-> Packet_" + answer, from); } catch (TimeoutException) { throw new Exception(game.Server.Output.Substring(Math.Max(0, game.Server.Output.Length - 3000)) + game.Session.Output.Substring(Math.Max(0, game.Session.Output.Length - 1500))); }
     }
 
-    /// <summary>On the hero screen (a dark part), the first five heroes of the list to the party's five places, and its close button.</summary>
-    static string[] PartyOfFive()
+    /// <summary>On the hero screen (a dark part), the first five heroes of the list (or the list's items given) to the party's five places, and its close button.</summary>
+    static string[] PartyOfFive(params int[] items)
     {
+        if (items.Length == 0)
+            items = new[] { 0, 1, 2, 3, 4 };
         var lines = new System.Collections.Generic.List<string>();
         for (int i = 0; i < 5; i++)
-            lines.AddRange(new[] { "send DragHeroList/DragUIPanel/0" + i + "HEROLIST_ITEM_NEW OnClick", "wait 10", "send UI_Main/UIHH_Hero_New/Btn_Party OnClick",
+            lines.AddRange(new[] { "send DragHeroList/DragUIPanel/0" + items[i] + "HEROLIST_ITEM_NEW OnClick", "wait 10", "send UI_Main/UIHH_Hero_New/Btn_Party OnClick",
                 "wait 10", "send UI_Main/UIHH_Hero_New/DeckPanel/DeckInfo" + (i + 1) + " OnClick", "wait 10" });
         lines.AddRange(new[] { "send UI_Main/UIHH_Hero_New/HeroMainCloseButton OnClick", "wait 20" });
         return lines.ToArray();
@@ -45,6 +47,25 @@ public class RaidTests : IClassFixture<LobbyGame>
         game.Session.Type(PartyOfFive());
         game.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");
         game.Server.WaitFor("dark dungeon defence deck -> result 0", from);
+    }
+
+    /// <summary>The panel's Start while the attack team is not full, and its message's OK: the hero screen's attack part.</summary>
+    static void OpenAttackParty(LobbyGame game)
+    {
+        game.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 20", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");
+    }
+
+    /// <summary>From the dark dungeon panel, the same guest logged in again (the option screen's server change); the day's attendance calendar, when it shows, closed.</summary>
+    static void LogInAgain(LobbyGame game)
+    {
+        System.Threading.Thread.Sleep(1100);
+        game.Session.Type("send " + DarkDungeon + "MainPanel/CloseButton OnClick", "wait 30", "send " + Missions + "SelectMissionPanel/HomeButton OnClick", "wait 60",
+            "send UI_Main/UIM_Main/MainBtnOption OnClick", "wait 30", "send OptionPanelPanel/OptionPanel/ServerChangeBtn OnClick", "wait 10", "send MsgBtnOK OnClick", "wait 150",
+            "send UI_Login_Root/UIL_Login/ValreVoStart OnClick");
+        string shown = GameSession.WaitFor(() => game.Screen(10), @"^(EventSceneObject|MainSceneObject)$", 0, 90);
+        if (Regex.IsMatch(shown, @"^EventSceneObject$", RegexOptions.Multiline))
+            game.Session.Type("send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
+        game.Session.Type("wait 100");
     }
 
     string Click(string path, string serverPattern, params string[] before)
@@ -296,41 +317,58 @@ public class RaidTests : IClassFixture<LobbyGame>
         me.Server.Command("darkdungeon end");
         me.Level(20);
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck", me);
-        // Start is on once the player's own defence is set. The server keeps it: logged in again, the panel asks for the opponent at once.
+        // Start is on once the player's own defence is set; the attack team has Rico (the leader) first.
         SetDefence(me);
-        System.Threading.Thread.Sleep(1100);
-        me.Session.Type("send " + DarkDungeon + "MainPanel/CloseButton OnClick", "wait 30", "send " + Missions + "SelectMissionPanel/HomeButton OnClick", "wait 60",
-            "send UI_Main/UIM_Main/MainBtnOption OnClick", "wait 30", "send OptionPanelPanel/OptionPanel/ServerChangeBtn OnClick", "wait 10", "send MsgBtnOK OnClick", "wait 150",
-            "send UI_Login_Root/UIL_Login/ValreVoStart OnClick");
-        GameSession.WaitFor(() => me.Screen(10), @"^EventSceneObject$", 0, 90);
-        me.Session.Type("send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick", "wait 100");
-        Assert.Contains("dark dungeon opponent: the monsters", Open("Btn_Dark", "GetDarkDungeonInfoAck", me));
         int from = me.Server.Output.Length;
-        me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 20", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");
-        me.Session.Type(PartyOfFive());
+        OpenAttackParty(me);
+        me.Session.Type(PartyOfFive(1, 0, 2, 3, 4));
         me.Server.WaitFor("dark dungeon attack deck -> result 0", from);
+        // The server keeps both teams: logged in again, the panel asks for the opponent at once, and its party is the team the login sent.
+        LogInAgain(me);
+        Assert.Contains("dark dungeon opponent: the monsters", Open("Btn_Dark", "GetDarkDungeonInfoAck", me));
 
         // The fight against the floor's monsters, left after their first blows (on the first hero): its HP's share stays its vitality.
-        from = me.Server.Output.Length;
-        me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
-        me.Server.WaitFor(@"(-> Packet_BattleAttackActionAck[\s\S]*){7}", from, 120);
-        me.Session.Type("send UI_Battle/UIB_Battle/BackMain OnClick", "wait 10",
-            "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Menu/Button_Giveup OnClick", "wait 10", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick");
-        Assert.Matches(@"dark dungeon lost against the monsters, heroes fallen 0, vitality [1-9]\d?,100,100,100,100", me.Server.WaitFor(@"dark dungeon lost", from, 60));
+        string LeftAfterFirstBlows()
+        {
+            int start = me.Server.Output.Length;
+            me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+            me.Server.WaitFor(@"(-> Packet_BattleAttackActionAck[\s\S]*){7}", start, 120);
+            me.Session.Type("send UI_Battle/UIB_Battle/BackMain OnClick", "wait 10",
+                "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Menu/Button_Giveup OnClick", "wait 10", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick");
+            return me.Server.WaitFor(@"dark dungeon lost", start, 60);
+        }
+        Assert.Matches(@"dark dungeon lost against the monsters, heroes fallen 0, vitality [1-9]\d?,100,100,100,100", LeftAfterFirstBlows());
 
-        // Tapped on the panel's party, it is recovered for DarkDungeonHeroRefreshCarat1 (5) carats; then it is full.
+        // Tapped on the panel's party (the heroes of this login), it is recovered for DarkDungeonHeroRefreshCarat1 (5) carats; then it is full.
         me.Session.Type("wait 60", "send " + DarkDungeon + "BattlePanel/Party/DeckInfo1 OnClick");
-        Assert.Contains("      Text \"Dark Dungeon Hero Recover 100 Kael 5 3\"\n", me.Screen());
+        Assert.Contains("      Text \"Dark Dungeon Hero Recover 100 Rico 5 3\"\n", me.Screen());
         Click("GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK", @"recover dark dungeon hero \d+ -> done", me);
         Assert.Contains("      CaratMount \"95\"\n", me.Screen());
         me.Session.Type("send " + DarkDungeon + "BattlePanel/Party/DeckInfo1 OnClick");
         Assert.Contains("      Text \"Dark Dungeon Hero No Need Recover\"\n", me.Screen());
 
-        // A won fight (auto) clears the data's one floor, and the game knows it as soon as it is back on the panel.
+        // Hurt again, then left out: the others leave (@heroremove keeps the leader), five new heroes come, and the team, not full after a login, takes them.
+        me.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 10");
+        LeftAfterFirstBlows();
+        me.Session.Type("wait 60");
+        me.Chat("@heroremove");
+        foreach (int key in new[] { 1002, 1003, 1004, 1005, 1006 })
+            me.Chat("@hero " + key);
+        LogInAgain(me);
+        Open("Btn_Dark", "GetDarkDungeonInfoAck", me);
         from = me.Server.Output.Length;
-        me.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 10", "send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 30",
+        OpenAttackParty(me);
+        me.Session.Type("send DragHeroList/DragUIPanel/00HEROLIST_ITEM_NEW OnClick");
+        Assert.Matches(@"\n      Name ""Lv.1 Rico""\n(.*\n)*      VitalPercentLabel ""[1-9]\d?%""\n", me.Screen());
+        me.Session.Type(PartyOfFive(1, 2, 3, 4, 5));
+        me.Server.WaitFor("dark dungeon attack deck -> result 0", from);
+
+        // A won fight (auto) clears the data's one floor, and the game knows it as soon as it is back on the panel. Rico, left out,
+        // regains OtherData DarkDungeonRecoverVitality (20) up to full, as the game raises him, and the server keeps it for the next login.
+        from = me.Server.Output.Length;
+        me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 30",
             "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/AutoSkill_Button OnClick", "wait 5", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
-        me.Server.WaitFor(@"dark dungeon won against the monsters", from, 300);
+        Assert.Matches(@"dark dungeon won against the monsters, heroes fallen \d, vitality [\d,]+, left out 100\r?\n", me.Server.WaitFor(@"dark dungeon won against the monsters.*\n", from, 300));
         me.Session.Type("wait 200", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
         Assert.Contains("ClearLabel \"Dark Dungeon Battle All Clear\"", me.Screen(200));
     }
@@ -357,9 +395,20 @@ public class RaidTests : IClassFixture<LobbyGame>
         me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
         me.Server.WaitFor(@"-> Packet_SetBattleTeamAck", from, 60);
         Assert.Matches(@"\n {6}Time ""0:(10|0\d)""\n", me.Screen());
-        string log = me.Server.WaitFor(@"dark dungeon lost", from, 60);
-        Assert.Matches(@"dark dungeon time out\n(.*\n)*.*dark dungeon lost against the monsters, heroes fallen 0", log.Replace("\r", ""));
-        Assert.Contains("\n      Time \"0 : 00\"\n", me.Screen(60));
+        me.Server.WaitFor(@"dark dungeon time out", from, 60);
+        string screen = me.Screen(60);
+        Assert.Contains("\n      Time \"0 : 00\"\n", screen);
+        // The retry for OtherData DarkDungeonRetryCarat1 (10) carats: paid, the fight goes on; out of time again, the next costs DarkDungeonRetryCarat2.
+        Assert.Contains("TryAgainDesc \"Dark Dungeon Retry Message 10 5 3\"\n", screen);
+        Assert.Contains("carats 100/10", Click("GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/OKButton", @"revival: .*", me));
+        me.Server.WaitFor(@"(dark dungeon time out[\s\S]*){2}", from, 60);
+        screen = me.Screen(60);
+        Assert.Contains("TryAgainDesc \"Dark Dungeon Retry Message 20 5 2\"\n", screen);
+        Assert.Contains("      CaratMount \"90\"\n", screen);
+        // Closed, the fight is lost once, however many times its time ran out.
+        string log = Click("GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/CancelButton", @"dark dungeon lost", me);
+        Assert.Contains("dark dungeon lost against the monsters, heroes fallen 0", log);
+        Assert.Single(Regex.Matches(me.Server.Output, "dark dungeon lost"));
         Directory.Delete(dir, true);
     }
 }
