@@ -207,8 +207,11 @@ public static class Program
         return true;
     }
 
-    // NGUI's camera delivers OnPress(true), OnPress(false) and OnClick to the touched object; a screen's
-    // own handler gets its text argument.
+    // NGUI's camera delivers OnPress(true), OnPress(false) and OnClick to the touched object, and none of its
+    // touch events while the game has turned input off (UICamera.useInput) or to a disabled button; a
+    // screen's own handler gets its text argument.
+    static readonly string[] TouchEvents = { "OnHover", "OnPress", "OnSelect", "OnClick", "OnDoubleClick", "OnDrag", "OnDrop", "OnScroll", "OnTooltip" };
+
     static void Send(string path, string rest)
     {
         string[] parts = rest.Split(' ', 2);
@@ -216,6 +219,11 @@ public static class Program
         if (target == null)
         {
             Console.WriteLine("send: no active object " + path);
+            return;
+        }
+        if (Array.IndexOf(TouchEvents, parts[0]) >= 0 && (!UICamera.useInput || Disabled(target)))
+        {
+            Console.WriteLine((UICamera.useInput ? "send: disabled button " : "send: input is off, no touch for ") + path);
             return;
         }
         if (parts.Length > 1)
@@ -243,6 +251,14 @@ public static class Program
 
     static bool s_all;
 
+    // NGUI's camera touches enabled colliders only; a placeholder has none, its UIButton.isEnabled stands for it.
+    static bool Disabled(GameObject go)
+    {
+        Collider collider = First(go.GetComponents<Collider>());
+        UIButton button = First(go.GetComponents<UIButton>());
+        return collider != null ? !collider.enabled : button != null && !button.isEnabled;
+    }
+
     static T First<T>(T[] found) where T : class
     {
         return found.Length > 0 ? found[0] : null;
@@ -259,6 +275,7 @@ public static class Program
         UIInput input = First(t.gameObject.GetComponents<UIInput>());
         if (input != null) shown.Append(" input=\"" + input.value + "\"");
         if (First(t.gameObject.GetComponents<UIButton>()) != null) shown.Append(" [button]");
+        if (Disabled(t.gameObject)) shown.Append(" [disabled]");
         UIToggle toggle = First(t.gameObject.GetComponents<UIToggle>());
         if (toggle != null && toggle.value) shown.Append(" [on]");
         UISprite sprite = First(t.gameObject.GetComponents<UISprite>());

@@ -416,7 +416,8 @@ namespace GameServer
                 dark_raid_boss_max_hp = season.BossMaxHp,
                 player_rank = ranking.IndexOf(player) + 1,
                 damage = player.DarkRaidDamage,
-                rewarded = (byte)(player.DarkRaidRewarded ? 1 : 0),
+                // The client reads it as "the reward can be taken" (its reward button on).
+                rewarded = (byte)(season.Finished && player.DarkRaidDamage > 0 && !player.DarkRaidRewarded ? 1 : 0),
                 attend_count = player.DarkRaidAttends,
                 last_winner_name = Wire.Chars(ranking.Count > 0 ? ranking[0].Name : string.Empty, 13),
                 season_remain_time = season.Started ? (long)(season.Finish - DateTime.UtcNow).TotalSeconds : 0,

@@ -1,7 +1,7 @@
 // Stand-in for the web view plug-in's WebViewObject (with this game's own members LoadURL(string,
 // bool), AddCloseButton, AddOneDayButton, SetVisibilityOneDay and static OpenURL): there is no
 // browser here. It keeps what it is told (page, margins, visibility, buttons) and logs the pages it
-// would open; CallFromJS hands a page message to the Init callback, as the page would.
+// would open; CallFromJS hands a page message to the Init callback, as the page would; Close is its close button.
 using UnityEngine;
 
 public class WebViewObject : MonoBehaviour
@@ -46,6 +46,18 @@ public class WebViewObject : MonoBehaviour
 	public void AddCloseButton(string text, int width, int height) { mCloseButtonText = text; }
 
 	public void AddOneDayButton(string text, int width, int height) { mOneDayButtonText = text; }
+
+	// The close button AddCloseButton put over the page (the plug-in's own), and the page's end with its
+	// object: a page that goes away gives NGUI back the input the game turned off to show it
+	// (fcWebViewManager.ShowView; no code of the game turns it back on).
+	public void Close()
+	{
+		if (mVisible) UICamera.useInput = true;
+		mVisible = false;
+		mOneDayVisible = false;
+	}
+
+	void OnDestroy() { Close(); }
 
 	// A message from the page (e.g. "clicked"), passed to the Init callback.
 	public void CallFromJS(string message)

@@ -498,7 +498,7 @@ public class AccountTests
             _s.Server.Command("comeback " + account);
             _s.Server.WaitFor("comes back", from);
 
-            string output = device.Run(Lines(Again, CloseAttendance, new[] { "wait 90", "screen",
+            string output = device.Run(Lines(Again, CloseAttendance, new[] { "wait 90", "screen", "send WebViewObject Close",
                 "input " + InputBox + "/Input Tutorial", "send " + InputBox + "/BtnOK OnClick", "wait 20", "quit" }));
 
             Assert.Contains("        Title \"Regist Comeback Player\"\n", output.Replace("\r", ""));
@@ -511,7 +511,7 @@ public class AccountTests
             from = _s.Server.Output.Length;
             _s.Server.Command("comeback " + account);
             _s.Server.WaitFor("comes back", from);
-            device.Run(Lines(Again, new[] { "wait 90", "input " + InputBox + "/Input Tutorial", "send " + InputBox + "/BtnOK OnClick", "wait 20", "quit" }));
+            device.Run(Lines(Again, new[] { "wait 90", "send WebViewObject Close", "input " + InputBox + "/Input Tutorial", "send " + InputBox + "/BtnOK OnClick", "wait 20", "quit" }));
             Assert.Contains("recommended by Tutorial -> result 3", _s.Server.Output.Substring(from));
             from = _s.Server.Output.Length;
             output = device.Run(Lines(Again, new[] { "wait 90", "screen", "quit" }));

@@ -133,23 +133,19 @@ public class ArenaTests : IClassFixture<ArenaGame>
         _game.Server.WaitFor(@"guild ranking: Knights " + points.Replace(",", "") + @" \(1\)", from);
         Assert.Contains("        Name \"Knights\"\n        Score \"" + points + " Guild World Raid Participant 1\"\n", _game.Screen(30));
 
-        // The season ends on the server's console: the player, first of one, takes the reward of
-        // the ArenaPrice row its place falls in (the top 100%: 20 carats), once.
-        from = _game.Server.Output.Length;
-        _game.Server.Command("arena end");
-        _arena.SeasonOpen = false;
-        _game.Server.WaitFor(@"arena season \d+ ended", from);
+        // The season ends on the server's console while the reward part shows (its button on only then): the
+        // player, first of one, takes the reward of the ArenaPrice row its place falls in (the top 100%: 20 carats), once.
         _game.Session.Type("send UI_Main/UIM_SelectMission/PVPPanel/RewardBtn OnClick", "wait 30");
         int carats = int.Parse(Regex.Match(_game.Screen(10), @"CaratMount ""([\d,]+)""").Groups[1].Value.Replace(",", ""));
         from = _game.Server.Output.Length;
-        _game.Session.Type("send UI_Main/UIM_SelectMission/PVPPanel/RewardPanel/RewardBtn OnClick");
+        _game.Server.Command("arena end");
+        _arena.SeasonOpen = false;
+        _game.Server.WaitFor(@"arena season \d+ ended[\s\S]*-> Packet_GetDeckPvpRankInfoAck", from);
+        _game.Session.Type("wait 10", "send UI_Main/UIM_SelectMission/PVPPanel/RewardPanel/RewardBtn OnClick");
         Assert.Matches(@"arena reward: rank 1/1 -> result 0, grade 12, 20 carats", _game.Server.WaitFor(@"arena reward: .*", from));
-        Assert.Contains("      CaratMount \"" + (carats + 20).ToString("N0") + "\"\n", _game.Screen(30));
-        from = _game.Server.Output.Length;
-        _game.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 10",
-            "send UI_Main/UIM_SelectMission/PVPPanel/RewardPanel/RewardBtn OnClick");
-        Assert.Matches(@"arena reward: rank 1/1 -> result 3", _game.Server.WaitFor(@"arena reward: .*", from));
-        Assert.Contains("      Text \"Arena Aleady Reward\"\n", _game.Screen(30));
+        string screen = _game.Screen(30);
+        Assert.Contains("      CaratMount \"" + (carats + 20).ToString("N0") + "\"\n", screen);
+        Assert.Contains("        RewardBtn [button] [disabled]\n", screen);
     }
 }
 

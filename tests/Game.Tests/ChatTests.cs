@@ -141,6 +141,21 @@ public class ChatTests : IClassFixture<LobbyGame>
         string faq = Regex.Match(File.ReadAllText(Path.Combine(_game.Web.Dir, "ver.txt")), @"^faqurl=(.*)$",
             RegexOptions.Multiline).Groups[1].Value.Trim();
         _game.Session.WaitFor("WebViewObject.LoadURL: " + Regex.Escape(faq), from);
+        _game.Session.Type("send WebViewObject Close");
+    }
+
+    [Fact]
+    public void WhileTheFaqPageIsOpenTheLobbyTakesNoTouchUntilItsCloseButton()
+    {
+        int from = _game.Session.Output.Length;
+        System.Threading.Thread.Sleep(1100); // fcUIM_Main takes one click a second (real time)
+        _game.Session.Type("send UI_Main/UIM_Main/MainBtnFAQ OnClick");
+        _game.Session.WaitFor("WebViewObject.LoadURL: ", from);
+        _game.Session.Type("send UI_Main/UIM_Main/BTN_Notice OnClick");
+        _game.Session.WaitFor("^send: input is off, no touch for UI_Main/UIM_Main/BTN_Notice$", from);
+        _game.Session.Type("send WebViewObject Close", "wait 40", "send UI_Main/UIM_Main/BTN_Notice OnClick");
+        Assert.Contains("  DragNotice\n", _game.Screen(60));
+        _game.Session.Type("send UI_Main/UIM_Main/UIM_FAQPanel/OKButton OnClick");
     }
 
     [Fact]

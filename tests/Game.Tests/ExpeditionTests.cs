@@ -41,13 +41,12 @@ public class ExpeditionTests : IClassFixture<LobbyGame>
         string screen = _game.Screen(60);
         Assert.Matches(@"        Desc ""Expedition Map Name Valley (Patrol|Hunt)""\n", screen);
 
-        // Two heroes are too few: the game says so and sends nothing.
-        _game.Session.Type(Hero(0), "wait 10", Hero(2), "wait 10", "send " + Expedition + "BTN1 OnClick");
-        Assert.Contains("      Text \"Expedition Not Enough Party Member 5\"\n", _game.Screen());
-        Assert.DoesNotContain("StartExpeditionReq", _game.Server.Output);
+        // Two heroes are too few: the game keeps Start off.
+        _game.Session.Type(Hero(0), "wait 10", Hero(2), "wait 10");
+        Assert.Contains("      BTN1 [button] [disabled]\n", _game.Screen());
 
         // Five (the list's second card is the deck's Rico): started, for the map's Time in minutes.
-        _game.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 10", Hero(3), "wait 10", Hero(4), "wait 10", Hero(5), "wait 10",
+        _game.Session.Type(Hero(3), "wait 10", Hero(4), "wait 10", Hero(5), "wait 10",
             "send " + Expedition + "BTN1 OnClick", "wait 20");
         log = Click("GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK", @"expedition slot 0 start -> result .*");
         Assert.Matches(@"start -> result 0, map \d+ for (60|120) minutes", log);

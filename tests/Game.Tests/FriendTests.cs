@@ -26,11 +26,13 @@ public sealed class TwoGuests : IDisposable
             "send InputUI/BtnOK OnClick", "wait 10", "send MsgBtnOK OnClick");
         B.Server.WaitFor(@"nickname " + BName + " for \\d+ carats -> result 0", from);
         from = B.Server.Output.Length;
+        int shown = B.Session.Output.Length;
         B.Session.Type("wait 20", "send MsgBtnOK OnClick", "wait 200", "send UI_Login_Root/UIL_Login/ValreVoStart OnClick");
         // The next login counts the day's attendance: its calendar (event scene) comes first.
         B.Server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 60);
         B.Session.Type("wait 90", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
         B.Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
+        LobbyGame.CloseEventPage(B.Session, shown);
         B.Session.Type("wait 30");
     }
 

@@ -92,10 +92,8 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
         _game.Session.Type("send MsgBtnOK OnClick");
         Assert.Contains("step 1, 10 carats -> result 0, bought 1/1", _game.Server.WaitFor("guild raid buff: .*", from));
 
-        // GuildBossRaid_BuyBuffCount is 1: the second buy is refused with its message.
-        _game.Session.Type("wait 10", "send " + Raid + "Buff/BuyBtn OnClick", "wait 10");
-        Assert.Contains("Guild Boss Battle Buy Buff Error4", _game.Screen(10));
-        Assert.Single(Regex.Matches(_game.Server.Output.Substring(from), "<- Packet_BuyGuildRaidBuffReq"));
+        // GuildBossRaid_BuyBuffCount is 1: the game turns the button off.
+        Assert.Contains("    Buff\n      BuyBtn [button] [disabled]\n", _game.Screen(10));
     }
 
     [Fact]

@@ -166,7 +166,9 @@ public class ItemTests : IClassFixture<LobbyGame>
         using GameSession again = buyer.Host.Start();
         again.Type("wait 200", "send StartSceneObject _ClickAccept", "wait 300", "send UI_Login_Root/UIL_Login/ValreVoStart OnClick");
         _game.Server.WaitFor(@"next tutorial 14", from, 90);
-        again.Type("wait 60", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick", "wait 200", "send TutorialBtnOK OnClick", "wait 10",
+        again.Type("wait 60", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
+        LobbyGame.CloseEventPage(again);
+        again.Type("wait 200", "send TutorialBtnOK OnClick", "wait 10",
             "send TutorialBtnOK OnClick", "wait 20", "input InputUI/Input Bob", "send InputUI/BtnOK OnClick", "wait 10", "send MsgBtnOK OnClick");
         _game.Server.WaitFor(@"nickname Tutorial -> Bob result 0", from);
         again.Type("wait 30", "send TutorialBtnOK OnClick");

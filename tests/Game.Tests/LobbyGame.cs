@@ -46,6 +46,14 @@ public sealed class LobbyGame : IDisposable
         Server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
         Chat("@tutorialclearall");
         Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
+        CloseEventPage(Session);
+    }
+
+    /// <summary>Closes the event page the lobby opens after a login (ver.txt's eventurl): NGUI takes no touch until then.</summary>
+    public static void CloseEventPage(GameSession session, int from = 0)
+    {
+        session.WaitFor(@"^WebViewObject\.LoadURL: \S*event", from);
+        session.Type("send WebViewObject Close");
     }
 
     /// <summary>A second guest (its own Host and data path) against the same servers.</summary>

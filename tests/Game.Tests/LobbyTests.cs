@@ -241,6 +241,7 @@ public class LobbyLoginAgainTests : IClassFixture<LobbyGame>
         using GameSession again = _game.Host.Start();
         again.Type(LobbyTests.SameGuest);
         _game.Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 90);
+        LobbyGame.CloseEventPage(again);
         System.Threading.Thread.Sleep(1100);
         again.Type("send UI_Main/UIM_Main/MainBtnOption OnClick");
         string kept = again.Screen(20);

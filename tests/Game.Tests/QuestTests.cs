@@ -133,6 +133,7 @@ public class QuestLoginAgainTests : IClassFixture<LobbyGame>
         _game.Server.WaitFor(@"attendance day 1", from, 90);
         again.Type("wait 100", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
         _game.Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
+        LobbyGame.CloseEventPage(again);
         int gold = LobbyTests.Bar(GameSession.WaitFor(() => again.Screen(10), @"^    MainBtnOption\n", 0, 60), "GoldMount");
 
         System.Threading.Thread.Sleep(1100);

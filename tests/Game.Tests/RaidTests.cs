@@ -86,8 +86,8 @@ public class RaidTests : IClassFixture<LobbyGame>
         Assert.Contains("        BossName \"Goblin Chief\"\n", screen);
         Assert.Contains("        RewardRank1 \"1st\"\n", screen);
         Assert.Contains("        BattleCount \"Raid Battle Count 0/5\"\n", screen);
-        // No reward while the season runs.
-        Assert.Contains("rank 0 -> result 1", Click(Missions + "RaidPanel/RewardPanel/TakeitBtn", "world raid reward"));
+        // No reward while the season runs: the game keeps its button off.
+        Assert.Contains("        TakeitBtn [button] [disabled]\n", screen);
 
         string log = Fight(Missions + "RaidPanel/StartBtn");
         Assert.Matches(@"planet 301 mission 1 \(Raid\)", log);
@@ -202,6 +202,7 @@ public class RaidTests : IClassFixture<LobbyGame>
         _game.Chat("@gold 1000");
         _game.Chat("@material 3 50");
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck");
+        SetDefence(_game); // the buffs are on once the player's own defence is set
 
         // A buff's next grade for its price in gold.
         Assert.Contains("SetDarkDungeonBuffAck", Click(DarkDungeon + "BattlePanel/BuffShop/Buff1/BuyBtn0", "-> Packet_SetDarkDungeonBuffAck"));
@@ -223,6 +224,19 @@ public class RaidTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
+    public void TheDarkDungeonsStartIsOffUntilTheDefenceIsSetAndTakesNoClick()
+    {
+        // A new season: no defence of the player's is set in it.
+        _game.Server.Command("darkdungeon end");
+        _game.Level(20);
+        Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck");
+        Assert.Contains("        StartBtn [button] [disabled]\n", _game.Screen());
+        int from = _game.Session.Output.Length;
+        _game.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick");
+        _game.Session.WaitFor("^send: disabled button " + DarkDungeon + "MainPanel/StartBtn$", from);
+    }
+
+    [Fact]
     public void AnotherGuestsDefenceIsFoughtAndTheCoinsItEarnsAreCollected()
     {
         // A season of its own: the rival's defence is the only other one set in it.
@@ -232,21 +246,21 @@ public class RaidTests : IClassFixture<LobbyGame>
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck", rival);
         SetDefence(rival);
 
-        // The attack team: the start button finds it not full and its message's OK opens the hero screen's attack part.
+        // The player's own defence first (Start is on only then): an opponent is offered at once, the rival's.
         _game.Level(20);
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck");
+        int from = _game.Server.Output.Length;
+        SetDefence(_game);
+        _game.Server.WaitFor(@"dark dungeon opponent: player \d+", from);
+        // The attack team: the start button finds it not full and its message's OK opens the hero screen's attack part.
         _game.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 20");
         Assert.Contains("      Text \"Dark Dungeon Attack Team Not Full\"\n", _game.Screen());
         _game.Session.Type("send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");
         Assert.Contains("      PartyName \"Dark Dungeon Hero Attack Party\"\n", _game.Screen());
-        int from = _game.Server.Output.Length;
+        from = _game.Server.Output.Length;
         _game.Session.Type(PartyOfFive());
         _game.Server.WaitFor("dark dungeon attack deck -> result 0", from);
-        // An opponent is offered once the player's own defence is set (the game asks at once): the rival's.
-        from = _game.Server.Output.Length;
-        SetDefence(_game);
         _game.Session.Type("send " + DarkDungeon + "MainPanel/BattleReadyBtn OnClick");
-        _game.Server.WaitFor(@"dark dungeon opponent: player \d+", from);
         Assert.Contains("          EnemyID \"Lv.20 Tutorial\"\n", _game.Screen());
 
         // The fight against the rival's defence, left from the battle menu: lost, so the defence earns its coins.
@@ -299,11 +313,13 @@ public class RaidTests : IClassFixture<LobbyGame>
         // Start is on once the player's own defence is set. The server keeps it: logged in again, the panel asks for the opponent at once.
         SetDefence(me);
         System.Threading.Thread.Sleep(1100);
+        int shown = me.Session.Output.Length;
         me.Session.Type("send " + DarkDungeon + "MainPanel/CloseButton OnClick", "wait 30", "send " + Missions + "SelectMissionPanel/HomeButton OnClick", "wait 60",
             "send UI_Main/UIM_Main/MainBtnOption OnClick", "wait 30", "send OptionPanelPanel/OptionPanel/ServerChangeBtn OnClick", "wait 10", "send MsgBtnOK OnClick", "wait 150",
             "send UI_Login_Root/UIL_Login/ValreVoStart OnClick");
         GameSession.WaitFor(() => me.Screen(10), @"^EventSceneObject$", 0, 90);
         me.Session.Type("send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick", "wait 100");
+        LobbyGame.CloseEventPage(me.Session, shown);
         Assert.Contains("dark dungeon opponent: the monsters", Open("Btn_Dark", "GetDarkDungeonInfoAck", me));
         int from = me.Server.Output.Length;
         me.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick", "wait 20", "send GlobalUI/MessageBoxPanel/MessageBox/MsgBtnOK OnClick", "wait 60");

@@ -202,6 +202,7 @@ public class ShopPaidPurchaseTests
         server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
         game.Type("input " + LobbyGame.ChatInput + " @tutorialclearall", "send " + LobbyGame.ChatInput + " OnSubmit");
         server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
+        LobbyGame.CloseEventPage(game);
 
         game.Type("wait 30", "send MainBtnShop OnClick", "wait 20", "send UIM_Shop/Check_CaratShop OnClick", "wait 20",
             "send DragShopItemList/DragUIPanel/00SHOPDRAGITEM OnClick", "wait 10", "send MsgBtnOK OnClick");

@@ -80,6 +80,7 @@ public sealed class TutorialFixture : IDisposable
             Server.WaitFor("-> Packet_PlayerInfoFinishAck", FirstLog.Length);
             game.Type("wait 90", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
             Server.WaitFor("-> Packet_ActiveMainSceneAck", FirstLog.Length);
+            LobbyGame.CloseEventPage(game);
             Again = game.Screen(300);
             AgainLog = Server.Output.Substring(FirstLog.Length);
             // On as a new user plays, by the tutorials' clicks alone: the carat and free summons, the deck
@@ -95,7 +96,8 @@ public sealed class TutorialFixture : IDisposable
             {
                 Server.WaitFor("next tutorial 8", from, 60);
                 TapUntil(game, game.Screen(150), @"\n +UIM_Mail\n");         // 8's box, the home and mail buttons
-                game.Type("send UIM_Mail/GiftButton OnClick");
+                // The gift tab: 8 keeps the input off there (no touch), so its click goes to the mail screen's own handler.
+                game.Type("send UIM_Mail Event_Click GiftButton");
                 TapUntil(game, game.Screen(), @"TutorialControlPanel\n +TakeItButton");
                 game.Type("send TutorialControlPanel/TakeItButton OnClick");
                 for (int i = 0; i < 10 && !(Gift = game.Screen()).Contains("\n      EffectNotifyMessage\n"); i++) { }
