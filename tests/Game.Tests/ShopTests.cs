@@ -100,6 +100,7 @@ public class ShopTests : IClassFixture<LobbyGame>
         other.Server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
         again.Type("wait 100", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
         other.Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
+        LobbyGame.CloseEventPage(again);
         again.Type(novice);
         Assert.Contains("Text \"Shop Confirm Buy \"Novice Summon\"  Shop Buy Carat 30 \"", again.Screen(5));
     }
@@ -236,6 +237,7 @@ public class ShopPaidPurchaseTests
         server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
         game.Type("input " + LobbyGame.ChatInput + " @tutorialclearall", "send " + LobbyGame.ChatInput + " OnSubmit");
         server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
+        LobbyGame.CloseEventPage(game);
 
         game.Type("wait 30", "send MainBtnShop OnClick", "wait 20", "send UIM_Shop/Check_CaratShop OnClick", "wait 20",
             "send DragShopItemList/DragUIPanel/00SHOPDRAGITEM OnClick", "wait 10", "send MsgBtnOK OnClick");
