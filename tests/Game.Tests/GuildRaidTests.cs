@@ -113,14 +113,14 @@ public class GuildRaidTests : IClassFixture<LobbyGame>
         // The master buys a shop buff with the points, then applies it.
         _game.Session.Type("send UI_Main/UIM_Guild/BTN_GuildShop OnClick", "wait 40");
         string shop = _game.Screen(10);
-        Assert.Matches(@"00GUILDBUFFLIST\n(?: +.*\n)*? +Label_Desc ""Attack \+10%""", shop);
+        Assert.Matches(@"00GUILDBUFFLIST\n(?:.*\n)*? +Label_Desc ""Attack \+10%""", shop);
         _game.Session.Type("send DragGuildShopBuffList/DragUIPanel/00GUILDBUFFLIST OnClick", "wait 10", "send MsgBtnOK OnClick");
         Assert.Matches(@"buff 1 -> result 0, points \d+", _game.Server.WaitFor(@"buff 1 -> result \d+.*", from));
         _game.Session.Type("wait 30", "send DragGuildShopBuffList/DragUIPanel/00GUILDBUFFLIST OnClick", "wait 10", "send MsgBtnOK OnClick");
         Assert.Contains("buff 1 -> applied", _game.Server.WaitFor(@"buff 1 -> applied", from));
 
         // The use starts the player's cool-down (GuildBuffCooltime): the row shows it and takes no use.
-        Assert.Matches(@"00GUILDBUFFLIST\n +BG sprite=UI_GuildShopBG02\n(?: +.*\n)*? +Label_State ""Guild Shop Remain Cool Time""", _game.Screen(30));
+        Assert.Matches(@"00GUILDBUFFLIST\n +BG sprite=UI_GuildShopBG02\n(?:.*\n)*? +Label_State ""Guild Shop Remain Cool Time Minutes \d+ Seconds \d+""", _game.Screen(30));
         _game.Session.Type("send DragGuildShopBuffList/DragUIPanel/00GUILDBUFFLIST OnClick", "wait 10", "send MsgBtnOK OnClick");
         _game.Screen(30);
         Assert.Single(Regex.Matches(_game.Server.Output.Substring(from), "<- Packet_ApplyGuildBuffReq"));

@@ -56,6 +56,20 @@ public sealed class LobbyGame : IDisposable
         session.Type("send WebViewObject Close");
     }
 
+    /// <summary>The same guest started again on its device, its first login of the day (the attendance calendar closed): the new session, in the lobby.</summary>
+    public GameSession StartAgain()
+    {
+        Session.Dispose();
+        int from = Server.Output.Length;
+        GameSession again = Host.Start();
+        again.Type(LobbyTests.SameGuest);
+        Server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
+        again.Type("wait 100", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
+        Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
+        CloseEventPage(again);
+        return again;
+    }
+
     /// <summary>A second guest (its own Host and data path) against the same servers.</summary>
     public LobbyGame Another()
     {

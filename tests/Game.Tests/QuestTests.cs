@@ -126,20 +126,13 @@ public class QuestLoginAgainTests : IClassFixture<LobbyGame>
         LobbyTests.Lobby(_game);
         // The deck's hero (Rico, 1001) to the highest level: mastered, the "Valley Leader" group (1001 only) complete.
         _game.Chat("@herolevel 30");
-        _game.Session.Dispose();
-        int from = _game.Server.Output.Length;
-        using GameSession again = _game.Host.Start();
-        again.Type(LobbyTests.SameGuest);
-        _game.Server.WaitFor(@"attendance day 1", from, 90);
-        again.Type("wait 100", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
-        _game.Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
-        LobbyGame.CloseEventPage(again);
+        using GameSession again = _game.StartAgain();
         int gold = LobbyTests.Bar(GameSession.WaitFor(() => again.Screen(10), @"^    MainBtnOption\n", 0, 60), "GoldMount");
 
         System.Threading.Thread.Sleep(1100);
         again.Type("send UI_Main/UIM_Main/MainBtnHeroCollection OnClick", "wait 30", "send " + Collection + "HeroCollection/BtnClass OnClick", "wait 30");
         // The first group, "Valley Friends" (1001-1003): not all mastered.
-        from = _game.Server.Output.Length;
+        int from = _game.Server.Output.Length;
         again.Type("send DragGroupHeroList/DragUIPanel/00GROUPHEROITEM OnClick", "wait 10",
             "send " + Collection + "HeroCollection/HeroCollection_ClassTab/RewardBtn OnClick");
         Assert.Contains("Text \"MASTER HERO DESC2\"", again.Screen(10));

@@ -91,16 +91,9 @@ public class ShopTests : IClassFixture<LobbyGame>
         other.Session.Type(novice);
         other.Session.Type("send MsgBtnOK OnClick");
         other.Server.WaitFor(@"ShopItem 7 Novice Summon \(NoviceRandomHero, 0 carats", from);
-        other.Session.Dispose();
 
         // The same device again: the server sends the day's buys at login.
-        from = other.Server.Output.Length;
-        using GameSession again = other.Host.Start();
-        again.Type(LobbyTests.SameGuest);
-        other.Server.WaitFor(@"-> Packet_PlayerInfoFinishAck", from, 90);
-        again.Type("wait 100", "send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
-        other.Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
-        LobbyGame.CloseEventPage(again);
+        using GameSession again = other.StartAgain();
         again.Type(novice);
         Assert.Contains("Text \"Shop Confirm Buy \"Novice Summon\"  Shop Buy Carat 30 \"", again.Screen(5));
     }
