@@ -126,6 +126,8 @@ namespace GameServer
         /// <summary>The mode answers FinishBattleReq itself (through Ended).</summary>
         public bool OwnFinish;
         public event Action<Battle> Ended;
+        /// <summary>A blow of the player's heroes has landed (after its SetHeroBattleStatusAck): its damage.</summary>
+        public event Action<long> Dealt;
         /// <summary>Auto battle: off until the battle screen sends AutoBattleReq (its toggle on).</summary>
         public bool Auto;
         public float TimeScale = 1f;
@@ -543,6 +545,7 @@ namespace GameServer
                 targets = foes.Where(f => f != null && f.Live).Take(1).ToList();
 
             var statuses = new List<HeroBattleStatus>();
+            long dealt = DamageDealt;
             string effect = skillRow != null ? (string)skillRow["AbnormalType"] : "Damage";
             foreach (Fighter t in targets)
             {
@@ -615,6 +618,8 @@ namespace GameServer
             for (int i = 0; i < statuses.Count && i < 10; i++)
                 status.target_status[i] = statuses[i];
             Send(status);
+            if (DamageDealt > dealt)
+                Dealt?.Invoke(DamageDealt - dealt);
             _actionCount++;
             SendOrder();
             WaitActionEnd(ends, playTime);

@@ -7,7 +7,9 @@
 // A dark raid fight counts for each hero of its deck until the daily reset: a hero rests at OtherData
 // DarkRaidBattleCount fights (HeroInfo dark_raid_attend_cnt and time, UpdateHeroResurrectionTimeAck).
 // A player's damage, attendances and reward of the season are kept on the player; ranks are the
-// players of this server ordered by damage. A raid fight adds its damage through AddRaidDamage;
+// players of this server ordered by damage. A raid fight's boss stands at the season's boss's HP left
+// and most; each blow comes off the season's boss as it lands (HitRaidBoss; the world raid's gauge
+// follows by RaidInfoAck), the fight adds its damage for the player through AddRaidDamage;
 // a world raid fight earns the player's guild WorldBossGuildPointRate percent of it (Guild.cs EarnGuildPoints).
 // Rewards come from the data: world raid OtherType RaidPrice rows (Param1 carats, Param2 the grade
 // key of the RaidGrade row, Param3 the last rank the row pays), dark raid DarkBossReward rows (Param2
@@ -119,7 +121,12 @@ namespace GameServer
         public void SeasonChanged(RaidSeason season, string what)
         {
             if (season == _server.WorldRaid && what == "start")
+            {
                 SendBoss(season);
+                // The next start is now (SyncTimeAck), not the day off the login told: the raid panel reads StartingWorldRaid.
+                if (_account != null && _account.Player != null)
+                    Send(new SyncTimeAck { tmp1 = PlayerNo(), next_raid_start_time = 0, next_receive_carat_time = FreeCaratSeconds(_account.Player) });
+            }
             else if (season == _server.WorldRaid && what == "end")
                 Send(new NotifyFinishWorldRaidAck { raid_no = season.No, next_start_time = 86400 });
             else if (season == _server.WorldRaid && what == "powerup")
@@ -219,8 +226,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A raid fight's damage: counted for the player and taken off the season's boss, when the
-        /// season it began in (seasonNo) still runs.
+        /// A raid fight's damage: counted for the player (its blows came off the season's boss as they
+        /// landed, HitRaidBoss), when the season it began in (seasonNo) still runs.
         /// </summary>
         public void AddRaidDamage(bool darkRaid, ulong damage, ulong seasonNo)
         {
@@ -245,10 +252,22 @@ namespace GameServer
                     player.WorldRaidAttends++;
                 }
             }
-            lock (season)
-                season.BossHp = season.BossHp > damage ? season.BossHp - damage : 0;
             if (!darkRaid)
                 EarnGuildPoints(player, (int)((long)damage * _server.Accounts.Start.Setting("WorldBossGuildPointRate") / 100), "world raid damage " + damage); // Guild.cs
+        }
+
+        /// <summary>A raid fight's blow comes off the season's boss as it lands, while the season it began in runs; the world raid's gauge follows.</summary>
+        void HitRaidBoss(RaidSeason season, ulong seasonNo, long damage)
+        {
+            lock (season)
+            {
+                if (!season.Started || season.No != seasonNo)
+                    return;
+                season.BossHp = season.BossHp > (ulong)damage ? season.BossHp - (ulong)damage : 0;
+            }
+            Log("   " + (season == _server.WorldRaid ? "world" : "dark") + " raid boss HP " + season.BossHp + "/" + season.BossMaxHp);
+            if (season == _server.WorldRaid)
+                SendBoss(season);
         }
 
         /// <summary>
@@ -266,7 +285,14 @@ namespace GameServer
             Battle battle = StartBattle(planetKey, mission, heroes, waves);
             if (mode == "Raid" || mode == "DarkRaid")
             {
-                ulong seasonNo = (mode == "DarkRaid" ? _server.DarkRaid : _server.WorldRaid).No;
+                RaidSeason season = mode == "DarkRaid" ? _server.DarkRaid : _server.WorldRaid;
+                ulong seasonNo = season.No;
+                // The fight's boss (the first of the enemy team, as SendBoss tells) stands at the season's boss.
+                Fighter boss = waves[0][0];
+                boss.Hp = (int)season.BossHp;
+                boss.MaxHp = (int)season.BossMaxHp;
+                Log("   the fight's boss " + boss.Key + " at the season's HP " + boss.Hp + "/" + boss.MaxHp);
+                battle.Dealt += damage => HitRaidBoss(season, seasonNo, damage);
                 battle.Ended += b => AddRaidDamage(mode == "DarkRaid", (ulong)b.DamageDealt, seasonNo);
             }
             if (mode == "DarkRaid")

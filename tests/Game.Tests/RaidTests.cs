@@ -120,12 +120,16 @@ public class RaidTests : IClassFixture<LobbyGame>
         Assert.Contains("        BossName \"Goblin Chief\"\n", screen);
         Assert.Contains("        RewardRank1 \"1st\"\n", screen);
         Assert.Contains("        BattleCount \"Raid Battle Count 0/5\"\n", screen);
+        // Started while the player was in the lobby (its login told a day off): the start's SyncTimeAck makes it now.
+        Assert.Contains("      RemainTime \"Starting World Raid\"\n", screen);
         // No reward while the season runs: the game keeps its button off.
         Assert.Contains("        TakeitBtn [button] [disabled]\n", screen);
 
         // In the fight, `raid powerup`: the boss's fury message.
         string log = Fight(Missions + "RaidPanel/StartBtn", during: PowerUp(_game, "raid powerup"));
         Assert.Matches(@"planet 301 mission 1 \(Raid\)", log);
+        // Each blow comes off the season's boss as it lands; its share goes to the game's gauges (RaidInfoAck).
+        Assert.Matches(@"-> Packet_SetHeroBattleStatusAck.*\n.*world raid boss HP \d+/[24]000\n.*-> Packet_RaidInfoAck", log);
 
         // The ranking (its last page, 255, redraws the list): the player first with its damage.
         string ranking = Click(Missions + "RaidPanel/RankingBtn", @"world raid ranking: Tutorial \d+");
@@ -209,13 +213,15 @@ public class RaidTests : IClassFixture<LobbyGame>
             "send UI_Main/UIHH_Hero_New/Btn_Party OnClick", "wait 10", "send UI_Main/UIHH_Hero_New/DeckPanel/DeckInfo1 OnClick", "wait 10");
 
         // In the fight, `darkraid powerup`: the boss's fury message.
-        Fight(Missions + "DarkRaidPanel/StartBtn", me, PowerUp(me, "darkraid powerup"),
+        string fought = Fight(Missions + "DarkRaidPanel/StartBtn", me, PowerUp(me, "darkraid powerup"),
             "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/Speed2_Button OnClick"); // twice the speed, kept for the next fights
+        string left = Regex.Match(fought, @"HP (\d+)/4000\n", RegexOptions.RightToLeft).Groups[1].Value; // the season's boss after the fight's last blow
         me.Session.Type(hero);
         Assert.Contains("      VitalPercentLabel \"Dark Raid Battle Attend Count 1 3\"\n", me.Screen());
         Click("UI_Main/UIHH_Hero_New/HeroMainCloseButton", back, me);
         from = me.Server.Output.Length;
-        Fight(Missions + "DarkRaidPanel/StartBtn", me);
+        // The next fight's boss stands where the season's is, powered up.
+        Assert.Contains("the fight's boss 2003 at the season's HP " + left + "/4000\n", Fight(Missions + "DarkRaidPanel/StartBtn", me));
         Fight(Missions + "DarkRaidPanel/StartBtn", me);
         me.Server.WaitFor("dark raid fights of the heroes 3,0,0,0,0 of 3 ", from);
 
