@@ -140,6 +140,8 @@ public class fcTutorial_GiftStageBonus : fcTutorial
 				{
 					m_iTutorialStep++;
 				}
+				else
+					UICamera.useInput	= true;
 				break;
 
             case 5:		// 포커스 - 아이템 - TakeIt Button으로 포커스 이동

@@ -96,8 +96,8 @@ public sealed class TutorialFixture : IDisposable
             {
                 Server.WaitFor("next tutorial 8", from, 60);
                 TapUntil(game, game.Screen(150), @"\n +UIM_Mail\n");         // 8's box, the home and mail buttons
-                // The gift tab: 8 keeps the input off there (no touch), so its click goes to the mail screen's own handler.
-                game.Type("send UIM_Mail Event_Click GiftButton");
+                // The gift tab, touched: 8 gives the input back until the gift rows show.
+                game.Type("send UIM_Mail/GiftButton OnClick");
                 TapUntil(game, game.Screen(), @"TutorialControlPanel\n +TakeItButton");
                 game.Type("send TutorialControlPanel/TakeItButton OnClick");
                 for (int i = 0; i < 10 && !(Gift = game.Screen()).Contains("\n      EffectNotifyMessage\n"); i++) { }
