@@ -271,7 +271,7 @@ public static class Program
         var shown = new StringBuilder();
         // GetComponents: a placeholder's GetComponent would add what is asked for.
         UILabel label = First(t.gameObject.GetComponents<UILabel>());
-        if (label != null && !string.IsNullOrEmpty(label.text)) shown.Append(" \"" + label.text + "\"");
+        if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) shown.Append(" \"" + label.text + "\"");
         UIInput input = First(t.gameObject.GetComponents<UIInput>());
         if (input != null) shown.Append(" input=\"" + input.value + "\"");
         if (First(t.gameObject.GetComponents<UIButton>()) != null) shown.Append(" [button]");

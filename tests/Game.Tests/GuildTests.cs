@@ -214,8 +214,9 @@ public class GuildTests : IClassFixture<GuildGame>
         // no guild points to buy one.
         master.Session.Type("send UI_Main/UIM_Guild/BTN_GuildShop OnClick");
         master.Server.WaitFor(@"-> Packet_GetGuildBuffListAck", from);
-        string rows = Rows(master.Screen(30), "DragGuildShopBuffList");
+        string screen = master.Screen(30), rows = Rows(screen, "DragGuildShopBuffList");
         Assert.Matches(@"\d+GUILDBUFFLIST", rows);
+        Assert.DoesNotContain("Guild Shop No List", screen);   // the "no list" label is off beside the buffs
         string item = Regex.Match(rows, @"(\d+GUILDBUFFLIST)").Groups[1].Value;
         master.Session.Type("send DragGuildShopBuffList/DragUIPanel/" + item + " OnClick");
         Assert.Contains("Guild Not Enough Guild Point", MessageBox(master.Screen()));
