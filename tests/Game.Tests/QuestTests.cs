@@ -40,10 +40,10 @@ public class QuestTests : IClassFixture<LobbyGame>
         Assert.Equal(gold + 200, LobbyTests.Bar(paid, "GoldMount"));
         Assert.Equal(carats + 5, LobbyTests.Bar(paid, "CaratMount"));
 
-        // Taken: the list (all achievements) shows it done, with no button to take it again.
+        // Taken: the list (all achievements) shows it done, its progress label off, with no button to take it again.
         _game.Session.Type("send MsgBtnOK OnClick", "send " + Collection + "Achievement/AchievementAllShow OnClick");
         string all = _game.Screen();
-        Assert.Matches(@"Title ""LV.1 Quest Name New Hero 3""\n\s+progress ""3 / 3""\n\s+ProgressLabel ""[^""]*""\n\s+ProgressBar", all);
+        Assert.Matches(@"Title ""LV.1 Quest Name New Hero 3""\n\s+progress ""3 / 3""\n\s+ProgressLabel\n\s+ProgressBar", all);
     }
 
     [Fact]
