@@ -9,8 +9,10 @@
 // A player's damage, attendances and reward of the season are kept on the player; ranks are the
 // players of this server ordered by damage. A raid fight's boss stands at the season's boss's HP left
 // and most; each blow comes off the season's boss as it lands (HitRaidBoss; the world raid's gauge
-// follows by RaidInfoAck), the fight adds its damage for the player through AddRaidDamage;
+// follows by RaidInfoAck, sent at a world raid fight's start too), the fight adds its damage for the player through AddRaidDamage;
 // a world raid fight earns the player's guild WorldBossGuildPointRate percent of it (Guild.cs EarnGuildPoints).
+// The blow that brings the season's boss to 0 ends the season as `raid end` / `darkraid end` does; the
+// fights running then still count their damage.
 // Rewards come from the data: world raid OtherType RaidPrice rows (Param1 carats, Param2 the grade
 // key of the RaidGrade row, Param3 the last rank the row pays), dark raid DarkBossReward rows (Param2
 // the last rank, Param3 the dark coins).
@@ -69,7 +71,7 @@ namespace GameServer
             Season(DarkRaid, rest, "darkraid");
         }
 
-        void Season(RaidSeason season, string rest, string name)
+        public void Season(RaidSeason season, string rest, string name)
         {
             string[] words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             string what = words.Length > 0 ? words[0] : string.Empty;
@@ -227,13 +229,13 @@ namespace GameServer
 
         /// <summary>
         /// A raid fight's damage: counted for the player (its blows came off the season's boss as they
-        /// landed, HitRaidBoss), when the season it began in (seasonNo) still runs.
+        /// landed, HitRaidBoss), when the season it began in (seasonNo) still runs or ended by its boss's fall.
         /// </summary>
         public void AddRaidDamage(bool darkRaid, ulong damage, ulong seasonNo)
         {
             Player player = _account.Player;
             RaidSeason season = darkRaid ? _server.DarkRaid : _server.WorldRaid;
-            if (!season.Started || season.No != seasonNo)
+            if (!(season.Started || season.BossHp == 0) || season.No != seasonNo)
             {
                 Log("   raid season " + seasonNo + " is over: the fight's damage does not count");
                 return;
@@ -256,18 +258,25 @@ namespace GameServer
                 EarnGuildPoints(player, (int)((long)damage * _server.Accounts.Start.Setting("WorldBossGuildPointRate") / 100), "world raid damage " + damage); // Guild.cs
         }
 
-        /// <summary>A raid fight's blow comes off the season's boss as it lands, while the season it began in runs; the world raid's gauge follows.</summary>
+        /// <summary>
+        /// A raid fight's blow comes off the season's boss as it lands, while the season it began in runs; the world raid's gauge follows.
+        /// The blow that fells the boss ends the season (the console's end).
+        /// </summary>
         void HitRaidBoss(RaidSeason season, ulong seasonNo, long damage)
         {
+            bool fell;
             lock (season)
             {
                 if (!season.Started || season.No != seasonNo)
                     return;
+                fell = season.BossHp > 0 && season.BossHp <= (ulong)damage;
                 season.BossHp = season.BossHp > (ulong)damage ? season.BossHp - (ulong)damage : 0;
             }
             Log("   " + (season == _server.WorldRaid ? "world" : "dark") + " raid boss HP " + season.BossHp + "/" + season.BossMaxHp);
             if (season == _server.WorldRaid)
                 SendBoss(season);
+            if (fell)
+                _server.Season(season, "end", season == _server.WorldRaid ? "raid" : "darkraid");
         }
 
         /// <summary>
@@ -292,6 +301,8 @@ namespace GameServer
                 boss.Hp = (int)season.BossHp;
                 boss.MaxHp = (int)season.BossMaxHp;
                 Log("   the fight's boss " + boss.Key + " at the season's HP " + boss.Hp + "/" + boss.MaxHp);
+                if (mode == "Raid")
+                    SendBoss(season); // the game's gauge from the season's boss, not the player's last fight
                 battle.Dealt += damage => HitRaidBoss(season, seasonNo, damage);
                 battle.Ended += b => AddRaidDamage(mode == "DarkRaid", (ulong)b.DamageDealt, seasonNo);
             }

@@ -148,6 +148,29 @@ public class RaidTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
+    public void AWorldRaidBossFelledInAFightEndsItsSeason()
+    {
+        // A server of its own on a copy of the data whose world boss (the Goblin Chief, 2003) has 200 HP, which a fight fells.
+        string dir = Directory.CreateTempSubdirectory("raiddata").FullName;
+        using var server = GameServerProcess.OnChangedData(dir, @"(\n2003\tGLOBAL\tGoblin Chief\t\tEpic\tAttacker\t)2000", "${1}200");
+        using var web = new PatchWebServer();
+        web.SetVer("server1", server.VerLine());
+        using var me = new LobbyGame(server, web);
+        server.Command("raid start");
+        me.Level(20);
+        Open("Btn_NormalRaid", "GetWorldRaidInfoAck", me);
+        string log = Fight(Missions + "RaidPanel/StartBtn", me);
+        // The fight's start sends the season's boss (the game's gauge); the blow that fells it ends the season as `raid end` does.
+        Assert.Matches(@"the fight's boss 2003 at the season's HP 200/200\n.*-> Packet_RaidInfoAck", log);
+        Assert.Matches(@"world raid boss HP 0/200\n(.*\n)*?GameServer raid season 1: end, boss 2003 HP 0/200\n(.*\n)*?.*-> Packet_NotifyFinishWorldRaidAck", log);
+        // The fight's damage counts; a later fight is refused.
+        Assert.Contains("world raid ranking: Tutorial 200\n", Click(Missions + "RaidPanel/RankingBtn", "world raid ranking: .*\n", me));
+        me.Session.Type("send " + Missions + "RaidPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        Assert.Contains("      Text \"NO ENTER RAID\"\n", me.Screen(60));
+        Directory.Delete(dir, true);
+    }
+
+    [Fact]
     public void TheDarkRaidsDeckIsSetOnTheHeroScreenItsFightRankedAndItsRewardPaid()
     {
         _game.Server.Command("darkraid start");
