@@ -258,17 +258,14 @@ public class GuildTests : IClassFixture<GuildGame>
 public sealed class FullGuildGame : IDisposable
 {
     public readonly GameServerProcess Server;
-    public readonly PatchWebServer Web;
     public readonly LobbyGame Master;
     public readonly LobbyGame Member;
     private readonly string _dir = Directory.CreateTempSubdirectory("guilddata").FullName;
 
     public FullGuildGame()
     {
-        Server = GameServerProcess.OnChangedData(_dir, @"(\tGuildMaxMember\t)\d+\t\d+", "${1}1\t0");
-        Web = new PatchWebServer();
-        Web.SetVer("server1", Server.VerLine());
-        Master = new LobbyGame(Server, Web);
+        Master = new LobbyGame(GameServerProcess.OnChangedData(_dir, @"(\tGuildMaxMember\t)\d+\t\d+", "${1}1\t0"));
+        Server = Master.Server;
         Member = Master.Another();
     }
 
@@ -276,8 +273,6 @@ public sealed class FullGuildGame : IDisposable
     {
         Member.Dispose();
         Master.Dispose();
-        Web.Dispose();
-        Server.Dispose();
         try { Directory.Delete(_dir, true); } catch (IOException) { }
     }
 }

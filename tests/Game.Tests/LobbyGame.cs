@@ -23,12 +23,15 @@ public sealed class LobbyGame : IDisposable
     private readonly bool _ownsServers;
     private DateTime _lastLine;
 
-    public LobbyGame() : this(null, null) { }
+    public LobbyGame() : this(new GameServerProcess()) { }
+
+    /// <summary>A new guest on a server of its own (e.g. GameServerProcess.OnChangedData), stopped with it and its patch web server.</summary>
+    internal LobbyGame(GameServerProcess server) : this(server, null) { }
 
     internal LobbyGame(GameServerProcess server, PatchWebServer web)
     {
-        _ownsServers = server == null;
-        Server = server ?? new GameServerProcess();
+        _ownsServers = web == null;
+        Server = server;
         Web = web ?? new PatchWebServer();
         if (_ownsServers)
             Web.SetVer("server1", Server.VerLine());

@@ -152,11 +152,8 @@ public class RaidTests : IClassFixture<LobbyGame>
     {
         // A server of its own on a copy of the data whose world boss (the Goblin Chief, 2003) has 200 HP, which a fight fells.
         string dir = Directory.CreateTempSubdirectory("raiddata").FullName;
-        using var server = GameServerProcess.OnChangedData(dir, @"(\n2003\tGLOBAL\tGoblin Chief\t\tEpic\tAttacker\t)2000", "${1}200");
-        using var web = new PatchWebServer();
-        web.SetVer("server1", server.VerLine());
-        using var me = new LobbyGame(server, web);
-        server.Command("raid start");
+        using var me = new LobbyGame(GameServerProcess.OnChangedData(dir, @"(\n2003\tGLOBAL\tGoblin Chief\t\tEpic\tAttacker\t)2000", "${1}200"));
+        me.Server.Command("raid start");
         me.Level(20);
         Open("Btn_NormalRaid", "GetWorldRaidInfoAck", me);
         string log = Fight(Missions + "RaidPanel/StartBtn", me);
@@ -432,10 +429,7 @@ public class RaidTests : IClassFixture<LobbyGame>
         // A server of its own on a copy of the data whose fights last 10 s (OtherData DarkDungeonFailTime;
         // the data's own is 300): the floor's monsters, not fought on auto, last longer.
         string dir = Directory.CreateTempSubdirectory("darkdata").FullName;
-        using var server = GameServerProcess.OnChangedData(dir, @"(\tDarkDungeonFailTime\t)\d+", "${1}10");
-        using var web = new PatchWebServer();
-        web.SetVer("server1", server.VerLine());
-        using var me = new LobbyGame(server, web);
+        using var me = new LobbyGame(GameServerProcess.OnChangedData(dir, @"(\tDarkDungeonFailTime\t)\d+", "${1}10"));
         me.Level(20);
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck", me);
         SetDefence(me); // the game's Start wants it
