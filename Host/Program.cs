@@ -144,10 +144,10 @@ public static class Program
             while (waitFrames == 0 && lines.TryTake(out string line))
             {
                 if (!Command(line.Trim(), ref waitFrames))
-                    return 0;
+                    return Quit();
             }
             if (waitFrames == 0 && lines.IsCompleted)
-                return 0;
+                return Quit();
             EngineLoop.Frame();
             if (waitFrames > 0)
                 waitFrames--;
@@ -157,6 +157,15 @@ public static class Program
             if (ahead > 0)
                 Thread.Sleep(ahead);
         }
+        return Quit();
+    }
+
+    // The engine's quit (a `quit` line, the input's end, Application.Quit): OnApplicationQuit to the
+    // behaviours, then PlayerPrefs written to disk.
+    static int Quit()
+    {
+        EngineLoop.SendApplicationQuit();
+        PlayerPrefs.Save();
         return 0;
     }
 

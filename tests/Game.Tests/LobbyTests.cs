@@ -235,6 +235,8 @@ public class LobbyLoginAgainTests : IClassFixture<LobbyGame>
         _game.Session.Type("send UI_Event/UIE_Event/UIE_Event_Attendance/CloseButton OnClick");
         _game.Server.WaitFor(@"-> Packet_ActiveMainSceneAck", from, 60);
         _game.Session.Dispose();
+        // The quit sends OnApplicationQuit: the reminders written to the device (fcNotificationManager).
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(_game.Host.DataPath, "NotificationInfo.dat")));
 
         // The next start (same device): the same character, the settings read back.
         from = _game.Server.Output.Length;
