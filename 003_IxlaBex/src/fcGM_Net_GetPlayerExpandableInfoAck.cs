@@ -48,7 +48,7 @@ public class fcGM_Net_GetPlayerExpandableInfoAck : fcGameMessage
         fcSingleton<fcPlayerInfo>.Instance.UpdateEnableAutoOpenPackageShopUI();
         fcSingleton<fcPlayerInfo>.Instance.UpdateEnableAutoOpenShopBannerUI();
         // The config key comes from the player ID's hash, so it is tied to the account.
-        fcSingleton<fcUserConfig>.Instance.CheckUpdateRecommend30CaratShopProduct(fcSingleton<fcPlayerInfo>.Instance.m_strID.GetHashCode().ToString());
+        fcSingleton<fcUserConfig>.Instance.CheckUpdateRecommend30CaratShopProduct(fcSingleton<fcPlayerInfo>.Instance.p_strIDHash);
         fcSingleton<fcUIManager>.Instance.contentOpenFocusInfo.Reset();
         // Once the 4x boost has run out, 4x speed and auto-repeat battle are switched off and
         // saved.

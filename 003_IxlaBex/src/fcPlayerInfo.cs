@@ -171,6 +171,9 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
     // 해외용
     public string m_strID = string.Empty;
     public string m_strPass = string.Empty;
+    // The id's hash that keys the player's settings on the device (fcUserConfig): the same from run to run
+    // (string.GetHashCode is drawn anew in each process on .NET).
+    public string p_strIDHash { get { int iHash = 0; foreach (char c in m_strID) iHash = iHash * 31 + c; return iHash.ToString(); } }
 
     // 영웅들도 인벤토리를 확장 할 수 있다.
     public bool p_IsFullHeroSlot
@@ -1176,7 +1179,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 	{
 		// The record is stored per server and per hash of the account ID as "year,month,day". A
 		// missing or badly formed value means the popup shows.
-		string strLastDay = fcSingleton<fcUserConfig>.Instance.LoadPackageShopAutoOpenDisable(fcSingleton<fcPlayerInfo>.Instance.m_strServerName, fcSingleton<fcPlayerInfo>.Instance.m_strID.GetHashCode().ToString());
+		string strLastDay = fcSingleton<fcUserConfig>.Instance.LoadPackageShopAutoOpenDisable(fcSingleton<fcPlayerInfo>.Instance.m_strServerName, fcSingleton<fcPlayerInfo>.Instance.p_strIDHash);
 		string[] day = strLastDay.Split(',');
 		if(day.Length != 3)
 		{
@@ -1207,7 +1210,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 	}
 	public void UpdateEnableAutoOpenShopBannerUI()
 	{
-		string strLastDay = fcSingleton<fcUserConfig>.Instance.LoadShopBannerAutoOpenDisable(fcSingleton<fcPlayerInfo>.Instance.m_strServerName, fcSingleton<fcPlayerInfo>.Instance.m_strID.GetHashCode().ToString());
+		string strLastDay = fcSingleton<fcUserConfig>.Instance.LoadShopBannerAutoOpenDisable(fcSingleton<fcPlayerInfo>.Instance.m_strServerName, fcSingleton<fcPlayerInfo>.Instance.p_strIDHash);
 		string[] day = strLastDay.Split(',');
 		if(day.Length != 3)
 		{

@@ -172,7 +172,7 @@ public class fcTutorial_NewSetDeck2 : fcTutorial
 		        // saved under a hash of the player ID and only when the tutorial is first
 		        // completed.
 		        fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.CompleteTutorialReq(m_iTutorialIndex);
-                fcSingleton<fcUserConfig>.Instance.SaveRecommend30CaratShopProduct(fcSingleton<fcPlayerInfo>.Instance.m_strID.GetHashCode().ToString(), true);
+                fcSingleton<fcUserConfig>.Instance.SaveRecommend30CaratShopProduct(fcSingleton<fcPlayerInfo>.Instance.p_strIDHash, true);
             }
 			FocusTutorialButton(fcUIManager.m_HeroUI.gameObject, "HeroMainCloseButton", m_iTutorialStep + 1, false, false);
             

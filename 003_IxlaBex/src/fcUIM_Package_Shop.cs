@@ -137,7 +137,7 @@ public class fcUIM_Package_Shop : UnityEngine.MonoBehaviour {
 			if(fcSingleton<fcPlayerInfo>.Instance.p_IsAutoOpenPackageShopUI && _toggleDisableAutoOpen.value) {
 				_toggleDisableAutoOpen.value = false;
 				fcSingleton<fcPlayerInfo>.Instance.p_IsAutoOpenPackageShopUI = false;
-				fcSingleton<fcUserConfig>.Instance.SavePackageShopAutoOpenDisable(fcSingleton<fcPlayerInfo>.Instance.m_strServerName,fcSingleton<fcPlayerInfo>.Instance.m_strID.GetHashCode().ToString(),System.DateTime.Now);
+				fcSingleton<fcUserConfig>.Instance.SavePackageShopAutoOpenDisable(fcSingleton<fcPlayerInfo>.Instance.m_strServerName,fcSingleton<fcPlayerInfo>.Instance.p_strIDHash,System.DateTime.Now);
 			}
 		}
 	}

@@ -123,7 +123,7 @@ public class fcUIM_Shop30CaratProduct : MonoBehaviour
   public bool IsPossibleBuyRecommendShopItem()
   {
     // 해당 계정에 30캐럿샵이 비활성화 되었다면
-    if (!fcUserConfig.Instance.IsEnableRecommend30CaratShopProduct(fcPlayerInfo.Instance.m_strID.GetHashCode().ToString()))
+    if (!fcUserConfig.Instance.IsEnableRecommend30CaratShopProduct(fcPlayerInfo.Instance.p_strIDHash))
     {
       return false;
     }
@@ -164,7 +164,7 @@ public class fcUIM_Shop30CaratProduct : MonoBehaviour
       // Closing by hand also turns the offer off for this account for good.
       Show(false);
       // 더이상 30캐럿 상점 활성화 활성화 시나리오를 재생하지 않음
-      fcUserConfig.Instance.SaveRecommend30CaratShopProduct(fcPlayerInfo.Instance.m_strID.GetHashCode().ToString(), false);
+      fcUserConfig.Instance.SaveRecommend30CaratShopProduct(fcPlayerInfo.Instance.p_strIDHash, false);
     }
   }
 

@@ -128,7 +128,7 @@ fcUIM_Shop_Recommedation : MonoBehaviour
             {
                 this._toggleAutoOpenDisable.value = false;
                 fcSingleton<fcPlayerInfo>.Instance.p_IsAutoOpenShopBannerUI = false;
-                fcSingleton<fcUserConfig>.Instance.SaveShopBannerAutoOpenDisable(fcSingleton<fcPlayerInfo>.Instance.m_strServerName, fcSingleton<fcPlayerInfo>.Instance.m_strID.GetHashCode().ToString(), DateTime.Now);
+                fcSingleton<fcUserConfig>.Instance.SaveShopBannerAutoOpenDisable(fcSingleton<fcPlayerInfo>.Instance.m_strServerName, fcSingleton<fcPlayerInfo>.Instance.p_strIDHash, DateTime.Now);
             }            
         }
         else

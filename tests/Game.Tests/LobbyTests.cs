@@ -205,6 +205,11 @@ public class LobbyLoginAgainTests : IClassFixture<LobbyGame>
     public void AfterALogoutTheLoginScreenLogsTheSameCharacterInAgainAndTheSettingsAreKeptToTheNextStart()
     {
         LobbyTests.Lobby(_game);
+        // A level 1 player back from the mission select: the 30-carat offer, its close kept on the device.
+        LobbyTests.Click(_game, "UI_Main/UIM_Main/MainBtnStart", 60);
+        _game.Session.Type("send UI_Main/UIM_SelectMission/SelectMissionPanel/HomeButton OnClick");
+        Assert.Contains("      UIM_30caratShop\n", LobbyTests.Lobby(_game));
+        _game.Session.Type("send GlobalUI/FrontUIPanelPanel/FrontUIPanel/UIM_30caratShop/X_Button OnClick");
         string options = LobbyTests.Click(_game, "UI_Main/UIM_Main/MainBtnOption", 10);
         Assert.DoesNotContain("      30 [on]", options);
         _game.Session.Type("send " + LobbyTests.Options + "30 OnClick", "send " + LobbyTests.Options + "CustomerCenter1 OnClick",
@@ -249,5 +254,8 @@ public class LobbyLoginAgainTests : IClassFixture<LobbyGame>
         string kept = again.Screen(20);
         Assert.Contains("\nMainSceneObject\n", kept);
         Assert.Contains("      30 [on]\n", kept);
+        again.Type("send " + LobbyTests.Options + "CloseButton OnClick", "wait 40", "send UI_Main/UIM_Main/MainBtnStart OnClick", "wait 60",
+            "send UI_Main/UIM_SelectMission/SelectMissionPanel/HomeButton OnClick");
+        Assert.DoesNotContain("UIM_30caratShop", again.Screen(60));
     }
 }
