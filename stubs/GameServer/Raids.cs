@@ -9,10 +9,11 @@
 // A player's damage, attendances and reward of the season are kept on the player; ranks are the
 // players of this server ordered by damage. A raid fight's boss stands at the season's boss's HP left
 // and most; each blow comes off the season's boss as it lands (HitRaidBoss; the world raid's gauge
-// follows by RaidInfoAck, sent at a world raid fight's start too), the fight adds its damage for the player through AddRaidDamage;
+// follows by RaidInfoAck, sent at a world raid fight's start too) and every running fight's boss follows it down,
+// the fight adds the damage that came off the season's boss for the player through AddRaidDamage;
 // a world raid fight earns the player's guild WorldBossGuildPointRate percent of it (Guild.cs EarnGuildPoints).
-// The blow that brings the season's boss to 0 ends the season as `raid end` / `darkraid end` does; the
-// fights running then still count their damage.
+// The blow that brings the season's boss to 0 ends the season as `raid end` / `darkraid end` does, and
+// the boss of each fight running then falls with it: each ends as won and counts its damage.
 // Rewards come from the data: world raid OtherType RaidPrice rows (Param1 carats, Param2 the grade
 // key of the RaidGrade row, Param3 the last rank the row pays), dark raid DarkBossReward rows (Param2
 // the last rank, Param3 the dark coins).
@@ -32,6 +33,8 @@ namespace GameServer
         public ulong BossHp;
         public ulong BossMaxHp;
         public DateTime Finish;
+        /// <summary>The season's running fights (their bosses stand at the season's boss's HP left).</summary>
+        public readonly List<Battle> Fights = new List<Battle>();
     }
 
     public partial class Player
@@ -83,6 +86,7 @@ namespace GameServer
                         season.No++;
                     season.Started = true;
                     season.Finished = false;
+                    season.Fights.Clear();
                     // Without a key: the boss of the data's WorldBossInfo (WorldDarkBossInfo) row, Param1.
                     var info = Accounts.Start.Rows("OtherType").Find(r => (string)r["Type"] == (season == WorldRaid ? "WorldBossInfo" : "WorldDarkBossInfo"));
                     season.BossKey = words.Length > 1 ? int.Parse(words[1]) : info != null ? (int)info["Param1"] : season.BossKey;
@@ -228,7 +232,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A raid fight's damage: counted for the player (its blows came off the season's boss as they
+        /// A raid fight's damage: counted for the player (what its blows took off the season's boss as they
         /// landed, HitRaidBoss), when the season it began in (seasonNo) still runs or ended by its boss's fall.
         /// </summary>
         public void AddRaidDamage(bool darkRaid, ulong damage, ulong seasonNo)
@@ -260,23 +264,28 @@ namespace GameServer
 
         /// <summary>
         /// A raid fight's blow comes off the season's boss as it lands, while the season it began in runs; the world raid's gauge follows.
-        /// The blow that fells the boss ends the season (the console's end).
+        /// Each running fight's boss goes down to the season's HP left. The blow that fells the boss ends the season (the console's end).
+        /// Returns the HP the blow took off the season's boss.
         /// </summary>
-        void HitRaidBoss(RaidSeason season, ulong seasonNo, long damage)
+        ulong HitRaidBoss(RaidSeason season, ulong seasonNo, long damage)
         {
             bool fell;
+            ulong taken;
             lock (season)
             {
                 if (!season.Started || season.No != seasonNo)
-                    return;
-                fell = season.BossHp > 0 && season.BossHp <= (ulong)damage;
-                season.BossHp = season.BossHp > (ulong)damage ? season.BossHp - (ulong)damage : 0;
+                    return 0;
+                taken = Math.Min(season.BossHp, (ulong)damage);
+                fell = taken > 0 && season.BossHp == taken;
+                season.BossHp -= taken;
+                season.Fights.ForEach(f => f.Waves[0][0].Hp = Math.Min(f.Waves[0][0].Hp, (int)season.BossHp));
             }
             Log("   " + (season == _server.WorldRaid ? "world" : "dark") + " raid boss HP " + season.BossHp + "/" + season.BossMaxHp);
             if (season == _server.WorldRaid)
                 SendBoss(season);
             if (fell)
                 _server.Season(season, "end", season == _server.WorldRaid ? "raid" : "darkraid");
+            return taken;
         }
 
         /// <summary>
@@ -298,13 +307,23 @@ namespace GameServer
                 ulong seasonNo = season.No;
                 // The fight's boss (the first of the enemy team, as SendBoss tells) stands at the season's boss.
                 Fighter boss = waves[0][0];
-                boss.Hp = (int)season.BossHp;
-                boss.MaxHp = (int)season.BossMaxHp;
+                lock (season)
+                {
+                    boss.Hp = (int)season.BossHp;
+                    boss.MaxHp = (int)season.BossMaxHp;
+                    season.Fights.Add(battle);
+                }
                 Log("   the fight's boss " + boss.Key + " at the season's HP " + boss.Hp + "/" + boss.MaxHp);
                 if (mode == "Raid")
                     SendBoss(season); // the game's gauge from the season's boss, not the player's last fight
-                battle.Dealt += damage => HitRaidBoss(season, seasonNo, damage);
-                battle.Ended += b => AddRaidDamage(mode == "DarkRaid", (ulong)b.DamageDealt, seasonNo);
+                ulong taken = 0;
+                battle.Dealt += damage => taken += HitRaidBoss(season, seasonNo, damage);
+                battle.Ended += b =>
+                {
+                    lock (season)
+                        season.Fights.Remove(b);
+                    AddRaidDamage(mode == "DarkRaid", taken, seasonNo);
+                };
             }
             if (mode == "DarkRaid")
                 battle.Ended += CountDarkRaidFight;

@@ -148,20 +148,35 @@ public class RaidTests : IClassFixture<LobbyGame>
     }
 
     [Fact]
-    public void AWorldRaidBossFelledInAFightEndsItsSeason()
+    public void AWorldRaidBossFelledInTwoFightsEndsItsSeasonAndBoth()
     {
-        // A server of its own on a copy of the data whose world boss (the Goblin Chief, 2003) has 200 HP, which a fight fells.
+        // A server of its own on a copy of the data whose world boss (the Goblin Chief, 2003) has 600 HP, more than a fight deals.
         string dir = Directory.CreateTempSubdirectory("raiddata").FullName;
-        using var me = new LobbyGame(GameServerProcess.OnChangedData(dir, @"(\n2003\tGLOBAL\tGoblin Chief\t\tEpic\tAttacker\t)2000", "${1}200"));
+        using var me = new LobbyGame(GameServerProcess.OnChangedData(dir, @"(\n2003\tGLOBAL\tGoblin Chief\t\tEpic\tAttacker\t)2000", "${1}600"));
+        using LobbyGame other = me.Another();
         me.Server.Command("raid start");
-        me.Level(20);
-        Open("Btn_NormalRaid", "GetWorldRaidInfoAck", me);
-        string log = Fight(Missions + "RaidPanel/StartBtn", me);
+        LobbyGame[] both = { me, other };
+        foreach (LobbyGame game in both)
+        {
+            game.Level(20);
+            Open("Btn_NormalRaid", "GetWorldRaidInfoAck", game);
+        }
+        // Two fights at once, each result closed once both are shown.
+        int from = me.Server.Output.Length;
+        foreach (LobbyGame game in both)
+            game.Session.Type("send " + Missions + "RaidPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
+        me.Server.WaitFor(@"-> Packet_RewardAck(.*\n)*.*-> Packet_RewardAck", from, 240);
+        foreach (LobbyGame game in both)
+            game.Session.Type("wait 60", "send GlobalUI/FrontUIPanelPanel/FrontUIPanel/fcUIB_Battle_Result/Buttons/4BTN_CloseButton OnClick");
+        string log = me.Server.WaitFor(@"-> Packet_FinishBattleAck(.*\n)*.*-> Packet_FinishBattleAck", from, 60);
         // The fight's start sends the season's boss (the game's gauge); the blow that fells it ends the season as `raid end` does.
-        Assert.Matches(@"the fight's boss 2003 at the season's HP 200/200\n.*-> Packet_RaidInfoAck", log);
-        Assert.Matches(@"world raid boss HP 0/200\n(.*\n)*?GameServer raid season 1: end, boss 2003 HP 0/200\n(.*\n)*?.*-> Packet_NotifyFinishWorldRaidAck", log);
-        // The fight's damage counts; a later fight is refused.
-        Assert.Contains("world raid ranking: Tutorial 200\n", Click(Missions + "RaidPanel/RankingBtn", "world raid ranking: .*\n", me));
+        Assert.Matches(@"the fight's boss 2003 at the season's HP 600/600\n(.*\n)*?.*-> Packet_RaidInfoAck", log);
+        Assert.Matches(@"world raid boss HP 0/600\n(.*\n)*?GameServer raid season 1: end, boss 2003 HP 0/600\n(.*\n)*?.*-> Packet_NotifyFinishWorldRaidAck", log);
+        // The boss falls in both fights: both are won, and their damage is the boss's HP.
+        Assert.Equal(2, Regex.Matches(log, "finish: won").Count);
+        Match ranking = Regex.Match(Click(Missions + "RaidPanel/RankingBtn", "world raid ranking: .*\n", me, "wait 300"), @"world raid ranking: Tutorial (\d+), Tutorial (\d+)\n");
+        Assert.Equal(600, int.Parse(ranking.Groups[1].Value) + int.Parse(ranking.Groups[2].Value));
+        // A later fight is refused.
         me.Session.Type("send " + Missions + "RaidPanel/StartBtn OnClick", "wait 30", "send GlobalUI/BattleStartMessagePanel/BattleStartMessage/MsgBtnOK OnClick");
         Assert.Contains("      Text \"NO ENTER RAID\"\n", me.Screen(60));
         Directory.Delete(dir, true);
