@@ -163,8 +163,10 @@ namespace IxlaBex
 			if (bytes == 0)
 				return 0;
 
-			// This path never checks Size, so asking for more bytes than are stored reads stale
-			// data and drives Size negative.
+			// Asking for more bytes than are stored returns -1 and reads nothing.
+			if (Size < bytes)
+				return -1;
+
 			if (byte_stream.Length < bytes)
 				return -2;
 
@@ -259,8 +261,12 @@ namespace IxlaBex
         public static CircularBuffer operator + (CircularBuffer op1, CircularBuffer op2)
         {
             CircularBuffer combindedBuffer = new CircularBuffer(op1.Capacity + op2.Capacity);
-            combindedBuffer.Write(op1.Data, op1.Capacity);
-            combindedBuffer.Write(op2.Data, op2.Capacity);
+            byte[] bytes1 = new byte[op1.Size];
+            op1.ReadOnly(bytes1, op1.Size);
+            combindedBuffer.Write(bytes1, op1.Size);
+            byte[] bytes2 = new byte[op2.Size];
+            op2.ReadOnly(bytes2, op2.Size);
+            combindedBuffer.Write(bytes2, op2.Size);
 
             return combindedBuffer;
         }
