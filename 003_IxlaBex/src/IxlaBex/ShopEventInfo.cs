@@ -101,10 +101,6 @@ public class ShopEventInfo : SerializedObject
 	/// </summary>
 	public bool CheckData()
 	{
-		// Product number 1 is always rejected.
-		if(product_no == 1)
-			return false;
-
 		// 이벤트 종료
 		if((dtExpireTime - DateTime.Now).TotalSeconds <= 0d)
 			return false;
