@@ -86,7 +86,8 @@ public class fcAnimationController : MonoBehaviour
             }
 
             // 시작 클립 진입
-            if (gameObject.GetComponent<Animation>().clip.name == strOrgName)
+            if (null != gameObject.GetComponent<Animation>().clip
+                && gameObject.GetComponent<Animation>().clip.name == strOrgName)
             {
                 _strCurrentAnimation    = strAnim;
                 _CurrentAnimState       = animState;
@@ -379,8 +380,11 @@ public class fcAnimationController : MonoBehaviour
     {
         if (null != _CurrentAnimState)
         {
+            if (_animStateBackup != _CurrentAnimState || 0.0f != _CurrentAnimState.speed)
+            {
+                _fBackupSpeed           = _CurrentAnimState.speed;
+            }
             _animStateBackup            = _CurrentAnimState;
-            _fBackupSpeed               = _CurrentAnimState.speed;
             _fStopDelayTime             = fTime;
 
             _CurrentAnimState.speed     = 0.0f;
