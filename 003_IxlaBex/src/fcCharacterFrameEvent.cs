@@ -99,6 +99,7 @@ public class fcCharacterFrameData
         {
             fcXmlNode animDataNode = rootNode.AddNode("FrameAnimData");
             animDataNode.AddAttribute("Name", data.m_strAnimName);
+            animDataNode.AddAttribute("Speed", data.m_fSpeed.ToString());
             foreach (fcCharacterFrame frame in data.m_listFrame)
             {
                 fcXmlNode frameNode = animDataNode.AddNode("Frame");
