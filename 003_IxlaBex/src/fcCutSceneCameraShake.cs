@@ -13,6 +13,8 @@ public class fcCutSceneCameraShake : MonoBehaviour
 	{
 		// A new call replaces any running shake; an axis with zero or negative amplitude is
 		// skipped.
+		foreach( fcShake_Info pInfo in _listShakeInfo )
+			pInfo.RemoveOffset();
 		_listShakeInfo.Clear();
 		if( fAmpH > 0 )
 			_listShakeInfo.Add( new fcShake_Info( transform, fLifeTime, fcE_Camera_Shake_Type.Horizontal, fAmpH, fFreqH, fPhaseH ) );
@@ -76,6 +78,14 @@ public class fcCutSceneCameraShake : MonoBehaviour
 		public bool p_bEnd
 		{
 			get { return _bEnd; }
+		}
+
+		internal void RemoveOffset()
+		{
+			if( _transform == null || _bEnd )
+				return;
+			_transform.position -= _vOffset;
+			_vOffset = Vector3.zero;
 		}
 
 		public void Update()
