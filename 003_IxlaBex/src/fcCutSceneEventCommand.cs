@@ -859,7 +859,7 @@ public class fcCutSceneEventCommand : fcCutSceneEventInterface
 	{
 		Func					method		= null;
 		
-		_queueCommand.Enqueue( new fcCommandInfo( method, fStayTime , false , Event_Command.Stay ) );
+		_queueCommand.Enqueue( new fcCommandInfo( method, fStayTime , true , Event_Command.Stay ) );
 	}
 	
 	/// <summary>
