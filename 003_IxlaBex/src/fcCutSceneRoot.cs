@@ -75,11 +75,6 @@ public class fcCutSceneRoot : MonoBehaviour
 
 	public void SetRootInfo( GameObject[] players, GameObject[] enemys, GameObject attacker, GameObject target, int iTeam )
 	{
-		// With no target, nothing is stored, so the getters return null arrays. GetPlayer and
-		// GetEnemy will then fail.
-		if( target == null )
-			return;
-
 		_Players = players;
 		_Enemys = enemys;
 
@@ -89,10 +84,14 @@ public class fcCutSceneRoot : MonoBehaviour
 		_vAttackerBackupPosition = _Attacker.transform.position;
 		_qAttackerBackupRotation = _Attacker.transform.rotation;
 
+		_iTeam = iTeam;
+
+		// With no target, no target pose is stored.
+		if( target == null )
+			return;
+
 		_vTargetBackupPosition = _Target.transform.position;
 		_qTargetBackupRotation = _Target.transform.rotation;
-
-		_iTeam = iTeam;
 	}
 
 	/// <summary>
