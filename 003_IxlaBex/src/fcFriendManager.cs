@@ -142,9 +142,9 @@ public class fcFriendManager : fcSingleton<fcFriendManager>
 	
 	public void RemoveFriendData(fcE_FRIEND_PART eType, ulong ulRemoveNo)
 	{
-		// Removes from the friend list whatever eType is passed, but clears the account map only
-		// when eType is FriendList.
-		_RemoveFriendData(fcE_FRIEND_PART.FriendList, ulRemoveNo);
+		// Removes from the list of the passed eType, but clears the account map only when eType is
+		// FriendList.
+		_RemoveFriendData(eType, ulRemoveNo);
 		
 		if (eType == fcE_FRIEND_PART.FriendList && this.HasFriend(ulRemoveNo) )
 			_mapHasFriend.Remove(ulRemoveNo);
@@ -251,13 +251,13 @@ public class fcFriendManager : fcSingleton<fcFriendManager>
 
 	public void RemoveRecommendFriend(string strName)
 	{
+		this._RemoveFriendData(fcE_FRIEND_PART.RecommendFriendList, strName);
+
 		foreach(string strCheck in this.m_RemoveRecommendFriendList)
 		{
 			if( strCheck == strName )
 				return;
 		}
-
-		this._RemoveFriendData(fcE_FRIEND_PART.RecommendFriendList, strName);
 
 		this.m_RemoveRecommendFriendList.Add(strName);
 	}
