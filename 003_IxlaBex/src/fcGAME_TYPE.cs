@@ -225,7 +225,7 @@ public static class fcGAME_TYPE
 		{
 		case fcE_EVENTBUFF_TYPE.Attack:			return "UI_TimeAttack01_Attack";
 		case fcE_EVENTBUFF_TYPE.Defense:		return "UI_TimeAttack02_Defense";
-		case fcE_EVENTBUFF_TYPE.HP:				return "UI_TimeAttack01_HP";
+		case fcE_EVENTBUFF_TYPE.HP:				return "UI_TimeAttack03_HP";
 		case fcE_EVENTBUFF_TYPE.AttackSpeed:	return "UI_TimeAttack04_AttackSpeed";
 		case fcE_EVENTBUFF_TYPE.Evade:			return "UI_TimeAttack05_Evade";
 		case fcE_EVENTBUFF_TYPE.CounterAttack:	return "UI_TimeAttack06_CounterAttack";
