@@ -480,7 +480,12 @@ public class fcGM_Net_BattleAttackActionAck : fcGameMessage
                     }
 
                     // Only the first target picks the enemy team for the cut scene. An empty
-                    // target list would throw here.
+                    // target list skips the cut scene.
+                    if (_TargetList.Length == 0)
+                    {
+                        return false;
+                    }
+
                     TargetObj = BattleManager.FindCharacterByBattleUid(_TargetList[0]);
                     if (TargetObj == null)
                     {
