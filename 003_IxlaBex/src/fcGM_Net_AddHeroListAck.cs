@@ -46,10 +46,10 @@ public class fcGM_Net_AddHeroListAck : fcGameMessage {
             }
             fcPlayerInfo.Instance.SetNotify(fcE_NOTIFYUI.Hero, true);
 
-            // A world-raid reward returns from the whole method here, so every hero after it in
-            // the batch is never created.
+            // A world-raid reward skips the rest of this entry and moves on to the next hero in
+            // the batch.
             if (this._eReason[i] == IxlaBex.AddHeroAck.CreateHeroReason.CREATE_HERO_REWARD_WORLD_RAID) {
-                return false;
+                continue;
             }
 
             switch (this._eReason[i]) {
