@@ -94,12 +94,11 @@ public class fcGameAdmin : fcSingleton<fcGameAdmin>
 
                         if (iIndex == 0)
                         {
-                            // Convert.ToInt32 throws on text that is not a number, and nothing
-                            // here catches it.
+                            // Text that is not a number leaves the index at 0.
                             if (iNum > 0)
-                                iIndex = System.Convert.ToInt32(strAmount);
+                                int.TryParse(strAmount, out iIndex);
                             else
-                                iIndex = System.Convert.ToInt32(strIndex);    
+                                int.TryParse(strIndex, out iIndex);
                         }
                         
                     }
@@ -108,19 +107,19 @@ public class fcGameAdmin : fcSingleton<fcGameAdmin>
                         // item: with two arguments the first is the count and the second is the
                         // key. With one argument it is the key alone.
                         if (strIndex.Length > 0 && strAmount.Length > 0)
-                            iNum = System.Convert.ToInt32(strIndex);
+                            int.TryParse(strIndex, out iNum);
 
                         if (strAmount.Length > 0)
-                            iIndex = System.Convert.ToInt32(strAmount);
+                            int.TryParse(strAmount, out iIndex);
                         else
-                            iIndex = System.Convert.ToInt32(strIndex);                        
+                            int.TryParse(strIndex, out iIndex);
                     }
                     else
                     {
                         if (strIndex.Length > 0)
-                            iIndex = System.Convert.ToInt32(strIndex);
+                            int.TryParse(strIndex, out iIndex);
                         if (strAmount.Length > 0)
-                            iAmount = System.Convert.ToInt32(strAmount);
+                            int.TryParse(strAmount, out iAmount);
                     }
                     
                     break;

@@ -45,6 +45,8 @@ public class ChatTests : IClassFixture<LobbyGame>
         Assert.Matches(@"-> Packet_AddHeroAck", hero);
         Assert.Matches(@"admin hero 0 1004 0 -> hero 1004 id \d+", hero);
         Assert.Contains("_NET_RECV_ : type(10311)", _game.Session.Output);
+        // A name the data has no hero of goes as no hero (fcGameAdmin once threw on it and sent nothing).
+        Assert.Contains("admin hero 0 0 0 -> no hero 0 in the data", _game.Chat("@hero Nobody"));
 
         string screen = _game.Screen();
         // @tutorialclearall keeps the new guest in the lobby; every tutorial done shows the nickname.
