@@ -53,10 +53,10 @@ public class fcGameEventSet
             case fcE_GAME_EVENT_REWARD_TYPE.ADD_HERO_RATE_BY_UNIQUE : reward = new fcGEReward_AddHero_Rate_Unique(); break;
             case fcE_GAME_EVENT_REWARD_TYPE.ADD_HERO_RATE_BY_EPIC : reward = new fcGEReward_AddHero_Rate_EPIC(); break;
             case fcE_GAME_EVENT_REWARD_TYPE.ADD_HERO_RATE_BY_KEY : reward = new fcGEReward_AddHero_Rate_KEY(); break;
-            // The NOTIFY and plain cases here are paired with swapped class names for gold, hero
+            // The NOTIFY and plain cases here are paired with swapped class names for hero
             // and hero grade. Keep the pairing as written unless the reward classes change too.
-            case fcE_GAME_EVENT_REWARD_TYPE.NOTIFY_ADD_GOLD : reward = new fcGEReward_Add_Gold(); break;
-            case fcE_GAME_EVENT_REWARD_TYPE.ADD_GOLD : reward = new fcGEReward_Notify_Add_Gold(); break;
+            case fcE_GAME_EVENT_REWARD_TYPE.NOTIFY_ADD_GOLD : reward = new fcGEReward_Notify_Add_Gold(); break;
+            case fcE_GAME_EVENT_REWARD_TYPE.ADD_GOLD : reward = new fcGEReward_Add_Gold(); break;
             case fcE_GAME_EVENT_REWARD_TYPE.NOTIFY_ADD_HERO : reward = new fcGEReward_Notify_Add_Reserved_Hero(); break;
             case fcE_GAME_EVENT_REWARD_TYPE.ADD_HERO : reward = new fcGEReward_Add_Reserved_Hero(); break;
             case fcE_GAME_EVENT_REWARD_TYPE.NOTIFY_ADD_HERO_GRADE : reward = new fcGEReward_Notify_Add_Hero(); break;
