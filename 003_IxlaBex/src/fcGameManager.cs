@@ -618,7 +618,7 @@ public class fcGameManager : fcSingleton<fcGameManager>
             fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.TermProductInfoReq();
             
             // 유저가 상점UI에서 전설영웅 뽑기권 리셋시간이 넘어갔을때 보여지는게 있다. 그 UI초기화
-            if (fcUIManager.m_ShopUI.gameObject.activeInHierarchy && fcUIManager.m_ShopUI.p_scDragPanel != null)
+            if (fcUIManager.m_ShopUI != null && fcUIManager.m_ShopUI.gameObject.activeInHierarchy && fcUIManager.m_ShopUI.p_scDragPanel != null)
             {
                 fcUIManager.m_ShopUI.p_scDragPanel.UpdateResetAllLegendRandomHeroInfo();
             }
