@@ -267,7 +267,7 @@ public class fcGM_Net_BattleUsePlayerSkillAck : fcGameMessage
 					fcUIManager.m_BattleUI.RunningSkill(useSkill.m_strIconName, _iUseIndex, true);
 				break;
 			case fcE_ACK_TYPE.UseSkill:
-				fcBattleManager.Instance.p_PlayerSkillInfo.ResetUseSkillTime(_iUseIndex);
+				SkillManager.p_PlayerSkillInfo.ResetUseSkillTime(_iUseIndex);
 				fcDataInfoSkill pSkill = SkillManager.p_PlayerSkillInfo.GetUseSkill(_iUseIndex);
 				fcCharacterObject pCharacter = SkillManager.p_PlayerSkillInfo.GetUseSkillHero(_iUseIndex);
 				if(pSkill != null && pCharacter != null)
