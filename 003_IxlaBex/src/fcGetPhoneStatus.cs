@@ -69,7 +69,7 @@ public static class fcGetPhoneStatus
     /// </summary>
     public static long GetOSVersion()
     {
-        IntPtr buildClass = AndroidJNI.FindClass("android.os.Build$VERSION");
+        IntPtr buildClass = AndroidJNI.FindClass("android/os/Build$VERSION");
         IntPtr fieldID = AndroidJNI.GetStaticFieldID(buildClass, "SDK_INT", "I");
         long sdk = AndroidJNI.GetStaticIntField(buildClass, fieldID);
         return sdk;
