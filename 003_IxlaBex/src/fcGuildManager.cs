@@ -496,7 +496,7 @@ public class fcGuildManager : fcSingleton<fcGuildManager>
     private int MemberSort(fcUIM_Guild_GuildMemberData x, fcUIM_Guild_GuildMemberData y)
     {
         if (y._strName == fcPlayerInfo.Instance.m_strNickName)
-            return (int)1;
+            return (x._strName == y._strName) ? (int)0 : (int)1;
 
         if (x._strName == fcPlayerInfo.Instance.m_strNickName)
             return (int)-1;
