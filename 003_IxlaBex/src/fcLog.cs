@@ -43,6 +43,7 @@ public class fcLog
 		if ( _writer != null )
 		{
 			_writer.Write( str );
+			_writer.Flush();
 		}
 	}
 }
