@@ -149,6 +149,8 @@ public class fcNetClient
 
 		if( null != addressesSet )
 			addressesSet.WaitOne();
+		if (addresses.Length == 0)
+			return false;
 		
 		Interlocked.Exchange(ref failedConnectionCount, 0);
 		UnityEngine.Security.PrefetchSocketPolicy(addresses[0].ToString(), 843);
@@ -283,6 +285,8 @@ public class fcNetClient
 				Disconnect(4, true, e.Message);
 				return;
 			}
+			Disconnect(4, true, e.Message);
+			return;
 		}
 		
 		// One buffer of this size is reused for every read and passed through AsyncState.
@@ -372,7 +376,15 @@ public class fcNetClient
 	private void GetHostAddressesCallback(IAsyncResult result)
 	{
 		// Runs on a pool thread and releases the waits in Open.
-		addresses = Dns.EndGetHostAddresses(result);
+		try
+		{
+			addresses = Dns.EndGetHostAddresses(result);
+		}
+		catch (Exception e)
+		{
+			addresses = new IPAddress[0];
+			Disconnect(1, true, e.Message);
+		}
 		((EventWaitHandle)addressesSet).Set();
 	}
 

@@ -238,6 +238,20 @@ public class NetErrorTests
     }
 
     [Fact]
+    public void AServerNameThatDoesNotResolveShowsTheConnectError()
+    {
+        using var web = new PatchWebServer();
+        web.SetVer("server1", "Local,nosuchhost.invalid,Normal," + FreePort());
+        using var game = new GameHost(web);
+
+        string output = game.Run(GuestLogin.Concat(new[] { "screen", "quit" }).ToArray());
+
+        // The failed lookup (fcNetClient.Open) ends in the connect error, with the login button back.
+        Assert.Contains("Text \"" + GameText("ERROR_CONNECT"), MessageBox(output));
+        Assert.Contains("GuestLoginButton", output);
+    }
+
+    [Fact]
     public void AGatewayThatRefusesTheConnectionShowsTheReconnectPromptAndAfterFiveTheNewServerPrompt()
     {
         // A load balancer in the test: it sends the client on to a gateway port where nothing listens.
