@@ -323,7 +323,7 @@ public class fcNotificationManager : fcSingleton<fcNotificationManager>
             {
                 info.Reset();
             }
-            else
+            else if (info.m_bActive)
             {
                 double dbDiff = info.m_dbCheckValue - DateTime.Now.Ticks;
                 TimeSpan timeSpan = new TimeSpan((long)dbDiff);
@@ -377,7 +377,7 @@ public class fcNotificationManager : fcSingleton<fcNotificationManager>
             {
                 info.Reset();
             }
-            else
+            else if (info.m_bActive)
             {
                 double dbDiff = info.m_dbCheckValue - DateTime.Now.Ticks;
                 TimeSpan timeSpan = new TimeSpan((long)dbDiff);
