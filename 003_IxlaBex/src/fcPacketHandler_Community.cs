@@ -40,8 +40,8 @@ public class fcPacketHandler_Community : fcPacketHandler
 		SignGuestBookReq		packet = new SignGuestBookReq();
 		packet.name				= strOwener.PadRight( 13, '\0' ).ToCharArray();		// byte[13];
 		// Pads the message to 65 chars so that only the first 64 are encoded and the last stays
-		// NUL. Text longer than 65 is not cut.
-		packet.message			= strMessage.PadRight( 65, '\0' ).ToCharArray();
+		// NUL. Text longer than 64 is cut.
+		packet.message			= ( strMessage.Length > 64 ? strMessage.Substring( 0, 64 ) : strMessage ).PadRight( 65, '\0' ).ToCharArray();
 		packet.secret			= (byte)( bSecret ? 1 : 0 );
 
 		fcSingleton<fcNetManager>.Instance.EncodeString( ref packet.message, 64 );
