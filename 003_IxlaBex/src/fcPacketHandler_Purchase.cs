@@ -75,6 +75,7 @@ public class fcPacketHandler_Purchase : fcPacketHandler
 			break;
 		case IxlaBex.PacketType.Packet_BuyCollectionHeroAck:
 			fcGameMessage = new fcGM_Net_BuyCollectionHeroAck();
+			flag = true;
 			break;
 		}
 		if (fcGameMessage != null)
