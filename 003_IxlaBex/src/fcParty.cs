@@ -20,7 +20,7 @@ public class fcGuildInfo {
 
 	public void SetGuildInfo(string strNotice, ulong No, string Name, int Level, int MemberCount, string MasterName, string Introduction, byte JoinType, bool myGuild, int iJoinLimitLevel, int Point, int Ranking, int planetGrade, int Planet_index, long raid_expire_sec) {
 		if (No == fcSingleton<fcGuildManager>.Instance._ulGuildNo) {
-			if(_strNotice == string.Empty) {
+			if(!string.IsNullOrEmpty(strNotice)) {
                 if (fcSingleton<fcGuildManager>.Instance._cGuildInfo.m_iShowNotice == 0) {
 					m_iShowNotice = 1;
 				}
