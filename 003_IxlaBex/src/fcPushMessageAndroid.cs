@@ -13,11 +13,11 @@ public class fcPushMessageAndroid : fcSingleton<fcPushMessageAndroid>
 
 	public void Init()
 	{
-		// The Java handles are disposed when these blocks end, yet remain in the fields for
+		// The Java handles are kept in the fields for
 		// GetRegID to use later.
-		using (cls_UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
+		cls_UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		{
-            using (obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+            obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             {
                 string strSenderID = "YOUR_GCM_SENDER_ID";
 
@@ -25,7 +25,7 @@ public class fcPushMessageAndroid : fcSingleton<fcPushMessageAndroid>
                 _objs[0] = strSenderID;
                 _objs[1] = obj_Activity;
 		
-                using (_curClass = new AndroidJavaClass("com.valrelio.GCM.GCMActive"))
+                _curClass = new AndroidJavaClass("com.valrelio.GCM.GCMActive");
                 {
                     _curClass.CallStatic("registGCM", _objs);
                 }
