@@ -26,19 +26,26 @@ public class fcPushMessageReq : MonoBehaviour
         {
         }
 
+        void OnDestroy()
+        {
+            if (_curClass != null) _curClass.Dispose();
+            if (obj_Activity != null) obj_Activity.Dispose();
+            if (cls_UnityPlayer != null) cls_UnityPlayer.Dispose();
+        }
+
         /// <summary>
-        /// The coroutine keeps using _curClass and obj_Activity after these using blocks have
-        /// disposed them.
+        /// The coroutine keeps using _curClass and obj_Activity; these handles are released in
+        /// OnDestroy.
         /// </summary>
         void GetTokenPushserver()
         {
-            using (cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             {
-                using (obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+                obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
                 {
                     string strSenderID = "YOUR_GCM_SENDER_ID";
 
-                    using (_curClass = new AndroidJavaClass("com.valrelio.GCM.GCMActive"))
+                    _curClass = new AndroidJavaClass("com.valrelio.GCM.GCMActive");
                     {
                         StartCoroutine(GCM_WaitforDeviceToken());
                     }
