@@ -80,7 +80,7 @@ public class fcServerCharacterObject : fcCharacterObject
 			_bBuffImmunity = bImmunity;
 		}
 		ComputeItemStates();
-		ComputeTotalStates(false);
+		ComputeTotalStates(bPVPReset);
 
 		// A raid boss keeps its current HP across re-initialisation; other characters are refilled
 		// to the new maximum.
