@@ -152,7 +152,7 @@ public class fcSoundManager : fcSingleton<fcSoundManager>
 
 	/// <summary>
 	/// This only changes loops that are already playing, and caps them at the BGM volume. It does
-	/// nothing while muted, so SetMute(false) has to clear _bMute only after it has restored the
+	/// nothing while muted, so SetMute(false) has to clear _bMute before it restores the
 	/// volumes.
 	/// </summary>
 	public void SetVolumeSound (float fVolume)
@@ -290,14 +290,15 @@ public class fcSoundManager : fcSingleton<fcSoundManager>
 	/// <param name="bMute">True = 음소거 된 상태로 시작, False = 음소거 풀린상태로 시작</param>
 	public void SetMute(bool bMute)
 	{
-		// The volume change runs before _bMute is set. SetVolumeSound does nothing while muted, so
-		// this order lets unmuting restore the volumes.
+		// When muting, the volume change runs before _bMute is set; when unmuting, after it is
+		// cleared. SetVolumeSound does nothing while muted, so this order lets unmuting restore the volumes.
 		if(bMute)
 		{
 			SetVolumeSound(0);
 		}
 		else
 		{
+			_bMute = bMute;
 			SetVolumeSound(_fBGMVolume);
 		}
 		
