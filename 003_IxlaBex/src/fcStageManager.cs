@@ -191,6 +191,8 @@ public class fcStageManager : fcSingleton<fcStageManager>
 				}
 			}
 
+			_strLightmapFar = string.Empty;
+			_strLightmapNear = string.Empty;
 			node = nodeStageInfo.GetChild("Lightmap");
 			if (node != null)
 			{
