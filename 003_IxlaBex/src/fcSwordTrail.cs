@@ -312,6 +312,21 @@ public class fcSwordTrail : MonoBehaviour
 		}
 	}
 
+	void OnDestroy ()
+	{
+		if( _TrailObject != null )
+		{
+			Destroy( _TrailObject );
+			_TrailObject	= null;
+		}
+
+		if( _TrailMesh != null )
+		{
+			Destroy( _TrailMesh );
+			_TrailMesh		= null;
+		}
+	}
+
 	/// <summary>
 	/// Expired points are collected first because a List cannot be modified inside its own foreach.
 	/// </summary>
