@@ -348,7 +348,7 @@ public class fcTutorial_FirstHeroCollection : fcTutorial
 
 			fcSingleton<fcTutorialManager>.Instance.SetDelayTime( 0.4f );
 		}
-		else if( m_iTutorialIndex == 4 )
+		else if( m_iTutorialStep == 4 )
 		{
 			UICamera.useInput				= false;
 
