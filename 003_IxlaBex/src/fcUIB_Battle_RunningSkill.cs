@@ -74,6 +74,8 @@ public class fcUIB_Battle_RunningSkill : MonoBehaviour
 	public void Run(string strSkillIcon)
 	{
 		// 이전 모션 취소
+		CancelInvoke("_moveEnd");
+		CancelInvoke("_finish");
 		_finish();
 
 		fcSingleton<fcUIManager>.Instance.SetActive(_goSprite, true);
@@ -144,6 +146,9 @@ public class fcUIB_Battle_RunningSkill : MonoBehaviour
 	/// </summary>
 	public void WaitRunSkill(string strSkillIcon)
 	{
+		CancelInvoke("_moveEnd");
+		CancelInvoke("_finish");
+
 		// 전송 중인 Skill 이 없는 상황이고,
 		// Icon 도 없다? Game Reset
 		if (strSkillIcon == string.Empty)
