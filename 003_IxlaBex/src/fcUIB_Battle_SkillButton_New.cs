@@ -102,13 +102,13 @@ public class fcUIB_Battle_SkillButton_New : MonoBehaviour
 		{
 			// The hero icon is created once and reused on later calls until Reset destroys it.
 			_goInstIcon = fcSingleton<fcUIManager>.Instance.CreateTexture(_goIcon, string.Format("{0}.png", _co.p_StrIconTexture));
+			_goInstIcon.GetComponent<UIWidget>().depth -= 2;
 		}
 
 		UIWidget widget = _goIconBG.GetComponent<UIWidget>();
 		UIWidget widgetInst = _goInstIcon.GetComponent<UIWidget>();
 		widgetInst.width = widget.width;
 		widgetInst.height = widget.height;
-		widgetInst.depth -= 2;
 
 		// The float casts keep the ratio fractional. With 30 of 120 exp the fill is 0.25; integer
 		// division would give 0.
@@ -360,6 +360,7 @@ public class fcUIB_Battle_SkillButton_New : MonoBehaviour
 			_scCoolTime.fillAmount = 1.0f;
 			_tempData = null;
 			p_data = null;
+			_strAwakeningSkillDesc = string.Empty;
 			fcUIB_Battle_HeroNotify.SetShow(false);
 		}// if (dataSkill == null)
 		else
