@@ -988,6 +988,7 @@ public class fcUIC_EffectNotifyMessage : MonoBehaviour
 		{
 			_bIsAtcived = true;
 			_worldRaidAlarm.CloseEffect();
+			_eCurWorldRaidAlarmType = fcE_BATTLE_EFFECT.MAX;
 		}
 	}
 	
