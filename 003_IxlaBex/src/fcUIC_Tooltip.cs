@@ -36,10 +36,9 @@ public class fcUIC_Tooltip : MonoBehaviour
 		BoxCollider	kCol	= _scText.gameObject.GetComponent<BoxCollider>();
 
 		Vector3		vSize;
-		// Collider size is multiplied by fontSize here because the first pass measures with width
-		// set to fontSize; the second pass uses the collider size directly.
-		vSize.x				= _scText.fontSize*kCol.size.x + 20;
-		vSize.y				= _scText.fontSize*kCol.size.y + 15;
+		// Collider size is already in widget units, so both passes use the collider size directly.
+		vSize.x				= kCol.size.x + 20;
+		vSize.y				= kCol.size.y + 15;
 		vSize.z				= _scText.gameObject.transform.localScale.z * kCol.size.z;
 		
 				
