@@ -257,12 +257,13 @@ public class fcUIDragUIPanel : MonoBehaviour
 			return;
 		}
 		
+		go.transform.parent = null;
 		Destroy(go);
 		if ( bUpdateScroll )
 		{
 		UITable tb = gameObject.GetComponent<UITable>();
-		// repositionNow is set around the call so the table lays itself out again straight away
-		// while the destroyed item is still being removed.
+		// repositionNow is set around the call so the table lays itself out again straight away,
+		// without the item detached above.
 		tb.repositionNow = true;
 		tb.Reposition();
 		tb.repositionNow = false;
