@@ -78,9 +78,9 @@ public class fcUIFlexibleSizeBG3 : MonoBehaviour
 		UIWidget wgOrg = _listUIPart[0].GetComponent<UIWidget>();
 		
 		Vector3 vCorner = new Vector3(wgOrg.width, wgOrg.height, 1);
-		// fsize is used here, not m_Size, so the full-screen width set above does not affect the
+		// m_Size is used here, so the full-screen width set above also applies to the
 		// tile sizes.
-		_vSize.x = fsize - vCorner.x * 2.0f;
+		_vSize.x = m_Size - vCorner.x * 2.0f;
 		_vSize.y = vCorner.y;
 		
 		UIWidget widget;
