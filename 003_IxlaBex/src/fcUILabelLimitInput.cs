@@ -41,6 +41,7 @@ public class fcUILabelLimitInput : MonoBehaviour
             //判斷內容顯示Label是否超出本身大小
             //加入fontSize *3是因為判斷不想只有完全超出再判斷
             //要提早超出幾個 數字 判斷
+            _scShowlbl.text = _scBacklbl.text;
             float fLabelWidth = _scShowlbl.printedSize.x + _scShowlbl.fontSize * 3;
             // The three-character margin of fontSize * 3 makes the cut-off happen a few characters
             // before the text truly overflows the line width.
