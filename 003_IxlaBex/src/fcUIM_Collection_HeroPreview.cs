@@ -392,7 +392,7 @@ public class fcUIM_Collection_HeroPreview : MonoBehaviour {
 		}
 		else if( strgoName == _Skill2 )
 		{
-			if(_dc.m_DataSkillList[1] != null) {
+			if(_dc.m_DataSkillList.Count > 1 && _dc.m_DataSkillList[1] != null) {
 				int ibaseDefence = _state.p_iDefense;
                 if (_isUsingToolTip2)
 					fcSingleton<fcUIManager>.Instance.ShowTooltip2(_dc.m_DataSkillList[1].GetToolTip(p_iLevel, ibaseDefence), Vector3.zero, fcE_TOOLTIP_ANCHOR.None, fcE_TOOLTIP_ANCHOR.None);
