@@ -110,8 +110,8 @@ public class fcUIM_DarkDungeon : MonoBehaviour
         fcSingleton<fcUIManager>.Instance.SetUILabel(_goMainPanel, "UpdateTime", fcSingleton<fcGameText>.Instance.GetText("UI_Label_DarkDungeon_Main_RemainTime"));
 
         GameObject goInfo = fcSingleton<fcUIManager>.Instance.FindRealChild(_goMainPanel, "Info");
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(goInfo, "Count", ref _lbRemainFloor, false);
-        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(goInfo, "Ranking", ref _lbCurrentFloor, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(goInfo, "Count", ref _lbCurrentFloor, false);
+        fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(goInfo, "Ranking", ref _lbRemainFloor, false);
         fcSingleton<fcUIManager>.Instance.SetUILabel(goInfo, "CountLabel", fcSingleton<fcGameText>.Instance.GetText("UI_Label_DarkDungeon_Main_CurrentFloor"));
         fcSingleton<fcUIManager>.Instance.SetUILabel(goInfo, "RankingLabel", fcSingleton<fcGameText>.Instance.GetText("UI_Label_DarkDungeon_Main_RemainFloor"));
 

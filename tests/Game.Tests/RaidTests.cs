@@ -302,7 +302,10 @@ public class RaidTests : IClassFixture<LobbyGame>
         _game.Server.Command("darkdungeon end");
         _game.Level(20);
         Open("Btn_Dark", "GetDarkDungeon(Season)?InfoAck");
-        Assert.Contains("        StartBtn [button] [disabled]\n", _game.Screen());
+        string panel = _game.Screen();
+        Assert.Contains("        StartBtn [button] [disabled]\n", panel);
+        // The current floor under its caption (Count), the floors left (Ranking): the data has one floor.
+        Assert.Contains("        Info\n          Count \"1\"\n          Ranking \"0\"\n", panel);
         int from = _game.Session.Output.Length;
         _game.Session.Type("send " + DarkDungeon + "MainPanel/StartBtn OnClick");
         _game.Session.WaitFor("^send: disabled button " + DarkDungeon + "MainPanel/StartBtn$", from);
