@@ -359,9 +359,11 @@ public class fcUIM_FAQ : MonoBehaviour {
 	}
 
 	void ShowNotice( bool bShow ) {
-		// With no notice text the whole popup is closed, even when it was asked to show.
+		// With no notice text the whole popup is closed when the notice is asked to show; hidden for
+		// the events, the notice leaves the popup open.
 		if ( fcSingleton<fcResourceManager>.Instance.p_strNotice.Length == 0 ) {
-			fcSingleton<fcUIManager>.Instance.SetActive( this.gameObject, false );
+			if ( bShow )
+				fcSingleton<fcUIManager>.Instance.SetActive( this.gameObject, false );
 			_DragNotice.SetActive( false );
 			return;
 		}
