@@ -155,7 +155,7 @@ public class fcUIM_Friend_InviteUIPanel : MonoBehaviour
 		float fProgress	= (float)fcPlayerInfo.Instance.m_iKaKaoInviteCount / 30.0f;
 		_scProgress.sliderValue	= fProgress;
 		
-		_scInviteCount.text	= fcGameText.Instance.GetText("UI_Label_Friend_Event");
+		_scInviteCount.text	= fcGameText.Instance.GetText("EventInviteCountText");
 		_scInviteCount.text	= _scInviteCount.text.Replace( "{n}", fcPlayerInfo.Instance.m_iKaKaoInviteCount.ToString() );
 	}
 	
