@@ -37,6 +37,8 @@ public class fcUIM_Friend_Invite_Facebook_DragItem : MonoBehaviour
 		// Start.
 		_goIcon = fcSingleton<fcUIManager>.Instance.FindChild (gameObject, "IconPosition");
 		_goIconBg = fcSingleton<fcUIManager>.Instance.FindChild (gameObject, "IconBG");
+		_goRequest = fcSingleton<fcUIManager>.Instance.FindChild( gameObject, _strRequestFriend );
+		_goInvitation = fcSingleton<fcUIManager>.Instance.FindChild( gameObject, _strInvitation );
 		
 		fcUIEventButtonClick.AddCompoent( gameObject, _strCheckBox );
 		fcSingleton<fcUIManager>.Instance.FindComponent<UIToggle>( gameObject, _strCheckBox, ref _scCheckBox );
@@ -58,8 +60,7 @@ public class fcUIM_Friend_Invite_Facebook_DragItem : MonoBehaviour
 		
 		// 일단 false
 		fcSingleton<fcUIManager>.Instance.SetActive( _goInvitation, false );
-		// _goInvitation and _goRequest are never assigned in this class, so these calls and the
-		// later ones receive null.
+		// _goInvitation and _goRequest are looked up in Awake, so both start hidden here.
 		fcSingleton<fcUIManager>.Instance.SetActive( _goRequest, false );
 		
 		// 우편함친구

@@ -313,6 +313,9 @@ public class FriendTests : IClassFixture<TwoGuests>
         a.Session.Type("send " + Panel + "/BTN_Send OnClick");
         Assert.Contains("invited 200001 -> result 0, 1 invited", a.Server.WaitFor(@"invited 200001 -> ", from));
         Assert.Contains("Text \"Friend Invite Complete\"", a.Screen(20));
-        a.Session.Type("send MsgBtnOK OnClick", "send " + Panel + "/BTN_Close OnClick", "wait 20", "facebook");
+        // Opened again, the invited friend's row has its invite button off.
+        a.Session.Type("send MsgBtnOK OnClick", "send " + Panel + "/BTN_Close OnClick", "wait 20", "send " + Invite + " OnClick");
+        Assert.Matches(@"LIST_INVITEFRIENDLIST_FACEBOOK2\n( {8}.*\n)*? {8}InvitationButton \[button\] \[disabled\]\n( {8}.*\n)*? {8}LevelID ""Ann""\n", a.Screen(60));
+        a.Session.Type("send " + Panel + "/BTN_Close OnClick", "wait 20", "facebook");
     }
 }
