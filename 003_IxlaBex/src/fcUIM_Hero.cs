@@ -86,6 +86,10 @@ public class fcUIM_Hero : fcUIScene
 
 	bool _bPVPDeck = false;
 
+	// 장착 리스트 스크롤 끝 원래 값과 마지막으로 적용한 값
+	float _fAccessoryEndBaseY;
+	float _fAccessoryEndScaledY = float.NaN;
+
 	GameObject _goCloseFocus;
 
 
@@ -1465,9 +1469,14 @@ public class fcUIM_Hero : fcUIScene
 
 			if( fcScrollListView != null)
 			{
-				// This multiplies the list's end in place, so every call with Accessory true
-				// scales it again. It is not reset from an original value.
-				fcScrollListView.m_vEnd.y *= ratio;
+				// The list's end is scaled from its original value, which is kept while the end
+				// still holds the value last written here.
+				if( fcScrollListView.m_vEnd.y != _fAccessoryEndScaledY )
+				{
+					_fAccessoryEndBaseY = fcScrollListView.m_vEnd.y;
+				}
+				fcScrollListView.m_vEnd.y = _fAccessoryEndBaseY * ratio;
+				_fAccessoryEndScaledY = fcScrollListView.m_vEnd.y;
 			}
 		}
 		else
