@@ -250,9 +250,9 @@ public class fcUIM_Hero_AccessoryPanel : MonoBehaviour
             //아이디 선택
             for (int i = 0; i < 6; i++)
             {
-                // Only a filled slot reacts to a click. Clicking one unslots the item and clears
-                // its highlight in the list.
-                if (_ItemData[i] != null && _goItemIcon[i].name == strName)
+                // Only a filled slot reacts to a click, and none while crafting runs. Clicking one
+                // unslots the item and clears its highlight in the list.
+                if (_bMakeStart == false && _ItemData[i] != null && _goItemIcon[i].name == strName)
                 {
                     fcUIManager.m_HeroNewUI.p_scDragInventoryPanel.OnReleaseSelect(_ItemData[i].p_ID);
                     DeleteItem(_ItemData[i].p_ID);
