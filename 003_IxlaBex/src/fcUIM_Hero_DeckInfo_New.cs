@@ -77,9 +77,9 @@ public class fcUIM_Hero_DeckInfo_New : MonoBehaviour
 		if (_bPress == true)
 		{
 			_fAccTime += Time.deltaTime;
-			// Holding for more than 0.5 seconds enters move mode with the hero selected in the
-			// list as the target.
-			if (_fAccTime > 0.5f)
+			// Holding a filled slot for more than 0.5 seconds enters move mode with the hero
+			// selected in the list as the target.
+			if (_fAccTime > 0.5f && _co != null)
 			{
 				_bPress = false;
 				fcUIManager.m_HeroNewUI.p_scDeckPanel.SetOrder(fcE_HERO_DECK_ORDER.Move, fcUIManager.m_HeroNewUI.p_scHeroListDragPanel.p_SelectItem.gameObject);
