@@ -582,6 +582,7 @@ public class fcUIM_Hero_DragItemInfo_New : MonoBehaviour {
 		else
 		{
 			SetItemSkillData( _goItem1, ref _goItemInst1, -1, true );
+			_itemList[0] = -1;
 		}
 
 		if (_co.m_Item[1] != null)
@@ -595,6 +596,7 @@ public class fcUIM_Hero_DragItemInfo_New : MonoBehaviour {
 		else
 		{
 			SetItemSkillData(_goItem2, ref _goItemInst2, -1, true);
+			_itemList[1] = -1;
 		}
 
 		if (_co.m_Item[2] != null)
@@ -608,6 +610,7 @@ public class fcUIM_Hero_DragItemInfo_New : MonoBehaviour {
 		else
 		{
 			SetItemSkillData(_goItem3, ref _goItemInst3, -1, true);
+			_itemList[2] = -1;
 		}
 
 
