@@ -56,7 +56,8 @@ public class fcUIM_Hero_List_Align : MonoBehaviour
 				// Clicks go to this object, so Event_Click gets the element's name.
 				fcUIEventButtonClick.AddCompoent(gameObject, strEvent, true);
 			
-			SetButtonText(go, "HeroAlign_"+(fcE_HeroList_Sort)i);
+			if (go != null)
+				SetButtonText(go, "HeroAlign_"+(fcE_HeroList_Sort)i);
 		}
 
 		_InitAlign();
