@@ -201,9 +201,9 @@ public class fcUIM_Hero_ManagerPanel_New : MonoBehaviour
 				return;
 			
 			fcUIManager.m_HeroUI.p_scTranscend.Show( true );
-			// Transcend, awakening, level-up and promotion screens get the list's selected hero,
-			// not _co, so both must refer to the same hero.
-			fcUIManager.m_HeroUI.p_scTranscend.SetData( fcUIManager.m_HeroUI.p_scHeroListDragPanel.p_SelectItem.p_co);
+			// Transcend, awakening, level-up and promotion screens get _co, the hero resolved
+			// in SetData from the list selection or the hero info fallback.
+			fcUIManager.m_HeroUI.p_scTranscend.SetData( _co);
 			fcUIManager.m_HeroUI.ChangeState( fcE_HEROUI_STATE.Transcend );
 			Show(false);
 		}
@@ -216,7 +216,7 @@ public class fcUIM_Hero_ManagerPanel_New : MonoBehaviour
 				return;
 			
 			fcUIManager.m_HeroUI.p_scHeroAwakening.Show(true);
-			fcUIManager.m_HeroUI.p_scHeroAwakening.SetData( fcUIManager.m_HeroUI.p_scHeroListDragPanel.p_SelectItem.p_co);
+			fcUIManager.m_HeroUI.p_scHeroAwakening.SetData( _co);
 			fcUIManager.m_HeroUI.ChangeState( fcE_HEROUI_STATE.Awakening );
 			Show(false);
 		}
@@ -229,7 +229,7 @@ public class fcUIM_Hero_ManagerPanel_New : MonoBehaviour
 				return;
 			
 			fcUIManager.m_HeroUI.p_scHeroLevelUp.Show(true);
-			fcUIManager.m_HeroUI.p_scHeroLevelUp.SetData(fcUIManager.m_HeroUI.p_scHeroListDragPanel.p_SelectItem.p_co );
+			fcUIManager.m_HeroUI.p_scHeroLevelUp.SetData(_co );
 			fcUIManager.m_HeroUI.ChangeState( fcE_HEROUI_STATE.LevelUp );
 			Show(false);
 		}
@@ -242,7 +242,7 @@ public class fcUIM_Hero_ManagerPanel_New : MonoBehaviour
 				return;
 			
 			fcUIManager.m_HeroUI.p_scHeroAdvancementPanel.Show(true);
-			fcUIManager.m_HeroUI.p_scHeroAdvancementPanel.SetSelectHero(fcUIManager.m_HeroUI.p_scHeroListDragPanel.p_SelectItem.p_co );
+			fcUIManager.m_HeroUI.p_scHeroAdvancementPanel.SetSelectHero(_co );
 			fcUIManager.m_HeroUI.ChangeState( fcE_HEROUI_STATE.Promotion );
 			Show(false);
 
