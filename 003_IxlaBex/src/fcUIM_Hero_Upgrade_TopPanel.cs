@@ -196,10 +196,11 @@ public class fcUIM_Hero_Upgrade_TopPanel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unlike Upgrade and Transcend, there is no grade or gold validation here, and both icons'
-	/// heroes are read before the null check, so an empty slot fails before that check is reached.
+	/// Unlike Upgrade and Transcend, there is no grade or gold validation here, and an empty
+	/// slot returns without showing a message.
 	/// </summary>
 	public void Combination() {
+		if( _Icons[0].p_co == null || _Icons[1].p_co == null ) return;
 		
 		string cmd = fcSingleton<fcGameText>.Instance.GetText("ConfirmCombination");
 		
