@@ -121,8 +121,8 @@ public class fcUIM_Mail_DragItemInfo : MonoBehaviour
 		fcSingleton<fcUIManager>.Instance.FindComponent<UILabel>(gameObject, "PostTime", ref scLabelOpen);
 		
 		// Within about two days the text shows elapsed hours and minutes; beyond that, the date.
-		// For example, 1 day 5 hours gives Days = 1 and falls into the relative branch, where only
-		// Hours (5) and Minutes are shown and the day is dropped.
+		// For example, 1 day 5 hours gives Days = 1 and falls into the relative branch, where the
+		// whole elapsed hours (29) and Minutes are shown.
 		TimeSpan ts = DateTime.Now - p_mailInfo.m_dt;
 		if(ts.Days > 1)
 		{
@@ -130,7 +130,7 @@ public class fcUIM_Mail_DragItemInfo : MonoBehaviour
 		}
 		else
 		{
-			int iHour = ts.Hours;
+			int iHour = (int)ts.TotalHours;
 			int iMinutes = ts.Minutes;
 			// Minutes are clamped to at least 1 so a fresh post never reads as zero minutes ago.
 			if(iMinutes <= 0)
