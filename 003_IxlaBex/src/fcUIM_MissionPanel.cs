@@ -543,7 +543,7 @@ public class fcUIM_MissionPanel : MonoBehaviour
             Destroy(_goBackPlanet);
 
         if (_scGuildRaidEffect != null)
-            Destroy(_scGuildRaidEffect);
+            Destroy(_scGuildRaidEffect.gameObject);
 
         fcSingleton<fcUIManager>.Instance.SetShowFullScreenPanel(false, null);
 
