@@ -82,9 +82,9 @@ public class fcUIM_Shop_BigSalePanel : MonoBehaviour
 
     TimeSpan timeSpan= fcPlayerInfo.Instance.m_dtRemainBigSaleShopTime - DateTime.Now;
 
-    // Only minutes and seconds are shown, so hours and days are left out; 1h 5m shows as 5
-    // minutes.
-    strText = strText.Replace("{m}" , timeSpan.Minutes.ToString());
+    // Only minutes and seconds are shown, so hours and days are counted as minutes; 1h 5m shows
+    // as 65 minutes.
+    strText = strText.Replace("{m}" , ((int)timeSpan.TotalMinutes).ToString());
     strText = strText.Replace("{s}" , timeSpan.Seconds.ToString());
 
     _scRemainTime.text = strText;
