@@ -439,6 +439,15 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
 		fcSingleton<fcUIManager>.Instance.SetActive(_scItemToolTip.gameObject, false);
 		fcSingleton<fcUIManager>.Instance.SetActive(_scItemType.gameObject, false);
 		fcSingleton<fcUIManager>.Instance.SetActive(_goMaterialTag, false);
+		fcSingleton<fcUIManager>.Instance.SetActive(_scPrice.gameObject, true);
+		fcSingleton<fcUIManager>.Instance.SetActive(_scBuyType.gameObject, true);
+		_goSoldOut.SetActive(false);
+		_goItemLoading.SetActive(false);
+		_scLegendHeroInfo.gameObject.SetActive(false);
+		CancelInvoke("_UpdateFreeBuyCountTypeStatus");
+		CancelInvoke("_UpdateDailyBuyCountTypeStatus");
+		CancelInvoke("_UpdateBuyTimeTermTypeStatus");
+		CancelInvoke("_UpdatePensionProductStatus");
 
         _info = info;
 
@@ -720,6 +729,8 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
             if (_info.m_eType == fcE_SHOPITEM_TYPE.LegendRandomHero)
             {
                 LegendRandomShopInfo shopInfo = fcSingleton<fcPlayerInfo>.Instance.GetLegendRandomShopInfo(_info.m_iKey);
+                if (shopInfo == null)
+                    return;
                 if (shopInfo.IsPossibleBuyHero() == false)
                 {
                     fcSingleton<fcUIManager>.Instance.ShowMessageBox(fcSingleton<fcGameText>.Instance.GetText("ResetLegendHeroRandomError_BuyCountMax"),
