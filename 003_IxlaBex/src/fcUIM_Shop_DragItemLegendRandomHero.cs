@@ -32,10 +32,10 @@ fcUIM_Shop_DragItemLegendRandomHero
             if(tp == null)
             {
                 tp = goHeroSlot.gameObject.AddComponent<TweenPosition>();
-                tp.from = goHeroSlot.transform.position;
+                tp.from = goHeroSlot.transform.localPosition;
                 // The tween runs from the slot's start position to 5 units above it and back, one
                 // leg every 2 seconds.
-                tp.to = goHeroSlot.transform.position + new Vector3(0, 5, 0);
+                tp.to = goHeroSlot.transform.localPosition + new Vector3(0, 5, 0);
                 tp.duration = 2;
                 tp.style = UITweener.Style.PingPong;
                 tp.animationCurve = new AnimationCurve
