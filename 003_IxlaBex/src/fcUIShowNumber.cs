@@ -155,6 +155,7 @@ public class fcUIShowNumber : MonoBehaviour
         for (int iIndex = 0; iIndex < _spInstance.Count; ++iIndex)
         {
             GameObject obj = (GameObject) _spInstance[iIndex];
+            obj.transform.parent = null;
             Destroy(obj);
         }
         _spInstance.Clear();
