@@ -58,8 +58,8 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
 		if(_tweenPosition == null)
 		{
 			_tweenPosition = _scIcon.gameObject.AddComponent<TweenPosition>();
-			_tweenPosition.from = _scIcon.gameObject.transform.position;
-			_tweenPosition.to = _scIcon.gameObject.transform.position + new Vector3 (0, 5, 0);
+			_tweenPosition.from = _scIcon.gameObject.transform.localPosition;
+			_tweenPosition.to = _scIcon.gameObject.transform.localPosition + new Vector3 (0, 5, 0);
 			_tweenPosition.duration = 2f;
 			_tweenPosition.style = UITweener.Style.PingPong;
 			_tweenPosition.animationCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
