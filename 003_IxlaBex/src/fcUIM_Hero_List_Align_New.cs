@@ -65,7 +65,8 @@ public class fcUIM_Hero_List_Align_New : MonoBehaviour
 			string elementName = "Btn_AlignList_Element" + (num + 1).ToString();
 			original = fcSingleton<fcUIManager>.Instance.FindChild(this._goAlignListPanel, elementName);
 			fcUIEventButtonClick.AddCompoent(base.gameObject, elementName, true, null);
-			this.SetButtonText(original, "HeroAlign_" + (fcUIM_Hero_List_Align_New.fcE_HeroList_Sort)num);
+			if (original != null)
+				this.SetButtonText(original, "HeroAlign_" + (fcUIM_Hero_List_Align_New.fcE_HeroList_Sort)num);
 		}
 		for (num = 0; num < 9; num++)
 		{
