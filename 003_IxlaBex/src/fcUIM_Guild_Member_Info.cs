@@ -185,7 +185,7 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 		{
 			// Offline rows switch icon by last-seen age. Seen 8 days ago shows the "Out" icon, 3
 			// days ago the "Off" icon. Online rows keep the icon the prefab already has.
-			if((System.DateTime.Now - _data._dtTime).TotalDays > (double)7)
+			if((System.DateTime.Now - _data._dtTime).TotalDays > 7)
 			{
 				_scLogin.spriteName = "UI_Friend_CardUserOut";
 			} else {
