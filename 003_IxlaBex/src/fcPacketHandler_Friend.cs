@@ -1,339 +1,277 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
-using System.Net.Security;
-using System.Net.Sockets;
 using IxlaBex;
 
 /// <summary>
-/// Handles the reply to a friend invitation: on success it sends the invitation text through the
-/// service's messenger, otherwise it explains why the invite was refused.
+/// Maps friend (buddy) reply packets to game messages and sends the friend requests.
 /// </summary>
-public class fcGM_Net_InviteKakaoBuddyAck : fcGameMessage
+public class fcPacketHandler_Friend : fcPacketHandler
 {
-    private int _iResult = 0;
+	/// <summary>
+	/// 타입에 따른 결과 메시지 매칭
+	/// </summary>
+	public override fcGameMessage FindPaketMessage(IxlaBex.PacketType eType)
+	{
+		// Null for any packet type this handler does not own.
+		fcGameMessage gmAck = null;
+		bool bCloseBox = false;
+		
+		// 메시지 매칭 
+		switch (eType)
+		{
+		    // Only the request-list and receive-list replies set bCloseBox; all other friend
+		    // replies leave an open dialog open.
+		    case PacketType.Packet_BuddyListAck:
+				gmAck = new fcGM_Net_GetFriendListAck();
+				break;
+		    case PacketType.Packet_DeleteBuddyAck:
+				gmAck = new fcGM_Net_RemoveFriendAck();
+				break;
+		    case PacketType.Packet_SearchBuddyAck:
+				gmAck = new fcGM_Net_SearchFriendAck();
+				break;
+		    case PacketType.Packet_AcceptBuddyAck:
+				gmAck = new fcGM_Net_AcceptBuddyAck();
+				break;
+		    case PacketType.Packet_VisitBuddyAck:
+				gmAck = new fcGM_Net_VisitAck();
+				break;
+		    case PacketType.Packet_GetBuddyHeroListAck:
+				gmAck = new fcGM_Net_GetBuddyHeroListAck();
+				break;
+		    case PacketType.Packet_HelpBuddyAck:
+				gmAck = new fcGM_Net_HelpBuddyAck();
+				break;
+		    case PacketType.Packet_GetBuddyRequestListAck:
+				gmAck = new fcGM_Net_GetBuddyRequestListAck();
+				bCloseBox = true;
+    			break;
+		    case PacketType.Packet_GetBuddyReceiveListAck:
+				gmAck = new fcGM_Net_GetBuddyReceiveListAck();
+				bCloseBox = true;
+    			break;
+		    case PacketType.Packet_RequestBuddyAck:
+				gmAck = new fcGM_Net_RequestBuddyAck();
+    			break;
+		    case PacketType.Packet_RefuseBuddyAck:
+				gmAck = new fcGM_Net_RefuseBuddyAck();
+    			break;
+		    case PacketType.Packet_CancelBuddyRequestAck:
+				gmAck = new fcGM_Net_CancelBuddyRequestAck();
+    			break;
+		    case PacketType.Packet_ReceiveBuddyHelpAck:
+				gmAck = new fcGM_Net_ReceiveBuddyHelpAck();
+    			break;
+		    case PacketType.Packet_RequestKakaoBuddyAck:
+				gmAck = new fcGM_Net_RequestKakaoBuddyAck();
+    			break;
+			case PacketType.Packet_InviteKakaoBuddyAck:
+				gmAck = new fcGM_Net_InviteKakaoBuddyAck();
+    			break;
+			case PacketType.Packet_GetInvitedListAck:
+				gmAck = new fcGM_Net_GetInvitedListAck();
+				break;
+			case PacketType.Packet_AllGiveHelpBuddyAck:
+				gmAck = new fcGM_Net_AllGiveHelpBuddyAck();
+				break;
+			case PacketType.Packet_AllReceiveHelpBuddyAck:
+				gmAck = new fcGM_Net_AllReceiveHelpBuddyAck();
+				break;
+		}
 
-    private System.Int64 _lUserID;
-    private System.Int64 _remainTime;
+		// 창닫기 여부 
+		if (gmAck != null) { gmAck.m_bCloseBox = bCloseBox; }
 
-    public fcGM_Net_InviteKakaoBuddyAck()
+		// m_bCloseBox is set only on a real message; the return is null when nothing matched.
+		return gmAck;
+	}
+
+    public void Packet_GetFriendListReq()
     {
+        fcDebug.Log("_NET_SEND_ : Packet_GetFriendListReq");
+        // Local friend state is reset before the list request, so the BuddyListAck fills it from
+        // empty.
+        fcSingleton<fcFriendManager>.Instance.Reset();
+        IxlaBex.BuddyListReq req = new IxlaBex.BuddyListReq();
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte());
     }
 
-    /// <summary>
-    /// Only copies fields out of the packet; all UI work waits for Update.
-    /// </summary>
-    public override void SetData(byte[] pData)
+    public void Packet_RemoveFriendReq(ulong ulRemoveNo)
     {
-        fcDebug.Log("_NET_RECV_ : fcGM_Net_InviteKakaoBuddyAck");
+        fcDebug.Log("_NET_SEND_ : Packet_RemoveFriendReq");
 
-        InviteKakaoBuddyAck _ack = new InviteKakaoBuddyAck();
-        _ack.ByteToPacket(pData);
-
-        _iResult = _ack.result;
-
-        _lUserID = _ack.buddy_publisher_no;
-
-        _remainTime = _ack.next_invite_time_left;
+        IxlaBex.DeleteBuddyReq req = new IxlaBex.DeleteBuddyReq();
+        req.buddy_account_no = ulRemoveNo;
+        // Most friend requests pass false as the second Send argument; only the list, request-list
+        // and receive-list requests use the one-argument overload.
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
     }
 
-    /// <summary>
-    /// Fills the {Name} and {Server} placeholders with the local player's nickname and server, then
-    /// routes by service type; GLOBAL sends nothing.
-    /// </summary>
-    void _SendExternMessage()
+    public void Packet_SearchFriendReq(string strSearchName)
     {
-        string strMsg = fcGameText.Instance.GetText("Kakao_InvitationMessage");
+        fcDebug.Log("_NET_SEND_ : Packet_SearchFriendReq");
+ 
+        IxlaBex.SearchBuddyReq req = new IxlaBex.SearchBuddyReq();
+        // Pads with NULs to 13 chars, e.g. "abc" becomes 3 letters plus 10 NULs. A longer name is
+        // not cut, so the array can be longer than 13. A null name throws.
+        req.search_name = strSearchName.PadRight(13, '\0').ToCharArray();
+        // Encodes the name array with 12 as the length argument, one less than the 13-char
+        // padding.
+        fcSingleton<fcNetManager>.Instance.EncodeString(ref req.search_name, 12);
 
-        strMsg = strMsg.Replace("{Name}", fcPlayerInfo.Instance.m_strNickName);
-        strMsg = strMsg.Replace("{Server}", fcPlayerInfo.Instance.m_strServerName);
-
-        fcDebug.Log("fcGM_Net_InviteKakaoBuddyAck replace - " + strMsg);
-
-        string sendSnsID = string.Empty;
-
-        switch (fcGameServiceInfo.SERVICE_TYPE)
-        {
-            case fcE_SERVICE_TYPE.KAKAO:
-                {
-                    // The buddy number is prefixed with "-" to form the messenger target id, and
-                    // the same string is used to disable that row in the invite list.
-                    sendSnsID = "-" + _lUserID;
-                    fcKakaoManager.Instance.SendKakaoMessage(sendSnsID, strMsg);
-                    // Records the invitee so that later invite lists treat this buddy as already
-                    // invited.
-                    fcFriendManager.Instance.AddInviteeMessageID(_lUserID.ToString());
-
-                    fcUIManager.m_FriendUI.p_scInviteList.DisableInvitationUserID(sendSnsID);
-                }
-                break;
-
-            case fcE_SERVICE_TYPE.GLOBAL:
-                break;
-        }
-
-        
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
     }
 
-    /// <summary>
-    /// Codes outside 0, 1 and 2 fall through silently with no message shown.
-    /// </summary>
-    public override bool Update()
+    public void Packet_AcceptBuddyReq(ulong ulAddNo)
     {
-        switch (_iResult)
-        {
-            // 請求成功
-            case 0:
-                _SendExternMessage();
-                break;
+        fcDebug.Log("_NET_SEND_ : Packet_AcceptBuddyReq");
 
-            // 초대 기간 
-            case 1:
-                fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("Kakao_Limit_Days_31"), fcE_MESSAGEBOX_TYPE.OK);
-                break;
-
-            case 2:
-
-                System.String sMsg = String.Empty;
-
-                // Adding the seconds to now and subtracting now again just turns the seconds into
-                // a TimeSpan, e.g. 90061 seconds gives 1 day, 1 hour, 1 minute, 1 second.
-                DateTime _remainDT = DateTime.Now.AddSeconds(_remainTime);
-                TimeSpan _ts = _remainDT - DateTime.Now;
-
-                sMsg = fcGameText.Instance.GetTimeString(fcGameText.Instance.GetText("Full_Remain_Time"), _ts.Days, _ts.Hours, _ts.Minutes, _ts.Seconds);
-
-                string sMessage = fcGameText.Instance.GetText("Kakao_Limit_Count_20");
-
-                sMessage = sMessage.Replace("{time}", sMsg);
-
-                fcUIManager.Instance.ShowMessageBox(sMessage, fcE_MESSAGEBOX_TYPE.OK);
-                break;
-        }
-
-        return false;
-    }
-}
-
-/// <summary>
-/// Receives the list of already invited users, possibly split across several packets.
-/// </summary>
-public class fcGM_Net_GetInvitedListAck : fcGameMessage
-{
-
-    private int _iResult = 0;
-    private List<string> _listInvited = new List<string>();
-
-    private int _iSequence = 0;
-
-    public fcGM_Net_GetInvitedListAck()
-    {
+        IxlaBex.AcceptBuddyReq req = new IxlaBex.AcceptBuddyReq();
+        req.buddy_account_no = ulAddNo;
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
     }
 
-    public override void SetData(byte[] pData)
+    public void Packet_VisitReq(string strFriendName, fce_FRIEND_VISIT_TYPE eVisitType = fce_FRIEND_VISIT_TYPE.Default)
     {
-        fcDebug.Log("_NET_RECV_ : fcGM_Net_GetInvitedListAck");
+        fcDebug.Log("_NET_SEND_ : Packet_VisitReq");
 
-        GetInvitedListAck _ack = new GetInvitedListAck();
-        _ack.ByteToPacket(pData);
-
-        // Only the first invited_count entries are read; any extra array slots are ignored.
-        for (int i = 0; i < _ack.invited_count; i++)
-        {
-            _listInvited.Add(_ack.invited_list[i].ToString());
-        }
-
-        _iSequence = _ack.sequence;
+        IxlaBex.VisitBuddyReq req = new IxlaBex.VisitBuddyReq();
+        // Padded to 13 chars like the search name, but not passed through EncodeString.
+        req.buddy_name = strFriendName.PadRight(13, '\0').ToCharArray();
+        // The visit type is cast to byte, so its enum values must fit in 0..255.
+        req.visit_code = (byte)eVisitType;
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
     }
 
-    public override bool Update()
+    public void Packet_GetBuddyHeroListReq()
     {
-        // _iResult is never set from the packet, so it stays 0 and this guard never returns early.
-        if (_iResult != 0)
-            return false;
+        fcDebug.Log("_NET_SEND_ : Packet_GetBuddyHeroListReq");
 
-        fcFriendManager.Instance.p_bGetInviteeMessage = true;
-
-        foreach(var item in _listInvited)
-        {
-            fcFriendManager.Instance.AddInviteeMessageID(item);
-        }
-
-        // A sequence of 255 marks the last packet, so the external friend request runs once, after
-        // every chunk has been added.
-        if(_iSequence == 255)
-        {
-            fcUIManager.m_FriendUI.p_scInvitePanel.RequestExternFriend();
-        }
-        return false;
-    }
-}
-
-/// <summary>
-/// Reply to giving help to all buddies at once; each listed buddy is marked as no longer able to
-/// receive help.
-/// </summary>
-public class fcGM_Net_AllGiveHelpBuddyAck : fcGameMessage
-{
-    private int _iResult = -1;
-    private ulong[] _ulAccountNo = new ulong[30];
-
-    private int _iAccountCnt = 0;
-    private int _iSequence = 0;
-
-    public fcGM_Net_AllGiveHelpBuddyAck()
-    {
+        IxlaBex.GetBuddyHeroListReq req = new IxlaBex.GetBuddyHeroListReq();
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
     }
 
-    public override void SetData(byte[] pData)
+    public void Packet_HelpBuddyReq(ulong ulNo)
     {
-        fcDebug.Log("_NET_RECV_ : fcGM_Net_GetInvitedListAck");
+        fcDebug.Log("_NET_SEND_ : Packet_HelpBuddyReq");
 
-        AllGiveHelpBuddyAck _ack = new AllGiveHelpBuddyAck();
-        _ack.ByteToPacket(pData);
-
-        // This replaces the 30-slot default array, so the loop bound is whatever array the packet
-        // carries, indexed by buddy_count.
-        _ulAccountNo = _ack.buddy_account_no;
-        _iAccountCnt = _ack.buddy_count;
-        _iSequence = _ack.sequence;
-        _iResult = _ack.result;
+        IxlaBex.HelpBuddyReq req = new IxlaBex.HelpBuddyReq();
+        req.buddy_account_no = ulNo;
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
     }
 
-    public override bool Update()
+    public void Packet_GetBuddyRequestListReq()
     {
-        switch (_iResult)
-        {
-            case 0:
-                for (int i = 0; i < _iAccountCnt; i++)
-                {
-                    fcUIM_Friend_FriendInfoData friendData = fcFriendManager.Instance.FindFriendData(fcE_FRIEND_PART.FriendList, _ulAccountNo[i]);
+        fcDebug.Log("_NET_SEND_ : Packet_GetBuddyRequestListReq");
 
-                    // Buddies not in the local friend list are skipped without an error.
-                    if (friendData == null)
-                        continue;
-
-                    friendData.m_bCanHelp = false;
-
-                    // 산타 갯수 갱신
-                    fcUIManager.m_FriendUI.p_scMyHonorFriendList.UpdateFriendInfo(friendData.m_ulAccountNo);
-                }
-
-                // The exchange-all status is refreshed only once, on the last chunk.
-                if (_iSequence == 255)
-                {
-                    fcUIManager.m_FriendUI.p_scMyFriendPanel.UpdateHonorAllExchangeStatus();
-                }
-
-                break;
-
-            default:
-
-                fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("FailedMessage"), fcE_MESSAGEBOX_TYPE.OK);
-                
-                break;
-        }
-
-        return false;
-    }
-}
-
-/// <summary>
-/// Reply to collecting honor from all buddies; splits the total honor among the listed buddies for
-/// display and updates the player's honor on the last chunk.
-/// </summary>
-public class fcGM_Net_AllReceiveHelpBuddyAck : fcGameMessage
-{
-
-    private int _iResult = -1;
-    private int _iBuddyCount = 0;
-    private ulong[] _ulAccountNo = new ulong[30];
-
-    private int _iResultHonor = 0;
-    private int _iSequence = 0;
-    private int _iHonor = 0;
-    private int _iOnePersonHonor = 0;
-
-    public fcGM_Net_AllReceiveHelpBuddyAck()
-    {
+        IxlaBex.GetBuddyRequestListReq req = new IxlaBex.GetBuddyRequestListReq();
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte());
     }
 
-    public override void SetData(byte[] pData)
+    public void Packet_GetBuddyReceiveListReq()
     {
-        fcDebug.Log("_NET_RECV_ : fcGM_Net_GetInvitedListAck");
+        fcDebug.Log("_NET_SEND_ : Packet_GetBuddyReceiveListReq");
 
-        AllReceiveHelpBuddyAck _ack = new AllReceiveHelpBuddyAck();
-        _ack.ByteToPacket(pData);
-
-        _ulAccountNo = _ack.buddy_account_no;
-        _iBuddyCount = _ack.buddy_count;
-        _iResultHonor = _ack.result_honor;
-        _iSequence = _ack.sequence;
-        _iHonor = _ack.honor;
-        _iOnePersonHonor = _ack.one_person_honor;
-        _iResult = _ack.result;
+        IxlaBex.GetBuddyReceiveListReq req = new IxlaBex.GetBuddyReceiveListReq();
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte());
     }
 
-    public override bool Update()
+	public void Packet_RequestBuddyReq(string strFriendName)
     {
-        switch (_iResult)
-        {
-            case 0:
-                int iOnePersonHonor = _iOnePersonHonor;
-                int iRemainHonor = 0;
+		// Checks locally for a full friend list; if full, a message box is shown and no packet is
+		// sent.
+		if( fcSingleton<fcFriendManager>.Instance.IsFriendFull() == true ) {	// 친구가 꽉 찼는지 검사한다
+			fcSingleton<fcUIManager>.Instance.ShowMessageBox(fcSingleton<fcGameText>.Instance.GetText("Friend_Limit_Count"), fcE_MESSAGEBOX_TYPE.OK, null);
+			return;
+		}
+        fcDebug.Log("_NET_SEND_ : Packet_RequestBuddyReq");
 
-                for (int i = 0; i < _iBuddyCount; i++)
-                {
-                    fcUIM_Friend_FriendInfoData friendData = fcFriendManager.Instance.FindFriendData(fcE_FRIEND_PART.FriendList, _ulAccountNo[i]);
-
-                    if (friendData == null)
-                        continue;
-
-                    friendData.m_bCanHonor = false;
-
-                    // 산타 갯수 갱신
-                    fcUIManager.m_FriendUI.p_scMyHonorFriendList.UpdateFriendInfo(friendData.m_ulAccountNo);
-
-                    // Each buddy shows one_person_honor until the total _iHonor is used up; the
-                    // last one is trimmed to fit. E.g. total 25 and 10 each gives 10, 10, 5, then
-                    // 0.
-                    if (iRemainHonor < _iHonor)
-                    {
-                        int iGetHonor = iOnePersonHonor;
-
-                        if (iRemainHonor + iGetHonor > _iHonor)
-                            iGetHonor += _iHonor - (iRemainHonor + iGetHonor);
-
-                        iRemainHonor += iGetHonor;
-
-                        // Zero-honor rows get no receive animation.
-                        if (iGetHonor != 0)
-                            fcUIManager.m_FriendUI.p_scMyHonorFriendList.ReceiveHonor(friendData.m_ulAccountNo, iGetHonor);
-                    }
-                }
-
-                if (_iSequence == 255)
-                {
-                    // Honor only moves upward here, so a smaller server value does not lower the
-                    // displayed amount.
-                    if (_iResultHonor > fcPlayerInfo.Instance.m_BaseData.m_iHonor)
-                    {
-                        fcPlayerInfo.Instance.m_BaseData.m_iHonor = _iResultHonor;
-                        fcUIManager.m_InfoUI.SetHonor(fcPlayerInfo.Instance.m_BaseData.m_iHonor, fcPlayerInfo.Instance.m_BaseData.m_iMaxHonor);
-                    }
-
-                    fcUIManager.m_FriendUI.p_scMyFriendPanel.UpdateHonorAllExchangeStatus();
-                }
-
-                break;
-
-            default:
-
-                fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("FailedMessage"), fcE_MESSAGEBOX_TYPE.OK);
-
-                break;
-        }
-
-        return false;
+        IxlaBex.RequestBuddyReq req = new IxlaBex.RequestBuddyReq();
+        // Padded to 13 chars and sent without EncodeString, as in the visit request.
+        req.buddy_name = strFriendName.PadRight(13, '\0').ToCharArray(); ;
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
     }
+
+    public void Packet_RefuseBuddyReq(ulong ulRefuseNo)
+    {
+        fcDebug.Log("_NET_SEND_ : Packet_RefuseBuddyReq");
+
+        IxlaBex.RefuseBuddyReq req = new IxlaBex.RefuseBuddyReq();
+        req.buddy_account_no = ulRefuseNo;
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
+    }
+
+    public void Packet_CancelBuddyRequestReq(ulong ulCancelNo)
+    {
+        fcDebug.Log("_NET_SEND_ : Packet_CancelBuddyRequestReq");
+
+        IxlaBex.CancelBuddyRequestReq req = new IxlaBex.CancelBuddyRequestReq();
+        req.buddy_account_no = ulCancelNo;
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
+    }
+
+	public void Packet_ReceiveBuddyHelpReq(ulong ulFriendNo)
+    {
+        fcDebug.Log("_NET_SEND_ : Packet_ReceiveBuddyHelpReq");
+
+        IxlaBex.ReceiveBuddyHelpReq req = new IxlaBex.ReceiveBuddyHelpReq();
+        req.buddy_account_no = ulFriendNo;
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
+    }
+
+	public void Packet_RequestKakaoBuddyReq(string strRequestName)
+    {
+        fcDebug.Log("_NET_SEND_ : Packet_RequestKakaoBuddyReq");
+
+        IxlaBex.RequestKakaoBuddyReq req = new IxlaBex.RequestKakaoBuddyReq();
+        // The string must hold only digits; ulong.Parse throws on empty, null, signed, non-numeric
+        // or overflowing input, and then nothing is sent.
+        req.kakao_no =  ulong.Parse(strRequestName);
+        fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
+    }
+	public void Packet_InviteKakaoBuddyReq(string strUserID)
+	{
+		fcDebug.Log("_NET_SEND_ : Packet_InviteKakaoBuddyReq");
+		
+		IxlaBex.InviteKakaoBuddyReq req = new IxlaBex.InviteKakaoBuddyReq();
+		// Dashes are removed before parsing, e.g. "12-34-56" becomes 123456. Any other non-digit
+		// makes long.Parse throw.
+		strUserID = strUserID.Replace("-", string.Empty);
+        req.buddy_publisher_no = long.Parse(strUserID);
+		fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
+	}
+
+	public void Packet_InviteKakaoBuddyCheckResultReq(string strUserID)
+	{
+		fcDebug.Log("_NET_SEND_ : Packet_InviteKakaoBuddyCheckResultReq");
+		
+		IxlaBex.InviteKakaoBuddyCheckResultReq req = new IxlaBex.InviteKakaoBuddyCheckResultReq();
+		// Same dash removal and parse rule as Packet_InviteKakaoBuddyReq.
+		strUserID = strUserID.Replace("-", string.Empty);
+        req.buddy_publisher_no = long.Parse(strUserID);
+		fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
+	}
+
+	public void Packet_GetInvitedListReq()
+	{
+		fcDebug.Log("_NET_SEND_ : Packet_GetInvitedListReq");
+		
+		IxlaBex.GetInvitedListReq req = new IxlaBex.GetInvitedListReq();
+		fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
+	}
+
+	public void Packet_RequestAllGiveHelpBuddy()
+	{
+		fcDebug.Log("_NET_SEND_ : Packet_RequestAllHelpBuddy");
+		
+		IxlaBex.AllGiveHelpBuddyReq req = new IxlaBex.AllGiveHelpBuddyReq();
+		fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
+	}
+
+	public void Packet_RequestAllReceiveHelpBuddy()
+	{
+		fcDebug.Log("_NET_SEND_ : Packet_RequestAllReceiveHelpBuddy");
+		
+		IxlaBex.AllReceiveHelpBuddyReq req = new IxlaBex.AllReceiveHelpBuddyReq();
+		fcSingleton<fcNetManager>.Instance.Send(req.PacketToByte(), false);
+	}
 }

@@ -1,412 +1,436 @@
 using System;
-using System.Net.Security;
-using System.Net.Sockets;
 using UnityEngine;
-using IxlaBex;
-
 
 /// <summary>
-/// Stores guild info either as the player's own guild or as the guild being visited, based on the
-/// guild number.
+/// 길드 관련 패킷.
 /// </summary>
-public class fcGM_Net_GetGuildInfoAck : fcGameMessage
-{
-    //길드 정보 가져오기
-    private bool _myGuild;
-    private byte _byResult = 0;
+public class fcPacketHandler_Guild : fcPacketHandler {
+	public fcPacketHandler_Guild() {}
 
-    public fcGM_Net_GetGuildInfoAck()
-    {
-    }
-
-    public override void SetData(byte[] pData)
-    {
-        GetGuildInfoAck _ack = new GetGuildInfoAck();
-        _ack.ByteToPacket(pData);
-
-        _byResult = _ack.result;
-	
-        // On a failure code nothing is stored and Update shows the message.
-        if(_byResult != 0)
-            return;
-
-        string notice = fcNetManager.ConvertString(_ack.guild_info.notice);
-        string name = fcNetManager.ConvertString(_ack.guild_info.public_info.name);
-        string master_name = fcNetManager.ConvertString(_ack.guild_info.public_info.master_name);
-        string intro = fcNetManager.ConvertString(_ack.guild_info.public_info.introduction);
-        // A guild counts as the player's own only when its number equals the stored guild number.
-        _myGuild = fcGuildManager.Instance._ulGuildNo == (ulong)_ack.guild_info.public_info.no ? true : false;
+	//---------------------------------------------------------------------------------------------------
+	// Message from Server
+	//---------------------------------------------------------------------------------------------------
+	public override fcGameMessage FindPaketMessage(IxlaBex.PacketType eType) {
+		fcGameMessage pMsg = null;
+		bool bCloseBox = false;
 		
-        if (_myGuild)
-        {
-            fcGuildManager.Instance._cGuildInfo.SetGuildInfo(notice, (ulong)_ack.guild_info.public_info.no, name, _ack.guild_info.public_info.level, 
-                _ack.guild_info.public_info.member_count, master_name, intro, _ack.guild_info.public_info.join_type, 
-                _myGuild, _ack.guild_info.public_info.limit_level, _ack.guild_info.point,
-                _ack.guild_info.public_info.ranking, _ack.guild_info.public_info.planet_grade, _ack.guild_info.public_info.planet_index,_ack.guild_info.public_info.raid_expire_sec);
-        }
-        else
-        {
-            fcGuildManager.Instance.m_VisitGuildNo = _ack.guild_info.public_info.no;
-            fcGuildManager.Instance.m_cVisitGuildInfo.SetGuildInfo(notice, (ulong)_ack.guild_info.public_info.no, name, _ack.guild_info.public_info.level, 
-                _ack.guild_info.public_info.member_count, master_name, intro, _ack.guild_info.public_info.join_type, 
-                _myGuild, _ack.guild_info.public_info.limit_level, _ack.guild_info.point,
-                _ack.guild_info.public_info.ranking, _ack.guild_info.public_info.planet_grade, _ack.guild_info.public_info.planet_index,_ack.guild_info.public_info.raid_expire_sec);
-        }
-    }
+		switch(eType) {
+			case IxlaBex.PacketType.Packet_GetGuildInfoAck				: pMsg = new fcGM_Net_GetGuildInfoAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_GetGuildMemberListAck			: pMsg = new fcGM_Net_GetGuildMemberListAck();			bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_CreateGuildAck				: pMsg = new fcGM_Net_CreateGuildAck();					bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_GetGuildListAck				: pMsg = new fcGM_Net_GetGuildListAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_RequestToJoinGuildAck			: pMsg = new fcGM_Net_RequestToJoinGuildAck();			bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_InviteToGuildAck				: pMsg = new fcGM_Net_InviteToGuildAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_GetRequestsToJoinGuildAck		: pMsg = new fcGM_Net_GetRequestsToJoinGuildAck();		bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_CancelRequestToJoinGuildAck	: pMsg = new fcGM_Net_CancelRequestToJoinGuildAck();	bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_CancelInvitationToGuildAck	: pMsg = new fcGM_Net_CancelInvitationToGuildAck();		bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_AcceptRequestToJoinGuildAck	: pMsg = new fcGM_Net_AcceptRequestToJoinGuildAck();	bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_RejectRequestToJoinGuildAck	: pMsg = new fcGM_Net_RejectRequestToJoinGuildAck();	bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_AcceptInvitationToGuildAck	: pMsg = new fcGM_Net_AcceptInvitationToGuildAck();		bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_RejectInvitationToGuildAck	: pMsg = new fcGM_Net_RejectInvitationToGuildAck();		bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_ExpelFromGuildAck				: pMsg = new fcGM_Net_ExpelFromGuildAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_PromoteGuildGradeAck			: pMsg = new fcGM_Net_PromoteGuildGradeAck();			bCloseBox = true; break;
+			// The Set packet types map to Modify message classes; the names differ but the pairing
+			// is intentional in the mapping.
+			case IxlaBex.PacketType.Packet_SetGuildIntroductionAck		: pMsg = new fcGM_Net_ModifyGuildIntroductionAck();		bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_SetGuildNoticeAck				: pMsg = new fcGM_Net_ModifyGuildNoticeAck();			bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_SetGuildTagsAck				: pMsg = new fcGM_Net_ModifyGuildTagsAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_HandGuildMasterOverAck		: pMsg = new fcGM_Net_HandGuildMasterOverAck();			bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_LeaveGuildAck					: pMsg = new fcGM_Net_LeaveGuildAck();					bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_GetGuildInfoRequestedToJoinAck	: pMsg = new fcGM_Net_GetGuildInfoRequestedToJoinAck(); bCloseBox = true; break;
+			// Tag list replies leave the waiting box open, since bCloseBox stays false.
+			case IxlaBex.PacketType.Packet_GetGuildTagsAck				: pMsg = new fcGM_Net_GetGuildTagsAck();										   break;
+			case IxlaBex.PacketType.Packet_SetGuildInfoAck				: pMsg = new fcGM_Net_ModifyGuildInfoAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_DeleteGuildAck				: pMsg = new fcGM_Net_DeleteGuildAck();					bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_LevelUpGuildAck				: pMsg = new fcGM_Net_LevelUpGuildAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_GetGuildBuffListAck			: pMsg = new fcGM_Net_GetGuildBuffListAck();			bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_SetGuildBuffAck				: pMsg = new fcGM_Net_SetGuildBuffAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_ApplyGuildBuffAck				: pMsg = new fcGM_Net_ApplyGuildBuffAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_GetGuildRankingAck			: pMsg = new fcGM_Net_GetGuildRankingAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_GetGuildPointAck				: pMsg = new fcGM_Net_GetGuildPointAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_GuildRaidContinentInfoAck		: pMsg = new fcGM_Net_GuildRaidContinentInfoAck();		bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_NotifyGuildRaidContinentInfoAck: pMsg = new fcGM_Net_NotifyGuildRaidContinentInfoAck(); bCloseBox = true; break;
+			// Raid rank info replies leave the waiting box open.
+			case IxlaBex.PacketType.Packet_GetGuildRaidRankInfoAck		: pMsg = new fcGM_Net_GetGuildRaidRankInfoAck();										  break;
+			case IxlaBex.PacketType.Packet_GuildRaidInfoAck				: pMsg = new fcGM_Net_GuildRaidInfoAck();				bCloseBox = true; break;
+			case IxlaBex.PacketType.Packet_JoinGuildRaidAck				: pMsg = new fcGM_Net_JoinGuildRaidAck();				bCloseBox = true; break;
+			// Raid buff info replies leave the waiting box open.
+			case IxlaBex.PacketType.Packet_GuildRaidBuffInfoAck			: pMsg = new fcGM_Net_GuildRaidBuffInfoAck();										  break;
+			case IxlaBex.PacketType.Packet_BuyGuildRaidBuffAck			: pMsg = new fcGM_Net_BuyGuildRaidBuffAck();			bCloseBox = true; break;
+		}
+		
+		// The close flag is applied only when a message was created, so unknown types return null
+		// without touching anything.
+		if(pMsg != null)
+			pMsg.m_bCloseBox = bCloseBox;
 
-    /// <summary>
-    /// Result 1 means the guild no longer exists; other nonzero codes show a general failure.
-    /// </summary>
-    public override bool Update()
-    {
-        fcDebug.Log("_NET_RECV_ : fcGM_Net_GetGuildInfoAck");
+		return pMsg;
+	}
 
-        if (_byResult == 1)
-        {
-            fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("Guild_Not_Exist"), fcE_MESSAGEBOX_TYPE.OK, null, 0, false);
-            return false;
-        }
-        else if (_byResult != 0)
-        {
-            fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("FailedMessage"), fcE_MESSAGEBOX_TYPE.OK, null, 0, false);
-            return false;
-        }
+	//---------------------------------------------------------------------------------------------------
+	// Message to Server
+	//---------------------------------------------------------------------------------------------------
+	/// <summary>
+	/// 길드 생성 요청.
+	/// </summary>
+	public void Packet_CreateGuildReq(string strGuildName) {
+		fcDebug.Log("_NET_SEND_ : Packet_CreateGuildReq" , "None");
 
-        // 방문 길드원 UI
-        if (fcUIManager.m_GuildUI != null &&
-            (Application.loadedLevel == 2 && fcUIManager.Instance.m_iCurUI == (int)eGBL.Scene_UI.GUILD_UI_IDX &&
-            fcUIManager.Instance.p_iPart == (int)eGBL.GuildUI_UIPart.VISIT_GUILD_MEMBER))
-            fcUIManager.Instance.ChangeScene((int)eGBL.Scene_UI.GUILD_UI_IDX, (int)eGBL.GuildUI_UIPart.GUILD_INFO);
+		IxlaBex.CreateGuildReq kReqMsg   = new IxlaBex.CreateGuildReq();
+		// The name is padded with null chars to 25 and then encoded with a limit of 24, leaving
+		// room for a terminator; a name longer than 25 is not cut here, so PadRight leaves it as
+		// is and the array is longer than 25.
+		kReqMsg.guild_name				= strGuildName.PadRight(25, (char)0).ToCharArray();	// 25
+		fcSingleton<fcNetManager>.Instance.EncodeString(ref kReqMsg.guild_name, 24);	// 24
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	
+	/// <summary>
+	/// 길드 정보 요청.
+	/// </summary>
+	public void GetGuildInfoReq(long guild_no) {
+		fcDebug.Log("_NET_SEND_ : GetGuildInfoReq" , "None");
 
-        // Leaves the visit member view for the guild info page only when that view is open in
-        // scene 2.
-        return false;
-    }
-}
+		IxlaBex.GetGuildInfoReq kReqMsg = new IxlaBex.GetGuildInfoReq();
+		kReqMsg.guild_no = guild_no;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
 
+	/// <summary>
+	/// 길드모임 정보 요청
+	/// </summary>
+	public void Packet_GetGuildListReq(string word, long PageNum) {
+		fcDebug.Log("_NET_SEND_ : Packet_GetGuildListReq" , "None");
 
-/// <summary>
-/// Builds the member list in chunks; sequence 0 clears the old list first and 255 ends it and
-/// refreshes the UI.
-/// </summary>
-public class fcGM_Net_GetGuildMemberListAck : fcGameMessage
-{
-    private bool is_my_guild;
-    private int _sequence;
+		IxlaBex.GetGuildListReq kReqMsg	= new IxlaBex.GetGuildListReq();
+		// The caller's page number is stored as the last guild number, so paging is keyed on the
+		// last guild seen rather than a page index.
+		kReqMsg.last_guild_no			= PageNum;
+		// The search word uses the same 25/24 padding and encode limits as the guild name.
+		kReqMsg.word					= word.PadRight(25, (char)0).ToCharArray();	// 25
+		fcSingleton<fcNetManager>.Instance.EncodeString(ref kReqMsg.word, 24);	// 24
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드 가입 신청
+	/// </summary>
+	public void Packet_RequestToJoinGuildReq(long guild_no) {
+		fcDebug.Log("_NET_SEND_ : Packet_RequestToJoinGuildReq" , "None");
 
-    public fcGM_Net_GetGuildMemberListAck()
-    {
-    }
+		IxlaBex.RequestToJoinGuildReq kReqMsg = new IxlaBex.RequestToJoinGuildReq();
+		kReqMsg.guild_no = guild_no;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드원 초대
+	/// </summary>
+	public void Packet_InviteToGuildReq(string strGuildName) {
+		fcDebug.Log("_NET_SEND_ : Packet_InviteToGuildReq" , "None");
 
-    public override void SetData(byte[] pData)
-    {
-        GetGuildMemberListAck _ack = new GetGuildMemberListAck();
-        _ack.ByteToPacket(pData);
+		IxlaBex.InviteToGuildReq kReqMsg		= new IxlaBex.InviteToGuildReq();
+		// The invitee name uses the same 25/24 padding and encode limits as the guild name.
+		kReqMsg.invite_name					= strGuildName.PadRight(25, (char)0).ToCharArray();		// 25
+		fcSingleton<fcNetManager>.Instance.EncodeString(ref kReqMsg.invite_name, 24);	// 24
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드 가입 신청/초대 목록 받기
+	/// </summary>
+	public void Packet_GetRequestsToJoinGuildReq(byte requests_kind) {
+		fcDebug.Log("_NET_SEND_ : Packet_GetRequestsToJoinGuildReq" , "None");
 
-        is_my_guild = (long)fcGuildManager.Instance._ulGuildNo == _ack.guild_no ? true : false;
-        _sequence = _ack.sequence;
+		IxlaBex.GetRequestsToJoinGuildReq kReqMsg = new IxlaBex.GetRequestsToJoinGuildReq();
+		kReqMsg.requests_kind = requests_kind;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드 신청 취소
+	/// </summary>
+	public void Packet_CancelRequestToJoinGuildReq() {
+		fcDebug.Log("_NET_SEND_ : Packet_CancelRequestToJoinGuildReq" , "None");
 
-        if (is_my_guild)
-        {
-            // Receiving the player's own guild list confirms membership.
-            fcGuildManager.Instance._JoinGuild = true;
+		IxlaBex.CancelRequestToJoinGuildReq kReqMsg = new IxlaBex.CancelRequestToJoinGuildReq();
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드원 초대 취소
+	/// </summary>
+	public void Packet_CancelInvitationToGuildReq(long invite_account_no) {
+		fcDebug.Log("_NET_SEND_ : Packet_CancelInvitationToGuildReq" , "None");
 
-            if (_sequence == 0)
-            {
-                fcGuildManager.Instance.GuildMemberReset();
-            }
-        }
-        else
-        {
-            fcUIM_Guild_GuildMemberData[] visitMemberInfo = fcGuildManager.Instance.GetVisitGuildMember();
+		IxlaBex.CancelInvitationToGuildReq kReqMsg	= new IxlaBex.CancelInvitationToGuildReq();
+		kReqMsg.invite_account_no					= invite_account_no;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드 가입 승인
+	/// </summary>
+	public void Packet_AcceptRequestToJoinGuildReq(long request_account_no) {
+		fcDebug.Log("_NET_SEND_ : Packet_AcceptRequestToJoinGuildReq" , "None");
 
-            bool bReset = false;
+		IxlaBex.AcceptRequestToJoinGuildReq kReqMsg = new IxlaBex.AcceptRequestToJoinGuildReq();
+		kReqMsg.request_account_no = request_account_no;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드 가입 거부
+	/// </summary>
+	public void Packet_RejectRequestToJoinGuildReq(long request_account_no) {
+		fcDebug.Log("_NET_SEND_ : Packet_RejectRequestToJoinGuildReq" , "None");
 
-            // Visit data from a different guild is cleared even when this is not the first chunk.
-            foreach (fcUIM_Guild_GuildMemberData item in visitMemberInfo)
-            {
-                if((long)item.m_GuildNo != _ack.guild_no)
-                {
-                    bReset = true;
-                    break;
-                }
-            }
+		IxlaBex.RejectRequestToJoinGuildReq kReqMsg	= new IxlaBex.RejectRequestToJoinGuildReq();
+		kReqMsg.request_account_no					= request_account_no;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 초대 수락
+	/// </summary>
+	public void Packet_AcceptInvitationToGuildReq() {
+		fcDebug.Log("_NET_SEND_ : Packet_AcceptInvitationToGuildReq" , "None");
 
-            if (_sequence == 0 || bReset)
-            {
-                fcGuildManager.Instance.VisitGuildMemberReset();
-            }
+		IxlaBex.AcceptInvitationToGuildReq kReqMsg = new IxlaBex.AcceptInvitationToGuildReq();
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 초대 거부
+	/// </summary>
+	public void Packet_RejectInvitationToGuildReq() {
+		fcDebug.Log("_NET_SEND_ : Packet_RejectInvitationToGuildReq" , "None");
 
-            fcGuildManager.Instance.m_VisitGuildNo = _ack.guild_no; 
-        }
+		IxlaBex.RejectInvitationToGuildReq kReqMsg = new IxlaBex.RejectInvitationToGuildReq();
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 추방 신청
+	/// </summary>
+	public void Packet_ExpelFromGuildReq(long member_account_no) {
+		fcDebug.Log("_NET_SEND_ : Packet_ExpelFromGuildReq" , "None");
 
-        fcGuildManager.Instance._bMyGuildInfo = is_my_guild;
+		IxlaBex.ExpelFromGuildReq kReqMsg	= new IxlaBex.ExpelFromGuildReq();
+		kReqMsg.member_account_no			= member_account_no;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드원 직급 변경
+	/// </summary>
+	public void Packet_PromoteGuildGradeReq(long member_account_no, byte grade) {
+		fcDebug.Log("_NET_SEND_ : Packet_PromoteGuildGradeReq" , "None");
 
-        string strName = string.Empty;
+		IxlaBex.PromoteGuildGradeReq kReqMsg		= new IxlaBex.PromoteGuildGradeReq();
+		kReqMsg.member_account_no				= member_account_no;
+		kReqMsg.grade							= grade;
+		// This is the only request here sent with false as the second Send argument; every other
+		// request passes true.
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), false);
+	}
 
-        for (int i = 0; i < _ack.member_count; i++)
-        {
-            strName = fcNetManager.ConvertString(_ack.member_infos[i].name);
+	/// <summary>
+	/// 길드 소개 변경 신청
+	/// </summary>
+	public void Packet_ModifyGuildIntroductionReq(string introduction) {
+		fcDebug.Log("_NET_SEND_ : Packet_ModifyGuildIntroductionReq" , "None");
 
-            // The player's grade is found by matching nickname, not account number.
-            if (is_my_guild && fcPlayerInfo.Instance.m_strNickName == strName)
-            {
-                fcGuildManager.Instance.m_iMyGrade = _ack.member_infos[i].grade;
-            }
+		IxlaBex.SetGuildIntroductionReq kReqMsg		= new IxlaBex.SetGuildIntroductionReq();
+		// Padding to 51 and encoding with a limit of 50 follows the same one-extra-slot rule as
+		// the name fields.
+		kReqMsg.introduction						= introduction.PadRight(51, (char)0).ToCharArray();		// 51
+		fcSingleton<fcNetManager>.Instance.EncodeString(ref kReqMsg.introduction, 50);	// 50
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
 
-            if (is_my_guild)
-            {
-                // Rank is i + 1 within this packet, so it restarts at 1 in every chunk.
-                fcGuildManager.Instance.AddGuildMemberData(new fcUIM_Guild_GuildMemberData((ulong)_ack.member_infos[i].account_no, strName, _ack.member_infos[i].level, _ack.member_infos[i].grade, fcNetManager.ConvertString(_ack.member_infos[i].buddy_message), _ack.member_infos[i].is_online, (ulong)_ack.member_infos[i].time_seconds_after_disconnect, i + 1, (ulong)_ack.guild_no, _ack.member_infos[i].point));
-            }
-            else
-            {
-                fcGuildManager.Instance.AddVisitGuildMemberData(new fcUIM_Guild_GuildMemberData((ulong)_ack.member_infos[i].account_no, strName, _ack.member_infos[i].level, _ack.member_infos[i].grade, fcNetManager.ConvertString(_ack.member_infos[i].buddy_message), _ack.member_infos[i].is_online, (ulong)_ack.member_infos[i].time_seconds_after_disconnect, i + 1, (ulong)_ack.guild_no, _ack.member_infos[i].point));
-            }
-        }
-    }
+	/// <summary>
+	/// 길드 공지 변경 신청
+	/// </summary>
+	public void Packet_ModifyGuildNoticeReq(string notice) {
+		fcDebug.Log("_NET_SEND_ : Packet_ModifyGuildNoticeReq" , "None");
 
-    public override bool Update()
-    {
-        fcDebug.Log("_NET_RECV_ : fcGM_Net_GetGuildMemberListAck");
+		IxlaBex.SetGuildNoticeReq kReqMsg	= new IxlaBex.SetGuildNoticeReq();
+		// The notice is padded to 31 and encoded with a limit of 30, one slot more than the encode
+		// limit.
+		kReqMsg.notice						= notice.PadRight(31, (char)0).ToCharArray();		// 31
+		fcSingleton<fcNetManager>.Instance.EncodeString(ref kReqMsg.notice, 30);	// 30
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+		
+	/// <summary>
+	/// 길드 태그 변경 신청
+	/// </summary>
+	public void Packet_ModifyGuildTagsReq(string[] tags) {
+		fcDebug.Log("_NET_SEND_ : Packet_ModifyGuildTagsReq" , "None");
 
-        // Only the final chunk updates the UI, after every member has been added.
-        if (_sequence != 255)
-            return false;
+		IxlaBex.SetGuildTagsReq kReqMsg = new IxlaBex.SetGuildTagsReq();
+		// The loop count matches the fixed number of tag slots in the request; changing it alone
+		// would not resize the request.
+		for(int i = 0; i < 5; ++i) {	// 5
+			// Each tag is padded to 13 chars and encoded with a limit of 12. Exactly five tags are
+			// read, so the array passed in must hold at least five non-null entries or this
+			// throws.
+			kReqMsg.tags[i]	= tags[i].PadRight(13, (char)0).ToCharArray();	// 13
+			fcSingleton<fcNetManager>.Instance.EncodeString(ref kReqMsg.tags[i], 12);	// 12
+		}
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드장 위임 신청
+	/// </summary>
+	public void Packet_HandGuildMasterOverReq(long member_account_no) {
+		fcDebug.Log("_NET_SEND_ : Packet_HandGuildMasterOverReq" , "None");
 
-        if (!_CheckGuildUI())
-            return false;
+		IxlaBex.HandGuildMasterOverReq kReqMsg			= new IxlaBex.HandGuildMasterOverReq();
+		kReqMsg.member_account_no						= member_account_no;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드 탈퇴 신청
+	/// </summary>
+	public void Packet_LeaveGuildReq() {
+		fcDebug.Log("_NET_SEND_ : Packet_LeaveGuildReq" , "None");
 
-        fcUIManager.Instance.ChangeScene((int)eGBL.Scene_UI.GUILD_UI_IDX, (int)eGBL.GuildUI_UIPart.GUILD_INFO);
-        fcUIManager.m_GuildUI.p_scGuildInfo.SetGuildInfo();
-        fcUIManager.m_GuildUI.p_scGuildInfo.UpdateGuildMember();
+		IxlaBex.LeaveGuildReq kReqMsg = new IxlaBex.LeaveGuildReq();
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
 
-        fcUIManager.m_MainUI.p_bShowGuildUI = false;
+	/// <summary>
+	/// 길드 정보 변경
+	/// </summary>
+	public void Packet_ModifyGuildInfoReq(int iLevel, fcE_GUILD_JOIN_TYPE eType) {
+		fcDebug.Log("_NET_SEND_ : Packet_ModifyGuildInfoReq" , "None");
+		
+		IxlaBex.SetGuildInfoReq kReqMsg = new IxlaBex.SetGuildInfoReq();
+		// The join type goes out as a byte cast of the enum, so enum values must fit in a byte.
+		kReqMsg.join_type   = (byte)eType;
+		// The level is narrowed to Int16, so values outside its range wrap instead of failing.
+		kReqMsg.limit_level = (Int16)iLevel;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드 해체 신청
+	/// </summary>
+	public void Packet_DeleteGuildReq() {
+		fcDebug.Log("_NET_SEND_ : Packet_DeleteGuildReq" , "None");
 
-        return false;
-    }
+		IxlaBex.DeleteGuildReq kReqMsg = new IxlaBex.DeleteGuildReq();
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드 레벨업 신청
+	/// </summary>
+	public void Packet_LevelUpGuildReq() {
+		fcDebug.Log("_NET_SEND_ : Packet_LevelUpGuildReq" , "None");
 
-    /// <summary>
-    /// True only in scene 2 on the guild screen, or on the main screen with the guild panel shown
-    /// on the visit, search or main part.
-    /// </summary>
-    private bool _CheckGuildUI()
-    {
-        //메인접속시
-        if (Application.loadedLevel != 2)
-            return false;
-        //길드화면이 아닐경우 
-        if (fcUIManager.Instance.m_iCurUI != (int)eGBL.Scene_UI.GUILD_UI_IDX && fcUIManager.Instance.m_iCurUI != (int)eGBL.Scene_UI.MAIN_UI_IDX)
-            return false;
-        if (fcUIManager.Instance.m_iCurUI == (int)eGBL.Scene_UI.MAIN_UI_IDX)
-        {
-            if ((fcUIManager.Instance.p_iPart != (int)eGBL.GuildUI_UIPart.VISIT_GUILD_MEMBER && 
-                fcUIManager.Instance.p_iPart != (int)eGBL.GuildUI_UIPart.GUILD_SEARCH && 
-                fcUIManager.Instance.p_iPart != (int)eGBL.GuildUI_UIPart.GUILD_MAIN) || 
-                !fcUIManager.m_MainUI.p_bShowGuildUI)
-                return false;
-        }
+		IxlaBex.LevelUpGuildReq kReqMsg = new IxlaBex.LevelUpGuildReq();
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드버프정보 요청
+	/// </summary>
+	public void Packet_GetGuildBuffListReq() {
+		fcDebug.Log("_NET_SEND_ : Packet_GetGuildBuffListReq" , "None");
 
-        return true;
-    }
-}
+		IxlaBex.GetGuildBuffListReq kReqMsg = new IxlaBex.GetGuildBuffListReq();
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드버프 변경
+	/// </summary>
+	public void Packet_SetGuildBuffReq(int buff_key) {
+		fcDebug.Log("_NET_SEND_ : Packet_SetGuildBuffReq" , "None");
 
+		IxlaBex.SetGuildBuffReq kReqMsg = new IxlaBex.SetGuildBuffReq();
+		// The buff key is narrowed to Int16 without a range check.
+		kReqMsg.buff_key  = (Int16)buff_key;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// 길드버프 적용
+	/// </summary>
+	public void Packet_ApplyGuildBuffReq(int buff_key) {
+		fcDebug.Log("_NET_SEND_ : Packet_ApplyGuildBuffReq" , "None");
 
-public class fcGM_Net_CreateGuildAck : fcGameMessage
-{
-    //길드 생성 받음
-    private int _iResult;
-    private int _resultGold;
-    private ulong _ulGuildNo;
+		IxlaBex.ApplyGuildBuffReq kReqMsg = new IxlaBex.ApplyGuildBuffReq();
+		kReqMsg.buff_key = (Int16)buff_key;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
 
-    public fcGM_Net_CreateGuildAck()
-    {
-    }
+	/// <summary>
+	/// 길드 순위 요청
+	/// </summary>
+	public void Packet_GetGuildRankingReq() {
+		fcDebug.Log("_NET_SEND_ : Packet_GetGuildRankingReq" , "None");
 
-    public override void SetData(byte[] pData)
-    {
-        CreateGuildAck _ack = new CreateGuildAck();
-        _ack.ByteToPacket(pData);
-        _iResult = _ack.result;
-        _resultGold = _ack.result_gold;
-        _ulGuildNo = (ulong)_ack.guild_no;
-    }
+		IxlaBex.GetGuildRankingReq kReqMsg = new IxlaBex.GetGuildRankingReq();
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
 
-    /// <summary>
-    /// On success, stores the new gold and guild number, sets grade 2 for the creator, and
-    /// registers guild chat.
-    /// </summary>
-    public override bool Update()
-    {
-        fcDebug.Log("_NET_RECV_ : fcGM_Net_CreateGuildAck");
-        switch (_iResult)
-        {
-            case 0:
-                fcPlayerInfo.Instance.m_BaseData.m_iGold = _resultGold;
-                fcUIManager.m_InfoUI.SetGold(_resultGold);
-                fcGuildManager.Instance._ulGuildNo = _ulGuildNo;
-                // 2 is the grade given to the guild's creator.
-                fcGuildManager.Instance.m_iMyGrade = 2;
-                fcNetManager.Instance.m_PacketHandler_Chat.Packet_RegisterGuildPlayerChatReq();
-                break;
-            case 2:
-                fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("Guild_Create_Faile_Name"), fcE_MESSAGEBOX_TYPE.OK, null, 0, false);
-                break;
-            case 4:
-                fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("Guild_Create_Request"), fcE_MESSAGEBOX_TYPE.OK, null, 0, false);
-                break;
-            case 20: //이름에 금칙어가 포함인된경우
-                fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("Guild_Create_Wrong_Name"), fcE_MESSAGEBOX_TYPE.OK, null, 0, false);
-                break;
-            default:
-                fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("FailedMessage"), fcE_MESSAGEBOX_TYPE.OK, null, 0, false);
-                break;
-        }
-        return false;
-    }
-}
+	/// <summary>
+	/// Packet_GetGuildRaidRankInfoReq
+	/// </summary>
+	public void Packet_GetGuildRaidRankInfoReq(int iGrade, int iContinent) {
+		fcDebug.Log("_NET_SEND_ : Packet_GetGuildRaidRankInfoReq" , "None");
+		
+		IxlaBex.GetGuildRaidRankInfoReq kReqMsg = new IxlaBex.GetGuildRaidRankInfoReq();
+		// Grade and continent are narrowed to UInt16, so negative values wrap to large numbers.
+		kReqMsg.planet_grade = (UInt16)iGrade;
+		kReqMsg.planet_index = (UInt16)iContinent;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
 
-
-/// <summary>
-/// Collects guild search results in chunks; sequence 0 moves the page forward and clears the list,
-/// and 255 redraws the search screen.
-/// </summary>
-public class fcGM_Net_GetGuildListAck : fcGameMessage
-{
-    //길드 검색
-    int _GuildCount = 0;
-
-    int _sequence;
-    public fcGM_Net_GetGuildListAck()
-    {
-    }
-
-    public override void SetData(byte[] pData)
-    {
-        GetGuildListAck _ack = new GetGuildListAck();
-        _ack.ByteToPacket(pData);
-        _GuildCount = _ack.guild_count;
-        _sequence = _ack.sequence;
-
-        if (_sequence == 0)
-        {
-            // Paging advances before the clear, so each new search starts a fresh page.
-            fcGuildManager.Instance.NextGuildList();
-            fcGuildManager.Instance.GuildListClear();
-        }
-
-        for (int i = 0; i < _GuildCount; i++)
-        {
-            // Empty slots in the packet are skipped.
-            if (_ack.guild_infos[i] == null)
-                continue;
-
-            fcGuildManager.Instance.AddGuildListData(new fcUIM_Guild_GuildInfoData((ulong)_ack.guild_infos[i].no, fcNetManager.ConvertString(_ack.guild_infos[i].name), _ack.guild_infos[i].member_count, _ack.guild_infos[i].join_type, _ack.guild_infos[i].level, _ack.guild_infos[i].limit_level));
-        }
-    }
-
-    public override bool Update()
-    {
-        fcDebug.Log("_NET_RECV_ : fcGM_Net_GetGuildListAck");
-
-        if (fcUIManager.m_GuildUI != null)
-        {
-            if (_sequence == 255 &&
-                Application.loadedLevel == 2 && fcUIManager.Instance.m_iCurUI == (int)eGBL.Scene_UI.GUILD_UI_IDX
-                && fcUIManager.Instance.p_iPart == (int)eGBL.GuildUI_UIPart.GUILD_SEARCH)
-            {
-                fcUIManager.m_GuildUI.p_scGuildSearch.UpdatePage();
-                fcUIManager.m_GuildUI.p_scGuildSearch.UpdateGuildList();
-            }
-        }
-        return false;
-    }
-}
-
-public class fcGM_Net_RequestToJoinGuildAck : fcGameMessage
-{
-    //길드 가입신청 결과
-    public byte _bresult;
-	public int _iTime;
-
-    public fcGM_Net_RequestToJoinGuildAck()
-    {
-    }
-
-    public override void SetData(byte[] pData)
-    {
-        RequestToJoinGuildAck _ack = new RequestToJoinGuildAck();
-        _ack.ByteToPacket(pData);
-        _bresult = _ack.result;
-        _iTime = _ack.guild_join_limit_min;
-    }
-
-    /// <summary>
-    /// Hides the join button on success; shows a reason for each failure code.
-    /// </summary>
-    public override bool Update()
-    {
-        fcDebug.Log("_NET_RECV_ : fcGM_Net_RequestToJoinGuildAck");
-
-        switch (_bresult)
-        {
-            case 0:   //신청성공
-                if (Application.loadedLevel == 2 && fcUIManager.Instance.m_iCurUI == (int)eGBL.Scene_UI.GUILD_UI_IDX && fcUIManager.Instance.p_iPart == (int)eGBL.GuildUI_UIPart.GUILD_INFO)
-                {
-                    fcUIManager.m_GuildUI.p_scGuildInfo.ShowRequestBtn(false); //가입버튼 가린다
-                }
-                break;
-            case 6:  //이미 신청했음
-            case 2:  //실패때리니까 이리오셈
-                fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("Guild_Join_Request_Faile"), fcE_MESSAGEBOX_TYPE.OK, null, 0, false); //신청접수에 실패했습니다.
-                break;
-            case 8:  //레벨 낮음
-                fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("Guild_Join_Level"), fcE_MESSAGEBOX_TYPE.OK, null, 0, false);
-                break;
-            case 11: //가입 제한 시간
-                string text = fcGameText.Instance.GetText("Guild_Limit_One_Day");
-                // The wait time is never shown as less than 1 minute.
-                if (_iTime <= 0)
-                {
-                    _iTime = 1;
-                }
-
-                // Turns the minutes into a TimeSpan, e.g. 1500 minutes gives 1 day, 1 hour.
-                DateTime now = DateTime.Now.AddMinutes(_iTime);
-                TimeSpan span1 = now - DateTime.Now;
-
-                text = fcGameText.Instance.GetTimeString(text, span1.Days, span1.Hours, span1.Minutes, span1.Seconds);
-
-                fcUIManager.Instance.ShowMessageBox(text, fcE_MESSAGEBOX_TYPE.OK, null, 0, false);
-                break;
-            default:  //실패때리니까 이리오셈
-                fcUIManager.Instance.ShowMessageBox(fcGameText.Instance.GetText("FailedMessage"), fcE_MESSAGEBOX_TYPE.OK, null, 0, false);
-                break;
-        }
-
-        return false;
-    }
-
-}
-
-
-/// <summary>
-/// Logs the reply only; the packet body is not read.
-/// </summary>
-public class fcGM_Net_InviteToGuildAck : fcGameMessage
-{
-    public fcGM_Net_InviteToGuildAck()
-    {
-    }
-
-    public override void SetData(byte[] pData)
-    {
-    }
-
-
-    public override bool Update()
-    {
-        fcDebug.Log("_NET_RECV_ : fcGM_Net_InviteToGuildAck");
-        return false;
-    }
+	 
+	/// <summary>
+	/// Packet_JoinGuildRaidReq
+	/// </summary>
+	public void Packet_JoinGuildRaidReq(int planet_grade, int planet_index) {
+		fcDebug.Log("_NET_SEND_ : Packet_JoinGuildRaidReq" , "None");
+		
+		IxlaBex.JoinGuildRaidReq kReqMsg	= new IxlaBex.JoinGuildRaidReq();
+		// Grade and index are narrowed to UInt16, so negative values wrap to large numbers.
+		kReqMsg.planet_grade			= (UInt16)planet_grade;
+		kReqMsg.planet_index    		= (UInt16)planet_index;
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
+	
+	/// <summary>
+	/// Packet_BuyGuildRaidBuffReq
+	/// </summary>
+	public void Packet_BuyGuildRaidBuffReq(fcE_GuildRaidBuffType eBuffType, int use_carat) {
+		fcDebug.Log("_NET_SEND_ : Packet_BuyGuildRaidBuffReq" , "None");
+		
+		IxlaBex.BuyGuildRaidBuffReq kReqMsg	= new IxlaBex.BuyGuildRaidBuffReq();
+		// Planet, grade and season come from the locally cached buff info for the guild's current
+		// raid planet, not from the caller, so the cache must be loaded before buying.
+		fcGuildRaidBuffInfo kBuffInfo		= fcSingleton<fcGuildManager>.Instance.GetGuildRaidBuffInfo(fcSingleton<fcGuildManager>.Instance.m_GuildRaidPlanet);
+		// When no buff info exists for the current raid planet, the request is still sent with
+		// every field left at its default, including buff type and carat amount.
+		if(kBuffInfo != null) {
+			kReqMsg.planet			= (UInt16)kBuffInfo._iPlanet;
+			kReqMsg.grade			= (UInt16)kBuffInfo._iPlanetGrade;
+			kReqMsg.season_no		= (UInt32)kBuffInfo._iSeaonNo;
+			kReqMsg.buff_type		= (UInt16)eBuffType;
+			// The step sent is one past the step the buff info holds for this buff type, read by
+			// indexing the steps array with the enum value; for example a stored step of 2
+			// requests step 3. The enum value must stay a valid index into that array.
+			kReqMsg.buff_step		= kBuffInfo._uGuildRaidBuffSteps[(int)eBuffType] + 1u;
+			kReqMsg.use_carat		= use_carat;
+		}
+		fcSingleton<fcNetManager>.Instance.Send(kReqMsg.PacketToByte(), true);
+	}
 }
