@@ -281,10 +281,6 @@ public class fcNetClient
 		catch (Exception e) 
 		{
 			Interlocked.Increment(ref failedConnectionCount);
-			if (failedConnectionCount >= addresses.Length) {
-				Disconnect(4, true, e.Message);
-				return;
-			}
 			Disconnect(4, true, e.Message);
 			return;
 		}
