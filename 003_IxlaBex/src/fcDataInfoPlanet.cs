@@ -186,12 +186,12 @@ public class fcDataInfoPlanet : fcDataInfoBase {
 		foreach (fcDataInfoReward rewardData in rewardList) {
 			switch (rewardData.m_eRewardType) {
 			case fcE_REWARD_TYPE.LegendItemPiece:
-				uniqueCount += rewardData.m_iRewardKey;
+				legendCount += rewardData.m_iRewardKey;
 
 				break;
 
 			case fcE_REWARD_TYPE.UniqueItemPiece:
-				legendCount += rewardData.m_iRewardKey;
+				uniqueCount += rewardData.m_iRewardKey;
 
 				break;
 			}
