@@ -797,7 +797,7 @@ public class fcBattleManagerBase
 				targetObject.p_AbnormalList.Remove(targetInfo.m_iSkillKey);
 			}
 			else if (targetInfo.m_eApplyType == fcABNORMAL_APPLY_TYPE.First || 
-			         targetInfo.m_eApplyType == fcABNORMAL_APPLY_TYPE.End)
+			         targetInfo.m_eApplyType == fcABNORMAL_APPLY_TYPE.TermApply)
 			{
 				bool bValidTurn = (targetInfo.m_eApplyType == fcABNORMAL_APPLY_TYPE.First) ? true : false;
 				targetObject.p_AbnormalList.Add(targetInfo.m_iSkillKey, targetObject, bValidTurn);
