@@ -367,9 +367,13 @@ public class fcCutScenePostMotionBlurEx : MonoBehaviour
 
 	void Start()
 	{
-        // Starts disabled, and Update only runs while enabled, so nothing here turns it back on;
-        // the effect stays off unless enabled from elsewhere.
-        enabled = false;
+		if (!SystemInfo.supportsImageEffects)
+		{
+			enabled = false;
+			return;
+		}
+
+		_matBlur = fcSingleton<fcResourceManager>.Instance.Load("MotionBlurExPostFX.mat", typeof(Material)) as Material;
 	}
 	
     void Update()
