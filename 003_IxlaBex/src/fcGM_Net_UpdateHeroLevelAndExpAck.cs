@@ -23,13 +23,14 @@ public class fcGM_Net_UpdateHeroLevelAndExpAck : fcGameMessage
 	}
 
 	/// <summary>
-	/// This constructor leaves _iResult_gold at 0, so Update sets the player's gold to 0.
+	/// The local battle server's update: it changes no gold, so the player's current gold is kept.
 	/// </summary>
 	public fcGM_Net_UpdateHeroLevelAndExpAck(ulong id, int iLevel, int iExp)
 	{
 		_id = id;
 		_iLevel = iLevel;
 		_iExp = iExp;
+		_iResult_gold = fcSingleton<fcPlayerInfo>.Instance.m_BaseData.m_iGold;
 	}
 
 	public override void SetData(byte[] pData)
