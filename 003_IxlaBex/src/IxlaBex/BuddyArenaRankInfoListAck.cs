@@ -36,14 +36,13 @@ namespace IxlaBex
 			this.Deserialize(ref byteStream);
 
 			account_no = (ulong)Deserialize(ref byteStream, account_no);
+			buddy_pvp_rank_data_count = (byte)Deserialize(ref byteStream, buddy_pvp_rank_data_count);
 
-			// All 30 entries are read before the count, so the count says how many of them are
-			// valid.
+			// The count comes before all 30 entries and says how many of them are valid.
 			for(int i=0; i<30; ++i)
 			{
 				buddy_pvp_rank_data[i].Deserialize(ref byteStream);
 			}
-			buddy_pvp_rank_data_count = (byte)Deserialize(ref byteStream, buddy_pvp_rank_data_count);
 		}
     }
 }
