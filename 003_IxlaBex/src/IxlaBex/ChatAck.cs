@@ -29,14 +29,14 @@ namespace IxlaBex
 		public void ByteToPacket(Byte[] data)
 		{
 			ByteStream stream = new ByteStream(data);
-			// Header first; language leads, matching the request layout.
+			// Header first, then the fields in declared order, matching the request layout.
 			Deserialize(ref stream);
-			language = (char[])Deserialize(ref stream, language);
 			tmp1 = (UInt16)Deserialize(ref stream, tmp1);
 			// An 8-byte account number after the 2-byte tmp1.
 			send_account_no = (UInt64)Deserialize(ref stream, send_account_no);
 			arena_grade = (Byte)Deserialize(ref stream, arena_grade);
 			dark_raid_grade = (Byte)Deserialize(ref stream, dark_raid_grade);
+			language = (char[])Deserialize(ref stream, language);
 			name = (char[])Deserialize(ref stream, name);
 			// message is the last field in this message.
 			message = (char[])Deserialize(ref stream, message);
