@@ -26,13 +26,13 @@ namespace IxlaBex
 		public Byte[] PacketToByte()
 		{
 			ByteStream stream = new ByteStream();
-			// Header first; language is written before tmp1, unlike the field list.
+			// Header first, then the fields in declared order.
 			Serialize(ref stream);//부모 type세팅
-			Serialize(ref stream, language);
 			Serialize(ref stream, tmp1);
 			Serialize(ref stream, send_account_no);
 			Serialize(ref stream, arena_grade);
 			Serialize(ref stream, dark_raid_grade);
+			Serialize(ref stream, language);
 			Serialize(ref stream, name);
 			// message comes last; its fixed width sets the packet size.
 			Serialize(ref stream, message);
