@@ -30,17 +30,14 @@ namespace IxlaBex
 			this.Deserialize(ref byteStream);
 
             account_no          = (ulong) Deserialize(ref byteStream, account_no);
+			// The count precedes the five entries on the wire.
+			login_player_list_count = (byte) Deserialize(ref byteStream, login_player_list_count);
 			
 			for(int i=0; i<5; ++i)
 			{
 				login_player_list[i] = new LoginPlayerList(); 
 				login_player_list[i].Deserialize(ref byteStream);
 			}	
-
-
-
-			// The count follows the five entries on the wire.
-			login_player_list_count = (byte) Deserialize(ref byteStream, login_player_list_count);
         }
     }
 }
