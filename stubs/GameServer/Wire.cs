@@ -5,7 +5,7 @@
 // own IL (the order of its field loads when writing, of its field stores when reading; a record or an
 // array read in place counts at its load), and every value goes through the class's own
 // SerializedObject.Serialize/Deserialize. A nested record (HeroInfo, LoginPlayerList, ...) is written in
-// the order its own Deserialize reads it (its Serialize may write another order, as ItemExchangeInfo's does).
+// the order its own Deserialize reads it.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -201,8 +201,8 @@ namespace IxlaBex {
 			Serialize(ref stream, item_no);
 			Serialize(ref stream, item_key);
 			Serialize(ref stream, gold);
-			Serialize(ref stream, remain_time);
 			Serialize(ref stream, sender_name);
+			Serialize(ref stream, remain_time);
 		}
 
 		public void Deserialize(ref ByteStream stream)
