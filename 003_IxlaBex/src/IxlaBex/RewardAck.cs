@@ -1,7 +1,7 @@
 namespace IxlaBex
 {
   /// <summary>
-  /// Reward notice. Its leading 64-bit field is read last instead of first.
+  /// Reward notice: a leading 64-bit field, then the reward's time, type, value and bonus.
   /// </summary>
   public class RewardAck : PacketBase
   {
@@ -14,12 +14,12 @@ namespace IxlaBex
     {
       ByteStream stream = new ByteStream(data);
       Deserialize(ref stream);
+      tmp1 = (long)Deserialize(ref stream, tmp1);
       reward_time = (byte)Deserialize(ref stream, reward_time);
       reward_type = (byte)Deserialize(ref stream, reward_type);
       // reward_value and reward_bonus are read as separate ints.
       reward_value = (int)Deserialize(ref stream, reward_value);
       reward_bonus = (int)Deserialize(ref stream, reward_bonus);
-      tmp1 = (long)Deserialize(ref stream, tmp1);
     }
 
     public byte reward_time;
