@@ -27,11 +27,9 @@ namespace IxlaBex
 			
             this.Serialize(ref bs, tmp1);
 			this.Serialize(ref bs, tmp2);
-			// secret is declared before name but written after the message; the wire order, not
-			// the declaration order, is what counts.
+			this.Serialize(ref bs, secret);
 			this.Serialize(ref bs, name);
 			this.Serialize(ref bs, message);
-			this.Serialize(ref bs, secret);
 			
 			return bs.Data;
 		}
