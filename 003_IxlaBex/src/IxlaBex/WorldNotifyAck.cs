@@ -21,19 +21,18 @@ namespace IxlaBex
 		}
 
 		/// <summary>
-		/// The name is read first here, although the body listing puts it last; the read order has
-		/// to match what the server actually sends.
+		/// Read in the order of the body listing below, the name last.
 		/// </summary>
 		public void ByteToPacket(byte[] data)
 		{
 			ByteStream sd = new ByteStream(data);
 
 			this.Deserialize(ref sd);
-			this.name = (char[]) this.Deserialize(ref sd, this.name);
 			this.notify_type = (byte) this.Deserialize(ref sd, this.notify_type);
 			this.notify_key = (ushort) this.Deserialize(ref sd, this.notify_key);
 			this.reason = (byte) this.Deserialize(ref sd, this.reason);
 			this.dark_raid_reward_grade = (byte) this.Deserialize(ref sd, this.dark_raid_reward_grade);
+			this.name = (char[]) this.Deserialize(ref sd, this.name);
 		}
 	}
 	#region PACKET_INFO
