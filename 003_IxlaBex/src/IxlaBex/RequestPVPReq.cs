@@ -24,14 +24,13 @@ namespace IxlaBex
 		public Byte[] PacketToByte()
 		{
 			ByteStream stream = new ByteStream();
-			// Header first; here the names come before the numbers, unlike the field list.
+			// Header first; then the numbers and after them the names, as in the field list.
 			Serialize(ref stream);//부모 type세팅
-			Serialize(ref stream, to_name);
-			Serialize(ref stream, from_name);
-			// publisher_no follows both names on the wire.
 			Serialize(ref stream, publisher_no);
 			Serialize(ref stream, tmp1);
 			Serialize(ref stream, tmp2);
+			Serialize(ref stream, to_name);
+			Serialize(ref stream, from_name);
 			return stream.Data;
 		}
 	}
