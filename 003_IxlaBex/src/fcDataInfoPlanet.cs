@@ -223,7 +223,7 @@ public class fcDataInfoPlanet : fcDataInfoBase {
 		// give 5.
 		int iSectorCount = this.GetMissionSectorCount(iMission);
 		if (iSectorCount == 0) {
-			this.m_MissionSectorCount.Add(iMission, dataInfo.m_iSectorCount);
+			this.m_MissionSectorCount[iMission] = dataInfo.m_iSectorCount;
 		}
 		else {
 			this.m_MissionSectorCount[iMission] = iSectorCount + dataInfo.m_iSectorCount;

@@ -78,12 +78,15 @@ public class DataTests
     public void AServiceRowBeatsTheGlobalRow()
     {
         // A KAKAO row before the Global row of hero 1002 and one after that of hero 1003; a VALREVO
-        // row of hero 1004 belongs to another service.
+        // row of hero 1004 belongs to another service. A KAKAO row of team 1 (planet 1, mission 1)
+        // puts it in mission 2 before that mission's own team 3.
         string mina = Line("1002\tGLOBAL\tMina"), dorn = Line("1003\tGLOBAL\tDorn"), kael = Line("1004\tGLOBAL\tKael");
+        string team = Line("1\tGLOBAL\t1\t1\t1");
         string text = ShippedText
             .Replace(mina, mina.Replace("GLOBAL\tMina", "KAKAO\tMina K") + "\n" + mina)
             .Replace(dorn, dorn + "\n" + dorn.Replace("GLOBAL\tDorn", "KAKAO\tDorn K"))
-            .Replace(kael, kael + "\n" + kael.Replace("GLOBAL\tKael", "VALREVO\tKael V"));
+            .Replace(kael, kael + "\n" + kael.Replace("GLOBAL\tKael", "VALREVO\tKael V"))
+            .Replace(team, team + "\n" + team.Replace("1\tGLOBAL\t1\t1\t1", "1\tKAKAO\t1\t2\t1"));
         fcE_SERVICE_TYPE service = fcGameServiceInfo.SERVICE_TYPE;
         fcGameServiceInfo.SERVICE_TYPE = fcE_SERVICE_TYPE.KAKAO;
         try
@@ -97,6 +100,7 @@ public class DataTests
         Func<int, fcDataInfoCharacter> hero = key => fcDataManager.Instance.GetDataInfo<fcDataInfoCharacter>(key, fcE_DATAINFO_TYPE.Character);
         Assert.Equal(new[] { "Mina K", "Dorn K", "Kael" }, new[] { hero(1002).m_strName, hero(1003).m_strName, hero(1004).m_strName });
         Assert.Equal(fcE_SERVICE_TYPE.KAKAO, hero(1003).m_eServiceType);
+        Assert.Equal(new[] { 1, 3 }, fcDataManager.Instance.GetDataInfo<fcDataInfoPlanet>(1, fcE_DATAINFO_TYPE.Planet).GetMissionMonsterList(2).Select(t => t.m_iKey));
     }
 
     [Theory]
