@@ -149,9 +149,9 @@ public class fcUIM_MissionInfoPanel : MonoBehaviour
 		}
 		else
 		{
-			// Fixed teams use the data array itself, so the boss write below also writes into that
-			// array.
-			iMonster = pMonTeam.m_MonsterKey;
+			// Fixed teams use a copy of the data array, so the boss write below leaves the data
+			// unchanged.
+			iMonster = (int[])pMonTeam.m_MonsterKey.Clone();
 		}
 		
 		_iLevel = pMonTeam.m_iLevel;
