@@ -156,7 +156,7 @@ public class fcUIM_Guild_Member_Info : MonoBehaviour
 				if(_data._strName != fcSingleton<fcPlayerInfo>.Instance.m_strNickName)
 				{
 					if(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Master ||
-						fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff)
+						(fcSingleton<fcGuildManager>.Instance.m_iMyGrade == (int)fcE_GUILD_MEMBER_GRADE.Staff && _data._iGrade == (int)fcE_GUILD_MEMBER_GRADE.Normal))
 					{
 							
 						fcSingleton<fcUIManager>.Instance.SetUILabel(_goBtnOut,fcSingleton<fcGameText>.Instance.GetText("UI_Label_Guild_Out"));
