@@ -417,8 +417,8 @@ public class fcUIM_Hero_DeckPanel : MonoBehaviour
 	{
 		ulong[]	iDeckList	= new ulong[5];
 		int		iBackupPage = _iDeckIndex;	
-		iDeckList			= GetCurrentTeamUidList();	
 		_iDeckIndex			= -1;
+		iDeckList			= GetCurrentTeamUidList();	
 		
 		fcUIManager.m_HeroUI.p_scHeroListDragPanel.UpdateDeckList(iDeckList);		
 		iDeckList			= fcSingleton<fcPlayerInfo>.Instance.m_PVPTeam.GetTeamUidList();
