@@ -303,8 +303,8 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
 		if(dataInfo == null)
 			return;
 
-		// This repeats every 0.1 s and overwrites _scDesc.text with shop event text. Descriptions
-		// set later in this method can be replaced on the next tick.
+		// This repeats every 0.1 s and, while a shop event applies, overwrites _scDesc.text with its
+		// text. Descriptions set later in this method can be replaced on the next tick.
 		InvokeRepeating("RefreshShopEventInfo", 0, 0.1f);
 
 		{
@@ -1563,8 +1563,10 @@ public class fcUIM_Shop_DragItemInfo : MonoBehaviour
             _shopEventItemDesc += eventDesc;
         }
 
-        // This runs every 0.1 s and always shows _scDesc, even when no event applies, in which
-        // case the text is empty.
+        // This runs every 0.1 s; only when an event applies does it show _scDesc with the event
+        // text, else the description SetCaratData set stays.
+        if(_shopEventItemDesc.Length == 0)
+            return;
         fcSingleton<fcUIManager>.Instance.SetActive(_scDesc.gameObject, true);
         _scDesc.pivot = UIWidget.Pivot.Bottom;
         _scDesc.fontSize = 15;
