@@ -220,7 +220,8 @@ public class fcUIM_Friend : fcUIScene {
 	}
 
 	void InvitationButton() {
-		fcSingleton<fcUIManager>.Instance.SetActive( _goFacebookInvitation, false );
+		fcSingleton<fcUIManager>.Instance.SetActive( _goKatalkInvitation, fcGameServiceInfo.SERVICE_TYPE == fcE_SERVICE_TYPE.KAKAO );
+		fcSingleton<fcUIManager>.Instance.SetActive( _goFacebookInvitation, fcGameServiceInfo.SERVICE_TYPE == fcE_SERVICE_TYPE.GLOBAL );
 	}
 
 	void Notify() {

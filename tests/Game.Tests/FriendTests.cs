@@ -146,6 +146,10 @@ public class FriendTests : IClassFixture<TwoGuests>
         a.Server.WaitFor(@"search Nobody99 -> none", from);
         Assert.Contains("Text \"Friend Not Search Friend\"", a.Screen(30));
         a.Session.Type("send MsgBtnOK OnClick", "send SearchPanelCloseButton OnClick", "wait 10");
+        // The GLOBAL service's Facebook button offers a guest the account upgrade.
+        a.Session.Type("send UIM_Friend/BtnFacebookInvitation OnClick", "wait 10");
+        Assert.Contains("Text \"FB Upgrade Account\"", a.Screen(5));
+        a.Session.Type("send MsgBtnCancel OnClick", "wait 5");
         TwoGuests.CloseFriends(a);
     }
 
