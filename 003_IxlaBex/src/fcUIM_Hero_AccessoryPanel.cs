@@ -272,6 +272,7 @@ public class fcUIM_Hero_AccessoryPanel : MonoBehaviour
             if (fcPaymentConfirm.CheckGold(iCost) == false) return;
 
             _bMakeStart = true;
+            _fAccTime = 0;
             fcSingleton<fcUIManager>.Instance.SetActive(_slider.gameObject, true);
             fcSingleton<fcUIManager>.Instance.SetActive(_scMessage.gameObject, false);
             fcSingleton<fcUIManager>.Instance.SetActive(_scMessage2.gameObject, false);
