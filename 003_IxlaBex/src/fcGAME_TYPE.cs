@@ -509,12 +509,12 @@ public static class fcGAME_TYPE
             case fcE_DAILY_QUEST_TYPE.WinPVP: return "UI_Achieve_WinPVP";
             case fcE_DAILY_QUEST_TYPE.HelpFriend: return "UI_Achieve_HelpFriend";
             case fcE_DAILY_QUEST_TYPE.EnterTimeAttack: return "UI_Achieve_EnterTimeAttack";
-            case fcE_DAILY_QUEST_TYPE.GetHero: return "UI_Achieve_EnterTimeAttack";
-            case fcE_DAILY_QUEST_TYPE.GetItem: return "UI_Achieve_NewHero";
-            case fcE_DAILY_QUEST_TYPE.UpgradeHero: return "UI_Achieve_EquipItem";
-            case fcE_DAILY_QUEST_TYPE.EnterDungeon: return "UI_Achieve_MasterHero";
-            case fcE_DAILY_QUEST_TYPE.GetHeroKey: return "UI_Achieve_ClearDungeon";
-            case fcE_DAILY_QUEST_TYPE.ContinueWinPVP: return "UI_Achieve_HeroMix";
+            case fcE_DAILY_QUEST_TYPE.GetHero: return "UI_Achieve_NewHero";
+            case fcE_DAILY_QUEST_TYPE.GetItem: return "UI_Achieve_EquipItem";
+            case fcE_DAILY_QUEST_TYPE.UpgradeHero: return "UI_Achieve_MasterHero";
+            case fcE_DAILY_QUEST_TYPE.EnterDungeon: return "UI_Achieve_ClearDungeon";
+            case fcE_DAILY_QUEST_TYPE.GetHeroKey: return "UI_Achieve_HeroMix";
+            case fcE_DAILY_QUEST_TYPE.ContinueWinPVP: return "UI_Achieve_WinPVP";
             case fcE_DAILY_QUEST_TYPE.ClearFrozen: return "UI_Achieve_ClearFrozen";
         }
 

@@ -82,10 +82,12 @@ public class QuestTests : IClassFixture<LobbyGame>
         Assert.Contains("<- Packet_GetWeeklyReq", _game.Server.Output);
         // The weekly reward (OtherData WeeklyQuestReward 50 carats) after seven days' quests; none done yet.
         Assert.Matches(@"Title ""Weekly Quest Title2""\n\s+RewardValue ""50""\n\s+ProgressBar\n\s+progress ""0/7""", panel);
-        // The day's DailyQuest row (Day 1 Monday .. 7 Sunday, UTC) with nothing done of it.
+        // The day's DailyQuest row (Day 1 Monday .. 7 Sunday, UTC) with its quest's achievement icon
+        // and nothing done of it.
         int day = DateTime.UtcNow.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.UtcNow.DayOfWeek;
         int[] maxCount = { 20, 3, 2, 5, 1, 2, 1 };
-        Assert.Matches(@"02DAILYQUESTITEM\n(.*\n){4}\s+Title ""Daily Quest Name [\w ]+""\n.*\n\s+ProgressBar\n\s+progress ""0/" + maxCount[day - 1] + @"""", panel);
+        string[] icon = { "KillMonster", "KillBoss", "WinPVP", "HelpFriend", "NewHero", "ClearDungeon", "MasterHero" };
+        Assert.Matches(@"02DAILYQUESTITEM\n(.*\n){2}\s+Icon sprite=UI_Achieve_" + icon[day - 1] + @"\n.*\n\s+Title ""Daily Quest Name [\w ]+""\n.*\n\s+ProgressBar\n\s+progress ""0/" + maxCount[day - 1] + @"""", panel);
     }
 
     [Fact]
