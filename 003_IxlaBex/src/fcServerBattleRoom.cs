@@ -115,7 +115,8 @@ public class fcServerBattleRoom
 
 	~fcServerBattleRoom()
 	{
-		if ( _GameDB != null )
+		// A newer room may hold the same team: only a team still attached to this room is detached.
+		if ( _GameDB != null && Array.Exists( _GameDB.m_Team.m_CharacterObjectList, co => co != null && co.m_BattleRoom == this ) )
 			_GameDB.m_Team.SetBattleRoom( null );
 		_ApplyTargetList.Clear();
 	}
