@@ -186,12 +186,12 @@ public class fcDataInfoPlanet : fcDataInfoBase {
 		foreach (fcDataInfoReward rewardData in rewardList) {
 			switch (rewardData.m_eRewardType) {
 			case fcE_REWARD_TYPE.LegendItemPiece:
-				uniqueCount += rewardData.m_iRewardKey;
+				legendCount += rewardData.m_iRewardKey;
 
 				break;
 
 			case fcE_REWARD_TYPE.UniqueItemPiece:
-				legendCount += rewardData.m_iRewardKey;
+				uniqueCount += rewardData.m_iRewardKey;
 
 				break;
 			}
@@ -223,7 +223,7 @@ public class fcDataInfoPlanet : fcDataInfoBase {
 		// give 5.
 		int iSectorCount = this.GetMissionSectorCount(iMission);
 		if (iSectorCount == 0) {
-			this.m_MissionSectorCount.Add(iMission, dataInfo.m_iSectorCount);
+			this.m_MissionSectorCount[iMission] = dataInfo.m_iSectorCount;
 		}
 		else {
 			this.m_MissionSectorCount[iMission] = iSectorCount + dataInfo.m_iSectorCount;
